@@ -1,0 +1,34 @@
+using System;
+using System.Web;
+using LWPlatform;
+using System.Data.Common;
+using LWBusinessLayer;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using System.Data;
+using System.Windows.Forms;
+
+public static class Authenticate
+    {
+        public static bool AthenticateUser(string userName, string password)
+        {
+            try
+            {
+                Database objDatabase;
+                string sSql = "SELECT UNUMBER FROM USERHEAD WHERE UPPER(INITIALS)= " + "'" + userName.ToUpper().Replace("'", "''") + "'" + "AND CURRENT_STATE='ACTIVE'";
+                objDatabase = DatabaseFactory.CreateDatabase("DEFAULT");
+
+                object result = objDatabase.ExecuteScalar(System.Data.CommandType.Text, sSql);
+                if (result != null)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+            catch (Exception exception)
+            {
+                throw exception;
+            }
+        }
+
+    }

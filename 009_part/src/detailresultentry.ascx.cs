@@ -1,0 +1,4 @@
+/// <summary>
+/// Listeners receive true for OK, false for cancel.
+/// </summary>
+public delegate void ButtonClicked(bool okClick);

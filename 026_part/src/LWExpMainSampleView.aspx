@@ -1,0 +1,168 @@
+<%@ Page Title="Web Explorer" Language="C#" MasterPageFile="~/MasterPage/MasterPage.master" AutoEventWireup="true" CodeFile="LWExpMainSampleView.aspx.cs" Inherits="LWExpMain" MaintainScrollPositionOnPostBack="true" EnableViewStateMac="true" EnableEventValidation="false" ViewStateEncryptionMode="Never" %>
+<%@ Register Src="~/UserControls/MessageBox.ascx" TagName="MessageBox" TagPrefix="uc1" %>
+<%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajaxToolkit" %>
+<%@ Register Assembly="Infragistics.Web" Namespace="Infragistics.Web.UI.GridControls" TagPrefix="ig" %>
+<%@ Register Assembly="Infragistics.Web" Namespace="Infragistics.Web.UI.LayoutControls" TagPrefix="ig" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="Server">
+    <script type="text/javascript" id="igClientScript">
+        var SAMPNO_COL = 3;
+        var SelectedSampNos = new Array();
+
+        function getGrid() {
+            return $find('<%= SampleGridView.ClientID %>
+<%= btnAsyncPostBackTrigger.ClientID %>
+<%= HiddenSampNo.ClientID %>');
+                    HiddenSampNo.value = lSampNo;
+                    var myList = document.getElementById('<%= HiddenSampleList.ClientID %>');
+                    myList.value = lstSampleNo;
+
+<%= strWebReportPath %>
+<%= HiddenSampleList.ClientID %>');
+                                myList.value = lstSampleNo;
+                            }
+
+                            var HiddenSampNo = document.getElementById('<%= HiddenSampNo.ClientID %>');
+                            HiddenSampNo.value = strSampleNo;
+<%= HiddenSampNo.ClientID %>
+<%= HiddenField1.ClientID %>');
+                HiddenField1.value = aCode + '#,#' + valAnalyte + '#,#' + valUnit;
+<%= hdnGroupedColumns.ClientID %>
+<%= SampleGridView.ClientID %>') != null) {
+                document.getElementById('<%= SampleGridView.ClientID %>').style.height = prev.get_size() + 'px';
+            }
+
+        }
+
+        function SampleGridView_Initialize(grid, eventArgs) {
+    </script>
+</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder3" runat="Server">
+    <asp:UpdatePanel ID="UpdatePanelMaster" runat="server">
+        <ContentTemplate>
+            <table id="tblExpMain" bgcolor="#b0cee6" border="0" style="width: 100%; height: 100%;"
+                cellpadding="0" cellspacing="0">
+                <tr>
+                    <td height="1px">
+                        <uc1:MessageBox ID="Messagebox" runat="server" />
+                    </td>
+                </tr>
+                <tr>
+                    <td align="left" style="position: relative; z-index: 500">
+                        <table border="0" width="100%">
+                            <tr>
+                                <td width="5px" class="auto-style1">
+                                </td>
+                                <td width="67px" align="left" valign="middle" class="auto-style1">
+                                    <asp:Label ID="LblFromDate" runat="server" Text="From Date"></asp:Label>
+                                </td>
+                                <td width="112px" align="left" valign="middle" class="auto-style2">
+                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="False" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonFromDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
+                                </td>
+                                <td width="50px" align="left" valign="middle" style="padding-left: 15px" class="auto-style1">
+                                    <asp:Label ID="LblToDate" runat="server" Text="To Date"></asp:Label>
+                                </td>
+                                <td width="112px" align="left" valign="middle" class="auto-style2">
+                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="False" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonToDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
+                                    <asp:CustomValidator ID="CustomValidator1" runat="server" Style="padding-right: 1px" ErrorMessage="To Date Should be Greater than From Date" ControlToValidate="FromDateTextBox" OnServerValidate="ServerValidation"><span style="cursor:pointer"  title="To Date Should be Greater than From Date" >?</span></asp:CustomValidator>
+                                </td>
+                                <td align="left" valign="middle" class="auto-style1">
+                                    <asp:DropDownList ID="SelectReportDropDown" runat="server" AutoPostBack="False" Width="220px"></asp:DropDownList>
+                                    <asp:Button ID="btnReport" runat="server" Text="Report" OnClick="DoReport_Click" />
+                                    <asp:HiddenField ID="HiddenSampleList" runat="server" />
+                                </td>
+                                <td align="right" valign="middle" class="auto-style1">
+                                    <asp:ImageButton ID="RefreshButton1" runat="server" Style="cursor: pointer" alt="Refresh" Width="89px" Height="32px" border="0" OnClick="RefreshButton1_Click" />
+                                    <asp:Button ID="RefreshButton" runat="server" Visible="False" CssClass="ButtonCss" Text="Refresh" OnClick="RefreshButton_Click" />
+                                    <ajaxToolkit:CalendarExtender ID="calendarButtonExtender" runat="server" TargetControlID="FromDateTextBox" PopupButtonID="ImageButtonFromDate" />
+                                    <ajaxToolkit:CalendarExtender ID="CalendarExtender1" runat="server" TargetControlID="ToDateTextBox" PopupButtonID="ImageButtonToDate" />
+                                </td>
+                            </tr>
+                        </table>
+                    </td>
+                </tr>
+                <tr valign="top" style="height: 100%;" align="left">
+                    <td id="TDExpMain" style="width: 100%; height: 100%;" align="left" valign="top" bgcolor="#b0cee6">
+                        <ig:WebSplitter ID="WebSplitterExpMain" runat="server" DynamicResize="True">
+                            <Panes>
+                                <ig:SplitterPane runat="server" Size="15%" BackColor="#B0CEE6">
+                                    <Template>
+                                        <asp:TreeView ID="MasterTreeView" runat="server" CssClass="TreeviewExplorer" CollapseImageUrl="../Images/Icon_Minus.gif"
+                                            ExpandImageUrl="../Images/Icon_Plus.gif" LineImagesFolder="~/TreeLineImages" Style="overflow: no-display"
+                                            ExpandDepth="1" ImageSet="Arrows" OnSelectedNodeChanged="MasterTreeView_SelectedNodeChanged">
+                                            <HoverNodeStyle CssClass="HoverNodeStyleCss" Font-Underline="True" ForeColor="#5555DD" />
+                                            <ParentNodeStyle CssClass="ParentNodeStyleCss" Font-Bold="False" />
+                                            <LeafNodeStyle CssClass="LeafNodeStyleCss" />
+                                            <SelectedNodeStyle CssClass="SelectedNodeStyleCss" Font-Underline="True" ForeColor="#5555DD"
+                                                HorizontalPadding="0px" VerticalPadding="0px" />
+                                            <NodeStyle CssClass="NodeStyleCss" Font-Names="Verdana" Font-Size="8pt" ForeColor="Black"
+                                                HorizontalPadding="5px" NodeSpacing="0px" VerticalPadding="0px" />
+                                        </asp:TreeView>
+                                    </Template>
+                                </ig:SplitterPane>
+                                <ig:SplitterPane runat="server" ClientIDMode="Predictable" BackColor="#B0CEE6" Size="85%" ScrollBars="Auto" FrameScrolling="False">
+                                    <Template>
+                                        <ig:WebHierarchicalDataGrid ID="SampleGridView" runat="server" DataKeyFields="Sample No"
+                                            DefaultColumnWidth="200px" ItemCssClass="RowStyleDefault" AltItemCssClass="RowAlternateStyleDefaul"
+                                            HeaderCaptionCssClass="HeaderStyleDefault Border_Left" AutoGenerateColumns="False"
+                                            EnableDataViewState="False" EnableAjax="False" Height="100%" Width="100%"
+                                            OnInitializeRow="SampleGridView_InitializeRow">
+                                            <Columns>
+                                                <ig:TemplateDataField Key="iComments" Width="25px" CssClass="center_align">
+                                                    <ItemTemplate>
+                                                        <asp:Image runat="server" OnClientClick="DeleteRow(); return false;" ImageUrl="../Images/white_box.gif" ID="imgComment" />
+                                                    </ItemTemplate>
+                                                    <HeaderTemplate>
+                                                        <img src='../Images/white_box.gif' alt="Comments" />
+                                                    </HeaderTemplate>
+                                                </ig:TemplateDataField>
+                                                <ig:TemplateDataField Key="iSpecInfo" Width="25px" CssClass="center_align">
+                                                    <HeaderTemplate>
+                                                        <img src="../Images/icon_i.gif" alt="Info" />
+                                                    </HeaderTemplate>
+                                                    <ItemTemplate>
+                                                        <asp:Image runat="server" OnClientClick="DeleteRow(); return false;" ImageUrl="../Images/icon_i.gif" CssClass="center_align" ID="imgSpecInfo" />
+                                                    </ItemTemplate>
+                                                </ig:TemplateDataField>
+                                                <ig:TemplateDataField Key="iObjects" Width="25px">
+                                                    <HeaderTemplate>
+                                                        <img src="../Images/Icon_Attach.gif" alt="Attachments" />
+                                                    </HeaderTemplate>
+                                                    <ItemTemplate>
+                                                        <asp:Image runat="server" OnClientClick="DeleteRow(); return false;" ImageUrl="../Images/Icon_Attach.gif" CssClass="center_align" ID="imgObjects" />
+                                                    </ItemTemplate>
+                                                </ig:TemplateDataField>
+                                                <ig:TemplateDataField Key="iReports" Width="50px">
+                                                    <ItemTemplate>
+                                                        <asp:Image runat="server" ImageUrl="../Images/Icon_Reports.gif" ID="imgReports" />
+                                                    </ItemTemplate>
+                                                    <HeaderTemplate>
+                                                        <asp:Label runat="server" Text="Report" ID="lblReport"></asp:Label>
+                                                    </HeaderTemplate>
+                                                </ig:TemplateDataField>
+                                            </Columns>
+                                            <ClientEvents MouseDown="SampleGridView_CellSelect" Initialize="SampleGridView_Initialize" />
+                                            <GroupingSettings EnableColumnGrouping="True" />
+                                            <Behaviors>
+                                                <ig:Selection CellClickAction="Row" RowSelectType="Multiple">
+                                                    <SelectionClientEvents RowSelectionChanged="SampleGridView_RowSelection" />
+                                                </ig:Selection>
+                                                <ig:Activation Enabled="true" />
+                                                <ig:Filtering Alignment="Top" Visibility="Visible" Enabled="true" AnimationEnabled="true" />
+                                                <ig:Sorting />
+                                            </Behaviors>
+                                        </ig:WebHierarchicalDataGrid>
+                                                        <asp:HiddenField ID="HiddenSampNo" runat="server" />
+                                                        <asp:HiddenField ID="HiddenField1" runat="server" />
+                                                        <asp:HiddenField ID="HiddenField2" runat="server" />
+                                                        <asp:HiddenField ID="hdnGroupedColumns" runat="server" />
+                                                        <asp:ImageButton ID="btnAsyncPostBackTrigger" runat="server" Style="cursor: pointer; visibility: collapse; width: 0px" OnClick="btnAsyncPostBackTrigger_Click" />
+                                    </Template>
+                                </ig:SplitterPane>
+                            </Panes>
+                        </ig:WebSplitter>
+                    </td>
+                </tr>
+            </table>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+</asp:Content>

@@ -1,0 +1,51 @@
+using System;
+using Infragistics.Web.UI.EditorControls;
+using System.Web.UI.WebControls;
+using System.Web.UI;
+
+namespace Infragistics.Web.UI.GridControls
+{
+    /// <summary>
+    /// Defines a calendar editor for the grid.
+    /// </summary>
+    public class MonthCalendarProvider : EditorProvider<WebMonthCalendar>
+	{
+		/// <summary>
+		/// Default constructor.
+		/// </summary>
+		public MonthCalendarProvider() { }
+		/// <summary>
+		/// Constructor with an id
+		/// </summary>
+		/// <param name="id"></param>
+		public MonthCalendarProvider(string id)
+		{
+			// A null or empty id leaves ID unset.
+			if (id != null && id.Length > 0)
+				this.ID = id;
+		}
+		/// <summary>
+		/// Determines whether the editor is able to edit the specifed type.
+		/// </summary>
+		/// <param name="t">The type to examine.</param>
+		/// <returns></returns>
+        protected override bool CanEditType(Type t)
+        {
+            // ok we only support DateTime.
+            if (t.FullName.Contains("System.DateTime"))
+                return true;
+
+            // Reached only when FullName lacks System.DateTime. Because the test is a substring
+            // test, Nullable<DateTime> is accepted above.
+            return false;
+        }
+
+		/// <summary>
+		/// Returns the name of the client provider class for this editor.
+		/// </summary>
+		/// <value></value>
+        protected override string ClientObjectClassName
+		{ get { return "Infragistics.Web.UI.MonthCalendarProvider"; } }
+
+	}
+}

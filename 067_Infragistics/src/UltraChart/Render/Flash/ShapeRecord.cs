@@ -1,0 +1,10 @@
+namespace Infragistics.UltraChart.Render.Flash
+{
+	/// <summary>
+	/// Summary description for ShapeRecord.
+	/// </summary>
+	internal class ShapeRecord : FlashElement
+	{
+
+	}
+}

@@ -1,0 +1,19 @@
+namespace LWPlatform
+{
+    public class DataBaseProperties
+    {
+        static string strdatabase = "";
+       
+        public static string DataBase
+        {
+            get
+            {
+                return strdatabase;
+            }
+            set
+            {
+                strdatabase = value;
+            }
+        }
+    }
+}

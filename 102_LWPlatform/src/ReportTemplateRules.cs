@@ -1,0 +1,13 @@
+namespace LWPlatform
+{
+    public class ReportTemplateRules
+    {
+        /// <summary>
+        /// Always false. No template is treated as auto-approved.
+        /// </summary>
+        public bool ReportTemplateAutoApproved()
+        {
+            return false;
+        }
+    }
+}
