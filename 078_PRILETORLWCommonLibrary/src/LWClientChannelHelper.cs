@@ -14,7 +14,7 @@ namespace PRILETOR.LWCommonLibrary
         ///creates a WCF proxy instance from a .NET interface
         /// </summary>
         /// <param name="endPointConfigurationName">the target WCF endpoint name in configuration file</param>
-        public static bool CreateChannel<T>(T proxy, string endPointConfigurationName)
+        public static bool CreateChannel<T>(ref T proxy, string endPointConfigurationName)
         {
             bool result = false;
 
