@@ -61,7 +61,7 @@ namespace System.Data.OleDb
         /// <summary>
         /// The Tables (restrictions: -, -, TABLE_NAME, TABLE_TYPE) and Columns (-, -, TABLE_NAME,
         /// COLUMN_NAME) schema rowsets of the connected database, read from information_schema.
-        /// DATA_TYPE of a column is its OLE DB type code.
+        /// DATA_TYPE of a column is its OLE DB type code; MariaDB lists "no default" as NULL or 'NULL'.
         /// </summary>
         public DataTable GetOleDbSchemaTable(Guid schema, object[] restrictions)
         {
@@ -75,7 +75,7 @@ namespace System.Data.OleDb
             else if (schema == OleDbSchemaGuid.Columns)
             {
                 restricted = new[] { null, null, "TABLE_NAME", "COLUMN_NAME" };
-                query = "SELECT TABLE_NAME, COLUMN_NAME, COLUMN_DEFAULT IS NOT NULL AS COLUMN_HASDEFAULT, IS_NULLABLE = 'YES' AS IS_NULLABLE, "
+                query = "SELECT TABLE_NAME, COLUMN_NAME, NVL(COLUMN_DEFAULT, 'NULL') <> 'NULL' AS COLUMN_HASDEFAULT, IS_NULLABLE = 'YES' AS IS_NULLABLE, "
                     + "CASE WHEN DATA_TYPE IN ('char', 'varchar', 'text', 'mediumtext', 'longtext') THEN 130 WHEN DATA_TYPE IN ('date', 'datetime', 'timestamp') THEN 135 "
                     + "WHEN DATA_TYPE LIKE '%binary' OR DATA_TYPE LIKE '%blob' THEN 128 ELSE 131 END AS DATA_TYPE, "
                     + "CHARACTER_MAXIMUM_LENGTH, NUMERIC_PRECISION, NUMERIC_SCALE, DATETIME_PRECISION FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE()";

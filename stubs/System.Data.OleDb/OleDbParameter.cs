@@ -25,20 +25,17 @@ namespace System.Data.OleDb
             Value = value;
         }
 
+        /// <summary>MariaDB takes the type from the value that is set later.</summary>
         public OleDbParameter(string name, OleDbType dataType)
         {
             ParameterName = name;
-            OleDbType = dataType;
         }
 
         public OleDbParameter(string name, OleDbType dataType, int size)
         {
             ParameterName = name;
-            OleDbType = dataType;
             Size = size;
         }
-
-        public OleDbType OleDbType { get; set; }
 
         public override DbType DbType { get; set; } = DbType.String;
 
