@@ -1,0 +1,121 @@
+// Web site server: serves a site folder through ASP.NET (System.Web hosting) with HttpListener, as
+// `xsp4 --address A --port N --root DIR` would; Debian's xsp4 does not start under Mono 6.8.
+// Usage: mono WebHost.exe --address 127.0.0.1 --port 8080 --root site   (WebHost.exe must also be in site/bin)
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Web;
+using System.Web.Hosting;
+
+namespace WebHost
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var options = new Dictionary<string, string> { { "--address", "" }, { "--port", "8080" }, { "--root", "." } };
+            for (int i = 0; i + 1 < args.Length; i += 2) options[args[i]] = args[i + 1];
+            if (options["--address"] == "") throw new ArgumentException("--address is required");
+            string root = Path.GetFullPath(options["--root"]);
+            var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
+            string prefix = "http://" + options["--address"] + ":" + options["--port"] + "/";
+            host.Start(prefix);
+            Console.WriteLine("Serving " + root + " at " + prefix);
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+
+    /// <summary>Lives in the site's application domain and hands each request to HttpRuntime.</summary>
+    public class Host : MarshalByRefObject
+    {
+        HttpListener listener;
+
+        public override object InitializeLifetimeService() { return null; }
+
+        public void Start(string prefix)
+        {
+            listener = new HttpListener();
+            listener.Prefixes.Add(prefix);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    ThreadPool.QueueUserWorkItem(_ => HttpRuntime.ProcessRequest(new ListenerWorkerRequest(context)));
+                }
+            }) { IsBackground = true }.Start();
+        }
+    }
+
+    /// <summary>One request from HttpListener, as ASP.NET reads and answers it.</summary>
+    class ListenerWorkerRequest : SimpleWorkerRequest
+    {
+        readonly HttpListenerContext context;
+        readonly byte[] body;
+
+        public ListenerWorkerRequest(HttpListenerContext context)
+            : base(context.Request.Url.AbsolutePath.TrimStart('/'), context.Request.Url.Query.TrimStart('?'), new StringWriter())
+        {
+            this.context = context;
+            var buffer = new MemoryStream();
+            context.Request.InputStream.CopyTo(buffer);
+            body = buffer.ToArray();
+        }
+
+        public override string GetHttpVerbName() { return context.Request.HttpMethod; }
+        public override string GetHttpVersion() { return "HTTP/" + context.Request.ProtocolVersion; }
+        public override string GetRawUrl() { return context.Request.RawUrl; }
+        public override string GetRemoteAddress() { return context.Request.RemoteEndPoint.Address.ToString(); }
+        public override int GetRemotePort() { return context.Request.RemoteEndPoint.Port; }
+        public override string GetLocalAddress() { return context.Request.LocalEndPoint.Address.ToString(); }
+        public override int GetLocalPort() { return context.Request.LocalEndPoint.Port; }
+        public override string GetKnownRequestHeader(int index) { return context.Request.Headers[GetKnownRequestHeaderName(index)]; }
+        public override string GetUnknownRequestHeader(string name) { return context.Request.Headers[name]; }
+
+        public override string[][] GetUnknownRequestHeaders()
+        {
+            var headers = new List<string[]>();
+            foreach (string name in context.Request.Headers.AllKeys)
+                if (GetKnownRequestHeaderIndex(name) < 0) headers.Add(new[] { name, context.Request.Headers[name] });
+            return headers.ToArray();
+        }
+
+        public override byte[] GetPreloadedEntityBody() { return body; }
+        public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+        public override int ReadEntityBody(byte[] buffer, int size) { return 0; }
+
+        public override void SendStatus(int statusCode, string statusDescription)
+        {
+            context.Response.StatusCode = statusCode;
+            context.Response.StatusDescription = statusDescription;
+        }
+
+        public override void SendKnownResponseHeader(int index, string value) { SendUnknownResponseHeader(GetKnownResponseHeaderName(index), value); }
+
+        public override void SendUnknownResponseHeader(string name, string value)
+        {
+            if (name == "Content-Length") return;
+            if (name == "Content-Type") context.Response.ContentType = value;
+            else context.Response.Headers.Add(name, value);
+        }
+
+        public override void SendResponseFromMemory(byte[] data, int length) { context.Response.OutputStream.Write(data, 0, length); }
+
+        public override void SendResponseFromFile(string filename, long offset, long length)
+        {
+            using (var file = File.OpenRead(filename))
+            {
+                file.Seek(offset, SeekOrigin.Begin);
+                var buffer = new byte[length];
+                int read = file.Read(buffer, 0, buffer.Length);
+                SendResponseFromMemory(buffer, read);
+            }
+        }
+
+        public override void FlushResponse(bool finalFlush) { if (finalFlush) context.Response.OutputStream.Flush(); }
+        public override void EndOfRequest() { context.Response.Close(); }
+    }
+}
