@@ -104,9 +104,9 @@ namespace Infragistics.Web.UI.Framework
 				// The type name goes into each error text so a missing script library reports
 				// which control needed it.
 				string name = GetType().Name;
-				string script = "if (typeof (jQuery) === \"undefined\" ) {throw new Error(\"" + string.Format(Infragistics.Web.UI.Framework.SR.GetString("FX_LE_NoJQuery"), name) + "\");}";
-				script += "if (typeof (jQuery.ui) === \"undefined\" ) {throw new Error(\"" + string.Format(Infragistics.Web.UI.Framework.SR.GetString("FX_LE_NoJQueryUI"), name) + "\");}";
-				script += "if (typeof (jQuery.ui." + WidgetName + ") === \"undefined\" ) {throw new Error(\"" + string.Format(Infragistics.Web.UI.Framework.SR.GetString("FX_LE_NoJQueryIG"), name ) + "\");}";
+				string script = "if (typeof (jQuery) === \"undefined\" ) {throw new Error(\"" + string.Format(Infragistics.Web.UI.SR.GetString("FX_LE_NoJQuery"), name) + "\");}";
+				script += "if (typeof (jQuery.ui) === \"undefined\" ) {throw new Error(\"" + string.Format(Infragistics.Web.UI.SR.GetString("FX_LE_NoJQueryUI"), name) + "\");}";
+				script += "if (typeof (jQuery.ui." + WidgetName + ") === \"undefined\" ) {throw new Error(\"" + string.Format(Infragistics.Web.UI.SR.GetString("FX_LE_NoJQueryIG"), name ) + "\");}";
 
 				// Keyed by type and ClientID, so each control instance registers its script once
 				// even if PreRender repeats; the checks run before the widget call so a missing
@@ -715,6 +715,15 @@ namespace Infragistics.Web.UI.Framework
             }
 
             return (Unit)val;
+        }
+
+        /// <summary>
+        /// Gets the value stored under the key, or the default when none of type T is there.
+        /// </summary>
+        protected internal virtual T GetValue<T>(string id, T def)
+        {
+            object val = ViewState[id];
+            return val is T ? (T)val : def;
         }
         #endregion GetValue
 
