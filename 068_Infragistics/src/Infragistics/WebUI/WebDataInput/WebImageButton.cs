@@ -708,7 +708,7 @@ namespace Infragistics.WebUI.WebDataInput
 			// Plain style-property rendering is switched to file images only when no back colour,
 			// border width or inner border is set. The same must hold for the disabled appearance
 			// if it is serialized.
-			if ( ButtonRoundedCornersType.BordersByStyleProperties == rc.RenderingType )
+			if ( ButtonRoundedCornersType.Auto == rc.RenderingType )
 			{
 				Style ds;
 				if (s.BackColor.IsEmpty && s.BorderWidth.IsEmpty && this.Appearance.InnerBorder.IsEmpty()
@@ -961,7 +961,7 @@ namespace Infragistics.WebUI.WebDataInput
 			// one falls back to the Windows2000 look.
 			ButtonRoundedCorners rc = this.RoundedCorners;
 			
-			if ( ButtonRoundedCornersType.BordersByStyleProperties == rc.RenderingType )
+			if ( ButtonRoundedCornersType.Auto == rc.RenderingType )
 			{
 				Style ds;
 				if (s.BackColor.IsEmpty && s.BorderWidth.IsEmpty && this.Appearance.InnerBorder.IsEmpty()
