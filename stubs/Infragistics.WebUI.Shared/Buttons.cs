@@ -295,7 +295,7 @@ namespace Infragistics.WebUI.WebControls.Buttons
                 str.Append(" class=\"").Append(HttpUtility.HtmlAttributeEncode(cssClass)).Append('"');
             str.Append(" style=\"").Append(HttpUtility.HtmlAttributeEncode(writeStyles(controlStyle, string.Empty, owner) + writeStyles(appearance.Style, string.Empty, owner)));
             string image = owner.GetRoundedImage();
-            if (image != null)
+            if (!string.IsNullOrEmpty(image))
                 str.Append("background-image:url(").Append(image).Append(");");
             str.Append('"');
             if (owner.Enabled0)
