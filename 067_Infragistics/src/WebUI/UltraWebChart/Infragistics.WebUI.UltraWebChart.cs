@@ -186,7 +186,7 @@ namespace Infragistics.WebUI.UltraWebChart
 			string funcCodeOnMouseAttach = "";
 
 			// CR 24000 Tooltipping is very similar to onserverevent, but it doesn't pass any parameters.
-			if ( tooltipAppearance.Format != TooltipFormat.None )
+			if ( tooltipAppearance.Format != TooltipStyle.None )
 			{
 				if ( tooltipAppearance.Display == TooltipDisplay.MouseClick )
 				{
