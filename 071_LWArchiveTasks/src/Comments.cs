@@ -5,7 +5,6 @@ using System.Data.OleDb;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using LWArchiveServiceDataContract;
 using LWDbSchemaCompare;
 using LWDataArchive.DataContract;
 using LWDataArchive.Interface;

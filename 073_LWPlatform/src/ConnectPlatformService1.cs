@@ -5,7 +5,6 @@ namespace LWPlatform
     using System.ServiceModel.Channels;
     using System.Windows.Forms;
     using PRILETOR.LWALSContract;
-    using LWDataContracts;
 
     /// <summary>
     /// Class for connecting to various services dynamically

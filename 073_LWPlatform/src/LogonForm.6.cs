@@ -19,8 +19,6 @@ using PRILETOR.LWALSContract;
 using Microsoft.Win32;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
-using PRILETOR.LWServiceConnector;
-using PRILETOR.LWServiceDataContracts.Utilities;
 using PRILETOR.LWServiceDataContracts;
 using PRILETOR.LWSessionManagement;
 using PRILETOR.LWSessionManagement.DataContracts;

@@ -19,7 +19,6 @@ using PRILETOR.LWActivityMonitor;
 using PRILETOR.LWServiceDataContracts;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWALSContract;
-using PRILETOR.LWServiceConnector;
 using PRILETOR.LWI18N;
 using PRILETOR.LWErrorHandler;
 using PRILETOR.LWLicenseManagement;

@@ -1,8 +1,5 @@
 using System.Data.SqlClient;
-using LWArchiveServiceDataContract;
 using LWDataArchive;
-using LWDataArchiveInterfaces;
-using LWDataInterface;
 
 namespace LWDbSchemaCompare
 {

@@ -1,7 +1,6 @@
 using System;
 using PRILETOR.LWALSContract;
 using PRILETOR.LWServiceDataContracts;
-using PRILETOR.LWServiceConnector;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 using System.Data.OleDb;

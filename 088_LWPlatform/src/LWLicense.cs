@@ -5,7 +5,6 @@ using System.Text;
 using System.IO;
 using System.Windows.Forms;
 using LWUtilityClass;
-using LWALSContract;
 using System.Data;
 using LWPlatform;
 using LWServiceConnector;

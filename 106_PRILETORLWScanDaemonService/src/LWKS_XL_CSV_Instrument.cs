@@ -6,7 +6,6 @@ using System.Reflection;
 using PRILETOR.LWServiceDataContracts;
 using PRILETOR.LWScanDaemonDataModel;
 using PRILETOR.LWKSData.RuleManager;
-using LWServiceContracts;
 
 namespace PRILETOR.LWScanDaemonService
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using LWMessaging;
 using LWPlatform;
-using LWServiceDataContracts;
 using ElroVel;
 using LWSIMCServer;
 using System.Windows.Forms;

@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Xml.Linq;
 using LWBusinessLayer;
 using LWPlatform;
-using LWServiceDataContracts;
 using LWStateManagement;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
