@@ -234,7 +234,7 @@ namespace LWArchiveTasks
                                 if (!String.IsNullOrWhiteSpace(Convert.ToString(drAnalysis["AMODDATE"], CultureInfo.InvariantCulture)))
                                 {
                                     whereCondition.Append(" AND AMODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(drAnalysis["AMODDATE"], CultureInfo.InvariantCulture),
-                                                          DatabaseType.Equals(ArchiveDatabaseType.SqlServer) ? "SQLServer" : "Oracle"));
+                                                          DatabaseType.Equals(ArchiveDatabaseType.SQL) ? "SQLServer" : "Oracle"));
                                 }
 
                                 // Rows that are missing from the destination, or not older there,

@@ -247,7 +247,7 @@ namespace LWArchiveTasks
                                 // Mod date condition
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(objectRecord["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
-                                    sqlWhere.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(objectRecord["MODDATE"], CultureInfo.InvariantCulture), this.DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                    sqlWhere.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(objectRecord["MODDATE"], CultureInfo.InvariantCulture), this.DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 // Matching record

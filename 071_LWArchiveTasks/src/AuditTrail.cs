@@ -248,7 +248,7 @@ namespace LWArchiveTasks
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(ro["CHANGEDATETIME"], CultureInfo.InvariantCulture)))
                                 {
                                     criteria.Append(" AND CHANGEDATETIME < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(ro["CHANGEDATETIME"], CultureInfo.InvariantCulture), 
-                                                                                                             DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                                                                                             DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 if (IsRecordExist(destConn, destTrans, criteria.ToString()))

@@ -69,7 +69,7 @@ namespace LWArchiveTasks
                                                 table.TheTableSchemaHolder = tableSchemaHolder;
                                                 // Any type name other than ORACLE, in any letter
                                                 // case, is treated as SQL Server.
-                                                table.DatabaseType = this.theSourceDbStructure.DatabaseType.ToUpperInvariant().Equals("ORACLE") ? ArchiveDatabaseType.Oracle : ArchiveDatabaseType.SqlServer;
+                                                table.DatabaseType = this.theSourceDbStructure.DatabaseType.ToUpperInvariant().Equals("ORACLE") ? ArchiveDatabaseType.ORACLE : ArchiveDatabaseType.SQL;
                                                 if (this._archiveOption.Equals(ArchiveOption.Move))
                                                 {
                                                     // Move: existing destination rows for the sample are

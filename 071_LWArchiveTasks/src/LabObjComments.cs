@@ -283,7 +283,7 @@ namespace LWArchiveTasks
                                 if (!String.IsNullOrWhiteSpace(Convert.ToString(dRow["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
                                     criteria.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(dRow["MODDATE"], CultureInfo.InvariantCulture),
-                                                                                           DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                                                                           DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 if (IsRecordExist(destConn, destTrans, criteria.ToString()))
@@ -365,7 +365,7 @@ namespace LWArchiveTasks
                                 if (!String.IsNullOrWhiteSpace(Convert.ToString(dRow["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
                                     criteria.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(dRow["MODDATE"], CultureInfo.InvariantCulture),
-                                                                                           DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                                                                           DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 if (IsRecordExist(destConn, destTrans, criteria.ToString()))

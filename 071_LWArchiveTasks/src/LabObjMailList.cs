@@ -377,7 +377,7 @@ namespace LWArchiveTasks
                                     // check uses the key columns alone, and any existing archive
                                     // row is overwritten.
                                     sbCriteria.Append(" AND MODDATE < "
-                                        + CommonFunctions.QueryDateTime(Convert.ToDateTime(dr["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                        + CommonFunctions.QueryDateTime(Convert.ToDateTime(dr["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 // Check the existence
@@ -453,7 +453,7 @@ namespace LWArchiveTasks
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(dr["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
                                     sbCriteria.Append(" AND MODDATE < "
-                                        + CommonFunctions.QueryDateTime(Convert.ToDateTime(dr["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                        + CommonFunctions.QueryDateTime(Convert.ToDateTime(dr["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 // Both the existence check and the update match OBJID by the

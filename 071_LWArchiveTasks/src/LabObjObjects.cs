@@ -287,7 +287,7 @@ namespace LWArchiveTasks
                                 //Avoid to overwriting newest records
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(row["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
-                                    selectStr.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                    selectStr.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
                                 //Check Insertion
                                 if (IsRecordExist(destConn, destTrans, selectStr.ToString()))
@@ -346,7 +346,7 @@ namespace LWArchiveTasks
                                 //Avoid to overwriting newest records
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(row["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
-                                    selectStr.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                    selectStr.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 //Check Insertion

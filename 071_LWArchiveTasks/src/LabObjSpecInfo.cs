@@ -341,7 +341,7 @@ namespace LWArchiveTasks
                                     sbCriteria.Append(" AND MODDATE < " +
                                     CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], 
                                         System.Globalization.CultureInfo.InvariantCulture),
-                                    this.DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                    this.DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 if (IsRecordExist(destConn, destTrans, sbCriteria.ToString()))
@@ -409,7 +409,7 @@ namespace LWArchiveTasks
                                     sbCriteria.Append(" AND MODDATE < " +
                                     CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], 
                                         System.Globalization.CultureInfo.InvariantCulture),
-                                    this.DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle"));
+                                    this.DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 if (IsRecordExist(destConn, destTrans, sbCriteria.ToString()))

@@ -181,7 +181,7 @@ namespace LWArchiveTasks
 
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(drSamp["RMODDATE"], CultureInfo.InvariantCulture)))
                                 {
-                                    sbCriteria.Append(" AND RMODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(drSamp["RMODDATE"], CultureInfo.InvariantCulture), ((DatabaseType == ArchiveDatabaseType.SQLServer) ? "SQLServer" : "Oracle")));                                                                        
+                                    sbCriteria.Append(" AND RMODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(drSamp["RMODDATE"], CultureInfo.InvariantCulture), ((DatabaseType == ArchiveDatabaseType.SQL) ? "SQLServer" : "Oracle")));                                                                        
                                 }
 
                                 if (IsRecordExist(destConn, destTrans, sbCriteria.ToString()))

@@ -222,7 +222,7 @@ namespace LWArchiveTasks
                                 
                                 if (!String.IsNullOrWhiteSpace(Convert.ToString(dr["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
-                                    sbCriteria.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(dr["MODDATE"], CultureInfo.InvariantCulture), (DatabaseType == ArchiveDatabaseType.SQLServer ? "SQLServer" : "Oracle")));
+                                    sbCriteria.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(dr["MODDATE"], CultureInfo.InvariantCulture), (DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle")));
                                 }
                         
                                 if (IsRecordExist(destConn, destTrans, sbCriteria.ToString()))

@@ -215,7 +215,7 @@ namespace LWArchiveTasks
                                 //if the mod date is not null, add one more condition to the where clause, mod date of source is after destination
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(row["MODDATE"], CultureInfo.InvariantCulture)))
                                 {
-                                    whereClauseBuilder.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQLSERVER ? "SQLServer" : "Oracle"));
+                                    whereClauseBuilder.Append(" AND MODDATE < " + CommonFunctions.QueryDateTime(Convert.ToDateTime(row["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
                                 //only run update command when the record exists

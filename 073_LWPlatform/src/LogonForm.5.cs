@@ -37,9 +37,9 @@ namespace LWPlatform
             {
                 // A faulted proxy is not disposed here and keeps its reference. Only proxies that
                 // are disposed without error are set to null.
-                if (theAuthenticationProxy != null && theAuthenticationProxy.State != CommunicationState.Faulted)
+                if (theAuthenticationProxy != null && ((IClientChannel)theAuthenticationProxy).State != CommunicationState.Faulted)
                 {
-                    theAuthenticationProxy.Dispose();
+                    ((IDisposable)theAuthenticationProxy).Dispose();
                     theAuthenticationProxy = null;
                 }
             }
@@ -77,9 +77,9 @@ namespace LWPlatform
 
             try
             {
-                if (theSessionProxy != null && theSessionProxy.State != CommunicationState.Faulted)
+                if (theSessionProxy != null && ((IClientChannel)theSessionProxy).State != CommunicationState.Faulted)
                 {
-                    theSessionProxy.Dispose();
+                    ((IDisposable)theSessionProxy).Dispose();
                     theSessionProxy = null;
                 }
             }
@@ -116,9 +116,9 @@ namespace LWPlatform
 
             try
             {
-                if (theLicenseProxy != null && theLicenseProxy.State != CommunicationState.Faulted)
+                if (theLicenseProxy != null && ((IClientChannel)theLicenseProxy).State != CommunicationState.Faulted)
                 {
-                    theLicenseProxy.Dispose();
+                    ((IDisposable)theLicenseProxy).Dispose();
                     theLicenseProxy = null;
                 }
             }

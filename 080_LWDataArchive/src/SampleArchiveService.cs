@@ -246,7 +246,7 @@ namespace LWDataArchive
                             StringBuilder errors = new StringBuilder();
                             errors.Append("Schema comparison failed due to following mismatch in Source and Destination databases");
 
-                            var sourceErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.Source && p.Type == EntityType.Table);
+                            var sourceErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.SOURCE && p.Type == EntityType.Table);
                             if (null != sourceErrors && sourceErrors.ToList().Count > 0)
                             {
                                 errors.AppendLine();
@@ -260,7 +260,7 @@ namespace LWDataArchive
                                 errors.Remove(errors.Length - 1, 1);
                             }
 
-                            var destinationErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.Destination);
+                            var destinationErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.DESTINATION);
                             if (null != destinationErrors && destinationErrors.ToList().Count > 0)
                             {
                                 errors.AppendLine();
@@ -268,7 +268,7 @@ namespace LWDataArchive
                                 errors.AppendLine("Destination Database: ");
                             }
 
-                            destinationErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.Destination && p.Type == EntityType.Table);
+                            destinationErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.DESTINATION && p.Type == EntityType.Table);
                             if (null != destinationErrors && destinationErrors.ToList().Count > 0)
                             {
                                 errors.Append("Table missing: ");
@@ -280,7 +280,7 @@ namespace LWDataArchive
                                 errors.AppendLine();
                             }
 
-                            destinationErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.Destination && p.Type == EntityType.Column);
+                            destinationErrors = results.Where(p => p.DatabaseCategory == DatabaseCategory.DESTINATION && p.Type == EntityType.Field);
                             if (null != destinationErrors && destinationErrors.ToList().Count > 0)
                             {
                                 errors.AppendLine("Fields mismatch: ");

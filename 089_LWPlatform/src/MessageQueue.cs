@@ -1255,7 +1255,7 @@ namespace LWPlatform
                     theLWUser.UserInitials = LogonInfo.UserInitials;
                     theLWUser.Password = LogonInfo.Password;
                     theLWUser.DatabaseName = LogonInfo.DatabaseName;
-                    theLWUser.DatabaseType = (LogonInfo.DatabaseType.ToUpperInvariant().Equals("ORACLE") ? LWDatabaseType.Oracle : LWDatabaseType.SqlServer);
+                    theLWUser.DatabaseType = (LogonInfo.DatabaseType.ToUpperInvariant().Equals("ORACLE") ? LWDatabaseType.ORACLE : LWDatabaseType.SQLSERVER);
                     theLWUser.LanguageID = LogonInfo.SelectedLanguageID;
                     theLWUser.WorkstationID = LogonInfo.WorkStationName;
                     theLWUser.ValidatedUserData(LogonInfo.IsUserValidated, string.Empty, LogonInfo.UserID, LogonInfo.ConnectionString);

@@ -264,7 +264,7 @@ namespace PRILETOR.LWPSService
                 }
 
                 this.cmdString.Length = 0;
-                if (PSServiceHelper.Instance().TheLWUser.DatabaseType == LWDatabaseType.SqlServer)
+                if (PSServiceHelper.Instance().TheLWUser.DatabaseType == LWDatabaseType.SQLSERVER)
                 {
                     this.cmdString.Append("SELECT CONVERT(VARCHAR,PSTIMEMAIN.PSTIME,120) PSTIME1,");
                 }
