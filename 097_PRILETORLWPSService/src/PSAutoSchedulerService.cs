@@ -190,7 +190,7 @@ namespace PRILETOR.LWPSService
         /// <returns></returns>
         public PSServiceStatusEnum GetServiceStatus(PSServiceSecurityToken securityToken)
         {
-            PSServiceStatusEnum serviceStatus = PSServiceStatusEnum.NotRegistered;
+            PSServiceStatusEnum serviceStatus = PSServiceStatusEnum.InvalidToken;
             try
             {
                 if (securityToken.SecurityToken.Equals(TokenKey))
@@ -198,7 +198,7 @@ namespace PRILETOR.LWPSService
                     if (scheduleExecutorTimerStatus || isImmediateScheduleExecution)
                     {
                         if (TaskScheduleQueue.Instance().PSTaskScheduleQueue.Count > 0 || thePSTaskCreator.IsServiceStartDateTimeSetToBackDate)
-                            serviceStatus = PSServiceStatusEnum.Running;
+                            serviceStatus = PSServiceStatusEnum.ExecutingSchedule;
                         else
                             serviceStatus = PSServiceStatusEnum.Idle;
                     }

@@ -134,7 +134,7 @@ namespace PRILETOR.LWScanDaemonService
                         }
                         
                         //Start the scanning process
-                        theScanDaemonServiceData.ServiceStatus = ScanDaemonServiceStatusEnum.Scanning;
+                        theScanDaemonServiceData.ServiceStatus = ScanDaemonServiceStatusEnum.Processing;
                         theScanDaemonServiceData.TimeRemainingUntilProcessing = TimeSpan.FromSeconds(waitPeriodInSeconds - timeGap).ToString("hh\\:mm\\:ss", CultureInfo.InvariantCulture);
 
                         StartScanningProcess();
