@@ -1,0 +1,178 @@
+-- Seed rows, written from what the code reads (loaded by db/start after the schemas).
+-- Seeded login: user ADMIN, password admin (ENCRYPT_PWD = lowercase hex MD5 of the UTF-8 bytes).
+
+USE SYSCONFIG;
+-- 094 BuildConnecionStrings turns the ODBC-style DBIdentification into
+-- Provider=MSDAORA;Data Source=LIMS;User Id=LIMS;Password=LIMS; (DBType ORACLE).
+-- DBUserName, DBUserPwd and SysMgrPwd hold plain values: their encryption pair is not written yet.
+-- The '_SYSTEM_' row holds the system-wide settings (070/100 read its HideLanguage).
+INSERT INTO LWREGISTRY (DatabaseName, DBType, DBIdentification, DBUserName, DBUserPwd, SysMgrPwd, DataPath,
+  ExePath, UserPath, TempPath, SQCPath, DefaultLanguage, HideLanguage, UniqueUserPathByID, UniqueTempPathByID,
+  AuthenticationType, AuthenticationGroup, AuthenticationSingleSignOn) VALUES
+  ('_SYSTEM_', '', '', '', '', '', '', '', '', '', '', 0, 0, 0, 0, '', '', 0),
+  ('LIMS', 'ORACLE', 'DRIVER={Microsoft ODBC for Oracle};SERVER=LIMS;UID=%UID%;PWD=%PWD%;', 'LIMS', 'LIMS', '',
+   'run/lims/data', 'run/lims/exe', 'run/lims/user', 'run/lims/temp', 'run/lims/sqc', 0, 0, 0, 0, '', '', 0);
+-- ADMIN's last database and language (070 SetSelectedDatabaseAndLanguage writes these).
+INSERT INTO UserExceptions (UserID, LWRegistryException, DatabaseName, RegistryValue, ModDateTime) VALUES
+  ('ADMIN', 'DatabaseName', '_SYSTEM_', 'LIMS', SYSDATE),
+  ('ADMIN', 'DefaultLanguage', 'LIMS', '0', SYSDATE);
+
+USE LIMS;
+INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, ENCRYPT_PWD, EMAIL_ADDRESS,
+  CURRENT_STATE) VALUES
+  (1, 'ADMIN', 'Mr', 'System', 'Administrator', 'admin', '21232f297a57a5a743894a0e4a801fc3', 'admin@localhost',
+   'ACTIVE');
+
+-- Privileges the code checks, all granted to ADMIN except LWEXP_INTERNAL (it hides samples).
+INSERT INTO PRIVS (URVALUE, PRIVDESCR) VALUES
+  ('SAMPLOGIN', 'Log in samples'), ('SAMPMODIFY', 'Modify samples'), ('SAMPVALIDATE', 'Validate samples'),
+  ('SAMPLOCKOVERRIDE', 'Override sample locks'), ('RESULTENTER', 'Enter results'),
+  ('RESULTCHANGE', 'Change results'), ('ANALVALIDATE', 'Validate analyses'),
+  ('RLTTEMPLATESETUP', 'Set up result templates'), ('ADD_REPLICATE', 'Add replicates'),
+  ('MODIFY_REPLICATE', 'Modify replicates'), ('DELETE_REPLICATE', 'Delete replicates'),
+  ('NULL_REPL_VALUE', 'Null replicate values'), ('POST_REPL_VIOL', 'Post replicate violations'),
+  ('LWEXPSHOWRAW', 'Explorer: show raw results'), ('LWEXP_INTERNAL', 'Explorer: hide samples until validated'),
+  ('SQCRUN', 'Run SQC'), ('VIEW_SETUP', 'Explorer setup'), ('PSRESET_COLUMN', 'Reset explorer columns'),
+  ('SQ_CONFIGURE', 'Configure stepped queries'), ('SQ_SAVE_PRIVATE', 'Save private queries'),
+  ('SQ_SAVE_PUBLIC', 'Save public queries'), ('SEND_EMAIL', 'Send e-mail'),
+  ('SET_EMAIL_SERVER', 'Configure the e-mail server'), ('SEND_MESSAGE', 'Send messages');
+INSERT INTO URESOURCE (UNUMBER, URTYPE, URVALUE, UMODDATE, HSEC)
+  SELECT 1, 'PRIV', URVALUE, SYSDATE, 0 FROM PRIVS WHERE URVALUE <> 'LWEXP_INTERNAL';
+
+INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES
+  ('DBVERSION', '6.0.0.0', NULL, NULL, 'IT', 0),
+  ('USE_62_PLATFORM', NULL, NULL, -1, 'IB', 0),
+  ('SAVE_SAMP_SPECS', NULL, NULL, 0, 'IB', 0),
+  ('SAMPNUMBER', NULL, 3, NULL, 'IL', 0),
+  ('PSID', NULL, 0, NULL, 'IL', 0),
+  ('CONTAINERID', NULL, 1, NULL, 'IL', 0),
+  ('LOGINBATCHNAME', '', NULL, NULL, 'IT', 0),
+  ('LOGINBATCHID_MODIFY', NULL, NULL, 0, 'IB', 0),
+  ('ALLOW_PREVIOUS_REASON', NULL, NULL, 1, 'IB', 0),
+  ('ALLOW_CUSTOM_REASON', NULL, NULL, 1, 'IB', 0),
+  ('SYSTEMTIMEOUT', NULL, 30, NULL, 'IL', 0),
+  ('SYSTEMSHUTDOWN', NULL, 0, NULL, 'IL', 0),
+  ('ACTIVITY_NOTIFY_TIME', NULL, 5, NULL, 'IL', 0),
+  ('ACTIVITYTIMEOUT', NULL, 30, NULL, 'IL', 0),
+  ('WEB_REPORT_PATH', '', NULL, NULL, 'IT', 0),
+  ('ADMINISTRATOR_EMAIL', 'admin@localhost', NULL, NULL, 'IT', 0);
+
+INSERT INTO I18NLANGUAGES (LANGID, LANGNAME, LANGDESCRIPTION) VALUES (0, 'English', 'English');
+INSERT INTO I18NLOCALSTRINGS (STRID, LANGID, LOCALTEXT) VALUES
+  (2, 0, 'Cancel'), (3, 0, 'OK'), (21, 0, 'Login'), (3267, 0, 'User'), (3948, 0, 'Password'),
+  (9463, 0, 'Select Language');
+
+INSERT INTO REASONMASTER (REASONDESC, USETIMESTAMP, REASONORDER) VALUES
+  ('Data entry error', 0, 1), ('Instrument recalibrated', 0, 2);
+INSERT INTO PICKLISTS (PLNAME, PLITEMNO, PLITEM, PLDESCR) VALUES
+  ('RLTCODES', 0, 'RLTCODES', 'Standard results'), ('RLTCODES', 1, 'ND', 'Not detected');
+
+-- Objects and their states, as 093 LWObjectsConfiguration sets them up.
+INSERT INTO LWOBJECTS (OBJECT_NAME, OBJECT_DESCRIPTION, IS_AUDIT_TRAIL_REQUIRED, IS_AUDIT_FROM_NULL_TRANSACTION)
+  VALUES ('SAMPLE', 'Sample', 1, 0), ('ANALYSIS', 'Analysis', 1, 0), ('RESULT', 'Result', 1, 0);
+INSERT INTO STATEMASTER (STATENAME, STATETYPE, STATEDESCR, OBJECTTYPE) VALUES
+  ('NULL', 'NULL', '', 'SAMPLE'), ('ACTIVE', 'PERSISTED', 'Active', 'SAMPLE'), ('RETIRED', 'RETIRED', 'Retired', 'SAMPLE');
+INSERT INTO STATETRANSITIONS (OBJECTTYPE, STARTSTATE, ENDSTATE, TRANSMODE, AUTOPRIORITY, ACTIONCODE) VALUES
+  ('SAMPLE', 'NULL', 'ACTIVE', 'M', 0, 'SAMPLE_CREATE'), ('SAMPLE', 'ACTIVE', 'RETIRED', 'M', 0, 'SAMPLE_DELETE');
+
+-- Web menu (001 SampleDialogueClass): root, item list, ITEMs; top entries have PARENT 'MENU GROUP' and
+-- the names the session-type filter knows; COMMANDLINE paths become the page-privilege map.
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC) VALUES
+  ('CONFIG', 'WEBMENU', 'ENGLISH', 0, '<WEBMENU HideMenu="false" HideResult="false" HideReportCreation="false"><ITEMS>'
+   || '<ITEM NAME="Login" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Sample login" PRIVS="" VISIBLE="true" ITEMINDEX="1" PARENT="MENU GROUP"/>'
+   || '<ITEM NAME="Single Sample" TYPE="" FILESPEC="" COMMANDLINE="../SampleLogin/SampleLogin.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Log in one sample" PRIVS="SAMPLOGIN" VISIBLE="true" ITEMINDEX="2" PARENT="Login"/>'
+   || '<ITEM NAME="Multi Sample" TYPE="" FILESPEC="" COMMANDLINE="../SampleLogin/MultiSampleLogin.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Log in several samples" PRIVS="SAMPLOGIN" VISIBLE="true" ITEMINDEX="3" PARENT="Login"/>'
+   || '<ITEM NAME="Template Setup" TYPE="" FILESPEC="" COMMANDLINE="../SampleLogin/GenerateLoginTemplate.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Sample login templates" PRIVS="SAMPLOGIN" VISIBLE="true" ITEMINDEX="4" PARENT="Login"/>'
+   || '<ITEM NAME="Results Entry" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Results entry" PRIVS="" VISIBLE="true" ITEMINDEX="5" PARENT="MENU GROUP"/>'
+   || '<ITEM NAME="Result Entry" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/ResultEntry.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Enter results" PRIVS="RESULTENTER" VISIBLE="true" ITEMINDEX="6" PARENT="Results Entry"/>'
+   || '<ITEM NAME="Template Setup" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/GenerateResultTemplate.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Result templates" PRIVS="RLTTEMPLATESETUP" VISIBLE="true" ITEMINDEX="7" PARENT="Results Entry"/>'
+   || '<ITEM NAME="Explorer" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Web explorer" PRIVS="" VISIBLE="true" ITEMINDEX="8" PARENT="MENU GROUP"/>'
+   || '<ITEM NAME="Browse Data" TYPE="" FILESPEC="" COMMANDLINE="../WebExplorer/LWExpMain.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Browse samples" PRIVS="" VISIBLE="true" ITEMINDEX="9" PARENT="Explorer"/>'
+   || '<ITEM NAME="Configuration" TYPE="" FILESPEC="" COMMANDLINE="../WebExplorer/LWExpConfig.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Explorer columns" PRIVS="VIEW_SETUP" VISIBLE="true" ITEMINDEX="10" PARENT="Explorer"/>'
+   || '<ITEM NAME="Options" TYPE="" FILESPEC="" COMMANDLINE="../WebExplorer/LWExpOptions.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Explorer options" PRIVS="" VISIBLE="true" ITEMINDEX="11" PARENT="Explorer"/>'
+   || '<ITEM NAME="User Mgmt" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="User management" PRIVS="" VISIBLE="true" ITEMINDEX="12" PARENT="MENU GROUP"/>'
+   || '<ITEM NAME="Change Password" TYPE="" FILESPEC="" COMMANDLINE="../UserMgmt/ChangePassword.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Change your password" PRIVS="" VISIBLE="true" ITEMINDEX="13" PARENT="User Mgmt"/>'
+   || '<ITEM NAME="Email Config" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="E-mail" PRIVS="" VISIBLE="true" ITEMINDEX="14" PARENT="MENU GROUP"/>'
+   || '<ITEM NAME="Configure Server" TYPE="" FILESPEC="" COMMANDLINE="../EmailConnector/EmailServerConfiguration.aspx" IMAGEINDEX="0" TOOLTIPTEXT="E-mail server" PRIVS="SET_EMAIL_SERVER" VISIBLE="true" ITEMINDEX="15" PARENT="Email Config"/>'
+   || '<ITEM NAME="Send Email" TYPE="" FILESPEC="" COMMANDLINE="../EmailConnector/SendEmail.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Send e-mail" PRIVS="SEND_EMAIL" VISIBLE="true" ITEMINDEX="16" PARENT="Email Config"/>'
+   || '</ITEMS></WEBMENU>', SYSDATE, 'ADMIN', 0);
+-- Sample login: the template (019 GenerateTemplate1 layout, read by 011 DynamicUI) and the location query
+-- (001 QueryParser: TABLE.COLUMN AS NAME items).
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC, CURRENT_STATE) VALUES
+  ('WSLTEST', 'USERFLDS', 'STANDARD', 0, '<Template><SampleLoginConfiguration>'
+   || '<CONTROL TableName="SAMPLE" FieldName="COLDATE" Alias="Collection Date" PickList="" ReadOnly="false" Mandatory="false" Upper="false" FieldType="System.DateTime" FieldSize="0" ReportTemplateName="" ReportTemplateFileName="" LabelName="" LabelFormat="" AllowIntranetPrint="false"/>'
+   || '<CONTROL TableName="SAMPLE" FieldName="SAMPCOL" Alias="Collected By" PickList="" ReadOnly="false" Mandatory="false" Upper="true" FieldType="System.String" FieldSize="40" ReportTemplateName="" ReportTemplateFileName="" LabelName="" LabelFormat="" AllowIntranetPrint="false"/>'
+   || '</SampleLoginConfiguration>'
+   || '<LocationListSearchConfiguration><COLUMN NAME="LOCLIST.LOCCODE" DATATYPE="STRING" COLUMNHEADER="LOCATION CODE"/><COLUMN NAME="LOCLIST.DESCR" DATATYPE="STRING" COLUMNHEADER="DESCRIPTION"/></LocationListSearchConfiguration>'
+   || '<AnalysisSearchConfiguration><COLUMN NAME="ACODE" DATATYPE="STRING" COLUMNHEADER="Analysis Code"/><COLUMN NAME="ANAME" DATATYPE="STRING" COLUMNHEADER="Description"/></AnalysisSearchConfiguration>'
+   || '<LoggedSampleStatusConfiguration/>'
+   || '<PaperworkConfiguration Receipt="NONE" RoutingSheet="NONE" Worksheet="NONE" ReportTemplate="" NoLabelPrinting="True" StandardLabel="False" CustomLabelProgram="False" BartenderLabel="False" LabelName="" LabelFormat="" AllowLabelIntranetPrinting="False" CustomLabelProgramPath="" PrintCopies="0"/>'
+   || '<GROUPCONFIGURATION ALLOWGROUPCONFIGURATION="False" NEWCONFIGURATION="False" GROUPTYPE="" GROUPNAME=""/>'
+   || '<MaximumSamples Count="0"/></Template>', SYSDATE, 'ADMIN', 0, 'ACTIVE'),
+  ('WSLTEST', 'LOCCODE', 'SelectQuery', 0, 'SELECT LOCLIST.LOCCODE AS LOCCODE, LOCLIST.DESCR AS DESCRIPTION FROM LOCLIST',
+   SYSDATE, 'ADMIN', 0, 'ACTIVE');
+-- Result entry template (018 GenerateResultTemplate layout, read by 001 ResultTemplateClass and 043).
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC) VALUES
+  ('RESULT_TEMPLATE', 'ALL_USERS', 'STANDARD', 0, '<Result_Template TemplateName="STANDARD" CreatedBy="ADMIN" CreateDate="" ModifiedBy="" ModifyDate="" SamplesDown="Yes" DisplayTestStats="No" AddUnselectedTests="Yes">'
+   || '<SampleHeaderItem ItemCode="SIDN" ItemNumb="1"/><TestHeaderItem ItemCode="ACOD" ItemNumb="1"/>'
+   || '<TemplateTest TestCode="PH" TestNumb="1"/><TemplateTest TestCode="COND" TestNumb="2"/>'
+   || '<SCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="AMDL" ItemNumb="2"/>'
+   || '</Result_Template>', SYSDATE, 'ADMIN', 0);
+
+-- One location with two analyses (pH with specifications, conductivity), a special price list.
+INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL,
+  DOINV, DOSPEC, DCOPY, REPCOPIES, REPNAME, LSAMPOWNER, LREADOWNER, ADDRESS) VALUES
+  ('LOC1', 'Laboratory tap water', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', '');
+INSERT INTO ANL_LIST (ACODE, ANAME, AUNIT, ADEPT, APRICE, AMDL, SIGFIGS, SIFORM, CHOLDMINS, RHOLDMINS, DUEOPT,
+  ANLOWNER, ANLREADOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, NONREP, NONINV, WORKUNIT, ADDCOMPS, REPALL, DEFAULTRESULT,
+  AREF) VALUES
+  ('PH', 'pH', 'pH units', 'CHEM', 10, '0.1', 2, '', 1440, 2880, 'C', '', '', '', '', '', 0, 0, 1, 0, 0, '', ''),
+  ('COND', 'Conductivity', 'uS/cm', 'CHEM', 12, '1', 3, '', 1440, 2880, 'C', '', '', '', '', '', 0, 0, 1, 0, 0, '', '');
+INSERT INTO ANALYTES (ACODE, ANLNUM, ANLNAME, ANLABBR, ANLUNIT, ANLMDL, ANLPQL, CASNUMB) VALUES
+  ('PH', 1, 'pH', 'PH', 'pH units', '0.1', '0.2', ''), ('COND', 1, 'Conductivity', 'COND', 'uS/cm', '1', '2', '');
+INSERT INTO LOCTESTS (LOCCODE, ACODE, LTESTNUM, CHOLDMINS, RHOLDMINS) VALUES ('LOC1', 'PH', 1, 0, 0), ('LOC1', 'COND', 2, 0, 0);
+INSERT INTO SPECIALPRICELIST (PRICELIST_NAME, ACODE, APRICE) VALUES ('SPECIAL', 'PH', 8);
+-- Specifications (109): lower (violated when NUMVALUE1 > result) and upper (violated when NUMVALUE1 < result).
+INSERT INTO SPECMASTER (SPECNAME, SPECTYPE, UIDESCRIPTION, PRIORITY, SEVERITY, VIOLTYPE) VALUES
+  ('LSPEC', 'GT', 'Below lower specification', 1, 'H', 1), ('USPEC', 'LT', 'Above upper specification', 2, 'H', 5);
+INSERT INTO RESULTSPECS (OBJECTTYPE, OBJECTID, SPECNAME, ANALYSISCODE, ANALYTENAME, RESULTPART, NUMVALUE1, NUMVALUE2, HSEC) VALUES
+  ('ANALYSIS', 'ANALYSIS', 'LSPEC', 'PH', 'pH', 'RESULT', 6.5, NULL, 0),
+  ('ANALYSIS', 'ANALYSIS', 'USPEC', 'PH', 'pH', 'RESULT', 8.5, NULL, 0);
+INSERT INTO RLTSPECS (LOCCODE, ACODE, ANLNAME, LSPEC, USPEC, MODDATE, MODUSER) VALUES
+  ('LOC1', 'PH', 'pH', '6.5', '8.5', SYSDATE, 'ADMIN');
+
+-- Two samples: AA00001 pending, AA00002 with both results in (SAMPNUMBER above continues at AA00003).
+INSERT INTO SAMPLE (SAMPNO, OWNER, SREADOWNER, SSTATUS, CURRENT_STATE, LOCCODE, LOCDESCR, LOGBATCH, LOGUSER, SUBDATE,
+  SAMPCOL, COLDATE, DOVAL, REPNAME, REPCOPIES, DCOPY, DOINV, BILLRATE, PRICELIST, PROJECT, DOSPEC, COMTMASK, MODDATE,
+  MODUSER, HSEC, SPRIORITY, NUMBEROFLABELS, PAUSED, DISABLED, OKTOCOLLECT) VALUES
+  ('AA00001', '', '', 'I', 'ACTIVE', 'LOC1', 'Laboratory tap water', '', 'ADMIN', TO_DATE('01/15/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'),
+   'ADMIN', TO_DATE('01/15/2024 08:30:00', 'mm/dd/yyyy hh24:mi:ss'), 1, 'Laboratory', 1, 0, 0, 1, 'SPECIAL', 'WATER', 1, '', SYSDATE,
+   'ADMIN', 0, 0, 0, 0, 0, 0),
+  ('AA00002', '', '', 'C', 'ACTIVE', 'LOC1', 'Laboratory tap water', '', 'ADMIN', TO_DATE('01/16/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'),
+   'ADMIN', TO_DATE('01/16/2024 08:30:00', 'mm/dd/yyyy hh24:mi:ss'), 1, 'Laboratory', 1, 0, 0, 1, 'SPECIAL', 'WATER', 1, '', SYSDATE,
+   'ADMIN', 0, 0, 0, 0, 0, 0);
+INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE, ANLLIMIT, ANUM, AMODDATE, AMODUSER,
+  SIFORM, AOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, AREADOWNER, APRICESET, HSEC, NOOFREPLICATES) VALUES
+  ('AA00001', 'PH', 'CHEM', 0, 0, TO_DATE('01/16/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 8, 0, 1, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0),
+  ('AA00001', 'COND', 'CHEM', 0, 0, TO_DATE('01/16/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 12, 0, 2, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0),
+  ('AA00002', 'PH', 'CHEM', 1, 0, TO_DATE('01/17/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 8, 0, 1, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0),
+  ('AA00002', 'COND', 'CHEM', 1, 0, TO_DATE('01/17/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 12, 0, 2, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0);
+INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, MDL, PQL, VIOLTYPE, RLTNUM, RMODDATE, RMODUSER, DILFACTOR, RAWRESULT,
+  ANALYST, RLTUNIT, RESULTPART, REPLNUM, CHECKSUMVERSION, HSEC) VALUES
+  ('AA00002', 'PH', 'pH', '7.2', '0.1', '0.2', 0, 1, SYSDATE, 'ADMIN', 1, '7.2', 'ADMIN', 'pH units', 'MEAN_AVG', 0, 0, 0),
+  ('AA00002', 'COND', 'Conductivity', '450', '1', '2', 0, 1, SYSDATE, 'ADMIN', 1, '450', 'ADMIN', 'uS/cm', 'MEAN_AVG', 0, 0, 0);
+
+-- Due-date engine (082): holidays and working hours per weekday (00:00-00:00 is a day off).
+INSERT INTO HOLIDAYS (HOLIDAY_DATE) VALUES (TO_DATE('12/25/2024', 'MM/DD/YYYY'));
+INSERT INTO WORKINGDAYTIME (DAY, STARTTIME, ENDTIME) VALUES
+  ('Monday', '08:00', '17:00'), ('Tuesday', '08:00', '17:00'), ('Wednesday', '08:00', '17:00'),
+  ('Thursday', '08:00', '17:00'), ('Friday', '08:00', '17:00'), ('Saturday', '00:00', '00:00'),
+  ('Sunday', '00:00', '00:00');
+
+-- Process scheduler (097): one daily schedule logging a LOC1 sample with pH.
+INSERT INTO PSTIMEMAIN (PSID, PSINTERVALTYPE, PSINTERVAL, PSTIME, PSSTARTTIME, PSENABLED) VALUES
+  ('DAILY', 'X DAYS', 1, TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), 1);
+INSERT INTO PSTIMEHEAD (PSTIMEHEADID, PSID, PSINTERVALTYPE, PSTIME, PSLOCCODE, PSLOCDESCR, PSLOCOWNER, PSOWNER,
+  PSPRIORITY, PSNUMBEROFLABELS, PSOKTOCOLLECT, PSANALYSES, PSANALYSES2, PSCOMMENT, PSCUSTOMER, PSEVENT) VALUES
+  ('1', 'DAILY', 'X DAYS', TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'LOC1', 'Laboratory tap water', '', 'ADMIN',
+   0, 0, 0, 'PH', '', '', '', 0);
