@@ -159,8 +159,14 @@ INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE,
   ('AA00002', 'COND', 'CHEM', 1, 0, TO_DATE('01/17/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 12, 0, 2, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0);
 INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, MDL, PQL, VIOLTYPE, RLTNUM, RMODDATE, RMODUSER, DILFACTOR, RAWRESULT,
   ANALYST, RLTUNIT, RESULTPART, REPLNUM, CHECKSUMVERSION, HSEC) VALUES
-  ('AA00002', 'PH', 'pH', '7.2', '0.1', '0.2', 0, 1, SYSDATE, 'ADMIN', 1, '7.2', 'ADMIN', 'pH units', 'MEAN_AVG', 0, 0, 0),
-  ('AA00002', 'COND', 'Conductivity', '450', '1', '2', 0, 1, SYSDATE, 'ADMIN', 1, '450', 'ADMIN', 'uS/cm', 'MEAN_AVG', 0, 0, 0);
+  ('AA00002', 'PH', 'pH', '7.2', '0.1', '0.2', 0, 1, TO_DATE('01/16/2024 10:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 1, '7.2',
+   'ADMIN', 'pH units', 'MEAN_AVG', 0, 1, 0),
+  ('AA00002', 'COND', 'Conductivity', '450', '1', '2', 0, 1, TO_DATE('01/16/2024 10:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 1, '450',
+   'ADMIN', 'uS/cm', 'MEAN_AVG', 0, 1, 0);
+-- Result checksum version 1 (077 LWChecksumGenerator): MD5 of the listed columns run together, dates as
+-- MM/dd/yyyy HH:mm:ss; a row whose checksum does not match is flagged as changed outside the program (042).
+UPDATE RESULT SET RESULTCHECKSUM = MD5(SAMPNO || ACODE || ANALYTE || RESULT || NVL(RESULT2, '') || NVL(QUALIFY, '') || MDL
+  || VIOLTYPE || NVL(VIOLVALUE, '') || TO_CHAR(RMODDATE, 'mm/dd/yyyy hh24:mi:ss') || RMODUSER || PQL);
 
 -- Due-date engine (082): holidays and working hours per weekday (00:00-00:00 is a day off).
 INSERT INTO HOLIDAYS (HOLIDAY_DATE) VALUES (TO_DATE('12/25/2024', 'MM/DD/YYYY'));
