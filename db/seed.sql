@@ -5,6 +5,7 @@ USE SYSCONFIG;
 -- 094 BuildConnecionStrings turns the ODBC-style DBIdentification into
 -- Provider=MSDAORA;Data Source=LIMS;User Id=LIMS;Password=LIMS; (DBType ORACLE).
 -- DBUserName, DBUserPwd and SysMgrPwd hold plain values: their encryption pair is not written yet.
+-- The paths are relative to the checkout (the programs start there); db/start creates them.
 -- The '_SYSTEM_' row holds the system-wide settings (070/100 read its HideLanguage).
 INSERT INTO LWREGISTRY (DatabaseName, DBType, DBIdentification, DBUserName, DBUserPwd, SysMgrPwd, DataPath,
   ExePath, UserPath, TempPath, SQCPath, DefaultLanguage, HideLanguage, UniqueUserPathByID, UniqueTempPathByID,
