@@ -1,22 +1,31 @@
 // Stand-in for the appearance classes of the absent chart engine (Infragistics.UltraChart.Resources.Appearance):
-// each appearance holds the values set on it in a property bag, and reports whether any is set.
+// each appearance holds the values set on it, tells its chart that it changed, and reports whether any
+// value differs from the default.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using Infragistics.UltraChart.Resources;
+using Infragistics.UltraChart.Data;
 using Infragistics.UltraChart.Shared.Styles;
 
 namespace Infragistics.UltraChart.Resources.Appearance
 {
+    /// <summary>
+    /// The appearances a chart hands out by kind.
+    /// </summary>
     public enum ChartAppearanceTypes
     {
-        Annotations, Area, Axis, AxisX, AxisX2, AxisY, AxisY2, AxisZ, AxisZ2, Bar, Bar3D, Border, BoxChart, Bubble, Candle, Color,
-        Column, Column3D, ColumnLine, ColumnLineChart, Composite, Cone3D, Data, Doughnut, Effects, Empty, Funnel, Funnel3D, Gantt,
-        HeatMap, Histogram, Legend, Line, Override, Pareto, Pie, Point3D, Polar, Probability, Pyramid, Pyramid3D, Radar, Scatter,
-        ScatterLine, ScatterLineChart, Section508, Series, Skin, Spline, Spline3D, SplineArea, SplineArea3D, Stack, TitleBottom,
-        TitleLeft, TitleRight, TitleTop, Tooltip, TreeMap, View3D
+        Area, AxisX, AxisY, AxisX2, AxisY2, AxisZ, AxisZ2, Bar, Border, Bubble, Color, Column3D, Bar3D, Column, Data, HeatMap,
+        Legend, Line, Pie, Radar, Scatter, TitleBottom, TitleLeft, TitleRight, TitleTop, Tooltip, Candle, View3D, Axis, Stack,
+        Doughnut, Spline, SplineArea, ColumnLine, ScatterLine, Skin, Annotations, Effects, Override, Gantt, Section508, Polar,
+        Empty, Pareto, Series, Composite, BoxChart, Probability, Point3D, Funnel, Funnel3D, Pyramid, Pyramid3D, Cone3D,
+        SplineArea3D, Spline3D, Histogram, TreeMap,
+
+        // The control also indexes its chart-type appearance array with these two: they are the slots of
+        // the chart types of the same name.
+        ColumnLineChart = ChartType.ColumnLineChart,
+        ScatterLineChart = ChartType.ScatterLineChart
     }
 
     /// <summary>
@@ -27,11 +36,12 @@ namespace Infragistics.UltraChart.Resources.Appearance
     }
 
     /// <summary>
-    /// A group of chart settings; the values set are kept by name.
+    /// A group of chart settings; the values set are kept by name, sub-groups are made on first use.
     /// </summary>
     public abstract class ChartAppearance
     {
-        private Dictionary<string, object> values = new Dictionary<string, object>();
+        private readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        private readonly Dictionary<string, ChartAppearance> parts = new Dictionary<string, ChartAppearance>();
         private IChartComponent component;
 
         protected ChartAppearance()
@@ -51,6 +61,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public void SetComponent(IChartComponent component)
         {
             this.component = component;
+            foreach (ChartAppearance part in parts.Values)
+                part.SetComponent(component);
         }
 
         protected T Get<T>(string name, T defaultValue)
@@ -60,16 +72,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
         }
 
         /// <summary>
-        /// Gets a sub-object, created on first use.
+        /// Keeps a value and tells the chart that its drawing is stale.
         /// </summary>
-        protected T GetObject<T>(string name) where T : new()
-        {
-            object value;
-            if (!values.TryGetValue(name, out value))
-                values[name] = value = new T();
-            return (T)value;
-        }
-
         protected void Set(string name, object value)
         {
             values[name] = value;
@@ -77,17 +81,35 @@ namespace Infragistics.UltraChart.Resources.Appearance
                 component.Invalidate(CacheLevel.LayerLevelCache);
         }
 
+        protected T Part<T>(string name) where T : ChartAppearance, new()
+        {
+            ChartAppearance part;
+            if (!parts.TryGetValue(name, out part))
+            {
+                parts[name] = part = new T();
+                part.SetComponent(component);
+            }
+            return (T)part;
+        }
+
         /// <summary>
-        /// Gets whether any value was set.
+        /// Gets whether a value was set here or in a sub-group.
         /// </summary>
         public virtual bool ShouldSerialize()
         {
-            return values.Count > 0;
+            if (values.Count > 0)
+                return true;
+            foreach (ChartAppearance part in parts.Values)
+                if (part.ShouldSerialize())
+                    return true;
+            return false;
         }
 
         public virtual void Reset()
         {
             values.Clear();
+            foreach (ChartAppearance part in parts.Values)
+                part.Reset();
         }
     }
 
@@ -123,10 +145,12 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
     public class CompositeChartAppearance : ChartTypeAppearance
     {
+        private readonly ArrayList chartAreas = new ArrayList();
+
         public CompositeChartAppearance() { }
         public CompositeChartAppearance(IChartComponent component) : base(component) { }
-        public ArrayList ChartAreas { get { return GetObject<ArrayList>("ChartAreas"); } }
-        public Infragistics.UltraChart.Data.SeriesCollection Series { get { return GetObject<Infragistics.UltraChart.Data.SeriesCollection>("Series"); } }
+        public ArrayList ChartAreas { get { return chartAreas; } }
+        public SeriesCollection Series { get { return Part<SeriesCollection>("Series"); } }
     }
 
     public class AreaChartAppearance : ChartTypeAppearance { public AreaChartAppearance() { } public AreaChartAppearance(IChartComponent c) : base(c) { } }
@@ -164,6 +188,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
     public class View3DAppearance : ChartAppearance { public View3DAppearance() { } public View3DAppearance(IChartComponent c) : base(c) { } }
     public class DrillDownAppearance : ChartAppearance { public DrillDownAppearance() { } public DrillDownAppearance(IChartComponent c) : base(c) { } }
     public class LegendAppearance : ChartAppearance { public LegendAppearance() { } public LegendAppearance(IChartComponent c) : base(c) { } }
+    public class SkinAppearance : ChartAppearance { }
+    public class EmptyAppearance : ChartAppearance { }
 
     public class BorderAppearance : ChartAppearance
     {
@@ -180,34 +206,36 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public ColorAppearance(IChartComponent c) : base(c) { }
         public Color[] CustomPalette { get { return Get<Color[]>("CustomPalette", null); } set { Set("CustomPalette", value); } }
         public ColorModels ModelStyle { get { return Get("ModelStyle", ColorModels.LinearRange); } set { Set("ModelStyle", value); } }
-        public SkinAppearance Skin { get { return GetObject<SkinAppearance>("Skin"); } }
-    }
-
-    public class SkinAppearance : ChartAppearance
-    {
+        public SkinAppearance Skin { get { return Part<SkinAppearance>("Skin"); } }
     }
 
     public class AnnotationsAppearance : ChartAppearance
     {
+        private readonly ArrayList annotations = new ArrayList();
+
         public AnnotationsAppearance() { }
         public AnnotationsAppearance(IChartComponent c) : base(c) { }
-        public ArrayList Annotations { get { return GetObject<ArrayList>("Annotations"); } }
+        public ArrayList Annotations { get { return annotations; } }
         public bool Visible { get { return Get("Visible", true); } set { Set("Visible", value); } }
     }
 
     public class EffectsAppearance : ChartAppearance
     {
+        private readonly ArrayList effects = new ArrayList();
+
         public EffectsAppearance() { }
         public EffectsAppearance(IChartComponent c) : base(c) { }
-        public ArrayList Effects { get { return GetObject<ArrayList>("Effects"); } }
+        public ArrayList Effects { get { return effects; } }
         public bool Enabled { get { return Get("Enabled", true); } set { Set("Enabled", value); } }
     }
 
     public class OverrideAppearance : ChartAppearance
     {
+        private readonly ArrayList overrides = new ArrayList();
+
         public OverrideAppearance() { }
         public OverrideAppearance(IChartComponent c) : base(c) { }
-        public ArrayList Overrides { get { return GetObject<ArrayList>("Overrides"); } }
+        public ArrayList Overrides { get { return overrides; } }
         public bool Enabled { get { return Get("Enabled", true); } set { Set("Enabled", value); } }
     }
 
@@ -236,10 +264,10 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public string DataMember { get { return Get("DataMember", string.Empty); } set { Set("DataMember", value); } }
         public bool UseMinMax { get { return Get("UseMinMax", false); } set { Set("UseMinMax", value); } }
         public bool ZeroAligned { get { return Get("ZeroAligned", true); } set { Set("ZeroAligned", value); } }
-        public EmptyAppearance EmptyStyle { get { return GetObject<EmptyAppearance>("EmptyStyle"); } }
+        public EmptyAppearance EmptyStyle { get { return Part<EmptyAppearance>("EmptyStyle"); } }
 
         /// <summary>
-        /// Gets the rows bound by the last DataBind.
+        /// Gets the data read by the last DataBind, or null before it.
         /// </summary>
         public ChartData BoundData { get; private set; }
 
@@ -255,53 +283,61 @@ namespace Infragistics.UltraChart.Resources.Appearance
         /// </summary>
         public void DataBind()
         {
-            BoundData = ChartData.From(dataSource, DataMember);
+            BoundData = ChartData.Read(dataSource, DataMember);
             SetDirty(true);
+            if (ChartComponent != null)
+                ChartComponent.Invalidate(CacheLevel.LayerLevelCache);
         }
 
+        /// <summary>
+        /// The data is read once at DataBind and no handler is attached to the source's tables, so
+        /// there is none to remove.
+        /// </summary>
         public void RemoveTableEventHandlers()
         {
         }
     }
 
-    public class EmptyAppearance : ChartAppearance
-    {
-    }
-
     public class Section508WebAppearance : ChartAppearance
     {
-        public Section508ChartImage ChartImage { get { return GetObject<Section508ChartImage>("ChartImage"); } }
-        public Section508ChartItems ChartItems { get { return GetObject<Section508ChartItems>("ChartItems"); } }
-        public Section508ChartMisc ChartMisc { get { return GetObject<Section508ChartMisc>("ChartMisc"); } }
+        public Section508ChartImage ChartImage { get { return Part<Section508ChartImage>("ChartImage"); } }
+        public Section508ChartItems ChartItems { get { return Part<Section508ChartItems>("ChartItems"); } }
+        public Section508ChartMisc ChartMisc { get { return Part<Section508ChartMisc>("ChartMisc"); } }
     }
 
-    public class Section508ChartImage
+    public class Section508ChartImage : ChartAppearance
     {
-        public string AltAttribute { get; set; } = string.Empty;
-        public string DescriptionLinkTag { get; set; } = string.Empty;
+        public string AltAttribute { get { return Get("AltAttribute", string.Empty); } set { Set("AltAttribute", value); } }
+        public string DescriptionLinkTag { get { return Get("DescriptionLinkTag", string.Empty); } set { Set("DescriptionLinkTag", value); } }
+        public string LongDescAttribute { get { return Get("LongDescAttribute", string.Empty); } set { Set("LongDescAttribute", value); } }
+        public string TitleAttribute { get { return Get("TitleAttribute", string.Empty); } set { Set("TitleAttribute", value); } }
+        public string ScrollImageAltAttribute { get { return Get("ScrollImageAltAttribute", string.Empty); } set { Set("ScrollImageAltAttribute", value); } }
     }
 
-    public class Section508ChartItems
+    public class Section508ChartItems : ChartAppearance
     {
-        public string TitleFormatString { get; set; } = string.Empty;
-        public string LongDescUrl { get; set; } = string.Empty;
-        public string AltTextFormatString { get; set; } = string.Empty;
+        public string TitleFormatString { get { return Get("TitleFormatString", string.Empty); } set { Set("TitleFormatString", value); } }
+        public string LongDescUrl { get { return Get("LongDescUrl", string.Empty); } set { Set("LongDescUrl", value); } }
+        public string AltTextFormatString { get { return Get("AltTextFormatString", string.Empty); } set { Set("AltTextFormatString", value); } }
     }
 
-    public class Section508ChartMisc
+    public class Section508ChartMisc : ChartAppearance
     {
-        public string CrossHairHorizontalAltAttribute { get; set; } = string.Empty;
-        public string CrossHairVerticalAltAttribute { get; set; } = string.Empty;
+        public string CrossHairHorizontalAltAttribute { get { return Get("CrossHairHorizontalAltAttribute", string.Empty); } set { Set("CrossHairHorizontalAltAttribute", value); } }
+        public string CrossHairVerticalAltAttribute { get { return Get("CrossHairVerticalAltAttribute", string.Empty); } set { Set("CrossHairVerticalAltAttribute", value); } }
     }
 
     public class TitleAppearance : ChartAppearance
     {
+        private TextOrientation orientation;
+
         public TitleAppearance() { }
 
         public TitleAppearance(IChartComponent c, TitleLocation location, TextOrientation orientation) : base(c)
         {
-            SetTitleLocation(location);
-            Orientation = orientation;
+            // Kept as the default, not set: the chart's engine may not exist yet when the titles are made.
+            Location = location;
+            this.orientation = orientation;
         }
 
         public TitleLocation Location { get; private set; }
@@ -311,7 +347,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
             Location = location;
         }
 
-        public TextOrientation Orientation { get { return Get("Orientation", TextOrientation.Horizontal); } set { Set("Orientation", value); } }
+        public TextOrientation Orientation { get { return Get("Orientation", orientation); } set { Set("Orientation", value); } }
         public string Text { get { return Get("Text", string.Empty); } set { Set("Text", value); } }
         public bool Visible { get { return Get("Visible", true); } set { Set("Visible", value); } }
         public StringAlignment HorizontalAlign { get { return Get("HorizontalAlign", StringAlignment.Near); } set { Set("HorizontalAlign", value); } }
@@ -323,24 +359,26 @@ namespace Infragistics.UltraChart.Resources.Appearance
     {
         public ChartGridAppearance() { }
         public ChartGridAppearance(IChartComponent c) : base(c) { }
-        public AxisAppearance X { get { return GetObject<AxisAppearance>("X"); } }
-        public AxisAppearance Y { get { return GetObject<AxisAppearance>("Y"); } }
-        public AxisAppearance Z { get { return GetObject<AxisAppearance>("Z"); } }
-        public AxisAppearance X2 { get { return GetObject<AxisAppearance>("X2"); } }
-        public AxisAppearance Y2 { get { return GetObject<AxisAppearance>("Y2"); } }
-        public AxisAppearance Z2 { get { return GetObject<AxisAppearance>("Z2"); } }
+        public AxisAppearance X { get { return Part<AxisAppearance>("X"); } }
+        public AxisAppearance Y { get { return Part<AxisAppearance>("Y"); } }
+        public AxisAppearance Z { get { return Part<AxisAppearance>("Z"); } }
+        public AxisAppearance X2 { get { return Part<AxisAppearance>("X2"); } }
+        public AxisAppearance Y2 { get { return Part<AxisAppearance>("Y2"); } }
+        public AxisAppearance Z2 { get { return Part<AxisAppearance>("Z2"); } }
     }
 
     public class AxisAppearance : ChartAppearance
     {
         public bool Visible { get { return Get("Visible", true); } set { Set("Visible", value); } }
         public int Extent { get { return Get("Extent", 0); } set { Set("Extent", value); } }
+        public int LineThickness { get { return Get("LineThickness", 1); } set { Set("LineThickness", value); } }
         public double RangeMin { get { return Get("RangeMin", 0.0); } set { Set("RangeMin", value); } }
         public double RangeMax { get { return Get("RangeMax", 0.0); } set { Set("RangeMax", value); } }
         public AxisRangeType RangeType { get { return Get("RangeType", AxisRangeType.Automatic); } set { Set("RangeType", value); } }
-        public AxisLabelAppearance Labels { get { return GetObject<AxisLabelAppearance>("Labels"); } }
-        public GridlinesAppearance MajorGridLines { get { return GetObject<GridlinesAppearance>("MajorGridLines"); } }
-        public GridlinesAppearance MinorGridLines { get { return GetObject<GridlinesAppearance>("MinorGridLines"); } }
+        public AxisLabelAppearance Labels { get { return Part<AxisLabelAppearance>("Labels"); } }
+        public GridlinesAppearance MajorGridLines { get { return Part<GridlinesAppearance>("MajorGridLines"); } }
+        public GridlinesAppearance MinorGridLines { get { return Part<GridlinesAppearance>("MinorGridLines"); } }
+        public ScrollScaleAppearance ScrollScale { get { return Part<ScrollScaleAppearance>("ScrollScale"); } }
     }
 
     public class AxisLabelAppearance : ChartAppearance
@@ -351,7 +389,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public TextOrientation Orientation { get { return Get("Orientation", TextOrientation.Horizontal); } set { Set("Orientation", value); } }
         public string ItemFormatString { get { return Get("ItemFormatString", "<ITEM_LABEL>"); } set { Set("ItemFormatString", value); } }
         public AxisItemLabelFormat ItemFormat { get { return Get("ItemFormat", AxisItemLabelFormat.ItemLabel); } set { Set("ItemFormat", value); } }
-        public LabelLayoutAppearance Layout { get { return GetObject<LabelLayoutAppearance>("Layout"); } }
+        public LabelLayoutAppearance Layout { get { return Part<LabelLayoutAppearance>("Layout"); } }
     }
 
     public class LabelLayoutAppearance : ChartAppearance
@@ -366,9 +404,37 @@ namespace Infragistics.UltraChart.Resources.Appearance
     }
 
     /// <summary>
-    /// Extents of a chart area.
+    /// The part of an axis a scrolled chart shows.
+    /// </summary>
+    public class ScrollScaleAppearance : ChartAppearance
+    {
+        public int Width { get { return Get("Width", 0); } set { Set("Width", value); } }
+    }
+
+    /// <summary>
+    /// Helpers over the plot areas of a composite chart.
     /// </summary>
     public static class ChartArea
     {
+        /// <summary>
+        /// Scales the extents of the given titles from one resolution to another, and hands back each
+        /// appearance with the extent it had so that the caller can restore it. Null titles are skipped;
+        /// the areas of this stand-in hold no axes of their own.
+        /// </summary>
+        public static void ScaleExtents(SizeF normalDpi, SizeF targetDpi, ArrayList chartAreas, TitleAppearance left, TitleAppearance top,
+            TitleAppearance bottom, TitleAppearance right, out List<Tuple<ChartAppearance, int>> actualValues)
+        {
+            actualValues = new List<Tuple<ChartAppearance, int>>();
+            foreach (TitleAppearance title in new[] { left, top, bottom, right })
+            {
+                if (title == null)
+                    continue;
+                actualValues.Add(Tuple.Create((ChartAppearance)title, title.Extent));
+                float scale = title.Location == TitleLocation.Left || title.Location == TitleLocation.Right
+                    ? targetDpi.Width / normalDpi.Width
+                    : targetDpi.Height / normalDpi.Height;
+                title.Extent = (int)Math.Round(title.Extent * scale);
+            }
+        }
     }
 }

@@ -218,5 +218,29 @@ namespace Infragistics.WebUI.Shared.Util
         {
             return page.ClientScript.GetWebResourceUrl(type, resourceName);
         }
+
+        public static bool IsInsideOfCallBack(Control control)
+        {
+            return control.Page != null && control.Page.IsCallback;
+        }
+
+        /// <summary>
+        /// Registers a script to run when the page has loaded, once per type and key. Scripts run in the
+        /// order they are registered; the order argument adds nothing to that.
+        /// </summary>
+        public static void RegisterScriptBlock(Control control, Type type, string key, StringBuilder script, bool addScriptTags, int order)
+        {
+            control.Page.ClientScript.RegisterStartupScript(type, key, script.ToString(), addScriptTags);
+        }
+
+        /// <summary>
+        /// Registers a script file once per type and key: the file at scriptPath when one is given, else
+        /// the script embedded in the type's assembly.
+        /// </summary>
+        public static void ResolveAndRegisterClientScriptInclude(string scriptDirectory, string resourceName, string scriptPath, string fileName, Control control, string key, Type type)
+        {
+            string url = scriptPath.Length > 0 ? ResolveUrl(scriptPath, control) : control.Page.ClientScript.GetWebResourceUrl(type, resourceName);
+            control.Page.ClientScript.RegisterClientScriptInclude(type, key, url);
+        }
     }
 }

@@ -41,6 +41,15 @@ namespace Infragistics.WebUI.Design
     }
 
     /// <summary>
+    /// A control whose client-side events the designer edits.
+    /// </summary>
+    public interface IGetClientSideEvents
+    {
+        object GetClientSideEvents();
+        string GetClientSideControlName();
+    }
+
+    /// <summary>
     /// Draws a non-visual control at design time as its image.
     /// </summary>
     public class NonVisualDesignTimeRenderer : IProvideDesignTimeHtml

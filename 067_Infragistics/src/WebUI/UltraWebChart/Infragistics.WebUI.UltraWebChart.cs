@@ -20,6 +20,9 @@ namespace Infragistics.WebUI.UltraWebChart
 	public partial class UltraChart: DataBoundControl, Infragistics.UltraChart.Resources.IChartComponent, IPostBackEventHandler, Infragistics.WebUI.Design.IGetClientSideEvents, IProvideDesignTimeHtml, ISupportPresetSerialization, IUltraLicensedComponent
 	{
 		#region Methods
+        // Set by Render from the chart type, before the crosshair script flag is written.
+        private bool chartTypeSupportsCrosshair;
+
         protected override void Render(HtmlTextWriter output)
         {
             // This counter is incremented before the design-mode check, so design-time renders are
@@ -320,7 +323,7 @@ namespace Infragistics.WebUI.UltraWebChart
                     // Circular file names are updated under a lock on a shared object. This keeps
                     // concurrent renders from being handed the same resolved file paths. The file
                     // saves further down take the same lock.
-                    lock ( this._LockableStaticObject )
+                    lock ( _LockableStaticObject )
                     {
                         this.deploymentScenario.UpdateCircularFilenames( this.Page.MapPath( imgFileBase ) );
                     }
@@ -330,7 +333,7 @@ namespace Infragistics.WebUI.UltraWebChart
                     // if the Page object is null then the below call to Context.Server will probably throw a NPE.
                     if ( this.Context != null && this.Context.Server != null )
                     {
-                        lock ( this._LockableStaticObject )
+                        lock ( _LockableStaticObject )
                         {
                             this.deploymentScenario.UpdateCircularFilenames( this.Context.Server.MapPath( imgFileBase ) );
                         }
@@ -567,7 +570,7 @@ namespace Infragistics.WebUI.UltraWebChart
 
                             try
                             {
-                                lock ( this._LockableStaticObject )
+                                lock ( _LockableStaticObject )
                                 {
                                     // Each bitmap is disposed only after it has been saved, inside
                                     // the lock. If saving fails, the exception is rethrown as an
@@ -658,7 +661,7 @@ namespace Infragistics.WebUI.UltraWebChart
                             {
                                 try
                                 {
-                                    lock ( this._LockableStaticObject )
+                                    lock ( _LockableStaticObject )
                                     {
                                         img.Save( this.deploymentScenario.FilePathResolved1, this.deploymentScenario.ImageType );
                                         img.Dispose( );

@@ -19,6 +19,7 @@ namespace Infragistics.WebUI.UltraWebChart {
     using Infragistics.UltraChart.Core.Renderer;
     using Infragistics.UltraChart.Resources;
     using Infragistics.UltraChart.Resources.Appearance;
+    using Infragistics.UltraChart.Shared.Styles;
     using Infragistics.UltraChart.Core.Util;
     using Infragistics.UltraChart.WebUtility;
     using Infragistics.UltraChart.Data;
