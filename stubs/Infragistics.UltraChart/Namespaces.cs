@@ -1,22 +1,16 @@
-// Stand-in for the namespaces of the absent chart engine that 067's files import; the types the
-// control calls are in the other files of this folder.
+// Stand-in for the namespaces of the absent chart engine that 067's files import but take no type from;
+// the types they take are in the other files of this folder.
 namespace Infragistics.Shared { }
-namespace Infragistics.UltraChart.Core { }
 namespace Infragistics.UltraChart.Core.Events { }
-namespace Infragistics.UltraChart.Core.Layers { }
 namespace Infragistics.UltraChart.Core.Layout { }
 namespace Infragistics.UltraChart.Core.Presets { }
-namespace Infragistics.UltraChart.Core.Primitives { }
 namespace Infragistics.UltraChart.Core.Render { }
 namespace Infragistics.UltraChart.Core.Renderer { }
 namespace Infragistics.UltraChart.Core.Serialization { }
 namespace Infragistics.UltraChart.Core.Style { }
-namespace Infragistics.UltraChart.Core.Util { }
-namespace Infragistics.UltraChart.Data { }
 namespace Infragistics.UltraChart.Data.Events { }
 namespace Infragistics.UltraChart.Data.Internal { }
 namespace Infragistics.UltraChart.Data.Processing { }
-namespace Infragistics.UltraChart.Data.Series { }
 namespace Infragistics.UltraChart.Data.Services { }
 namespace Infragistics.UltraChart.Design { }
 namespace Infragistics.UltraChart.Design.Dialogs { }
@@ -25,27 +19,17 @@ namespace Infragistics.UltraChart.Event { }
 namespace Infragistics.UltraChart.Interactivity { }
 namespace Infragistics.UltraChart.Layout { }
 namespace Infragistics.UltraChart.Layout.Core { }
-namespace Infragistics.UltraChart.Render { }
-namespace Infragistics.UltraChart.Render.ActiveImage { }
-namespace Infragistics.UltraChart.Resources { }
-namespace Infragistics.UltraChart.Resources.Appearance { }
 namespace Infragistics.UltraChart.Resources.Primitives { }
 namespace Infragistics.UltraChart.Resources.Primitives.CoordinateSystem { }
 namespace Infragistics.UltraChart.Resources.Serialization { }
 namespace Infragistics.UltraChart.Scaling.Core.Raster { }
 namespace Infragistics.UltraChart.Serializers { }
-namespace Infragistics.UltraChart.Shared.Events { }
-namespace Infragistics.UltraChart.Shared.Exceptions { }
 namespace Infragistics.UltraChart.Shared.Processing { }
 namespace Infragistics.UltraChart.Shared.Serialization { }
 namespace Infragistics.UltraChart.Shared.Serializers { }
-namespace Infragistics.UltraChart.Shared.Styles { }
 namespace Infragistics.UltraChart.Shared.Util { }
 namespace Infragistics.UltraChart.WebUtility { }
 namespace Infragistics.WebUI.UltraWebChart.Util { }
 namespace Infragistics.WebUI.UltraWebChart.WebChartHelper { }
 namespace Infragistics.WebUI.Util { }
-namespace Infragistics.WebUI.Util.Serialization { }
 namespace Infragistics.WebUI.Util.Serialization.Internal { }
-namespace Infragistics.UltraChart.Shared.Render { }
-namespace Infragistics.WebUI.UltraWebChart { }

@@ -1,6 +1,6 @@
 // Stand-in for the design-time types of the absent Infragistics.WebUI.Design assembly that the
-// controls name: attributes read by the designer, and the placeholder drawn for a non-visual
-// control at design time.
+// controls name: attributes read by the designer, the interfaces it asks controls through, and the
+// placeholder drawn for a non-visual control at design time.
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
