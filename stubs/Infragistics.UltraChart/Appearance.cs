@@ -24,8 +24,8 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
         // The control also indexes its chart-type appearance array with these two: they are the slots of
         // the chart types of the same name.
-        ColumnLineChart = ChartType.ColumnLineChart,
-        ScatterLineChart = ChartType.ScatterLineChart
+        ColumnLineChart = (int)ChartType.ColumnLineChart,
+        ScatterLineChart = (int)ChartType.ScatterLineChart
     }
 
     /// <summary>
