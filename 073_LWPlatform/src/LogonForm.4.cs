@@ -13,9 +13,7 @@ using System.Data.OleDb;
 using System.Reflection;
 using PRILETOR;
 using PRILETOR.LWServiceDataContracts;
-using PRILETOR.LWUtilityClass;
-using PRILETOR.LWActivityMonitor;
-using PRILETOR.LWLicenseManagement;
+using LWPlatformServiceHelper;
 #endregion
 
 namespace LWPlatform

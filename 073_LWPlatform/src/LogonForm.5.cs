@@ -8,11 +8,6 @@ using System.DirectoryServices;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 
-using LWUtilityClass;
-using ActivityLogger;
-using LWSessionManagement;
-using LWLicenseManagement; 
-using LWI18Net;
 using PRILETOR.LWServiceDataContracts;
 
 
@@ -37,9 +32,9 @@ namespace LWPlatform
             {
                 // A faulted proxy is not disposed here and keeps its reference. Only proxies that
                 // are disposed without error are set to null.
-                if (theAuthenticationProxy != null && theAuthenticationProxy.State != CommunicationState.Faulted)
+                if (theAuthenticationProxy != null && ((IClientChannel)theAuthenticationProxy).State != CommunicationState.Faulted)
                 {
-                    theAuthenticationProxy.Dispose();
+                    ((IClientChannel)theAuthenticationProxy).Dispose();
                     theAuthenticationProxy = null;
                 }
             }
@@ -77,9 +72,9 @@ namespace LWPlatform
 
             try
             {
-                if (theSessionProxy != null && theSessionProxy.State != CommunicationState.Faulted)
+                if (theSessionProxy != null && ((IClientChannel)theSessionProxy).State != CommunicationState.Faulted)
                 {
-                    theSessionProxy.Dispose();
+                    ((IClientChannel)theSessionProxy).Dispose();
                     theSessionProxy = null;
                 }
             }
@@ -116,9 +111,9 @@ namespace LWPlatform
 
             try
             {
-                if (theLicenseProxy != null && theLicenseProxy.State != CommunicationState.Faulted)
+                if (theLicenseProxy != null && ((IClientChannel)theLicenseProxy).State != CommunicationState.Faulted)
                 {
-                    theLicenseProxy.Dispose();
+                    ((IClientChannel)theLicenseProxy).Dispose();
                     theLicenseProxy = null;
                 }
             }

@@ -19,14 +19,7 @@ using PRILETOR.LWALSContract;
 using Microsoft.Win32;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
-using PRILETOR.LWServiceConnector;
-using PRILETOR.LWServiceDataContracts.Utilities;
 using PRILETOR.LWServiceDataContracts;
-using PRILETOR.LWSessionManagement;
-using PRILETOR.LWSessionManagement.DataContracts;
-using Session = PRILETOR.LWSessionManagement.LWSessionManagement;
-using PRILETOR.LWLicenseManagement.LWLicenseProvider;
-using PRILETOR.LWErrorHandler;
 using System.Runtime.Remoting.Services;
 using System.Net.Sockets;
 

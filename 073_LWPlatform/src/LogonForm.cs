@@ -13,16 +13,9 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.DirectoryServices;
 using System.DirectoryServices.ActiveDirectory;
-using PRILETOR.LWUtilityClass;
-using PRILETOR.LWSessionManagement;
-using PRILETOR.LWActivityMonitor;
 using PRILETOR.LWServiceDataContracts;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWALSContract;
-using PRILETOR.LWServiceConnector;
-using PRILETOR.LWI18N;
-using PRILETOR.LWErrorHandler;
-using PRILETOR.LWLicenseManagement;
 using System.Net.NetworkInformation;
 
 

@@ -7,18 +7,7 @@ using System.ServiceModel;
 using System.ServiceModel.Security;
 using System.Data;
 using System.Reflection;
-using PRILETOR.LWAL.LWLicenseManagement;
-using PRILETOR.LWAL.LWAuthentication;
-using PRILETOR.LWAL.LWADUserManagement;
-using PRILETOR.LWAL.LWI18N;
-using PRILETOR.LWAL.LWActivityMonitor;
-using PRILETOR.LWSC.LWSessionManagement;
-using PRILETOR.LWSC.LWSCCommon;
-using PRILETOR.LWSC.LWSCContract;
-using PRILETOR.EntLib.ELCommon;
 using LWServiceConnector;
-using PRILETOR.LWSC.LWPlatorm;
-using PRILETOR.LWSC.LWErrorHandlerManagement;
 using PRILETOR.LWServiceDataContracts;
 
 

@@ -3,8 +3,6 @@ using System.Data;
 using System.IO;
 using System.ServiceModel;
 using System.Windows.Forms;
-using EvleZa.Platform.Library;
-using EvleZa;
 
 namespace LWPlatform
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Security.Cryptography;
-using EvleZa.Platform.Library;
-using EvleZa;
 
 namespace LWPlatform
 {

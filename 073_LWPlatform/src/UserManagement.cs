@@ -1,8 +1,6 @@
 using System;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data;
-using EvleZa.Platform.Library;
-using EvleZa;
 
 namespace LWPlatform
 {

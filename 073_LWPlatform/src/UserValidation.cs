@@ -3,8 +3,6 @@ using PRILETOR.LWServiceDataContracts;
 using PRILETOR.LWALSContract;
 using System.ServiceModel;
 using System.DirectoryServices;
-using EvleZa.Platform.Library;
-using EvleZa;
 
 
 namespace LWPlatform

@@ -11,7 +11,7 @@ using System.Reflection;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWServiceDataContracts;
 using PRILETOR.LWALSContract;
-using LWUtilityClass;
+using LWPlatformServiceHelper;
 using System.IO;
 
 namespace LWPlatform
@@ -664,7 +664,7 @@ namespace LWPlatform
                     // the session manager.
                     if (Session != null)
                     {
-                        Session.UpdateSecurityLogTable(SessionEnum.EVENT_TYPE.STOP.ToString());
+                        Session.UpdateSecurityLogTable(SessionEnum.EVENT_TYPE.LOGOFF.ToString());
                         Session.ActiveNotifyTimeTimerStop();
                         Session = null;
                     }

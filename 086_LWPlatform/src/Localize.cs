@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Data.Common;
 using System.ServiceModel;
 
-using PRILETOR.LWErrorHandler;
 using PRILETOR.LWServiceDataContracts;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;

@@ -10,7 +10,6 @@ using System.Xml;
 using System.Data.SqlClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Linq;
-using LWErrorHandler;
 using System.Xml.Linq;
 
 namespace LWPlatform

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWErrorHandler;
-using LWGeneralUtility;
 
 namespace LWPlatform
 {

@@ -1,8 +1,6 @@
 namespace LWPlatform
 {
 	using System;
-	using LWErrorHandler;
-	using LWADONETProvider;
 
 	#region Session Enum
 	/// <summary>

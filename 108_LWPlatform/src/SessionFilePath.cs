@@ -4,7 +4,6 @@ namespace LWPlatform
 	using Microsoft.Win32;
 	using System.IO;
 
-	using LWErrorHandler;
 
 	/// <summary>
 	/// Class is used to get the EXE path

@@ -5,12 +5,11 @@ namespace LWPlatform
     using System.ServiceModel.Channels;
     using System.Windows.Forms;
     using PRILETOR.LWALSContract;
-    using LWDataContracts;
 
     /// <summary>
     /// Class for connecting to various services dynamically
     /// </summary>    
-    public class ConnectPlatformService1
+    public class ConnectPlatformService
     {
         #region [Fields]
 
@@ -49,14 +48,19 @@ namespace LWPlatform
         /// </summary>
         private string theAuthenticationServicePort;
 
+        /// <summary>
+        /// The instance CreateInstance hands out.
+        /// </summary>
+        private static ConnectPlatformService instance;
+
         #endregion
 
         #region [Constructor]
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="ConnectPlatformService1"/> class.        
+        /// Initializes a new instance of the <see cref="ConnectPlatformService"/> class.        
         /// </summary>
-        public ConnectPlatformService1()
+        public ConnectPlatformService()
         {
             this.theServerName = string.Empty;
             this.theLicenseServicePort = "10003";
@@ -65,28 +69,42 @@ namespace LWPlatform
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="ConnectPlatformService1" /> class.
+        /// Initializes a new instance of the <see cref="ConnectPlatformService" /> class.
         /// </summary>
         /// <param name="serverName">Name of the machine on which the service is running.</param>
-        public ConnectPlatformService1(string serverName)
+        public ConnectPlatformService(string serverName)
             : this()
         {
             this.theServerName = serverName;
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="ConnectPlatformService1" /> class.
+        /// Initializes a new instance of the <see cref="ConnectPlatformService" /> class.
         /// </summary>
         /// <param name="serverName">Name of the machine on which the platform is installed.</param>
         /// <param name="authenticationServicePort">Port number for authentication service.</param>
         /// <param name="licenseServicePort">Port number for license service.</param>
         /// <param name="sessionServicePort">Port number for session service.</param>
-        public ConnectPlatformService1(string serverName, string authenticationServicePort, string licenseServicePort, string sessionServicePort)
+        public ConnectPlatformService(string serverName, string authenticationServicePort, string licenseServicePort, string sessionServicePort)
             : this(serverName)
         {
             this.theLicenseServicePort = licenseServicePort;
             this.theAuthenticationServicePort = authenticationServicePort;
             this.theSessionServicePort = sessionServicePort;
+        }
+
+        /// <summary>
+        /// The one instance of the process, which keeps the server and ports of the last connection.
+        /// </summary>
+        /// <returns>The shared instance.</returns>
+        public static ConnectPlatformService CreateInstance()
+        {
+            if (instance == null)
+            {
+                instance = new ConnectPlatformService();
+            }
+
+            return instance;
         }
 
         #endregion
@@ -96,13 +114,64 @@ namespace LWPlatform
         #region [Public Methods ]
 
         /// <summary>
+        /// Replaces a broken authentication proxy that LogonInfo still holds by a new connection.
+        /// </summary>
+        /// <param name="theAuthenticationProxy">The proxy whose call failed.</param>
+        /// <returns>True when LogonInfo now holds a new proxy and the call can be retried.</returns>
+        public bool ReConnectedAuthenticationServiceIfFaulted(ILWAuthentication theAuthenticationProxy)
+        {
+            ILWAuthentication newProxy;
+            if (!IsBroken(theAuthenticationProxy, LogonInfo.TheAuthenticationProxy) || !this.ConnectAuthenticationService(out newProxy))
+            {
+                return false;
+            }
+
+            LogonInfo.TheAuthenticationProxy = newProxy;
+            return true;
+        }
+
+        /// <summary>
+        /// Replaces a broken session proxy that LogonInfo still holds by a new connection.
+        /// </summary>
+        /// <param name="theSessionProxy">The proxy whose call failed.</param>
+        /// <returns>True when LogonInfo now holds a new proxy and the call can be retried.</returns>
+        public bool ReConnectedSessionServiceIfFaulted(ILWSession theSessionProxy)
+        {
+            ILWSession newProxy;
+            if (!IsBroken(theSessionProxy, LogonInfo.TheSessionProxy) || !this.ConnectSessionService(out newProxy))
+            {
+                return false;
+            }
+
+            LogonInfo.TheSessionProxy = newProxy;
+            return true;
+        }
+
+        /// <summary>
+        /// Replaces a broken license proxy that LogonInfo still holds by a new connection.
+        /// </summary>
+        /// <param name="theLicenseProxy">The proxy whose call failed.</param>
+        /// <returns>True when LogonInfo now holds a new proxy and the call can be retried.</returns>
+        public bool ReConnectedLicenseServiceIfFaulted(ILWLicense theLicenseProxy)
+        {
+            ILWLicense newProxy;
+            if (!IsBroken(theLicenseProxy, LogonInfo.TheLicenseProxy) || !this.ConnectLicenseService(out newProxy))
+            {
+                return false;
+            }
+
+            LogonInfo.TheLicenseProxy = newProxy;
+            return true;
+        }
+
+        /// <summary>
         /// Create Singleton Object for Authentication Service
         /// </summary>
         /// <param name="serverName">Server Name</param>
         /// <param name="portName">Port Number</param>
         /// <param name="theAuthenticationProxy">authentication proxy</param>
         /// <returns>If object is created sucessfully return true.</returns>
-        public bool CreateAuthenticationSingletonObject(string serverName, string portName, out ILWAuthentication theAuthenticationProxy)
+        public bool ConnectAuthenticationService(string serverName, string portName, out ILWAuthentication theAuthenticationProxy)
         {
             theAuthenticationProxy = null;
             this.theServerName = serverName;
@@ -110,7 +179,10 @@ namespace LWPlatform
 
             try
             {
-                this.CreateAuthenticationSingletonObject(out theAuthenticationProxy);
+                if (!this.ConnectAuthenticationService(out theAuthenticationProxy))
+                {
+                    return false;
+                }
             }
             catch
             {
@@ -128,7 +200,7 @@ namespace LWPlatform
         /// <param name="portName">Port Number</param>
         /// <param name="theSessionProxy">session proxy</param>
         /// <returns>If object is created sucessfully return true.</returns>
-        public bool CreateSessionSingletonObject(string serverName, string portName, out ILWSession theSessionProxy)
+        public bool ConnectSessionService(string serverName, string portName, out ILWSession theSessionProxy)
         {
             theSessionProxy = null;
             this.theServerName = serverName;
@@ -136,7 +208,10 @@ namespace LWPlatform
 
             try
             {
-                this.CreateSessionSingletonObject(out theSessionProxy);
+                if (!this.ConnectSessionService(out theSessionProxy))
+                {
+                    return false;
+                }
             }
             catch
             {
@@ -154,7 +229,7 @@ namespace LWPlatform
         /// <param name="portName">Port Number</param>
         /// <param name="theLicenseProxy">license proxy</param>
         /// <returns>If object is created sucessfully return true.</returns>
-        public bool CreateLicenseSingletonObject(string serverName, string portName, out ILWLicense theLicenseProxy)
+        public bool ConnectLicenseService(string serverName, string portName, out ILWLicense theLicenseProxy)
         {
             theLicenseProxy = null;
             this.theServerName = serverName;
@@ -162,7 +237,10 @@ namespace LWPlatform
 
             try
             {
-                this.CreateLicenseSingletonObject(out theLicenseProxy);
+                if (!this.ConnectLicenseService(out theLicenseProxy))
+                {
+                    return false;
+                }
             }
             catch
             {
@@ -178,11 +256,23 @@ namespace LWPlatform
         #region [Private Methods ]
 
         /// <summary>
+        /// A proxy is replaced only while it is the published one and its channel is faulted or
+        /// closed. A healthy channel (the service reported a fault) or a proxy already replaced gives
+        /// false, so that a caller retrying with it cannot loop.
+        /// </summary>
+        private static bool IsBroken(object proxy, object publishedProxy)
+        {
+            ICommunicationObject channel = proxy as ICommunicationObject;
+            return channel != null && ReferenceEquals(proxy, publishedProxy)
+                && (channel.State == CommunicationState.Faulted || channel.State == CommunicationState.Closed);
+        }
+
+        /// <summary>
         /// Create Singleton Object for Authentication Service
         /// </summary>
         /// <param name="theAuthenticationProxy">authentication proxy</param>
         /// <returns>If object is created sucessfully returns true.</returns>
-        public bool CreateAuthenticationSingletonObject(out ILWAuthentication theAuthenticationProxy)
+        public bool ConnectAuthenticationService(out ILWAuthentication theAuthenticationProxy)
         {
             theAuthenticationProxy = null;
 
@@ -219,7 +309,7 @@ namespace LWPlatform
         /// </summary>
         /// <param name="theSessionProxy">session proxy</param>
         /// <returns>If object is created sucessfully returns true.</returns>
-        public bool CreateSessionSingletonObject(out ILWSession theSessionProxy)
+        public bool ConnectSessionService(out ILWSession theSessionProxy)
         {
             theSessionProxy = null;
 
@@ -254,7 +344,7 @@ namespace LWPlatform
         /// </summary>
         /// <param name="theLicenseProxy">license proxy</param>
         /// <returns>If object is created sucessfully return true.</returns>
-        public bool CreateLicenseSingletonObject(out ILWLicense theLicenseProxy)
+        public bool ConnectLicenseService(out ILWLicense theLicenseProxy)
         {
             theLicenseProxy = null;
 
@@ -293,7 +383,7 @@ namespace LWPlatform
         {
             this.authenticationProxy = sender as ILWAuthentication;
             ((IClientChannel)this.authenticationProxy).Abort();
-            this.CreateAuthenticationSingletonObject(this.theServerName, this.theAuthenticationServicePort, out this.authenticationProxy);
+            this.ConnectAuthenticationService(this.theServerName, this.theAuthenticationServicePort, out this.authenticationProxy);
         }
 
         /// <summary>
@@ -305,7 +395,7 @@ namespace LWPlatform
         {
             this.sessionProxy = sender as ILWSession;
             ((IClientChannel)this.sessionProxy).Abort();
-            this.CreateSessionSingletonObject(this.theServerName, this.theSessionServicePort, out this.sessionProxy);
+            this.ConnectSessionService(this.theServerName, this.theSessionServicePort, out this.sessionProxy);
         }
 
         /// <summary>
@@ -317,7 +407,7 @@ namespace LWPlatform
         {
             this.licenseProxy = sender as ILWLicense;
             ((IClientChannel)this.licenseProxy).Abort();
-            this.CreateLicenseSingletonObject(this.theServerName, this.theLicenseServicePort, out this.licenseProxy);
+            this.ConnectLicenseService(this.theServerName, this.theLicenseServicePort, out this.licenseProxy);
         }
 
         #endregion
