@@ -67,11 +67,11 @@ namespace PRILETOR.LWALSService
 
         private static bool TimeBomb(string FileName)
         {
-            if (!LWLicense.LWSerialInfoEx(FileName, false))
+            if (!LWPlatform.LWLicense.LWSerialInfoEx(FileName, false))
                 return false;
 
-            if (LWLicense.TimeBomb >= DateTime.Today ||
-                LWLicense.TimeBomb == DateTime.MinValue)
+            if (LWPlatform.LWLicense.TimeBomb >= DateTime.Today ||
+                LWPlatform.LWLicense.TimeBomb == DateTime.MinValue)
                 return true;
             LWErrorHandler.LogErrorToFile("License has expired", LWPlatform.Error.SECURITY_LEVEL.GENERAL.ToString(), LWPlatform.Error.LOG_TYPE.FATAL.ToString(),
                         "LWPlatformService", Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, "AuthenticationService.cs", "AuthenticationService");

@@ -1,8 +1,5 @@
 using System;
-using PRILETOR.Provisioning.Model;
 using System.Data.SqlClient;
-using PRILETOR.ExceptionHandling;
-using PRILETOR.LWALSService.Common;
 
 
 

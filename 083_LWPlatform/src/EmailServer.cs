@@ -536,13 +536,13 @@ namespace LWPlatform
             // session.
             if (!string.IsNullOrEmpty(strConnectionString))
             {
-                MessageQueueCOMWrapper.CreateNewMessage(MessageQueue.MESSAGE_TYPE.SecurityAlert.ToString(),
+                MessageQueueCOMWrapper.CreateNewMessage(MessageQueue.MESSAGE_TYPE.DESKTOP.ToString(),
                     LogonInfo.UserInitials, LogonInfo.UserInitials, strMessage, "",
                     "", "", Convert.ToString(LogonInfo.UserID), strConnectionString);
             }
             else
             {
-                MessageQueue.CreateNewMessage(MessageQueue.MESSAGE_TYPE.SecurityAlert.ToString(),
+                MessageQueue.CreateNewMessage(MessageQueue.MESSAGE_TYPE.DESKTOP.ToString(),
                     LogonInfo.UserInitials, LogonInfo.UserInitials, strMessage, "",
                     "", "", Convert.ToString(LogonInfo.UserID));
             }

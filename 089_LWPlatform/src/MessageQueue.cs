@@ -4,7 +4,6 @@ namespace LWPlatform
     using PRILETOR.LWCommonLibrary;
     using PRILETOR.LWServiceContracts;
     using PRILETOR.LWServiceDataContracts;
-    using LWErrorHandler;
     using Microsoft.Practices.EnterpriseLibrary.Data;
     using System.Collections;
     using System.Collections.Generic;
@@ -1255,7 +1254,7 @@ namespace LWPlatform
                     theLWUser.UserInitials = LogonInfo.UserInitials;
                     theLWUser.Password = LogonInfo.Password;
                     theLWUser.DatabaseName = LogonInfo.DatabaseName;
-                    theLWUser.DatabaseType = (LogonInfo.DatabaseType.ToUpperInvariant().Equals("ORACLE") ? LWDatabaseType.Oracle : LWDatabaseType.SqlServer);
+                    theLWUser.DatabaseType = (LogonInfo.DatabaseType.ToUpperInvariant().Equals("ORACLE") ? LWDatabaseType.ORACLE : LWDatabaseType.SQLSERVER);
                     theLWUser.LanguageID = LogonInfo.SelectedLanguageID;
                     theLWUser.WorkstationID = LogonInfo.WorkStationName;
                     theLWUser.ValidatedUserData(LogonInfo.IsUserValidated, string.Empty, LogonInfo.UserID, LogonInfo.ConnectionString);

@@ -5,8 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWUIControls;
-using LWDataServiceUtilities;
 
 
 namespace LWPlatform

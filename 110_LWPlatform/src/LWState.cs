@@ -6,9 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWPrivileges;
-using LWAuditTrail;
-using LWErrorHandler;
 using System.IO;
 using System.Reflection;
 
@@ -60,7 +57,7 @@ namespace LWPlatform
                 List<AuditProperty> propList = new List<AuditProperty>();
                 AuditProperty myPropPersistedState = new AuditProperty();
                 myPropPersistedState.PropertyName = "pPersistedState";
-                myPropPersistedState.DataType = LWAuditFactory.PropertyDataTypeEnum.pNVARCHAR;
+                myPropPersistedState.DataType = LWAuditFactory.PropertyDataTypeEnum.STRING;
                 myPropPersistedState.OriginalValue = pPersistedState.ToString();
                 myPropPersistedState.NewValue = value.ToString();
                
@@ -129,7 +126,7 @@ namespace LWPlatform
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
         }
 
@@ -178,7 +175,7 @@ namespace LWPlatform
             catch (Exception ex)
             {
                 // On failure, the tokens split so far are returned rather than an empty array.
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 string[] sArray;
                 sArray = (string[])ar.ToArray(typeof(string));
                 return sArray;
@@ -266,7 +263,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 // Any error during evaluation counts as the rule failing, so the transition is not
                 // taken.
                 return false;
@@ -305,7 +302,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 blnFlag = false;
             }
             return blnFlag;
@@ -337,7 +334,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
 
             return strStateType;
@@ -363,7 +360,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
 
             // On error, the DataSet has no tables. The caller's Tables[0] then throws, and its own
@@ -390,7 +387,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
             return MyDS;
         }
@@ -435,7 +432,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 return false;
             }
         }
@@ -467,7 +464,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 return false;
             }
 
@@ -498,7 +495,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 return false;
             }
 
@@ -698,7 +695,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.INFORM.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.INFORM.ToString());
                 return "NULL";
             }
         }
@@ -828,7 +825,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 return false;
             }
         }
@@ -997,7 +994,7 @@ namespace LWPlatform
                                             intLengthOfSlash = strCdorsaFenssembly.IndexOf(",");
                                             strCdorsaFenssembly = strCdorsaFenssembly.Substring(0, intLengthOfSlash);
 
-                                            LWErrorHandler.LWErrorHandler.LogErrorToDB("Error while authenticating user in ESignature!", Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
+                                            LWErrorHandler.LogErrorToDB("Error while authenticating user in ESignature!", Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
                                             //To get the component from where this function is called to log it in the ErrorLog - End
                                             return false;
                                         }
@@ -1029,7 +1026,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 return false;
             }
         }
@@ -1125,13 +1122,13 @@ namespace LWPlatform
                 CommonDataAccessClass oCommonDataAccessClass = new CommonDataAccessClass();
                 if (!oCommonDataAccessClass.IsActionCodeExist(ActionCode))
                 {
-                    LWErrorHandler.LWErrorHandler.LogErrorToDB("The passed action code " + ActionCode + " is not defined", Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
+                    LWErrorHandler.LogErrorToDB("The passed action code " + ActionCode + " is not defined", Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
                     return false;
                 }
 
                 if (!oCommonDataAccessClass.IsActionCodeAssociatedWithObject(ActionCode, LWOBJECT_TYPE))
                 {
-                    LWErrorHandler.LWErrorHandler.LogErrorToDB("The passed action code " + ActionCode + " is not associated with passed object " + LWOBJECT_TYPE, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
+                    LWErrorHandler.LogErrorToDB("The passed action code " + ActionCode + " is not associated with passed object " + LWOBJECT_TYPE, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
                     return false;
                 }
                 
@@ -1206,7 +1203,7 @@ namespace LWPlatform
                                     intLengthOfSlash = strCdorsaFenssembly.IndexOf(",");
                                     strCdorsaFenssembly = strCdorsaFenssembly.Substring(0, intLengthOfSlash);
 
-                                    LWErrorHandler.LWErrorHandler.LogErrorToDB("Error while authenticating user in ESignature!", Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
+                                    LWErrorHandler.LogErrorToDB("Error while authenticating user in ESignature!", Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
                                     //To get the component from where this function is called to log it in the ErrorLog - End
                                     return false;
                                 }
@@ -1229,19 +1226,19 @@ namespace LWPlatform
                         {
                             // A missing privilege is logged, and the remaining rows are still
                             // tried.
-                            LWErrorHandler.LWErrorHandler.LogErrorToDB(strManualPrivs + " privilege not available to user!", Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
+                            LWErrorHandler.LogErrorToDB(strManualPrivs + " privilege not available to user!", Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
                         }
                     }
                 }
                 if (isActionCodeValid == false)
                 {
-                    LWErrorHandler.LWErrorHandler.LogErrorToDB("The passed action code " + ActionCode + " is not valid for the current state of the passed object " + LWOBJECT_TYPE, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
+                    LWErrorHandler.LogErrorToDB("The passed action code " + ActionCode + " is not valid for the current state of the passed object " + LWOBJECT_TYPE, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strCdorsaFenssembly, this.ToString(), "PerformManualTransition");
                 }
                 return false;
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 return false;
             }
         }
@@ -1368,7 +1365,7 @@ namespace LWPlatform
                         }
                         else
                         {                            
-                            LWErrorHandler.LWErrorHandler.LogErrorToDB(strManualPrivs + " privilege not available to user!", Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strHostName, this.ToString(), "PerformManualTransitionForWeb");
+                            LWErrorHandler.LogErrorToDB(strManualPrivs + " privilege not available to user!", Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, Assembly.GetExecutingAssembly().FullName, strHostName, this.ToString(), "PerformManualTransitionForWeb");
                         }
                     }
                 }
@@ -1376,7 +1373,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
                 return false;
             }
 
@@ -1409,7 +1406,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
 
             return mytable;
@@ -1470,7 +1467,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
 
             return myActionCodeList;
@@ -1512,7 +1509,7 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
+                LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
 
             return myActionCodeList;

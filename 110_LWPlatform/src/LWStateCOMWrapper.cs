@@ -5,10 +5,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Reflection;
-using LWErrorHandler;
-using LWPrivileges;
-using LWRules;
-using LWUtilityClass;
 
 
 namespace LWPlatform
@@ -39,7 +35,7 @@ namespace LWPlatform
             List<AuditProperty> AuditPropertyList = new List<AuditProperty>();
             AuditProperty AuditPropertyObj = new AuditProperty();
             AuditPropertyObj.PropertyName = "pPersistedState";
-            AuditPropertyObj.DataType = LWAuditFactory.PropertyDataTypeEnum.StringType;
+            AuditPropertyObj.DataType = LWAuditFactory.PropertyDataTypeEnum.STRING;
             AuditPropertyObj.OriginalValue = pPersistedState;
             AuditPropertyObj.NewValue = value;
 
@@ -107,7 +103,7 @@ namespace LWPlatform
             catch (Exception err)
             {
                 MessageBox.Show(err.ToString());
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "LWStateCOMWrapper", strConnectionString);
             }
@@ -157,7 +153,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "BreakRuleInArray", strConnectionString);
                 return (string[])RuleArrayList.ToArray(typeof(string));
@@ -221,7 +217,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "ValidateRule", strConnectionString);
                 return false;
@@ -256,7 +252,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "SetState", strConnectionString);
                 return false;
@@ -289,7 +285,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "GetStateType", strConnectionString);
                 return strStateType;
@@ -321,7 +317,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "GetStateTransitions", strConnectionString);
                 return objDS;
@@ -352,7 +348,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "GetStateTransitions", strConnectionString);
                 return objDS;
@@ -397,7 +393,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "SetAndManageTransientState", strConnectionString);
                 return false;
@@ -424,7 +420,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "CheckManualPrivilege", strConnectionString);
                 return false;
@@ -453,7 +449,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "CheckValidCurrentState", strConnectionString);
                 return false;
@@ -490,7 +486,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "GetCurrentState", strConnectionString);
                 return "NULL";
@@ -600,7 +596,7 @@ namespace LWPlatform
             catch (Exception err)
             {
 
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "PerformAutomaticTransition", strConnectionString);
                 return false;
@@ -710,7 +706,7 @@ namespace LWPlatform
                                 adsPath = adsPath.Substring(pos1 + "Version=".Length, adsPath.Length - pos1 - "Version=".Length);
                                 pos2 = adsPath.IndexOf(",");
                                 adsPath = adsPath.Substring(0, pos2);
-                                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                                LWErrorHandler.LogErrorToDB(
                                         "Error while authenticating user in ESignature!", Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.DATABASE.ToString(), Application.ProductName,
                                         Assembly.GetExecutingAssembly().FullName, adsPath, this.ToString(), "PerformManualTransition");
                                 return false;
@@ -728,7 +724,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "PerformManualTransition", strConnectionString);
                 return false;
@@ -831,7 +827,7 @@ namespace LWPlatform
                                         adsPath = adsPath.Substring(pos1 + "Version=".Length, adsPath.Length - pos1 - "Version=".Length);
                                         pos2 = adsPath.IndexOf(",");
                                         adsPath = adsPath.Substring(0, pos2);
-                                        LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                                        LWErrorHandler.LogErrorToDB(
                                                 "Error while authenticating user in ESignature!", Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.DATABASE.ToString(), Application.ProductName,
                                                 Assembly.GetExecutingAssembly().FullName, adsPath, this.ToString(), "PerformManualTransition");
                                         return false;
@@ -844,7 +840,7 @@ namespace LWPlatform
                                 // A privilege failure is logged, and the loop goes on to other
                                 // rows with the same action code. The method returns false only if
                                 // none of them succeeds.
-                                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                                LWErrorHandler.LogErrorToDB(
                                                 strManualPrivs + " privilege not available to user!", Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.DATABASE.ToString(), Application.ProductName,
                                                 Assembly.GetExecutingAssembly().FullName, adsPath, this.ToString(), "PerformManualTransition");
                             }
@@ -855,7 +851,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(err, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString());
+                LWErrorHandler.LogErrorToDB(err, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString());
                 return false;
             }
         }
@@ -886,7 +882,7 @@ namespace LWPlatform
             }
             catch (Exception err)
             {
-                LWErrorHandler.LWErrorHandler.LogErrorToDB(
+                LWErrorHandler.LogErrorToDB(
                     err.Message.ToString(), Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.FILE.ToString(), Application.ProductName,
                     Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, this.ToString(), "GetFileObject", strConnectionString);
                 return objDT;
