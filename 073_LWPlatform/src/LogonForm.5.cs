@@ -34,7 +34,7 @@ namespace LWPlatform
                 // are disposed without error are set to null.
                 if (theAuthenticationProxy != null && ((IClientChannel)theAuthenticationProxy).State != CommunicationState.Faulted)
                 {
-                    ((IClientChannel)theAuthenticationProxy).Dispose();
+                    ((IDisposable)theAuthenticationProxy).Dispose();
                     theAuthenticationProxy = null;
                 }
             }
@@ -74,7 +74,7 @@ namespace LWPlatform
             {
                 if (theSessionProxy != null && ((IClientChannel)theSessionProxy).State != CommunicationState.Faulted)
                 {
-                    ((IClientChannel)theSessionProxy).Dispose();
+                    ((IDisposable)theSessionProxy).Dispose();
                     theSessionProxy = null;
                 }
             }
@@ -113,7 +113,7 @@ namespace LWPlatform
             {
                 if (theLicenseProxy != null && ((IClientChannel)theLicenseProxy).State != CommunicationState.Faulted)
                 {
-                    ((IClientChannel)theLicenseProxy).Dispose();
+                    ((IDisposable)theLicenseProxy).Dispose();
                     theLicenseProxy = null;
                 }
             }
