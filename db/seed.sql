@@ -4,14 +4,15 @@
 USE SYSCONFIG;
 -- 094 BuildConnecionStrings turns the ODBC-style DBIdentification into
 -- Provider=MSDAORA;Data Source=LIMS;User Id=LIMS;Password=LIMS; (DBType ORACLE).
--- DBUserName, DBUserPwd and SysMgrPwd hold plain values: their encryption pair is not written yet.
+-- DBUserName and DBUserPwd hold LWAuthenticateUtility.EncryptNew(value, 'PRILETOR') of LIMS (ends in a space),
+-- which LWAuthenticateUtility.Decryption turns back.
 -- The paths are relative to the checkout (the programs start there); db/start creates them.
 -- The '_SYSTEM_' row holds the system-wide settings (070/100 read its HideLanguage).
 INSERT INTO LWREGISTRY (DatabaseName, DBType, DBIdentification, DBUserName, DBUserPwd, SysMgrPwd, DataPath,
   ExePath, UserPath, TempPath, SQCPath, DefaultLanguage, HideLanguage, UniqueUserPathByID, UniqueTempPathByID,
   AuthenticationType, AuthenticationGroup, AuthenticationSingleSignOn) VALUES
   ('_SYSTEM_', '', '', '', '', '', '', '', '', '', '', 0, 0, 0, 0, '', '', 0),
-  ('LIMS', 'ORACLE', 'DRIVER={Microsoft ODBC for Oracle};SERVER=LIMS;UID=%UID%;PWD=%PWD%;', 'LIMS', 'LIMS', '',
+  ('LIMS', 'ORACLE', 'DRIVER={Microsoft ODBC for Oracle};SERVER=LIMS;UID=%UID%;PWD=%PWD%;', '|{v ', '|{v ', '',
    'run/lims/data', 'run/lims/exe', 'run/lims/user', 'run/lims/temp', 'run/lims/sqc', 0, 0, 0, 0, '', '', 0);
 -- ADMIN's last database and language (070 SetSelectedDatabaseAndLanguage writes these).
 INSERT INTO UserExceptions (UserID, LWRegistryException, DatabaseName, RegistryValue, ModDateTime) VALUES

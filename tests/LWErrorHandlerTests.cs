@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using LWPlatform;
@@ -31,10 +32,54 @@ public class LWErrorHandlerTests
         Assert.Equal("HIGH", Error.SecurityLevel);
     }
 
+    [Fact]
+    public void ErrorIsStoredInTheErrorTableOfTheSignedInDatabase()
+    {
+        SignOn();
+        string marker = "stored " + Guid.NewGuid().ToString("N");
+
+        LWErrorHandler.LogErrorToDB(marker, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.WARNING.ToString(), "LWWebTop", "Web", "6.8", "Login", "LoginButton_Click");
+        LWErrorHandler.LogErrorToDBWithLineSeperation(marker + "\nline 2", "LOW", "WARNING", "POSTRESULT6", "POSTRESULT6", "6.8", "PostResults", "LogPr6");
+
+        DataTable rows = ErrorRows(marker);
+        Assert.Equal(2, rows.Rows.Count);
+        DataRow first = rows.Select("METHODNAME = 'LoginButton_Click'").Single();
+        Assert.Equal("LOW", first["SECURITYLEVEL"]);
+        Assert.Equal("ADMIN", first["USERINITIALS"]);
+        Assert.Equal(marker + "\nline 2", rows.Select("METHODNAME = 'LogPr6'").Single()["ERRORDESCRIPTION"]);
+    }
+
+    [Fact]
+    public void ErrorsLoggedToFileMoveIntoTheTableAtSignOn()
+    {
+        SignOn();
+        string marker = "from file " + Guid.NewGuid().ToString("N");
+        LWErrorHandler.LogErrorToFile(marker, "L2", "PATH", "LWPlatform", "Platform", "6.8", "LWLicense.cs", "LWSeralInfoEx");
+        Assert.Contains(ErrorFileLines(), line => line.Contains(marker));
+
+        LWErrorHandler.WriteErrorFromFileToDB(AppDomain.CurrentDomain.BaseDirectory);
+
+        Assert.Equal("LWSeralInfoEx", ErrorRows(marker).Rows.Cast<DataRow>().Single()["METHODNAME"]);
+        Assert.DoesNotContain(ErrorFileLines(), line => line.Contains(marker));
+    }
+
+    private static void SignOn()
+    {
+        LogonInfo.ConnectionString = "Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS";
+        LogonInfo.DatabaseType = "ORACLE";
+        LogonInfo.UserID = 1;
+        LogonInfo.UserInitials = "ADMIN";
+    }
+
+    private static DataTable ErrorRows(string marker)
+    {
+        return LogonInfo.CreateDatabase().ExecuteDataSet(CommandType.Text, "SELECT * FROM ERRORLOG WHERE ERRORDESCRIPTION LIKE '" + marker + "%'").Tables[0];
+    }
+
     private static string[] ErrorFileLines()
     {
-        string folder = Directory.Exists(LWErrorHandler.ErrorFolder) ? LWErrorHandler.ErrorFolder : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Errors");
-        return Directory.GetFiles(folder, "*.log").SelectMany(File.ReadAllLines).ToArray();
+        return new[] { LWErrorHandler.ErrorFolder, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Errors") }
+            .Where(Directory.Exists).SelectMany(folder => Directory.GetFiles(folder, "*.log")).SelectMany(File.ReadAllLines).ToArray();
     }
 
     private static Exception Thrown(string message)
