@@ -2,25 +2,11 @@ using System;
 using System.Data;
 using System.ServiceModel;
 
-using LW_DataAccess;
-using LW_RemoteDataAccess;
-using LW_DataModel;
-using LW_RemoteDataModel;
-using LW_RemoteService;
 using PRILETOR.LWServiceDataContracts;
-using PRILETOR.LWServiceProcesses;
-using LW_RemoteService.RemoteUtilityService;
-using LW_DataModelUtil;
-using LW_DataAccessUtil;
-using LW_DataAccess.Sessions;
-using LW_Data;
-using LW_Remote.DataAccess;
 using PRILETOR.LWALSContract;
 using LWPlatform;
 using System.ServiceProcess;
-using LW_LNF.LWExceptionPublisher;
 
-using LabWorkBusiness;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace LWRemoteService

@@ -12,7 +12,6 @@ namespace LWRemoteService
     using System.ServiceModel.Description;
     using Microsoft.Practices.EnterpriseLibrary.Data;
     using LWPlatform;
-    using PRILETOR.LWUtilityClass;
     using PRILETOR.LWServiceDataContracts;
     using PRILETOR.LWALSContract;
     #endregion

@@ -6,8 +6,6 @@ using System.ServiceProcess;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 using LWPlatform;
-using LWPlatform.I18NMessage;
-using PRILETOR.Utility;
 
 // Type alias usage
 using SecurityLevel = LWPlatform.Error.SECURITY_LEVEL;
