@@ -8,11 +8,6 @@ using System.DirectoryServices;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 
-using LWUtilityClass;
-using ActivityLogger;
-using LWSessionManagement;
-using LWLicenseManagement; 
-using LWI18Net;
 using PRILETOR.LWServiceDataContracts;
 
 

@@ -4,7 +4,6 @@ namespace LWPlatform
     using PRILETOR.LWCommonLibrary;
     using PRILETOR.LWServiceContracts;
     using PRILETOR.LWServiceDataContracts;
-    using LWErrorHandler;
     using Microsoft.Practices.EnterpriseLibrary.Data;
     using System.Collections;
     using System.Collections.Generic;
