@@ -133,7 +133,7 @@ public class LWPages_AboutHelp : System.Web.UI.Page, System.Web.SessionState.IRe
         {            
                   // Failures here are logged directly, not rethrown, so a missing build number
                   // never stops the rest of the About text from loading.
-                  LWErrorHandler.LogErrorToDB(ex, LWBusinessLayer.Error.SECURITY_LEVEL.LEVEL_1.ToString(), LWBusinessLayer.Error.LOG_TYPE.CLIENT_ERROR.ToString());
+                  LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.LEVEL_1.ToString(), LWPlatform.Error.LOG_TYPE.CLIENT_ERROR.ToString());
               return "";
         }
     }

@@ -59,7 +59,11 @@ namespace LWPlatform
             DOUBLE,
             LONG,
             SINGLE,
-            TEXT
+            TEXT,
+            // Names the web pages pass to BusinessAuditMgmt, which stores them as STRING and DECIMAL.
+            String,
+            ADT_STRING,
+            NUMBER
         }
         #region "Variables"
         string strSQL = "";
