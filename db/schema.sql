@@ -17,6 +17,13 @@ BEGIN
   RETURN STR_TO_DATE(REGEXP_REPLACE(str, '[^0-9A-Za-z]+', ' '), REGEXP_REPLACE(f, '[^%A-Za-z]+', ' '));
 END;
 /
+-- Oracle's SYS_EXTRACT_UTC, for the server's UTC time (CommonFunctions.QueryDateTimeServerUtcNow).
+CREATE FUNCTION SYS_EXTRACT_UTC(ts TIMESTAMP) RETURN DATE
+AS
+BEGIN
+  RETURN CONVERT_TZ(ts, @@session.time_zone, '+00:00');
+END;
+/
 DELIMITER ;
 
 -- Oracle's column dictionary, read by 081 DatabaseObject.GetColumnData.
