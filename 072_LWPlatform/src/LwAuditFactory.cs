@@ -60,9 +60,12 @@ namespace LWPlatform
             LONG,
             SINGLE,
             TEXT,
-            // Names the web pages pass to BusinessAuditMgmt, which stores them as STRING and DECIMAL.
+            // Names the web pages and PostResults pass to BusinessAuditMgmt, which stores them as
+            // STRING, DATETIME and DECIMAL.
             String,
             ADT_STRING,
+            ADT_DATETIME,
+            ADT_REAL,
             NUMBER
         }
         #region "Variables"

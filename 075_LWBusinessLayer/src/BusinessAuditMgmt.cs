@@ -122,8 +122,8 @@ namespace LWBusinessLayer
         }
 
         /// <summary>
-        /// The audit type name LWAudit stores for the names the pages use: String and ADT_STRING
-        /// are STRING, NUMBER is DECIMAL.
+        /// The audit type name LWAudit stores for the names its callers use: String and ADT_STRING
+        /// are STRING, ADT_DATETIME is DATETIME, ADT_REAL and NUMBER are DECIMAL.
         /// </summary>
         private static LWAuditFactory.PropertyDataTypeEnum GetAuditDataType(LWAuditFactory.PropertyDataTypeEnum dataType)
         {
@@ -132,6 +132,9 @@ namespace LWBusinessLayer
                 case LWAuditFactory.PropertyDataTypeEnum.String:
                 case LWAuditFactory.PropertyDataTypeEnum.ADT_STRING:
                     return LWAuditFactory.PropertyDataTypeEnum.STRING;
+                case LWAuditFactory.PropertyDataTypeEnum.ADT_DATETIME:
+                    return LWAuditFactory.PropertyDataTypeEnum.DATETIME;
+                case LWAuditFactory.PropertyDataTypeEnum.ADT_REAL:
                 case LWAuditFactory.PropertyDataTypeEnum.NUMBER:
                     return LWAuditFactory.PropertyDataTypeEnum.DECIMAL;
                 default:
