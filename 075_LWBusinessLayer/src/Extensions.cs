@@ -68,3 +68,23 @@ namespace LWBusinessLayer.Extensions
         }
     }
 }
+
+namespace LWBusinessLayer
+{
+    /// <summary>
+    /// The quoting of CommonFunctions as string methods, for callers that import LWBusinessLayer
+    /// alone.
+    /// </summary>
+    public static class StringExtensions
+    {
+        public static string FixSingleQuotes4SQL(this string value)
+        {
+            return CommonFunctions.FixSingleQuotes4SQL(value);
+        }
+
+        public static string RemoveSingleQuotesReplace4SQL(this string value)
+        {
+            return CommonFunctions.RemoveSingleQuotesReplace4SQL(value);
+        }
+    }
+}
