@@ -13,10 +13,8 @@ using LWPlatform;
 using LWAuthenticate;
 using LWBusinessLayer;
 using System.Data.SqlClient;
-using LWBusinessLayer.BusinessRules;
 using Excel;
 using LWNotification;
-using LWBusinessLayer.TableDelegate;
 using System.Threading;
 using System.Globalization;
 

@@ -11,7 +11,6 @@ using System.Drawing;
 using Infragistics.UltraChart.Core.Primitives;
 using LWPlatform;
 using LWBusinessLayer;
-using LWBusinessLayer.SYSTEMDEFINITION;
 using System.Globalization;
 using Infragistics.Web.UI.GridControls;
 using Infragistics.UltraChart.Shared.Events;
