@@ -57,7 +57,14 @@ namespace LWPlatform
             DOUBLE,
             LONG,
             SINGLE,
-            TEXT
+            TEXT,
+            // Names the web pages and PostResults pass to BusinessAuditMgmt, which stores them as
+            // STRING, DATETIME and DECIMAL.
+            String,
+            ADT_STRING,
+            ADT_DATETIME,
+            ADT_REAL,
+            NUMBER
         }
         #region "Variables"
         string strSQL = "";
