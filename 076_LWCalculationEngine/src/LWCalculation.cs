@@ -9,7 +9,6 @@ using System.Globalization;
 using LWRoundOff;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWPlatform;
-using LWUtilityClass;
 namespace LWCalculationEngine
 {
     public class LWCalculation

@@ -8,8 +8,6 @@ using System.Security.Cryptography;
 using System.Text;
 using LWBusinessLayer;
 using LWBusinessLayer.Extensions;
-using LWErrorHandler;
-using LWObjects;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace LWSIMCServer {

@@ -1,5 +1,4 @@
 using LWBusinessLayer;
-using LWErrorHandler;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Collections.Generic;
@@ -9,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -2,14 +2,11 @@ using System;
 using System.Data;
 using System.Data.SqlTypes;
 using System.Data.Common;
-using SIMCDataModel;
 using LWBusinessLayer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWErrorHandler;
 using System.Linq;
 using System.Globalization;
 using PRILETOR.LWServiceDataContracts;
-using LWDAO;
 namespace LWSIMCServer
 {
     /// <summary>

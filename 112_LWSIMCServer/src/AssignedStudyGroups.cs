@@ -3,15 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
 using System.Data.Common;
-using SIMCDataModel;
 using LWBusinessLayer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWErrorHandler;
 using System.Xml.Linq;
 using System.Linq;
 using System.Globalization;
 using PRILETOR.LWServiceDataContracts;
-using LWDAO;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

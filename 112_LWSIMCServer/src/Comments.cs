@@ -8,6 +8,7 @@ using System.Text;
 using System.Xml.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWBusinessLayer;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

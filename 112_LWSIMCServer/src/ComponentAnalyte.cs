@@ -4,12 +4,7 @@ using System.Data.Common;
 using System.Data.OleDb;
 using System.Globalization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWUtilityClass;
-using LWObjects;
 using LWStateManagement;
-using LWDueDateEngine;
-using LWErrorHandler;
-using LWPricingEngine;
 using ElroVel;
 using LWBusinessLayer;
 

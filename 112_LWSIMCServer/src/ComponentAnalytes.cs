@@ -6,6 +6,7 @@ using System.Text;
 using System.Xml.Linq;
 using LWBusinessLayer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Common = LWBusinessLayer.CommonFunctions;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Globalization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -13,7 +13,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWBusinessLayer;
 using LWStateManagement;
 using ElroVel;
-using LWPricingEngine;
+using LWUtilityBase;
 
 // ******************************************************************
 // SIMCServer Group.cs

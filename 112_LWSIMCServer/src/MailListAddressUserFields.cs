@@ -1,5 +1,6 @@
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

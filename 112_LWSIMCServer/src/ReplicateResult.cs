@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Data.Common;
 using LWBusinessLayer;
-using LWUtilityClass;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;
 

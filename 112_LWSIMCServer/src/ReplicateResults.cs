@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using System.Collections.Generic;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -7,9 +7,8 @@ using LWBusinessLayer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data;
 using System.Text;
-using LWUtilities;
-using LWDataServiceUtilities;
 using System.Data.Common;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Xml.Linq;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -1,8 +1,6 @@
 using LWBusinessLayer;
 using LWBusinessLayer.Extensions;
-using LWObjects;
 using LWPlatform;
-using LWServerUtilitiesClass;
 using LWSIMCServer;
 using LWStateManagement;
 using Microsoft.Practices.EnterpriseLibrary.Data;

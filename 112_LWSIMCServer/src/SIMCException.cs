@@ -46,6 +46,28 @@ namespace LWSIMCServer
 
         private SIMCException() { }
 
+        /// <summary>
+        /// A recorded failure read back from its ERROR element.
+        /// </summary>
+        internal SIMCException(XElement error)
+        {
+            this.applicationName = (string)error.Attribute("APPLICATIONNAME");
+            this.assemblyName = (string)error.Attribute("ASSEMBLYNAME");
+            this.assemblyVersion = (string)error.Attribute("ASSEMBLYVERSION");
+            this.className = (string)error.Attribute("CLASSNAME");
+            this.detail1 = (string)error.Attribute("DETAIL1");
+            this.detail2 = (string)error.Attribute("DETAIL2");
+            this.errorDateTime = (string)error.Attribute("ERRORDATETIME");
+            this.errorDescription = (string)error.Attribute("ERRORDESCRIPTION");
+            this.logType = (string)error.Attribute("LOGTYPE");
+            this.methodName = (string)error.Attribute("METHODNAME");
+            this.securityLevel = (string)error.Attribute("SECURITYLEVEL");
+            this.userID = (string)error.Attribute("USERID");
+            this.userInitials = (string)error.Attribute("USERINITIALS");
+            this.workStationID = (string)error.Attribute("WORKSTATIONID");
+            this.lastSQL = (string)error.Attribute("LASTSQL");
+        }
+
         public SIMCException(Exception ex, string securityLevel, string logType, UserInfo uInfo)
             : base()
         {
@@ -104,6 +126,25 @@ namespace LWSIMCServer
             );
 
             return ele;
+        }
+
+        /// <summary>
+        /// Errors have no defaults.
+        /// </summary>
+        public void LoadDefault()
+        {
+        }
+
+        /// <summary>
+        /// Takes the ERRORS element itself; null leaves the list as it is.
+        /// </summary>
+        public bool LoadFromXML(XElement ele)
+        {
+            if (ele == null)
+                return false;
+            Clear();
+            AddRange(ele.Elements("ERROR").Select(error => new SIMCException(error)));
+            return true;
         }
     }
 }

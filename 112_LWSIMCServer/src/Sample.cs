@@ -11,7 +11,7 @@ using System.ComponentModel;
 using LWBusinessLayer;
 using LWBusinessLayer.Converters;
 using LWPlatform;
-using LWPlatform.Error;
+using static LWPlatform.Error;
 using LWStateManagement;
 using LWSIMCServer.LWPricingEngine;
 using LWSIMCServer;

@@ -198,6 +198,14 @@ namespace LWSIMCServer
             }
         }
 
+        /// <summary>
+        /// As for SIMC, samples are loaded only by number.
+        /// </summary>
+        public override void LoadFromDatabase()
+        {
+            throw new NotSupportedException();
+        }
+
         public override string[] SaveChangesToDatabase()
         {
             List<string> msgs = new List<string>();

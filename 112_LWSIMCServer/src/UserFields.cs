@@ -8,6 +8,7 @@ using System.Text;
 using System.Xml.Linq;
 using LWBusinessLayer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System;
 
-namespace LWQuareVo
+namespace LWSIMCServer
 {
     public class CollectionGroupSample : INotifyPropertyChanged
     {

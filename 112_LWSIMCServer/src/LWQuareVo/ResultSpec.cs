@@ -4,7 +4,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Collections.Generic;
 
 
-namespace LWQuareVo
+namespace LWSIMCServer
 {
     /// <summary>
     /// Specification engine interface

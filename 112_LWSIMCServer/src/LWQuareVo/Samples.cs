@@ -4,16 +4,14 @@ using System.Data;
 using System.Linq;
 using System.Xml.Linq;
 using System.Globalization;
-using LWObjects;
-using LWObjects.Shared;
-using LWQuareVo.LWDueDateEngine;
+using LWSIMCServer.LWDueDateEngine;
 using LWStateManagement;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LANLEDEX;
 using LWBusinessLayer;
 using LWBusinessLayer.Converters;
+using LWUtilityBase;
 
-namespace LWQuareVo
+namespace LWSIMCServer
 {
     // *****************************************Samples **************************************
     public class Samples : LWList<Sample>, ILWListOperations
@@ -675,7 +673,7 @@ namespace LWQuareVo
 
         #endregion
 
-        public void AddAuditTrailWriter(WriteToAuditLogDelegate writeToAuditLog)
+        public void AddAuditTrailWriter(SIMC.WriteToAuditLogDelegate writeToAuditLog)
         {
             // A null writer is ignored, so no sample gets a null subscription.
             if (writeToAuditLog == null)

@@ -8,7 +8,7 @@ using System.Globalization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 
-namespace NorroNia
+namespace LWSIMCServer
 {
     public class AssignedAnalysis : INotifyPropertyChanged
     {

@@ -6,14 +6,13 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using LWErrorHandler;
 using LWBusinessLayer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
 
 #endregion
 
-namespace NorroNia
+namespace LWSIMCServer
 {
     public class SIMCDataRepository
     {
