@@ -8,7 +8,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace LWSIMCServer
 {
-    public enum ObjectType : int { Analysis, Location, Sample, Group, GroupType, Replicate, Analyte }
+    public enum ObjectType : int { Analysis, Location, Sample, Group, GroupType, Replicate, Analyte, Project }
 
     public enum SortOrder
     {

@@ -77,7 +77,7 @@ namespace LWSIMCServer
         /// <param name="objType">The object type.</param>
         /// <param name="objCode">The object code.</param>
         /// <param name="aCode">The analysis code.</param>
-        public void Load(ObjectType objType, string objCode, string aCode)
+        public void Load(ObjectType objType, string objCode, string aCode = null)
         {
             try
             {

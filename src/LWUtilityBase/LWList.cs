@@ -12,6 +12,11 @@ namespace LWUtilityBase
     {
         protected List<T> list = new List<T>();
 
+        /// <summary>
+        /// The location the listed objects belong to, which the location-bound lists keep.
+        /// </summary>
+        protected string locationCode;
+
         public event EventHandler onListClear;
 
         public T this[int index]

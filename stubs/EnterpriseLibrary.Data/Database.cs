@@ -79,6 +79,23 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public int ExecuteNonQuery(DbCommand command, DbTransaction transaction) => Run(command, transaction, command.ExecuteNonQuery);
 
+        public int ExecuteNonQuery(DbTransaction transaction, CommandType commandType, string commandText) => ExecuteNonQuery(Command(commandType, commandText), transaction);
+
+        public object ExecuteScalar(DbTransaction transaction, CommandType commandType, string commandText)
+        {
+            DbCommand command = Command(commandType, commandText);
+            return Run(command, transaction, command.ExecuteScalar);
+        }
+
+        /// <summary>Within a transaction the reader leaves the transaction's connection open.</summary>
+        public IDataReader ExecuteReader(DbTransaction transaction, CommandType commandType, string commandText)
+        {
+            DbCommand command = Command(commandType, commandText);
+            command.Connection = transaction.Connection;
+            command.Transaction = transaction;
+            return command.ExecuteReader();
+        }
+
         /// <summary>Without a transaction the reader closes its own connection when it is closed.</summary>
         public IDataReader ExecuteReader(DbCommand command)
         {
