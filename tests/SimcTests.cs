@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Linq;
+using LWSIMCServer;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+/// <summary>
+/// The seeded laboratory database (db/start) as the programs reach it.
+/// </summary>
+static class Lims
+{
+    public static Database Connect()
+    {
+        return new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+    }
+
+    public static SIMC Load(params string[] sampleNumbers)
+    {
+        SIMC simc = new SIMC("ADMIN", "LIMS", "ORACLE", Connect());
+        simc.LoadFromDatabase(sampleNumbers);
+        return simc;
+    }
+
+    public static AssignedAnalysis Analysis(SIMC simc, string analysisCode)
+    {
+        return simc.SampGroup.Samps[0].Analyses.First(a => a.AnalysisCode == analysisCode);
+    }
+}
+
+[Collection("LIMS")]
+public class SimcTests
+{
+    [Fact]
+    public void ChangedResultIsSavedAndReadBack()
+    {
+        Database db = Lims.Connect();
+        try
+        {
+            SIMC simc = Lims.Load("AA00002");
+            Assert.Equal("AA00002", simc.SampGroup.Samps[0].SampNo);
+            ComponentResult result = Lims.Analysis(simc, "PH").Analytes[0].Results[0];
+            Assert.Equal("7.2", result.Result);
+            Assert.Equal("450", Lims.Analysis(simc, "COND").Analytes[0].Results[0].Result);
+
+            result.Result = "7.4";
+            simc.SaveChangesToDatabase();
+
+            Assert.Equal("7.4", db.ExecuteScalar(CommandType.Text, "SELECT RESULT FROM RESULT WHERE SAMPNO = 'AA00002' AND ACODE = 'PH'"));
+            Assert.Equal("7.4", Lims.Analysis(Lims.Load("AA00002"), "PH").Analytes[0].Results[0].Result);
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE RESULT SET RESULT = '7.2' WHERE SAMPNO = 'AA00002' AND ACODE = 'PH'");
+        }
+    }
+
+    [Fact]
+    public void UnknownSampleLoadsNothing()
+    {
+        Assert.Equal(0, Lims.Load("ZZ99999").SampGroup.Samps.Count);
+    }
+}
