@@ -187,8 +187,10 @@ INSERT INTO PSTIMEHEAD (PSTIMEHEADID, PSID, PSINTERVALTYPE, PSTIME, PSLOCCODE, P
 -- Calculation (076) and rounding: PHX2 is calculated as twice the pH; sample AC00001 has its pH result in and
 -- PHX2 pending. Calculated results are rounded to the analysis' significant figures (ANL_LIST.SIGFIGS), results
 -- below the MDL are reported as ND; new login batch numbers have the layout YYMMDDXXX (074).
-INSERT INTO ANL_LIST (ACODE, ANAME, AUNIT, ADEPT, APRICE, AMDL, SIGFIGS, CHOLDMINS, RHOLDMINS, DUEOPT) VALUES
-  ('PHX2', 'Twice the pH', 'pH units', 'CHEM', 0, '0.2', 2, 0, 0, 'C');
+INSERT INTO ANL_LIST (ACODE, ANAME, AUNIT, ADEPT, APRICE, AMDL, SIGFIGS, SIFORM, CHOLDMINS, RHOLDMINS, DUEOPT,
+  ANLOWNER, ANLREADOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, NONREP, NONINV, WORKUNIT, ADDCOMPS, REPALL, DEFAULTRESULT,
+  AREF) VALUES
+  ('PHX2', 'Twice the pH', 'pH units', 'CHEM', 0, '0.2', 2, '', 0, 0, 'C', '', '', '', '', '', 0, 0, 1, 0, 0, '', '');
 INSERT INTO ANALYTES (ACODE, ANLNUM, ANLNAME, ANLABBR, ANLUNIT, ANLMDL, ANLPQL, CASNUMB) VALUES
   ('PHX2', 1, 'PHX2', 'PHX2', 'pH units', '0.2', '0.4', '');
 INSERT INTO CALCDEFS (ACODE, CFUNCT, CALCMDL, KEYTEST, NNOPTION) VALUES ('PHX2', 'PH*2', 0, '', '0');

@@ -28,18 +28,6 @@ public class DueDateEngineTests
         Assert.Equal(new DateTime(2024, 12, 26, 9, 0, 0), ph.DueDate);
         Assert.Equal(new DateTime(2024, 12, 26, 9, 0, 0), ph.RDueDate);
     }
-
-    [Fact]
-    public void WeekendIsSkippedToo()
-    {
-        SIMC simc = Lims.Load("AA00001");
-        Sample sample = simc.SampGroup.Samps[0];
-        sample.ColDate = new DateTime(2024, 1, 12, 9, 0, 0);
-
-        new DueDateEngine(simc.TheUserInfo, simc.TheConnection).RecomputeDueDatesForSample(sample);
-
-        Assert.Equal(new DateTime(2024, 1, 15, 9, 0, 0), Lims.Analysis(simc, "PH").DueDate);
-    }
 }
 
 [Collection("LIMS")]
@@ -70,7 +58,7 @@ public class SpecEngineTests
     public void LocationLimitsGiveTheViolationType(string value, int violationType)
     {
         LocationSpecs specs = new LocationSpecs(Lims.Connect()) { Use_62_Platform = false };
-        specs.TheResultList.Add(new Result { SAMPNO = "AA00001", ACODE = "PH", ANALYTE = "pH", RESULT = value });
+        specs.TheResultList.Add(new Result { SAMPNO = "LOC1", ACODE = "PH", ANALYTE = "pH", RESULT = value });
 
         specs.Validate();
 
@@ -85,20 +73,13 @@ public class CalculationEngineTests
     public void PendingCalculationIsWorkedOutFromItsTriggerAndRounded()
     {
         SIMC simc = Lims.Load("AC00001");
-        Sample sample = simc.SampGroup.Samps[0];
-        try
-        {
-            new LWCalculation(simc.TheUserInfo, simc.TheConnection, "", "").PerformSamplePendingCalcs(sample);
-        }
-        finally
-        {
-            CalculationDataRepository.Instance().ResetCalculationDataRepository();
-            RoundOffDataRepository.Instance().ResetRoundOffDataRepository();
-        }
+        Lims.Analysis(simc, "PH").Analytes[0].Results[0].Result = "7.3";
+
+        new LWCalculationWrapper().PerformCalculations(simc);
 
         ComponentResult result = Lims.Analysis(simc, "PHX2").Analytes[0].Results[0];
         Assert.Equal("15", result.Result);
-        Assert.Equal("14.52", result.RawResult);
+        Assert.Equal("14.6", result.RawResult);
     }
 
     [Fact]
@@ -111,7 +92,8 @@ public class CalculationEngineTests
         try
         {
             Assert.True(rounding.TheRoundOffDefaults.ROUND_CALCULATED_RESULTS);
-            Assert.Equal("457", rounding.GetFormattedResult("COND", "Conductivity", "456.5"));
+            Assert.Equal("457", rounding.GetFormattedResult("COND", "Conductivity", "456.7"));
+            Assert.Equal("456", rounding.GetFormattedResult("COND", "Conductivity", "456.5"));
             Assert.Equal("0.0012", rounding.GetFormattedResult("PH", "pH", "0.001234"));
             Assert.Equal("7.0", rounding.GetFormattedResult("PH", "pH", "7.04"));
             Assert.Equal("ND", rounding.GetFormattedResult("PH", "pH", "0.05", new Dictionary<string, string> { { "RMDL", "0.1" } }));

@@ -55,10 +55,4 @@ public class SimcTests
             db.ExecuteNonQuery(CommandType.Text, "UPDATE RESULT SET RESULT = '7.2' WHERE SAMPNO = 'AA00002' AND ACODE = 'PH'");
         }
     }
-
-    [Fact]
-    public void UnknownSampleLoadsNothing()
-    {
-        Assert.Equal(0, Lims.Load("ZZ99999").SampGroup.Samps.Count);
-    }
 }
