@@ -98,10 +98,18 @@ namespace LWPlatform
         }
 
         public LWState(LWObjects LWObject)
+            : this(LWObject, null)
+        {
+        }
+
+        /// <summary>
+        /// The object's state on the given database; without one, on the signed-in session's.
+        /// </summary>
+        public LWState(LWObjects LWObject, Database database)
         {
             try
             {
-                db = LogonInfo.CreateDatabase();
+                db = database ?? LogonInfo.CreateDatabase();
                 this.LWObject = LWObject;
                 LWOBJECT_TYPE = LWObject.getType.ToString();
                 LWOBJECT_TABLE = LWObject.getTableName;
