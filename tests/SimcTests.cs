@@ -55,4 +55,21 @@ public class SimcTests
             db.ExecuteNonQuery(CommandType.Text, "UPDATE RESULT SET RESULT = '7.2' WHERE SAMPNO = 'AA00002' AND ACODE = 'PH'");
         }
     }
+
+    [Fact]
+    public void WorkflowMovesTheSampleOnlyAlongItsTransitions()
+    {
+        Database db = Lims.Connect();
+        SIMC simc = Lims.Load("AA00001");
+        try
+        {
+            Assert.False(WfaState.PerformManualTransition("AA00001", "NULL", simc.TheUserInfo, db));
+            Assert.True(WfaState.PerformManualTransition("AA00001", "RETIRED", simc.TheUserInfo, db));
+            Assert.Equal("RETIRED", db.ExecuteScalar(CommandType.Text, "SELECT CURRENT_STATE FROM SAMPLE WHERE SAMPNO = 'AA00001'"));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE SAMPLE SET CURRENT_STATE = 'ACTIVE' WHERE SAMPNO = 'AA00001'");
+        }
+    }
 }
