@@ -17,13 +17,6 @@ BEGIN
   RETURN STR_TO_DATE(REGEXP_REPLACE(str, '[^0-9A-Za-z]+', ' '), REGEXP_REPLACE(f, '[^%A-Za-z]+', ' '));
 END;
 /
--- Oracle's SYS_EXTRACT_UTC: the given time as UTC (the result timestamps the platform writes).
-CREATE FUNCTION SYS_EXTRACT_UTC(t TIMESTAMP) RETURN DATE
-AS
-BEGIN
-  RETURN CONVERT_TZ(t, @@session.time_zone, '+00:00');
-END;
-/
 DELIMITER ;
 
 -- Oracle's column dictionary, read by 081 DatabaseObject.GetColumnData.
