@@ -8,6 +8,7 @@ using System.Text;
 using System.Xml.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWBusinessLayer;
+using LWUtilityBase;
 
 namespace LWSIMCServer
 {
@@ -76,7 +77,7 @@ namespace LWSIMCServer
         /// <param name="objType">The object type.</param>
         /// <param name="objCode">The object code.</param>
         /// <param name="aCode">The analysis code.</param>
-        public void Load(ObjectType objType, string objCode, string aCode)
+        public void Load(ObjectType objType, string objCode, string aCode = null)
         {
             try
             {
