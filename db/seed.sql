@@ -1,7 +1,7 @@
 -- Seed rows, written from what the code reads (loaded by db/start after the schemas).
 -- Seeded login: user ADMIN, password admin (ENCRYPT_PWD = lowercase hex MD5 of the UTF-8 bytes).
 
-USE SYSCONFIG;
+USE SYSCFG;
 -- 094 BuildConnecionStrings turns the ODBC-style DBIdentification into
 -- Provider=MSDAORA;Data Source=LIMS;User Id=LIMS;Password=LIMS; (DBType ORACLE).
 -- DBUserName and DBUserPwd hold LWAuthenticateUtility.EncryptNew(value, 'PRILETOR') of LIMS (ends in a space),

@@ -1,4 +1,4 @@
--- Tables of the SYSCONFIG database: what the code reads from the Jet file SYSCONFIG.mdb
+-- Tables of the SYSCFG database: what the code reads from the Jet file SYSCFG\SYSCFG.DAT (the SYSCONFIG.mdb of the comments)
 -- (094 BuildConnecionStrings, 070, 084, 100, 013). Loaded by db/start; rows are in db/seed.sql.
 -- Column order matters where the code reads by position (070 reads WorkstationExceptions 0..3).
 
