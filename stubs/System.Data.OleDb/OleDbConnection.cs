@@ -156,6 +156,12 @@ namespace System.Data.OleDb
             {
                 mapped.Port = uint.Parse(hostAndPort[1]);
             }
+            // LW_DB_PORT, the port db/start serves on when it is set, wins over the setting's port.
+            string port = Environment.GetEnvironmentVariable("LW_DB_PORT");
+            if (!string.IsNullOrEmpty(port))
+            {
+                mapped.Port = uint.Parse(port);
+            }
             return mapped.ConnectionString;
         }
 
