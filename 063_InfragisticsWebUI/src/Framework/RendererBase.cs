@@ -116,6 +116,7 @@ namespace Infragistics.Web.UI.Framework
             string id = _control.ClientID + ClientStateIDSuffix;
             writer.AddAttribute(HtmlTextWriterAttribute.Id, id);
             writer.AddAttribute(HtmlTextWriterAttribute.Name, id);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, RunBot.GetClientStateString());
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();
 

@@ -11,7 +11,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
-using SR = Infragistics.Web.SR;
+using SR = Infragistics.Web.UI.SR;
 
 #endregion // Using Statements
 

@@ -11,7 +11,6 @@ using Infragistics.Web.UI.GridControls;
 using Infragistics.Web.UI.Framework.Rendering;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.GridControls.ColumnTypes;
-using Resources = Infragistics.Web.Resources.Framework.ResourceHelper<Infragistics.Web.UI.GridControls.SR>;
 using Infragistics.Web.UI.Resources;
 
 namespace Infragistics.Web.UI.GridControls

@@ -10,7 +10,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.Management;
 using Infragistics.Web.UI.GridControls.ColumnTypes;
-using Resources = Infragistics.Web.Resources.Framework.ResourceHelper<Infragistics.Web.UI.GridControls.SR>;
 using Infragistics.Web.UI.Resources;
 
 namespace Infragistics.Web.UI.GridControls

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.Web.UI.GridControls;
+using Infragistics.Web.UI.Framework;
 
 namespace Infragistics.Web.UI.GridControls
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Infragistics.Web.UI.Framework;
-using NamedPropertySet = Infragistics.Web.UI.Framework.NamedPropertySet;
 using Infragistics.Web.Shared;
 
 namespace Infragistics.Web.UI.GridControls

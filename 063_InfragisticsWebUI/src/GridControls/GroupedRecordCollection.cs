@@ -9,7 +9,6 @@ using System.Web;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using IXPathNavigable = Infragistics.Web.UI.Framework.Data.IXPathNavigable;
 using Infragistics.Web.Shared;
 
 namespace Infragistics.Web.UI.GridControls

@@ -9,6 +9,8 @@ using System.Reflection;
 
 using BindingSearchCriterion = System.Reflection.BindingFlags;
 using Infragistics.Web.UI.Framework.Data;
+using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
+using DataBindingCollection = Infragistics.Web.UI.Framework.Data.DataBindingCollection;
 
 namespace Infragistics.Web.UI.GridControls
 {

@@ -1,6 +1,7 @@
 using System.Web.UI;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
+using Infragistics.Web.UI.Framework;
 
 namespace Infragistics.Web.UI.GridControls
 {
