@@ -145,6 +145,8 @@ namespace Infragistics.Web.UI.Framework
     /// </summary>
     public interface IControlCallback  
     {
-        void HandleCallbackEvent(CallbackEvent type, Dictionary<string,object> context);
+        void CallbackCreated(CallbackObject callbackObject);
+        void CallbackRender(CallbackObject callbackObject);
+        void RaiseCallbackEvent(string argument);
     }
 }

@@ -11,7 +11,7 @@ namespace Infragistics.Web.UI.GridControls
 	/// <summary>
     /// Represents a collection of ContainerGrid objects that are displayed as a child grid within a WebHierarchicalDataGrid.
 	/// </summary>	
-    public class ContainerGridCollection : ObjectCollection, IXPathDataNavigableParent, IXPathDataNavigableChild
+    public class ContainerGridCollection : ObjectCollection, IXPathDataNavigableParent, IXPathDataNavigableChild, IXPathDataNavigableObject
 	{
         private ContainerGridRecord _owner;
         private IXPathDataNavigable _xml;

@@ -17,7 +17,7 @@ namespace Infragistics.Web.UI.GridControls
 	/// <summary>
 	/// Represents a grouped row in UltraWebGrid
 	/// </summary>
-    public class GroupedRecord : ObjectBase, ICollectionObject, IXPathDataNavigableObject
+    public class GroupedRecord : ObjectBase, ICollectionObject, IXPathDataNavigableObject, IXPathDataNavigableParent, IXPathDataNavigableChild
     {        
         #region Private Fields
         private const string EXPANDED = "P0";

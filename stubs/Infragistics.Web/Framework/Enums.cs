@@ -108,11 +108,6 @@ namespace Infragistics.Web.UI.Framework
         DefaultableBoolean = 1
     }
 
-    public enum CallbackEvent
-    {
-        Callback
-    }
-
     public enum BindingType
     {
         OneWay,

@@ -359,6 +359,19 @@ namespace Infragistics.Web.UI
     }
 }
 
+namespace Infragistics.Web.UI
+{
+    /// <summary>
+    /// Version parts of the design-time assembly's name.
+    /// </summary>
+    internal static class AssemblyVersion
+    {
+        internal const string AssemblyPostfix = ".v16.1";
+        internal const string Version = "16.1.20161.1000";
+        internal const string PublicKey = "7dd5c3163f2cd0cb";
+    }
+}
+
 namespace Infragistics.Shared
 {
     internal static class AssemblyRef

@@ -74,13 +74,6 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         Page Page { get; }
     }
 
-    /// <summary>
-    /// A control whose style sheet link is not created automatically.
-    /// </summary>
-    public interface IAppStylingPriority
-    {
-    }
-
     public enum StyleInfoNames
     {
         Shared,
@@ -101,6 +94,13 @@ namespace Infragistics.Web.UI
     {
         TemplateContainer TemplateContainer { get; }
         bool HasTemplate { get; }
+    }
+
+    /// <summary>
+    /// A control whose style sheet link is not created automatically.
+    /// </summary>
+    public interface IAppStylingPriority
+    {
     }
 
     /// <summary>

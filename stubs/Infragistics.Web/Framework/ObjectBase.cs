@@ -105,6 +105,7 @@ namespace Infragistics.Web.UI.Framework
                 return;
             }
             ViewState[key] = value;
+            this.OnPropertyChange(key, value);
         }
 
         public void SetValue(int index, object value)
@@ -180,6 +181,13 @@ namespace Infragistics.Web.UI.Framework
         #endregion
 
         #region Object members
+
+        /// <summary>
+        /// Called after a property is set.
+        /// </summary>
+        protected virtual void OnPropertyChange(string id, object value)
+        {
+        }
 
         protected internal virtual string FullAddress
         {
@@ -372,7 +380,15 @@ namespace Infragistics.Web.UI.Framework
                 builder.Length--;
             builder.Append("],");
             builder.Append(Serializer.Serialize(_clientOnlyProperties ?? new Dictionary<string, object>()));
+            this.WriteAdditionalClientProperties(builder);
             builder.Append(']');
+        }
+
+        /// <summary>
+        /// Appends further elements (",...") after the positional and client-only values.
+        /// </summary>
+        protected virtual void WriteAdditionalClientProperties(StringBuilder builder)
+        {
         }
 
         protected virtual void WriteClientCollections(StringBuilder builder, ArrayList collections)
@@ -451,7 +467,8 @@ namespace Infragistics.Web.UI.Framework
             if (state.Length > 2 && state[2] is object[])
             {
                 _clientCollections = (object[])state[2];
-                this.LoadClientCollections(_clientCollections);
+                if (!this.DelayLoadingClientCollections)
+                    this.LoadClientCollections(_clientCollections);
             }
             if (state.Length > 3 && state[3] != null)
             {
@@ -525,6 +542,14 @@ namespace Infragistics.Web.UI.Framework
         {
         }
 
+        /// <summary>
+        /// When true, the posted collections are loaded with the changes instead of with the state.
+        /// </summary>
+        protected virtual bool DelayLoadingClientCollections
+        {
+            get { return false; }
+        }
+
         protected virtual void LoadAdditionalClientState(object state)
         {
         }
@@ -563,7 +588,11 @@ namespace Infragistics.Web.UI.Framework
             this.LoadClientPropsTransactionList(_clientChanges ?? new Dictionary<string, object>());
             this.LoadClientObjectsTransactionList();
             if (_clientCollections != null)
+            {
+                if (this.DelayLoadingClientCollections)
+                    this.LoadClientCollections(_clientCollections);
                 this.LoadClientCollectionsTransactionList(_clientCollections);
+            }
         }
 
         #endregion

@@ -237,7 +237,7 @@ namespace Infragistics.Web.UI.Framework
             this.StyleBot.ResetAppStyleInfo();
         }
 
-        public void InitializeStyles()
+        public virtual void InitializeStyles()
         {
             this.StyleBot.HandleInitializeStyles();
         }
@@ -373,12 +373,18 @@ namespace Infragistics.Web.UI.Framework
                 return;
             TemplateContainer container = item.TemplateContainer;
             if (!string.IsNullOrEmpty(id) && string.IsNullOrEmpty(container.ID))
-                container.ID = id + (_templateCount++).ToString(CultureInfo.InvariantCulture);
+                container.ID = id;
             template.InstantiateIn(container);
             this.AddTemplateContainer(container);
+            this.TemplateInstantiated(container);
         }
 
-        private int _templateCount;
+        /// <summary>
+        /// Called after a template has been instantiated into its container.
+        /// </summary>
+        protected virtual void TemplateInstantiated(TemplateContainer tc)
+        {
+        }
 
         #endregion
 

@@ -132,9 +132,11 @@ namespace Infragistics.Web.UI.GridControls
         string RenderValue(object value);
     }
 
-    public interface IGroupEqualityComparer
+    /// <summary>
+    /// Decides which values fall into one group of grouped rows, and names the group.
+    /// </summary>
+    public interface IGroupEqualityComparer : IEqualityComparer
     {
-        bool Equals(object x, object y);
         string GroupName(object value);
     }
 
@@ -158,7 +160,6 @@ namespace Infragistics.Web.UI.GridControls
         string CalculateImageUrl(CheckBoxState state);
         string CalculateImageAlt(CheckBoxState state);
         string CellText { get; }
-        CheckBoxMode HeaderCheckBoxMode { get; }
     }
 
     /// <summary>

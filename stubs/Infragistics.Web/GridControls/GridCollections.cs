@@ -457,7 +457,7 @@ namespace Infragistics.Web.UI.GridControls
     /// <summary>
     /// The header or footer of a field: its text, tooltip, css class and template.
     /// </summary>
-    public class FieldCaption : ObjectBase, IXPathDataNavigableChild
+    public class FieldCaption : ObjectBase, IXPathDataNavigableChild, ITemplatedGridObject
     {
         private const string TextProp = "Text";
         private const string TooltipProp = "Tooltip";
@@ -496,29 +496,14 @@ namespace Infragistics.Web.UI.GridControls
         public virtual string Text
         {
             get { return this.GetValue(TextProp, string.Empty); }
-            set
-            {
-                this.SetValue(TextProp, value);
-                this.OnPropertyChange(TextProp, value);
-            }
+            set { this.SetValue(TextProp, value); }
         }
 
         [DefaultValue("")]
         public virtual string Tooltip
         {
             get { return this.GetValue(TooltipProp, string.Empty); }
-            set
-            {
-                this.SetValue(TooltipProp, value);
-                this.OnPropertyChange(TooltipProp, value);
-            }
-        }
-
-        /// <summary>
-        /// Called after a property of the caption is set.
-        /// </summary>
-        protected virtual void OnPropertyChange(string id, object value)
-        {
+            set { this.SetValue(TooltipProp, value); }
         }
 
         public bool IsHeaderCaption
@@ -566,6 +551,16 @@ namespace Infragistics.Web.UI.GridControls
         public bool HasTemplate
         {
             get { return _templateContainer != null; }
+        }
+
+        /// <summary>
+        /// Id of a template of the grid's Templates to use; empty for none.
+        /// </summary>
+        [DefaultValue("")]
+        public string TemplateId
+        {
+            get { return this.GetValue("TemplateId", string.Empty); }
+            set { this.SetValue("TemplateId", value); }
         }
 
         public virtual TemplateContainer TemplateContainer

@@ -1,0 +1,227 @@
+// Stand-in (stubs/Infragistics.Web): the WebDropDown types 063 names but does not hold: its
+// enumerations, event arguments and handlers, and its renderer, written from WebDropDown's calls.
+// Client scripts are not in the tree, so the renderer writes the drop-down as a plain HTML select.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Web.UI;
+using Infragistics.Web.UI.Framework;
+
+namespace Infragistics.Web.UI.ListControls
+{
+    public enum DropDownDisplayMode
+    {
+        DropDown,
+        DropDownList,
+        ReadOnly,
+        ReadOnlyList
+    }
+
+    public enum DropDownValueDisplayType
+    {
+        Simple,
+        Template
+    }
+
+    public enum DropDownOrientation
+    {
+        BottomLeft,
+        BottomRight,
+        TopLeft,
+        TopRight
+    }
+
+    public enum DropDownMultipleSelectionType
+    {
+        Checkbox,
+        Keyboard
+    }
+
+    public enum DropDownAutoFilterSortOrder
+    {
+        None,
+        Ascending,
+        Descending
+    }
+
+    public enum DropDownAnimationTypes
+    {
+        Linear,
+        EaseIn,
+        EaseOut
+    }
+
+    public enum AutoFiltering
+    {
+        Off,
+        Client,
+        Server
+    }
+
+    public enum AutoFilterQueryTypes
+    {
+        StartsWith,
+        EndsWith,
+        Contains,
+        DoesNotContain,
+        Equals,
+        DoesNotEqual
+    }
+
+    public enum EmptyFilterBehavior
+    {
+        CompleteItemsList,
+        NoItemsList
+    }
+
+    /// <summary>
+    /// A replacement of how the drop-down shows its value; none is set unless a host provides one.
+    /// </summary>
+    public abstract class DropDownValueDisplay
+    {
+    }
+
+    public delegate void DropDownValueChangedEventHandler(object sender, DropDownValueChangedEventArgs e);
+    public delegate void DropDownSelectionChangedEventHandler(object sender, DropDownSelectionChangedEventArgs e);
+    public delegate void DropDownItemsRequestedEventHandler(object sender, DropDownItemsRequestedEventArgs e);
+    public delegate void DropDownItemAddedEventHandler(object sender, DropDownItemAddedEventArgs e);
+    public delegate void DropDownItemRemovedEventHandler(object sender, DropDownItemRemovedEventArgs e);
+    public delegate void DropDownItemInsertedEventHandler(object sender, DropDownItemInsertedEventArgs e);
+    public delegate void DropDownItemBoundEventHandler(object sender, DropDownItemBoundEventArgs e);
+
+    public class DropDownValueChangedEventArgs : EventArgs
+    {
+        public DropDownValueChangedEventArgs(object oldValue, object newValue)
+        {
+            this.OldValue = oldValue;
+            this.NewValue = newValue;
+        }
+
+        public object OldValue { get; private set; }
+
+        public object NewValue { get; private set; }
+    }
+
+    public class DropDownSelectionChangedEventArgs : EventArgs
+    {
+        public DropDownSelectionChangedEventArgs(List<int> oldSelection, List<int> newSelection)
+        {
+            this.OldSelection = oldSelection;
+            this.NewSelection = newSelection;
+        }
+
+        public List<int> OldSelection { get; private set; }
+
+        public List<int> NewSelection { get; private set; }
+    }
+
+    public class DropDownItemsRequestedEventArgs : EventArgs
+    {
+        public DropDownItemsRequestedEventArgs(string value)
+        {
+            this.Value = value;
+        }
+
+        public string Value { get; private set; }
+    }
+
+    public class DropDownItemEventArgs : EventArgs
+    {
+        public DropDownItemEventArgs(DropDownItem item)
+        {
+            this.Item = item;
+        }
+
+        public DropDownItem Item { get; private set; }
+    }
+
+    public class DropDownItemAddedEventArgs : DropDownItemEventArgs
+    {
+        public DropDownItemAddedEventArgs(DropDownItem item)
+            : base(item)
+        {
+        }
+    }
+
+    public class DropDownItemRemovedEventArgs : DropDownItemEventArgs
+    {
+        public DropDownItemRemovedEventArgs(DropDownItem item)
+            : base(item)
+        {
+        }
+    }
+
+    public class DropDownItemInsertedEventArgs : DropDownItemEventArgs
+    {
+        public DropDownItemInsertedEventArgs(DropDownItem item, int index)
+            : base(item)
+        {
+            this.Index = index;
+        }
+
+        public int Index { get; private set; }
+    }
+
+    public class DropDownItemBoundEventArgs : DropDownItemEventArgs
+    {
+        public DropDownItemBoundEventArgs(DropDownItem item)
+            : base(item)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Writes a WebDropDown as an HTML select of its items.
+    /// </summary>
+    public class DropDownRenderer : RendererBase
+    {
+        protected WebDropDown DropDown
+        {
+            get { return this.Control as WebDropDown; }
+        }
+
+        protected internal override void RenderContents(HtmlTextWriter writer)
+        {
+            this.AddAttributesToRender(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Div);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, this.UniqueID + "$sel");
+            writer.RenderBeginTag(HtmlTextWriterTag.Select);
+            this.RenderItems(writer, false);
+            writer.RenderEndTag();
+            this.RenderClientSideTemplate(writer);
+            base.RenderContents(writer);
+            writer.RenderEndTag();
+        }
+
+        public virtual void RenderItems(HtmlTextWriter writer, bool loadOnDemand)
+        {
+            List<DropDownItem> items = new List<DropDownItem>();
+            foreach (DropDownItem item in this.DropDown.Items)
+                items.Add(item);
+            this.RenderItems(writer, items);
+        }
+
+        public virtual void RenderItems(HtmlTextWriter writer, List<DropDownItem> items)
+        {
+            for (int i = 0; i < items.Count; i++)
+            {
+                DropDownItem item = items[i];
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value ?? string.Empty);
+                if (item.Selected)
+                    writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText(item.Text ?? string.Empty);
+                writer.RenderEndTag();
+            }
+        }
+
+        public virtual void RenderLoadOnDemandItems(HtmlTextWriter writer)
+        {
+            this.RenderItems(writer, true);
+        }
+
+        protected virtual void RenderClientSideTemplate(HtmlTextWriter writer)
+        {
+        }
+    }
+}
