@@ -134,22 +134,22 @@ namespace Infragistics.Web.UI.GridControls
                 // that is not a BoundCheckBoxField is ignored.
                 if (Grid != null)
                 {
-                    BoundCheckBoxField field = null;
+                    BoundCheckBoxField @field = null;
                     // First case: this column belongs to grid columns that hold the internal
                     // column objects, so the internal column is looked up. Second case: this
                     // object is a user column and the Fields collection has entries, so the field
                     // is looked up.
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
                     }
-                    if (field != null)
+                    if (@field != null)
                     {
-                        field.ToolTipChecked = value;
+                        @field.ToolTipChecked = value;
                     }
                 }
             }
@@ -177,18 +177,18 @@ namespace Infragistics.Web.UI.GridControls
                 // ToolTipChecked does.
                 if (Grid != null)
                 {
-                    BoundCheckBoxField field = null;
+                    BoundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0) 
                     {
-                        field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
                     }
-                    if (field != null)
+                    if (@field != null)
                     {
-                        field.ToolTipPartial = value;
+                        @field.ToolTipPartial = value;
                     }
                 }
             }
@@ -214,18 +214,18 @@ namespace Infragistics.Web.UI.GridControls
                 // ToolTipChecked does.
                 if (Grid != null)
                 {
-                    BoundCheckBoxField field = null;
+                    BoundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
                     }
-                    if (field != null)
+                    if (@field != null)
                     {
-                        field.ToolTipUnchecked = value;
+                        @field.ToolTipUnchecked = value;
                     }
                 }
             }
@@ -251,18 +251,18 @@ namespace Infragistics.Web.UI.GridControls
                 // ToolTipChecked does.
                 if (Grid != null)
                 {
-                    BoundCheckBoxField field = null;
+                    BoundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
                     }
-                    if (field != null)
+                    if (@field != null)
                     {
-                        field.CellText = value;
+                        @field.CellText = value;
                     }
                 }
             }
@@ -289,20 +289,20 @@ namespace Infragistics.Web.UI.GridControls
 
                 if (Grid != null)
                 {
-                    BoundCheckBoxField field = null;
+                    BoundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as BoundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as BoundCheckBoxField;
                     }
-                    if (field != null)
+                    if (@field != null)
                     {
                         // Assigns the counterpart's backing field directly, so the counterpart's
                         // setter and its own mirroring do not run.
-                        field._converter = value;
+                        @field._converter = value;
                     }
                 }
             }

@@ -216,9 +216,9 @@ namespace Infragistics.Web.UI.GridControls
 
                         if (coll != null)
                         {
-                            Infragistics.Web.UI.Framework.Data.DataField field = coll.Find(this.DataFieldName, true);
-                            if (field != null)
-                                return field.Type;
+                            Infragistics.Web.UI.Framework.Data.DataField @field = coll.Find(this.DataFieldName, true);
+                            if (@field != null)
+                                return @field.Type;
                         }
                 }
                 return base.Type;

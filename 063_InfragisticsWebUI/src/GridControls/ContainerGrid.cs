@@ -1128,7 +1128,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             // The per-field version also generates a class when the field has none yet. It never
             // generates one for visible fields.
-            return (!AppSettings.IsAjaxPostBack || this.RunBot.IsCallback || this.MainGrid.RunBot.IsCallback || this.IsLoadingOnDemand || String.IsNullOrEmpty( field.HiddenCssClass )) && (field.HiddenInternal != HiddenState.Visible);
+            return (!AppSettings.IsAjaxPostBack || this.RunBot.IsCallback || this.MainGrid.RunBot.IsCallback || this.IsLoadingOnDemand || String.IsNullOrEmpty( field.HiddenCssClass )) && (field.HiddenInternal != DefaultableBoolean.Empty);
         }
 
         /// <summary>
@@ -1204,7 +1204,7 @@ namespace Infragistics.Web.UI.GridControls
             }
 
             if ( this._afterContentEvent == null &&
-                 this.MainGrid.GroupingSettings.GroupAreaVisibility == GroupAreaVisibility.Show &&
+                 this.MainGrid.GroupingSettings.GroupAreaVisibility == Visibility.Visible &&
                  this.MainGrid.GroupingSettings.GroupByAreaLocation == GroupByAreaLocation.Bottom )
             {
                 this._afterContentEvent = new GridBehaviorEvents.AfterContentRenderHandler( this.MainGrid.Renderer.BehaviorEvents_AfterContentRender );

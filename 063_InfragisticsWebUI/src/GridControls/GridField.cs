@@ -194,21 +194,21 @@ namespace Infragistics.Web.UI.GridControls
 				SetValue(CssClassProp, value, string.Empty);
 				if (this.Grid != null)
 				{
-					GridField field = null;
+					GridField @field = null;
 					// If the grid has internal columns and this field is in Columns, the internal
 					// copy is updated. Otherwise the Fields copy is updated, but only when Fields
 					// is non-empty.
 					if (this.Grid.HasColumnsInternal && this.Grid.ColumnsContains(this))
 					{
-						field = this.Grid.FindInternalColumn(this.Key) as GridField;
+						@field = this.Grid.FindInternalColumn(this.Key) as GridField;
 					}
 					else if (this.Grid.Columns.Contains(this) && this.Grid.Fields.Count > 0)
 					{
-						field = this.Grid.Fields.FromKey(this.Key) as GridField;
+						@field = this.Grid.Fields.FromKey(this.Key) as GridField;
 					}
-					if (field != null)
+					if (@field != null)
 					{
-						field.CssClass = value;
+						@field.CssClass = value;
 					}
 				}
 			}
@@ -233,18 +233,18 @@ namespace Infragistics.Web.UI.GridControls
 				SetValue(5, value, Unit.Empty);
 				if (this.Grid != null)
 				{
-					GridField field = null;
+					GridField @field = null;
 					if (this.Grid.HasColumnsInternal && this.Grid.ColumnsContains(this))
 					{
-						field = this.Grid.FindInternalColumn(this.Key) as GridField;
+						@field = this.Grid.FindInternalColumn(this.Key) as GridField;
 					}
 					else if (this.Grid.Columns.Contains(this) && this.Grid.Fields.Count > 0)
 					{
-						field = this.Grid.Fields.FromKey(this.Key) as GridField;
+						@field = this.Grid.Fields.FromKey(this.Key) as GridField;
 					}
-					if (field != null)
+					if (@field != null)
 					{
-						field.Width = value;
+						@field.Width = value;
 					}
 				}
 			}
@@ -342,17 +342,17 @@ namespace Infragistics.Web.UI.GridControls
 					// again below.
 					this.Grid.__adjustingVisibleIndices = true;
 
-					ControlDataField field = null;
+					ControlDataField @field = null;
 
 					// While loading columns use internal ones
 					if (this.Grid.HasColumnsInternal &&
 						this.Grid.ColumnsContains(this))
 					{
-						field = this.Grid.FindInternalColumn(this.Key) as GridField;
+						@field = this.Grid.FindInternalColumn(this.Key) as GridField;
 					}
 					else if(this.Grid.Columns.Contains(this))
 					{
-						field = this.Grid.Fields.FromKey(this.Key);
+						@field = this.Grid.Fields.FromKey(this.Key);
 					}
 					// If the field is part of the ColumnsInternal collection use that version
 					else if (this.Grid.HasColumnsInternal &&
@@ -360,12 +360,12 @@ namespace Infragistics.Web.UI.GridControls
 					{
 						// A field that lives only in ColumnsInternal is mirrored to its copy in
 						// Columns.
-						field = this.Grid.FindColumn(this.Key);
+						@field = this.Grid.FindColumn(this.Key);
 					}
 					
 					// Set VisibleIndex if needed
-					if (field != null && field.VisibleIndex != value)
-						field.VisibleIndex = value;
+					if (@field != null && @field.VisibleIndex != value)
+						@field.VisibleIndex = value;
 
 					this.Grid.__adjustingVisibleIndices = false;
 				}
@@ -471,23 +471,23 @@ namespace Infragistics.Web.UI.GridControls
 				// new key and miss the copy.
 				if ( this.Grid != null )
 				{
-					GridField field = null;
+					GridField @field = null;
 
 					// Update the key of internal fields first
 					if (this.Grid.HasColumnsInternal && 
 						this.Grid.ColumnsContains(this))
 					{
-						field = this.Grid.FindInternalColumn(this.Key) as GridField;
+						@field = this.Grid.FindInternalColumn(this.Key) as GridField;
 					}
 					else if (this.Grid.Columns.Contains(this) && 
 							 this.Grid.Fields.Count > 0)
 					{
-						field = this.Grid.Fields.FromKey(this.Key) as GridField;
+						@field = this.Grid.Fields.FromKey(this.Key) as GridField;
 					}
 
-					if (field != null) 
+					if (@field != null) 
 					{
-						field.Key = value;
+						@field.Key = value;
 					}
 				}
 				

@@ -643,7 +643,7 @@ namespace Infragistics.Web.UI.GridControls
 					this.Grid != null && 
 					this.Grid.Fields != null)
 				{
-                    ControlDataField field = null;
+                    ControlDataField @field = null;
 
 					// With a header layout, a header caption consults only the layout caption. If
 					// that caption has no template, field stays null and base is used.
@@ -655,18 +655,18 @@ namespace Infragistics.Web.UI.GridControls
 					}
 					else if (this.Grid.ColumnsContains(this.OwnerField as GridField))
 					{
-						field = this.Grid.Fields.FromKey(this.FieldKey);
+						@field = this.Grid.Fields.FromKey(this.FieldKey);
 					}
 
-					if (field != null)
+					if (@field != null)
 					{
-					if (Role == WebDataGridRoles.HeaderCaption && field.HeaderCaption != null && field.HeaderCaption.HasTemplate)
+					if (Role == WebDataGridRoles.HeaderCaption && @field.HeaderCaption != null && @field.HeaderCaption.HasTemplate)
 					{
-						return field.HeaderCaption.TemplateContainer;
+						return @field.HeaderCaption.TemplateContainer;
 					}
-					else if (Role == WebDataGridRoles.FooterCaption && field.FooterCaption != null && field.FooterCaption.HasTemplate)
+					else if (Role == WebDataGridRoles.FooterCaption && @field.FooterCaption != null && @field.FooterCaption.HasTemplate)
 					{
-						return field.FooterCaption.TemplateContainer;
+						return @field.FooterCaption.TemplateContainer;
 					}
                 }
 				}

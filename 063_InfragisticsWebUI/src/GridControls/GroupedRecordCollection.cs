@@ -183,9 +183,9 @@ namespace Infragistics.Web.UI.GridControls
 					if ( _spanCount == -1 )
 					{
 						_spanCount = 0;
-						foreach ( object field in Owner.Fields )
+						foreach ( object @field in Owner.Fields )
 						{
-							if ( ! ( (GridField)field ).Hidden )
+							if ( ! ( (GridField)@field ).Hidden )
 							{
 								_spanCount++;
 							}

@@ -148,17 +148,17 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(CHECK_BOX_MODE_PROP, value);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
-                        field.HeaderCheckBoxMode = value;
+                    if (@field != null)
+                        @field.HeaderCheckBoxMode = value;
                 }
 
                 UnboundCheckboxDataField boundField = Grid != null ? Grid.UnboundFields.Find(Key, false) as UnboundCheckboxDataField : null;
@@ -188,17 +188,17 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(CHECKED_CELLTOOLTIP_PROP, value);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
-                        field.ToolTipChecked = value;
+                    if (@field != null)
+                        @field.ToolTipChecked = value;
                 }
             }
         }
@@ -224,17 +224,17 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(PARTCHECKED_CELLTOOLTIP_PROP, value);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
-                        field.ToolTipPartial = value;
+                    if (@field != null)
+                        @field.ToolTipPartial = value;
                 }
             }
         }
@@ -260,17 +260,17 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(UNCHECKED_CELLTOOLTIP_PROP, value);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
-                        field.ToolTipUnchecked = value;
+                    if (@field != null)
+                        @field.ToolTipUnchecked = value;
                 }
             }
         }
@@ -296,17 +296,17 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(TEXT_PROP, value, string.Empty);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
-                        field.CellText = value;
+                    if (@field != null)
+                        @field.CellText = value;
                 }
             }
         }
@@ -333,17 +333,17 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(CHECKBOXSTATE_PROP, value);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
-                        if (field != null)
-                            field.HeaderCheckBoxState = value;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        if (@field != null)
+                            @field.HeaderCheckBoxState = value;
                         if (Grid.Fields.Count > 0)
                         {
-                            field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
-                            if (field != null)
-                                field.HeaderCheckBoxState = value;
+                            @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                            if (@field != null)
+                                @field.HeaderCheckBoxState = value;
                         }
                         // Set only on the internal-columns branch after both copies are updated.
                         Grid.RequireFieldsClear = DefaultableBoolean.False;
@@ -352,9 +352,9 @@ namespace Infragistics.Web.UI.GridControls
                     {
                         if (Grid.Fields.Count > 0)
                         {
-                            field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
-                            if (field != null)
-                                field.HeaderCheckBoxState = value;
+                            @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                            if (@field != null)
+                                @field.HeaderCheckBoxState = value;
                         }
                     }
                 }
@@ -400,25 +400,25 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(HEADER_CHECKED_PROP, value);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
-                        if (field != null)
-                            field.HeaderCheckedInternal = value;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        if (@field != null)
+                            @field.HeaderCheckedInternal = value;
                         if (Grid.Fields.Count > 0)
                         {
-                            field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
-                            if (field != null)
-                                field.HeaderCheckedInternal = value;
+                            @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                            if (@field != null)
+                                @field.HeaderCheckedInternal = value;
                         }
                         Grid.RequireFieldsClear = DefaultableBoolean.False;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
-                        if (field != null)
-                            field.HeaderCheckedInternal = value;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        if (@field != null)
+                            @field.HeaderCheckedInternal = value;
                     }
                 }
 
@@ -485,41 +485,41 @@ namespace Infragistics.Web.UI.GridControls
 
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
+                    if (@field != null)
                     {
                         // The copy and load flags are raised on the peer field only for this one
                         // call and then lowered, so the peer skips the same recomputation without
                         // keeping a flag it did not own.
                         bool setLoadingViewState = false;
-                        if (this._loadingViewState && !field._loadingViewState)
+                        if (this._loadingViewState && !@field._loadingViewState)
                         {
-                            field._loadingViewState = true;
+                            @field._loadingViewState = true;
                             setLoadingViewState = true;
                         }
 
                         bool setBeingCopied = false;
-                        if (this._beingCopied && !field._beingCopied)
+                        if (this._beingCopied && !@field._beingCopied)
                         {
-                            field._beingCopied = true;
+                            @field._beingCopied = true;
                             setBeingCopied = true;
                         }
 
-                        field.CheckedCount = value;
+                        @field.CheckedCount = value;
 
                         if (setLoadingViewState)
-                            field._loadingViewState = false;
+                            @field._loadingViewState = false;
 
                         if (setBeingCopied)
-                            field._beingCopied = false;
+                            @field._beingCopied = false;
                     }
                 }
             }
@@ -564,38 +564,38 @@ namespace Infragistics.Web.UI.GridControls
 
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
+                    if (@field != null)
                     {
                         bool setLoadingViewState = false;
-                        if (this._loadingViewState && !field._loadingViewState)
+                        if (this._loadingViewState && !@field._loadingViewState)
                         {
-                            field._loadingViewState = true;
+                            @field._loadingViewState = true;
                             setLoadingViewState = true;
                         }
 
                         bool setBeingCopied = false;
-                        if (this._beingCopied && !field._beingCopied)
+                        if (this._beingCopied && !@field._beingCopied)
                         {
-                            field._beingCopied = true;
+                            @field._beingCopied = true;
                             setBeingCopied = true;
                         }
 
-                        field.PartialCount = value;
+                        @field.PartialCount = value;
 
                         if (setLoadingViewState)
-                            field._loadingViewState = false;
+                            @field._loadingViewState = false;
 
                         if (setBeingCopied)
-                            field._beingCopied = false;
+                            @field._beingCopied = false;
                     }
                 }
             }
@@ -627,26 +627,26 @@ namespace Infragistics.Web.UI.GridControls
 
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
-                        if (field != null)
-                            field.TotalRows = value;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        if (@field != null)
+                            @field.TotalRows = value;
                         if (Grid.Fields.Count > 0)
                         {
-                            field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
-                            if (field != null)
-                                field.TotalRows = value;
+                            @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                            if (@field != null)
+                                @field.TotalRows = value;
                         }                            
                     }
                     else if (Grid.Columns.Contains(this))
                     {
                         if (Grid.Fields.Count > 0)
                         {
-                            field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
-                            if (field != null)
-                                field.TotalRows = value;
+                            @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                            if (@field != null)
+                                @field.TotalRows = value;
                         }                            
                     }
                 }
@@ -727,17 +727,17 @@ namespace Infragistics.Web.UI.GridControls
                 SetValue(WAS_TRUE_PROP, value);
                 if (Grid != null)
                 {
-                    UnboundCheckBoxField field = null;
+                    UnboundCheckBoxField @field = null;
                     if (Grid.HasColumnsInternal && Grid.ColumnsContains(this))
                     {
-                        field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
+                        @field = Grid.FindInternalColumn(Key) as UnboundCheckBoxField;
                     }
                     else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
                     {
-                        field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
+                        @field = Grid.Fields.FromKey(Key) as UnboundCheckBoxField;
                     }
-                    if (field != null)
-                        field.WasSetTrue = value;
+                    if (@field != null)
+                        @field.WasSetTrue = value;
                 }
 
                 UnboundCheckboxDataField boundField = Grid != null ? Grid.UnboundFields.Find(Key, false) as UnboundCheckboxDataField : null;

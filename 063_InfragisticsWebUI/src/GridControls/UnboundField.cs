@@ -65,18 +65,18 @@ namespace Infragistics.Web.UI.GridControls
 
 				if (Grid != null)
 				{
-					UnboundField field = null;
+					UnboundField @field = null;
 					if( Grid.HasColumnsInternal && Grid.ColumnsContains(this) )
 					{
-						field = Grid.FindInternalColumn(Key) as UnboundField;
+						@field = Grid.FindInternalColumn(Key) as UnboundField;
 					}
 					else if (Grid.Columns.Contains(this) && Grid.Fields.Count > 0)
 					{
-						field = Grid.Fields.FromKey(Key) as UnboundField;
+						@field = Grid.Fields.FromKey(Key) as UnboundField;
 					}
 
-					if (field != null)
-						field.DataType = value;
+					if (@field != null)
+						@field.DataType = value;
 
 					if (Grid.UnboundFields[Key] != null)
 						Grid.UnboundFields[Key].Type = Type;

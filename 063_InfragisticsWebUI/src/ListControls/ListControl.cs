@@ -9,6 +9,7 @@ using System.Web.UI.WebControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
+using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
 
 using System.Web.Script.Serialization;
 

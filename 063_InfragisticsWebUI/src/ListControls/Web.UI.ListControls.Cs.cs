@@ -9,9 +9,7 @@ namespace Infragistics.Web.UI.ListControls
     using Infragistics.Web.UI.Framework;
     using Infragistics.Web.UI.Framework.Data;
     using System.Collections.Generic;
-    using Writer = Infragistics.Web.UI.Framework.Rendering.IHtmlTextWriter;
-    using Encoder = Infragistics.Web.UI.Framework.Rendering.Encoder;
-    using Selector = Infragistics.Web.UI.Framework.Rendering.Selector;
+    using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
     using System.Drawing.Design;
     
     #region ListItem

@@ -6,6 +6,7 @@ using System.Web.UI;
 using Infragistics;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework.Data;
+using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
 
 namespace Infragistics.Web.UI.NavigationControls
 {

@@ -48,11 +48,50 @@ namespace Infragistics.Web.UI.Framework.Data
     {
     }
 
+    /// <summary>A data source that describes its views' schema (WebHierarchicalDataSource).</summary>
+    public interface IHierarchicalSchemaProvider
+    {
+    }
+
     /// <summary>
     /// An adapter whose source can run queries itself.
     /// </summary>
     public interface IQueryableDataSourceAdapter
     {
+    }
+
+    // The adapter kinds 063 tests for. The stand-in reads every source (DataView, DataTable,
+    // DataSet member, enumerable) with the one DataSourceAdapter, so none of these is created and
+    // 063's type tests for them come out false: filtering and sorting then go through the owner's
+    // RowFilter and Sort, which DataSourceAdapter applies.
+
+    /// <summary>An adapter over a DataView (not created by the stand-in).</summary>
+    public abstract class DataViewDataSourceAdapter : DataSourceAdapter
+    {
+        protected DataViewDataSourceAdapter(DataSourceObjectView view)
+            : base(view)
+        {
+        }
+
+        public abstract void ClearPartOfRowFilter(string filterExpression);
+    }
+
+    /// <summary>An adapter over LINQ/Entity queries (not created by the stand-in).</summary>
+    public abstract class DynamicDataSourceAdapter : DataSourceAdapter
+    {
+        protected DynamicDataSourceAdapter(DataSourceObjectView view)
+            : base(view)
+        {
+        }
+    }
+
+    /// <summary>An adapter over a data reader (not created by the stand-in).</summary>
+    public abstract class DataReaderDataSourceAdapter : DataSourceAdapter
+    {
+        protected DataReaderDataSourceAdapter(DataSourceObjectView view)
+            : base(view)
+        {
+        }
     }
 
     #region DataSourceObject

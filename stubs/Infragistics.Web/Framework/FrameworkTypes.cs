@@ -123,6 +123,24 @@ namespace Infragistics.Web.UI.Framework
     /// </summary>
     public abstract class HierarchicalObjectCollection : ObjectCollection
     {
+        /// <summary>The item whose child items these are (none for the top level).</summary>
+        protected internal new HierarchicalUIObject Owner
+        {
+            get { return base.Owner as HierarchicalUIObject; }
+            set { base.Owner = value; }
+        }
+
+        public HierarchicalUIObject this[int index]
+        {
+            get { return (HierarchicalUIObject)this.InnerList[index]; }
+        }
+
+        /// <summary>Items recreated from view state are made by the owning control.</summary>
+        protected internal override ICollectionObject CreateCollectionObject(string objectType)
+        {
+            HierarchicalDataBoundControlMain control = this.ControlMain as HierarchicalDataBoundControlMain;
+            return control == null ? null : control.CreateItem();
+        }
     }
 
     /// <summary>
@@ -588,6 +606,41 @@ namespace Infragistics.Web.UI.Framework.Persistence
             return data;
         }
 
+        /// <summary>The property's value when it is a saved setting (a simple read/write value), else null.</summary>
+        public PropertyData SaveProperty(object owner, PropertyDescriptor property)
+        {
+            if (property.IsReadOnly || !IsSimple(property.PropertyType) || property.Attributes[typeof(PersistenceIgnoreAttribute)] != null)
+                return null;
+            PropertyData propertyData = new PropertyData();
+            propertyData.Name = property.Name;
+            object value = property.GetValue(owner);
+            propertyData.Value = value is Unit ? value.ToString() : value;
+            return propertyData;
+        }
+
+        /// <summary>A child object's settings, or null when it has none and SkipEmptyChild is on.</summary>
+        public ControlData SaveControl(object control, string id)
+        {
+            ControlData data = this.SaveControlByDefault(control, id);
+            return this.SkipEmptyChild && data.Properties.Count == 0 ? null : data;
+        }
+
+        /// <summary>The settings of each item of a collection, as children of one entry.</summary>
+        public ControlData SaveCollectionProperty(IEnumerable collection, string name)
+        {
+            ControlData data = new ControlData();
+            data.ControlId = name;
+            data.ControlTypeName = collection.GetType().AssemblyQualifiedName;
+            int index = 0;
+            foreach (object item in collection)
+            {
+                if (item != null)
+                    data.ChildControls.Add(this.SaveControlByDefault(item, index.ToString(CultureInfo.InvariantCulture)));
+                index++;
+            }
+            return data;
+        }
+
         public void LoadControl(object control, ControlData data)
         {
             if (control == null || data == null)
@@ -667,6 +720,21 @@ namespace Infragistics.Web.UI.Framework.Persistence
                 if (control.HasControls())
                     this.CollectSettings(control, data);
             }
+        }
+    }
+}
+
+namespace Infragistics.Web.UI.Framework.AppStyling
+{
+    /// <summary>
+    /// The writer StyleBot renders to at design time (a Visual Studio designer surface, not used by
+    /// a running site): a plain HtmlTextWriter.
+    /// </summary>
+    internal class DesignTimeHtmlTextWriter : HtmlTextWriter
+    {
+        public DesignTimeHtmlTextWriter(TextWriter writer)
+            : base(writer)
+        {
         }
     }
 }

@@ -70,7 +70,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         string StyleSetPath { get; }
         string StyleSheetFileName { get; }
         string ImageDirectory { get; }
-        string ParsedStyles { get; }
+        string ParsedStyles { get; set; }
         Page Page { get; }
     }
 

@@ -113,6 +113,16 @@ namespace Infragistics.Web.UI.Framework
             SetValue(PositionalKey(index), value);
         }
 
+        public void SetValue<T>(string key, T value)
+        {
+            SetValue(key, (object)value);
+        }
+
+        public void SetValue<T>(int index, T value)
+        {
+            SetValue(PositionalKey(index), (object)value);
+        }
+
         /// <summary>
         /// Sets the value; the default value is not stored, so the property reads as unset.
         /// </summary>

@@ -23,7 +23,13 @@ namespace Infragistics.Web.UI.Framework
         /// <summary>
         /// Name of the attribute that carries the client data of an element ("name:value;...").
         /// </summary>
-        public const string XAttribute = "data-ig";
+        private const string XAttributeName = "data-ig";
+
+        /// <summary>The attribute that carries the client data of an element.</summary>
+        public string XAttribute
+        {
+            get { return XAttributeName; }
+        }
 
         private readonly IControlMain _controlMain;
         private StyleBot _styleBot;
@@ -265,6 +271,7 @@ namespace Infragistics.Web.UI.Framework
         string IProvideAppStyling.ParsedStyles
         {
             get { return string.Empty; }
+            set { }
         }
 
         Page IProvideAppStyling.Page
@@ -293,12 +300,12 @@ namespace Infragistics.Web.UI.Framework
 
         public virtual string GetXAttributeString(params string[] attributes)
         {
-            return XAttribute + "=\"" + HttpUtility.HtmlAttributeEncode(this.GetXAttributeValue(attributes)) + "\"";
+            return XAttributeName + "=\"" + HttpUtility.HtmlAttributeEncode(this.GetXAttributeValue(attributes)) + "\"";
         }
 
         public void AddXAttribute(HtmlTextWriter writer, string attribute, string value)
         {
-            writer.AddAttribute(XAttribute, value == null ? attribute : this.GetXAttributeValue(attribute, value));
+            writer.AddAttribute(XAttributeName, value == null ? attribute : this.GetXAttributeValue(attribute, value));
         }
 
         public void AddXAttributeToClassName(HtmlTextWriter writer, string className, string attribute, string value)

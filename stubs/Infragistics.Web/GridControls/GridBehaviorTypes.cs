@@ -160,6 +160,9 @@ namespace Infragistics.Web.UI.GridControls
         string CalculateImageUrl(CheckBoxState state);
         string CalculateImageAlt(CheckBoxState state);
         string CellText { get; }
+        string ToolTipChecked { get; }
+        string ToolTipUnchecked { get; }
+        string ToolTipPartial { get; }
     }
 
     /// <summary>

@@ -705,6 +705,14 @@ namespace Infragistics.Web.UI.GridControls
         {
         }
 
+        /// <summary>False leaves the column out of the summary row.</summary>
+        [DefaultValue(true)]
+        public bool Enabled
+        {
+            get { return this.GetValue("Enabled", true); }
+            set { this.SetValue("Enabled", value); }
+        }
+
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public Summaries Summaries
         {
@@ -749,6 +757,12 @@ namespace Infragistics.Web.UI.GridControls
         string IColumnSettings.ItemName
         {
             get { return "SummaryRowSetting"; }
+        }
+
+        /// <summary>Each summary type gets a row of its own (no compact rendering).</summary>
+        internal bool EnableCompactRenderingResolved
+        {
+            get { return false; }
         }
 
         public event CalculateCustomSummaryHandler CalculateCustomSummary

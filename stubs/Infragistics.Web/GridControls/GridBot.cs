@@ -54,7 +54,7 @@ namespace Infragistics.Web.UI.GridControls
 
         /// <summary>
         /// Roles of the grid's style set: 0 the control, 1 the header area, 2 a header caption,
-        /// 3 the footer area, 4 a footer caption.
+        /// 3 the footer area, 4 a footer caption, 5 a group field's caption (BotCssClasses.Group).
         /// </summary>
         protected override AppStyleInfo AppStyleInfo()
         {
@@ -64,7 +64,8 @@ namespace Infragistics.Web.UI.GridControls
                 new RoleInfo("HeaderArea", -1),
                 new RoleInfo("HeaderCaption", -1),
                 new RoleInfo("FooterArea", -1),
-                new RoleInfo("FooterCaption", -1)
+                new RoleInfo("FooterCaption", -1),
+                new RoleInfo("GroupField", -1)
             };
             return new AppStyleInfo("WebDataGrid", "ig_dataGrid.css", "igg_", roles);
         }
@@ -187,6 +188,12 @@ namespace Infragistics.Web.UI.GridControls
         public GridDataBot(BaseGrid grid)
         {
             _grid = grid;
+        }
+
+        /// <summary>Compares two cell values as the data layer does (DataBot.Compare).</summary>
+        public int Compare(object x, object y)
+        {
+            return Infragistics.Web.UI.Framework.Data.DataBot.Compare(x, y);
         }
 
         private List<DataRecord> Records(DataSourceAdapter adapter)

@@ -216,11 +216,11 @@ namespace Infragistics.Web.UI.GridControls
         {
             get
             {
-                foreach (ControlDataField field in this.InnerList)
+                foreach (ControlDataField @field in this.InnerList)
                 {
-                    if (field is TemplateDataField)
+                    if (@field is TemplateDataField)
                         return true;
-                    GroupField group = field as GroupField;
+                    GroupField group = @field as GroupField;
                     if (group != null && group.HasColumns && group.Columns.HasItemTemplates)
                         return true;
                 }
@@ -617,6 +617,14 @@ namespace Infragistics.Web.UI.GridControls
         public GridFieldFooterCaption(ControlDataField ownerField)
             : base(ownerField)
         {
+        }
+
+        /// <summary>The number of columns the footer spans.</summary>
+        [DefaultValue(1)]
+        public int ColSpan
+        {
+            get { return this.GetValue("ColSpan", 1); }
+            set { this.SetValue("ColSpan", value, 1); }
         }
     }
 

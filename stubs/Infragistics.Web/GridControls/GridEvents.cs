@@ -23,7 +23,7 @@ namespace Infragistics.Web.UI.GridControls
     public delegate void DataBindingEventHandler(object sender, DataBindingEventArgs e);
     public delegate void DataFilteredHandler(object sender, FilteredEventArgs e);
     public delegate void DataFilteringHandler(object sender, FilteringEventArgs e);
-    public delegate void PopulateUniqueFilterValuesHandler(object sender);
+    public delegate Dictionary<string, List<object>> PopulateUniqueFilterValuesHandler(object sender);
     public delegate void FixedStateChangedHandler(object sender, FixedStateChangedEventArgs e);
     public delegate void HeaderCheckBoxClickedEventHandler(object sender, HeaderCheckBoxEventArgs e);
     public delegate void InitializeDefaultEditorsEventHandler(object sender, DefaultEditorsEventArgs e);
@@ -183,12 +183,14 @@ namespace Infragistics.Web.UI.GridControls
         }
     }
 
-    public class CancelRenderingXslEventArgs : XslRenderingEventArgs
+    public class CancelRenderingXslEventArgs : RenderingXslEventArgs
     {
         public CancelRenderingXslEventArgs(XmlTextWriter writer)
             : base(writer)
         {
         }
+
+        public bool Cancel { get; set; }
     }
 
     public class XslCapRenderingEventArgs : XslRenderingEventArgs
@@ -253,17 +255,17 @@ namespace Infragistics.Web.UI.GridControls
         }
     }
 
-    public class FilterItemMatchTemplateEventArgs : RenderingXslEventArgs
+    public class FilterItemMatchTemplateEventArgs : CancelRenderingXslEventArgs
     {
-        private readonly bool _renderFilterItemXml;
+        private readonly GridBehaviorEvents.RenderFilterItemXml _renderFilterItemXml;
 
-        public FilterItemMatchTemplateEventArgs(XmlTextWriter writer, bool renderFilterItemXml)
+        public FilterItemMatchTemplateEventArgs(XmlTextWriter writer, GridBehaviorEvents.RenderFilterItemXml renderFilterItemXml)
             : base(writer)
         {
             _renderFilterItemXml = renderFilterItemXml;
         }
 
-        public bool RenderFilterItemXml
+        public GridBehaviorEvents.RenderFilterItemXml RenderFilterItemXml
         {
             get { return _renderFilterItemXml; }
         }
@@ -468,6 +470,25 @@ namespace Infragistics.Web.UI.GridControls
         {
             get { return _row; }
         }
+    }
+
+    public class ContainerRowCancelEventArgs : ContainerRowEventArgs
+    {
+        public ContainerRowCancelEventArgs(ContainerGridRecord row)
+            : base(row)
+        {
+        }
+
+        public bool Cancel { get; set; }
+    }
+
+    /// <summary>What a change of the grouped columns does.</summary>
+    public enum GroupByChangeAction
+    {
+        Group,
+        Ungroup,
+        Move,
+        ChangeSortDirection
     }
 
     public class GroupingWalkRowInternalEventArgs : EventArgs

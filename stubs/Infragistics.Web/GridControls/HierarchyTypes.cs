@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
 using Infragistics.Web.UI.GridControls;
@@ -23,6 +24,32 @@ namespace Infragistics.Web.UI
         bool EnableChildlessRowsPopulation { get; set; }
         bool HasEmptyRowIslandBands { get; }
         GroupingSettings GroupingSettings { get; }
+        string Key { get; }
+        string DataMember { get; }
+        string DataKeyFields { get; }
+        bool IsSelfReference { get; }
+        bool AutoGenerateColumns { get; }
+        BandCollection Bands { get; }
+        bool HasBands { get; }
+        GridFieldCollection Columns { get; }
+        bool HasColumns { get; }
+        Behaviors Behaviors { get; }
+        bool BandHasBehaviors { get; }
+        DataGridAutoPostBackFlags AutoPostBackFlags { get; }
+        GridBehaviorsImageButton ExpandButton { get; }
+        GridBehaviorsImageButton CollapseButton { get; }
+        string ItemCssClass { get; }
+        string AltItemCssClass { get; }
+        string HeaderCaptionCssClass { get; }
+        string FooterCaptionCssClass { get; }
+        string ExpandableAreaCssClass { get; }
+        string ExpansionColumnCss { get; }
+        int CellSpacing { get; }
+        bool ShowFooter { get; }
+        bool ShowHeader { get; }
+        Unit Height { get; }
+        Unit Width { get; }
+        Unit DefaultColumnWidth { get; }
         void OnLoad();
         void OnUnLoad();
     }

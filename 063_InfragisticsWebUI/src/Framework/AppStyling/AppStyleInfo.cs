@@ -94,7 +94,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling {
         /// <summary>
         /// Creates a role that maps in to the CSS name of the same name, supported apropriately for the library, with and selector style.
         /// </summary>
-        public RoleInfo(string roleName, int baseRoleName, string selector, int priority) {
+        public RoleInfo(string roleName, int baseRoleName = -1, string selector = null, int priority = 0) {
             this.RoleName = roleName;
             this.BaseRoleName = baseRoleName;
             this.selector = selector;
