@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Infragistics.Web.UI.Framework;
+using System.Web.UI;
 
 namespace Infragistics.Web.UI.GridControls
 {

@@ -21,6 +21,7 @@ using Infragistics.Web.UI.GridControls;
 using Infragistics.Web.UI.ListControls;
 using Infragistics.Web.UI.LayoutControls;
 using Infragistics.Web.UI.Framework;
+using Infragistics.Web.UI.Framework.AppStyling;
 
 namespace Infragistics.Web.UI.GridControls
 {

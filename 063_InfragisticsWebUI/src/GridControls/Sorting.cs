@@ -254,7 +254,7 @@ namespace Infragistics.Web.UI.GridControls
 				{
 					foreach (GroupedColumn groupedColumn in grid.Band.GroupingSettings.GroupedColumns)
 					{
-                        ControlDataField column = grid.Fields.FromKey(groupedColumn.ColumnKey);
+                        GridField column = grid.Fields.FromKey(groupedColumn.ColumnKey) as GridField;
 						ColumnGroupingSetting columnsetting = grid.Band.GroupingSettings.ColumnSettings[groupedColumn.ColumnKey];
 						if (column != null)
 						{

@@ -76,11 +76,11 @@ namespace Infragistics.Web.UI.GridControls
                         // other modes read as WasSetTrue.
                         switch (Column.HeaderCheckBoxMode)
                         {
-                            case Infragistics.Web.UI.GridControls.CheckBoxMode.Off:
+                            case Infragistics.Web.UI.CheckBoxMode.Off:
                                 result = false;
                                 break;
-                            case Infragistics.Web.UI.GridControls.CheckBoxMode.BiState:
-                            case Infragistics.Web.UI.GridControls.CheckBoxMode.TriState:
+                            case Infragistics.Web.UI.CheckBoxMode.BiState:
+                            case Infragistics.Web.UI.CheckBoxMode.TriState:
                                 result = Column.WasSetTrue;
                                 break;
                         }

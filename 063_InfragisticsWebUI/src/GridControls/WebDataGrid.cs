@@ -1442,7 +1442,7 @@ namespace Infragistics.Web.UI.GridControls
                     // checked and partial counts, so totals from the old source are not kept.
                     if (this._dataSourceHasBeenCleared)
                     {
-                        if (unboundCheckbox.HeaderCheckedInternal == CheckBoxState.Unchecked)
+                        if (unboundCheckbox.HeaderCheckedInternal == DefaultableBoolean.False)
                         {
                             unboundCheckbox.CheckedCount = 0;
                             unboundCheckbox.PartialCount = 0;

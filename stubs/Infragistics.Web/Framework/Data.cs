@@ -323,6 +323,12 @@ namespace Infragistics.Web.UI.Framework.Data
             _adapter = null;
         }
 
+        /// <summary>The source was replaced: the next select reads it afresh.</summary>
+        public void Reanalyze()
+        {
+            this.Invalidate();
+        }
+
         internal void LoadAdapterState(object state)
         {
             _adapter = new DataSourceAdapter(this);

@@ -138,7 +138,7 @@ namespace Infragistics.Web.UI.Framework
         /// <summary>Items recreated from view state are made by the owning control.</summary>
         protected internal override ICollectionObject CreateCollectionObject(string objectType)
         {
-            HierarchicalDataBoundControlMain control = this.ControlMain as HierarchicalDataBoundControlMain;
+            Infragistics.Web.UI.Framework.Data.HierarchicalDataBoundControlMain control = this.ControlMain as Infragistics.Web.UI.Framework.Data.HierarchicalDataBoundControlMain;
             return control == null ? null : control.CreateItem();
         }
     }

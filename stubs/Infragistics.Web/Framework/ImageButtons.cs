@@ -186,6 +186,53 @@ namespace Infragistics.Web.UI
     }
 }
 
+namespace Infragistics.Web.UI
+{
+    /// <summary>An image with alternate text, drawn by a control's renderer (no hover images).</summary>
+    public class ImageObject : ImageButton
+    {
+        public ImageObject(RunBot runbot, string markerName, string defaultAltText)
+            : base(runbot, markerName, defaultAltText)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The type name the client scripts use for a column's .NET type: "number", "date", "boolean"
+    /// or "string".
+    /// </summary>
+    public class JsTypeResolver
+    {
+        public string ResolveTypeId(Type type)
+        {
+            if (type == null)
+                return "string";
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type == typeof(bool))
+                return "boolean";
+            if (type == typeof(DateTime) || type == typeof(DateTimeOffset))
+                return "date";
+            switch (Type.GetTypeCode(type))
+            {
+                case TypeCode.Byte:
+                case TypeCode.SByte:
+                case TypeCode.Int16:
+                case TypeCode.UInt16:
+                case TypeCode.Int32:
+                case TypeCode.UInt32:
+                case TypeCode.Int64:
+                case TypeCode.UInt64:
+                case TypeCode.Single:
+                case TypeCode.Double:
+                case TypeCode.Decimal:
+                    return type.IsEnum ? "string" : "number";
+                default:
+                    return "string";
+            }
+        }
+    }
+}
+
 namespace Infragistics.Web.UI.GridControls
 {
     /// <summary>

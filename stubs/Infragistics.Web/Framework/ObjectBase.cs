@@ -89,6 +89,17 @@ namespace Infragistics.Web.UI.Framework
             return GetValue<T>(PositionalKey(index), defaultValue);
         }
 
+        /// <summary>The raw stored value (as posted or set), or the default.</summary>
+        public object GetValue(string key, object defaultValue)
+        {
+            return GetValue<object>(key, defaultValue);
+        }
+
+        public object GetValue(int index, object defaultValue)
+        {
+            return GetValue<object>(PositionalKey(index), defaultValue);
+        }
+
         public void SetValue(string key, object value)
         {
             // A null value removes the entry, so the default applies again; the removal is saved

@@ -25,6 +25,25 @@ namespace Infragistics.Web.UI.Framework
         /// </summary>
         private const string XAttributeName = "data-ig";
 
+        private static System.Web.Script.Serialization.JavaScriptSerializer _javaScriptSerializer;
+
+        /// <summary>The serializer of the client state and client values.</summary>
+        public static System.Web.Script.Serialization.JavaScriptSerializer JavaScriptSerializer
+        {
+            get
+            {
+                if (_javaScriptSerializer == null)
+                    _javaScriptSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+                return _javaScriptSerializer;
+            }
+        }
+
+        /// <summary>Whether the control's state is tracked (its view state is being recorded).</summary>
+        internal new bool IsTrackingViewState
+        {
+            get { return base.IsTrackingViewState; }
+        }
+
         /// <summary>The attribute that carries the client data of an element.</summary>
         public string XAttribute
         {

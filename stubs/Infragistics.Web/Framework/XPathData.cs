@@ -42,7 +42,8 @@ namespace Infragistics.Web.UI
         int ChildIndex { get; }
     }
 
-    public interface IXPathDataNavigableParent
+    /// <summary>An object whose node has child nodes (every parent has a node of its own).</summary>
+    public interface IXPathDataNavigableParent : IXPathDataNavigableObject
     {
         IXPathDataNavigableChild GetFirstChild();
         IXPathDataNavigableChild GetNextSibling(IXPathDataNavigableChild item);

@@ -154,6 +154,19 @@ namespace Infragistics.Web.UI.GridControls
     /// <summary>
     /// A field whose cells show a check box.
     /// </summary>
+    /// <summary>A behavior with templates of its own, instantiated with the grid's.</summary>
+    public interface ITemplateBehavior
+    {
+        void InstantiateTemplates();
+    }
+
+    /// <summary>The behavior that draws a selector cell in front of each row.</summary>
+    public interface IRowSelectorsBehavior : IBehaviorInterface
+    {
+        void AddSelectorClass(GridRecord row, string cssClass);
+        void AddSelectorImage(GridRecord row, string cssClass);
+    }
+
     public interface ICheckBoxField
     {
         CheckBoxState CalculateState(object value);

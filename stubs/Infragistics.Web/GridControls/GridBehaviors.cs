@@ -602,13 +602,24 @@ namespace Infragistics.Web.UI.GridControls
     /// <summary>
     /// The column of row selectors left of the rows.
     /// </summary>
-    public class RowSelectors : GridBehavior, IRecordOffsetIndex
+    public class RowSelectors : GridBehavior, IRecordOffsetIndex, IRowSelectorsBehavior
     {
         internal new const string BehaviorName = "RowSelectors";
 
         public override string Name
         {
             get { return BehaviorName; }
+        }
+
+        // Activation and Selection mark the selector cell of the active and selected rows. The
+        // stand-in's renderer draws no selector cells (no page uses RowSelectors), so the marks
+        // have nowhere to go.
+        public void AddSelectorClass(GridRecord row, string cssClass)
+        {
+        }
+
+        public void AddSelectorImage(GridRecord row, string cssClass)
+        {
         }
 
         int IRecordOffsetIndex.RecordOffsetIndex

@@ -118,12 +118,6 @@ namespace Infragistics.Web.UI.GridControls
                 ((IClientState)behavior).LoadTransationList(false);
         }
 
-        protected override void SaveClientProperties()
-        {
-            this.WriteClientOnlyProperty("pi", _grid == null ? 0 : _grid.PageCount);
-            base.SaveClientProperties();
-        }
-
         /// <summary>
         /// After the behaviors have taken the posted changes, each raises the server events the
         /// changes caused (selection, activation, paging ...).

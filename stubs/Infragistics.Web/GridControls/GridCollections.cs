@@ -115,6 +115,30 @@ namespace Infragistics.Web.UI.GridControls
             }
         }
 
+        /// <summary>The band (hierarchical grid level) the fields belong to, if any.</summary>
+        public IBand Band { get; set; }
+
+        /// <summary>View state handling of the fields, for the group field that owns them.</summary>
+        internal new bool IsTrackingViewState
+        {
+            get { return ((IStateManager)this).IsTrackingViewState; }
+        }
+
+        internal new void TrackViewState()
+        {
+            ((IStateManager)this).TrackViewState();
+        }
+
+        internal new object SaveViewState()
+        {
+            return ((IStateManager)this).SaveViewState();
+        }
+
+        internal new void LoadViewState(object state)
+        {
+            ((IStateManager)this).LoadViewState(state);
+        }
+
         public GroupField GroupField
         {
             get { return _groupField; }
@@ -242,9 +266,6 @@ namespace Infragistics.Web.UI.GridControls
         protected override void OnInsertComplete(int index, object value)
         {
             _visibleItems = null;
-            ControlDataField field = value as ControlDataField;
-            if (field != null && this.Grid != null && field is GridField)
-                ((GridField)field).ControlMain = this.Grid;
             base.OnInsertComplete(index, value);
         }
 
@@ -335,7 +356,6 @@ namespace Infragistics.Web.UI.GridControls
     /// </summary>
     public class GridFieldCollection : FieldCollection
     {
-        private Band _band;
 
         public GridFieldCollection()
         {
@@ -363,19 +383,19 @@ namespace Infragistics.Web.UI.GridControls
 
         public GridFieldCollection(Band band)
         {
-            _band = band;
+            this.Band = band;
+        }
+
+        public GridFieldCollection(WebHierarchicalDataGrid grid)
+        {
+            this.Band = grid;
+            this.ControlMain = grid;
         }
 
         /// <summary>
         /// Raised when a column is added or removed, or one of its properties changes.
         /// </summary>
         public event EventHandler GridFieldChanged;
-
-        public Band Band
-        {
-            get { return _band; }
-            set { _band = value; }
-        }
 
         public new GridField this[int index]
         {

@@ -115,7 +115,7 @@ namespace Infragistics.Web.UI.GridControls
     public class HeaderLayout : IStateManager, IXPathDataNavigableChild, IXPathDataNavigableObject, IXPathDataNavigableParent
     {
         private readonly WebDataGrid _grid;
-        private readonly List<GridFieldCollection> _levels = new List<GridFieldCollection>();
+        private readonly List<GridFieldNameCollection> _levels = new List<GridFieldNameCollection>();
         private readonly List<HeaderCaptionCollection> _captions = new List<HeaderCaptionCollection>();
         private readonly Dictionary<string, int> _renderedIndices = new Dictionary<string, int>();
         private bool _tracking;
@@ -127,7 +127,7 @@ namespace Infragistics.Web.UI.GridControls
             _grid = grid;
             for (int i = 0; i <= levels; i++)
             {
-                GridFieldCollection level = new GridFieldCollection(grid);
+                GridFieldNameCollection level = new GridFieldNameCollection(grid);
                 _levels.Add(level);
                 _captions.Add(new HeaderCaptionCollection(level));
             }
@@ -141,7 +141,7 @@ namespace Infragistics.Web.UI.GridControls
             get { return _levels.Count; }
         }
 
-        public GridFieldCollection this[int level]
+        public GridFieldNameCollection this[int level]
         {
             get { return _levels[level]; }
         }
@@ -164,7 +164,7 @@ namespace Infragistics.Web.UI.GridControls
 
         public ControlDataField GetGridField(string key)
         {
-            foreach (GridFieldCollection level in _levels)
+            foreach (GridFieldNameCollection level in _levels)
             {
                 ControlDataField field = level.FromKey(key);
                 if (field != null)
@@ -280,5 +280,17 @@ namespace Infragistics.Web.UI.GridControls
         }
 
         #endregion
+    }
+}
+
+namespace Infragistics.Web.UI.GridControls
+{
+    /// <summary>The fields of one level of a header layout.</summary>
+    public class GridFieldNameCollection : GridFieldCollection
+    {
+        public GridFieldNameCollection(WebDataGrid grid)
+            : base(grid)
+        {
+        }
     }
 }

@@ -95,7 +95,6 @@ namespace Infragistics.Web.UI.GridControls
         public override void DataBind()
         {
             this.EnsureChildControls();
-            this.GridView.RequiresDataBinding = true;
             this.GridView.DataBind();
         }
 
@@ -134,6 +133,11 @@ namespace Infragistics.Web.UI.GridControls
                     _rootItem = new RootItem(this);
                 return _rootItem;
             }
+        }
+
+        internal new bool DesignMode
+        {
+            get { return base.DesignMode; }
         }
 
         internal bool HasDataSource
@@ -205,7 +209,8 @@ namespace Infragistics.Web.UI.GridControls
             {
                 if (_bands == null)
                 {
-                    _bands = new BandCollection(this);
+                    _bands = new BandCollection();
+                    _bands.InitializeReferences(this, this);
                     if (this.IsTrackingViewState)
                         ((IStateManager)_bands).TrackViewState();
                 }
@@ -283,7 +288,8 @@ namespace Infragistics.Web.UI.GridControls
             {
                 if (_editorProviders == null)
                 {
-                    _editorProviders = new EditorProviderCollection(this);
+                    // The editors are hosted by the grid view, the grid that shows the cells.
+                    _editorProviders = new EditorProviderCollection(this.GridView);
                     if (this.IsTrackingViewState)
                         ((IStateManager)_editorProviders).TrackViewState();
                 }
@@ -703,6 +709,15 @@ namespace Infragistics.Web.UI.GridControls
         internal void BehaviorEvents_BeforeRecordXslRender(object sender, RenderingXslEventArgs e) { }
         internal void BehaviorEvents_RecordXslStyleAttributeRendering(object sender, XslRenderingEventArgs e) { }
         internal void BehaviorEvents_BeforeAuxiliaryRecordXslRender(object sender, RenderingXslEventArgs e) { }
+    }
+
+    /// <summary>The style set of the hierarchical grid (the grid's own style sheet only).</summary>
+    public class HierarchicalGridStyleBot : Infragistics.Web.UI.Framework.AppStyling.StyleBot
+    {
+        public HierarchicalGridStyleBot(Control control, Infragistics.Web.UI.Framework.AppStyling.IProvideAppStyling iProvideAppStyling)
+            : base(control, iProvideAppStyling)
+        {
+        }
     }
 
     /// <summary>The row island (child ContainerGrid) an event is about.</summary>
