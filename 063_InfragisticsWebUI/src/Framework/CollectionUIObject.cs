@@ -10,7 +10,7 @@ namespace Infragistics.Web.UI.Framework
     /// Non-control counterpart of CollectionControlObject, with the same owner, dirty and tracking
     /// rules for items kept in an ObjectCollection.
     /// </summary>
-    public class CollectionUIObject : UIObject, ICollectionObject
+    public class CollectionUIObject : UIObject, ICollectionObject, IDataObject
     {
         private object _dataItem;
         private object _owner;

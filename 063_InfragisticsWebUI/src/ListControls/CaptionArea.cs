@@ -52,7 +52,7 @@ namespace Infragistics.Web.UI.ListControls
 			{
 				// The caption is hidden by default; the value is kept as a DefaultableBoolean
 				// flag.
-				return this.GetValue<bool>(ClientUIFlags.Visible, false, ClientUIFlagType.DefaultableBoolean);
+				return this.GetValue(ClientUIFlags.Visible, false, ClientUIFlagType.DefaultableBoolean);
 			}
 			set
 			{
@@ -60,11 +60,11 @@ namespace Infragistics.Web.UI.ListControls
 				// the value set is always kept.
 				if (value)
 				{
-					this.SetValue<DefaultableBoolean>(ClientUIFlags.Visible, DefaultableBoolean.True);
+					this.SetValue(ClientUIFlags.Visible, DefaultableBoolean.True);
 				}
 				else
 				{
-					this.SetValue<DefaultableBoolean>(ClientUIFlags.Visible, DefaultableBoolean.False);
+					this.SetValue(ClientUIFlags.Visible, DefaultableBoolean.False);
 				}
 			}
 		}

@@ -115,6 +115,17 @@ namespace Infragistics.Web.UI.Framework.Data
             _dataSource = dataSource;
         }
 
+        /// <summary>A source read on its own (no owning control), e.g. a view of a WebHierarchicalDataSource.</summary>
+        public DataSourceObject(object dataSource, string dataMember, string viewName)
+            : this(null, dataSource)
+        {
+            this.DataMember = dataMember ?? string.Empty;
+            ((DataSourceObjectView)this.GetView(viewName)).EnsureAdapter();
+        }
+
+        /// <summary>The table read from a DataSet source; the first table when empty or unknown.</summary>
+        public string DataMember { get; set; } = string.Empty;
+
         public event EventHandler DataSourceChanged;
 
         public Control Owner
@@ -179,6 +190,11 @@ namespace Infragistics.Web.UI.Framework.Data
         {
             get { return _rowFilter; }
             set { _rowFilter = value ?? string.Empty; }
+        }
+
+        public DataSourceView GetView()
+        {
+            return this.GetView(string.Empty);
         }
 
         public DataSourceView GetView(string viewName)
@@ -265,6 +281,13 @@ namespace Infragistics.Web.UI.Framework.Data
         public DataSourceAdapter DataAdapter
         {
             get { return _adapter; }
+        }
+
+        /// <summary>Gives the view an empty adapter, for callers that read the source through it (InitSchema, Select).</summary>
+        internal void EnsureAdapter()
+        {
+            if (_adapter == null)
+                _adapter = new DataSourceAdapter(this);
         }
 
         public bool EnableDataSummarization
@@ -376,7 +399,12 @@ namespace Infragistics.Web.UI.Framework.Data
             }
             DataSet dataSet = source as DataSet;
             if (dataSet != null)
-                return dataSet.Tables.Count == 0 ? null : dataSet.Tables[0].DefaultView;
+            {
+                if (dataSet.Tables.Count == 0)
+                    return null;
+                DataTable member = string.IsNullOrEmpty(_owner.DataMember) ? null : dataSet.Tables[_owner.DataMember];
+                return (member ?? dataSet.Tables[0]).DefaultView;
+            }
             DataTable table = source as DataTable;
             if (table != null)
                 return table.DefaultView;
@@ -556,6 +584,14 @@ namespace Infragistics.Web.UI.Framework.Data
                 return table.Select(filter).Length > 0;
             };
             items.RemoveAll(delegate(object item) { return !this.FilterRecord(new DataRecord(_records, item)); });
+        }
+
+        /// <summary>Reads the source with the given paging and returns the records.</summary>
+        public DataRecordCollection Select(DataSourceSelectArguments arguments)
+        {
+            DataSourceSelectArguments selectArguments = new DataSourceSelectArguments(arguments.SortExpression, arguments.StartRowIndex, arguments.MaximumRows);
+            this.Load(_view.ReadSource(_view.OwnerDataSource.DataSource), selectArguments);
+            return this.Records;
         }
 
         /// <summary>

@@ -272,6 +272,15 @@ namespace Infragistics.Web.UI.Framework
 
         #region View state
 
+        /// <summary>
+        /// Whether the object holds any stored value; an object that holds none is empty
+        /// whatever its defaults say.
+        /// </summary>
+        protected bool IsDataPossible
+        {
+            get { return _viewState != null && _viewState.Count > 0; }
+        }
+
         protected bool IsTrackingViewState
         {
             get { return _tracking; }

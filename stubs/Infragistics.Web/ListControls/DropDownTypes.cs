@@ -171,6 +171,99 @@ namespace Infragistics.Web.UI.ListControls
     }
 
     /// <summary>
+    /// Positional slots of the WebDropDown's state in its RunBot (DropDownBot): the editor part,
+    /// then the drop-down settings. Slot 36 is PagerSettings.PagerMode (063's PagerSettings uses
+    /// it by number), so the numbering goes round it; slot 0 is RunBot's own.
+    /// </summary>
+    internal enum EditorStateKeys
+    {
+        EditorID = 1,
+        CurrentValue = 2,
+        SelectedItemIndex = 3,
+        ActiveItemIndex = 4,
+        LastPageIndex = 5,
+        DropDownAnimationType = 6,
+        DropDownAnimationDuration = 7,
+        DropDownOrientation = 8
+    }
+
+    internal enum DropDownStateKeys
+    {
+        AutoFilterQueryType = 40,
+        AutoFilterResultSize = 41,
+        AutoFilterSortOrder = 42,
+        AutoFilterTimeoutMs = 43,
+        AutoSelectFirst = 44,
+        DisplayMode = 45,
+        DropDownContainerHeight = 46,
+        DropDownContainerMaxHeight = 47,
+        DropDownContainerWidth = 48,
+        DropDownOffsetX = 49,
+        DropDownOffsetY = 50,
+        EnableAnimations = 51,
+        EnableAutoCompleteFirstMatch = 52,
+        EnableAutoFiltering = 53,
+        EnableCachingOnClient = 54,
+        EnableCaseSensitivity = 55,
+        EnableClientRendering = 56,
+        EnableClosingDropDownOnBlur = 57,
+        EnableClosingDropDownOnSelect = 58,
+        EnableCustomValueSelection = 59,
+        EnableCustomValues = 60,
+        EnableDropdownAsChild = 61,
+        EnableLoadOnDemand = 62,
+        EnableMultipleSelection = 63,
+        EnablePaging = 64,
+        EnablePersistCustomvalues = 65,
+        Enabled = 66,
+        KeepFocusOnSelection = 67,
+        LoadingItemsMessageText = 68,
+        MarkMatchedText = 69,
+        MultiSelectValueDelimiter = 70,
+        MultipleSelectionType = 71,
+        NullText = 72,
+        PageSize = 73,
+        ShouldFireMultipleSelect = 74,
+        ShowDropDownButton = 75,
+        ValueDisplayType = 76
+    }
+
+    /// <summary>The RunBot slot of the filter text a load-on-demand request carries.</summary>
+    internal enum XmlHttpCallbackStateInfo
+    {
+        XState5 = 78
+    }
+
+    /// <summary>
+    /// The slot of a DropDownItem that marks it as the item shown in the input. The item's own
+    /// properties use slots 0 to 10.
+    /// </summary>
+    internal enum DropDownItemStateKeys
+    {
+        Showing = 11
+    }
+
+    /// <summary>How a drop-down's pager shows the pages.</summary>
+    public enum PagerMode
+    {
+        Numeric = 0
+    }
+
+    /// <summary>The RunBot of a WebDropDown: the slots above.</summary>
+    internal class DropDownBot : RunBot
+    {
+        public DropDownBot(WebDropDown dropDown)
+            : base(dropDown)
+        {
+        }
+
+        protected override int PropCount
+        {
+            get { return 79; }
+        }
+    }
+
+    /// <summary>
     /// Writes a WebDropDown as an HTML select of its items.
     /// </summary>
     public class DropDownRenderer : RendererBase
@@ -221,6 +314,14 @@ namespace Infragistics.Web.UI.ListControls
         }
 
         protected virtual void RenderClientSideTemplate(HtmlTextWriter writer)
+        {
+        }
+
+        /// <summary>
+        /// The pager of a load-on-demand callback. Callbacks come from the client script, which is
+        /// not in the tree; the select lists every item, so there is no pager to write.
+        /// </summary>
+        public virtual void RenderPager(HtmlTextWriter writer)
         {
         }
     }
