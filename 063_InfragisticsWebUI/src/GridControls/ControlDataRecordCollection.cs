@@ -216,7 +216,7 @@ namespace Infragistics.Web.UI.GridControls
 
 			// Only the temporary record is stored, and only into an empty slot whose index
 			// matches. Other changed rows are not stored through this path.
-			if ( base.GetItem(index) == null && this.TemporaryRecord.Index == index)
+			if ( base.GetItem(index) == null && this.TemporaryRecord != null && this.TemporaryRecord.Index == index)
 				this.InnerList[index] = this.TemporaryRecord;
 		}
 

@@ -120,7 +120,6 @@ namespace Infragistics.Web.UI.Framework.Data
             : this(null, dataSource)
         {
             this.DataMember = dataMember ?? string.Empty;
-            ((DataSourceObjectView)this.GetView(viewName)).EnsureAdapter();
         }
 
         /// <summary>The table read from a DataSet source; the first table when empty or unknown.</summary>
@@ -233,7 +232,7 @@ namespace Infragistics.Web.UI.Framework.Data
         /// </summary>
         object IStateManager.SaveViewState()
         {
-            object adapterState = _view == null || _view.DataAdapter == null ? null : ((IStateManager)_view.DataAdapter).SaveViewState();
+            object adapterState = _view == null || !_view.HasData ? null : ((IStateManager)_view.DataAdapter).SaveViewState();
             return new object[] { _sort, _rowFilter, this.StartRowIndex, this.MaximumRows, adapterState };
         }
 
@@ -280,14 +279,20 @@ namespace Infragistics.Web.UI.Framework.Data
         /// </summary>
         public DataSourceAdapter DataAdapter
         {
-            get { return _adapter; }
+            get
+            {
+                // 063 reads the adapter as soon as it has the view (schema, records); before the
+                // first select it is an empty one, which InitSchema or Select can fill.
+                if (_adapter == null)
+                    _adapter = new DataSourceAdapter(this);
+                return _adapter;
+            }
         }
 
-        /// <summary>Gives the view an empty adapter, for callers that read the source through it (InitSchema, Select).</summary>
-        internal void EnsureAdapter()
+        /// <summary>Whether the view holds read (or restored) data.</summary>
+        internal bool HasData
         {
-            if (_adapter == null)
-                _adapter = new DataSourceAdapter(this);
+            get { return _adapter != null && _adapter.IsLoaded; }
         }
 
         public bool EnableDataSummarization
@@ -441,6 +446,8 @@ namespace Infragistics.Web.UI.Framework.Data
     {
         private readonly DataSourceObjectView _view;
         private SortableRecordsCollection _records;
+        // The rows of the page restored from view state (as saved: one page, no paging applied again).
+        private DataRecordCollection _restored;
         private DataFieldCollection _schema = new DataFieldCollection();
         private DataField[] _primaryKey;
         private Dictionary<string, List<object>> _uniqueDataValues;
@@ -460,7 +467,7 @@ namespace Infragistics.Web.UI.Framework.Data
 
         public DataRecordCollection Records
         {
-            get { return _records; }
+            get { return _restored ?? (DataRecordCollection)_records; }
         }
 
         public DataFieldCollection Schema
@@ -515,8 +522,13 @@ namespace Infragistics.Web.UI.Framework.Data
             set { _uniqueDataValues = value; }
         }
 
+        /// <summary>Whether data was read into the adapter (or restored from view state).</summary>
+        internal bool IsLoaded { get; private set; }
+
         internal void Load(IEnumerable source, DataSourceSelectArguments arguments)
         {
+            this.IsLoaded = true;
+            _restored = null;
             DataSourceObject owner = _view.OwnerDataSource;
             List<object> items = new List<object>();
             DataView dataView = source as DataView;
@@ -654,6 +666,8 @@ namespace Infragistics.Web.UI.Framework.Data
         /// </summary>
         public int GetRecordViewCount()
         {
+            if (_restored != null)
+                return _restored.InnerList.Count;
             DataSourceSelectArguments arguments = _records.SelectArguments;
             if (arguments == null)
                 return _recordCount;
@@ -761,15 +775,17 @@ namespace Infragistics.Web.UI.Framework.Data
 
         object IStateManager.SaveViewState()
         {
-            return new object[] { ((IStateManager)_schema).SaveViewState(), _records.SaveViewState(), _recordCount };
+            return new object[] { ((IStateManager)_schema).SaveViewState(), this.Records.SaveViewState(), _recordCount };
         }
 
         void IStateManager.LoadViewState(object state)
         {
             object[] values = (object[])state;
+            this.IsLoaded = true;
             if (values[0] != null)
                 ((IStateManager)_schema).LoadViewState(values[0]);
-            _records.LoadViewState(values[1]);
+            _restored = new DataRecordCollection(this);
+            _restored.LoadViewState(values[1]);
             _recordCount = (int)values[2];
             _records.TotalRecordCount = _recordCount;
             this.InitPrimaryKey();

@@ -29,6 +29,11 @@ namespace Infragistics.Web.UI.GridControls
     /// </summary>
     public class Paging : GridBehavior, IPaging
     {
+        protected override ClientEventsBase CreateClientEvents()
+        {
+            return new BehaviorClientEvents(this.Grid, this.IsTrackingViewState);
+        }
+
         internal new const string BehaviorName = "Paging";
         private const int PageIndexSlot = 1;
         private const string PageSizeProp = "PG0";
@@ -120,7 +125,7 @@ namespace Infragistics.Web.UI.GridControls
                 if (this.Grid == null || this.PageSize <= 0)
                     return 1;
                 DataSourceObjectView view = this.Grid.GetDataView();
-                int records = view == null || view.DataAdapter == null ? 0 : view.DataAdapter.GetRecordCount();
+                int records = view == null || !view.HasData ? 0 : view.DataAdapter.GetRecordCount();
                 return Math.Max(1, (records + this.PageSize - 1) / this.PageSize);
             }
         }
@@ -468,6 +473,11 @@ namespace Infragistics.Web.UI.GridControls
     [ParentObjectType(typeof(EditingCore))]
     public class RowAdding : GridBehavior
     {
+        protected override ClientEventsBase CreateClientEvents()
+        {
+            return new BehaviorClientEvents(this.Grid, this.IsTrackingViewState);
+        }
+
         internal new const string BehaviorName = "RowAdding";
         private const string AlignmentProp = "RA0";
 
@@ -487,6 +497,11 @@ namespace Infragistics.Web.UI.GridControls
     [ParentObjectType(typeof(EditingCore))]
     public class RowDeleting : GridBehavior
     {
+        protected override ClientEventsBase CreateClientEvents()
+        {
+            return new BehaviorClientEvents(this.Grid, this.IsTrackingViewState);
+        }
+
         internal new const string BehaviorName = "RowDeleting";
 
         public override string Name
@@ -501,6 +516,11 @@ namespace Infragistics.Web.UI.GridControls
     [ParentObjectType(typeof(EditingCore))]
     public class RowEditingTemplate : GridBehavior
     {
+        protected override ClientEventsBase CreateClientEvents()
+        {
+            return new BehaviorClientEvents(this.Grid, this.IsTrackingViewState);
+        }
+
         internal new const string BehaviorName = "RowEditingTemplate";
         private ITemplate _template;
         private TemplateContainer _container;
@@ -604,6 +624,11 @@ namespace Infragistics.Web.UI.GridControls
     /// </summary>
     public class RowSelectors : GridBehavior, IRecordOffsetIndex, IRowSelectorsBehavior
     {
+        protected override ClientEventsBase CreateClientEvents()
+        {
+            return new BehaviorClientEvents(this.Grid, this.IsTrackingViewState);
+        }
+
         internal new const string BehaviorName = "RowSelectors";
 
         public override string Name
@@ -634,6 +659,11 @@ namespace Infragistics.Web.UI.GridControls
     /// </summary>
     public class VirtualScrolling : GridBehavior
     {
+        protected override ClientEventsBase CreateClientEvents()
+        {
+            return new BehaviorClientEvents(this.Grid, this.IsTrackingViewState);
+        }
+
         internal new const string BehaviorName = "VirtualScrolling";
 
         public override string Name
@@ -741,6 +771,11 @@ namespace Infragistics.Web.UI.GridControls
     /// </summary>
     public class SummaryRow : GridBehavior, IColumnSettings
     {
+        protected override ClientEventsBase CreateClientEvents()
+        {
+            return new BehaviorClientEvents(this.Grid, this.IsTrackingViewState);
+        }
+
         internal new const string BehaviorName = "SummaryRow";
         private SummaryRowSettings _columnSettings;
 
@@ -796,4 +831,16 @@ namespace Infragistics.Web.UI.GridControls
     }
 
     #endregion
+
+    /// <summary>
+    /// The client events of a behavior that has none the stand-in knows of (there is no client
+    /// script); it writes an empty list.
+    /// </summary>
+    internal class BehaviorClientEvents : BehaviorClientEventsBase
+    {
+        public BehaviorClientEvents(System.Web.UI.WebControls.WebControl owner, bool trackViewState)
+            : base(owner, trackViewState)
+        {
+        }
+    }
 }

@@ -207,7 +207,7 @@ namespace Infragistics.Web.UI.GridControls
             if (index == -1)
                 index = row.Index;
             DataSourceObjectView view = _grid.GetDataView();
-            if (view == null || view.DataAdapter == null || index < 0)
+            if (view == null || !view.HasData || index < 0)
             {
                 row.DataSourceRecord = null;
                 return;
