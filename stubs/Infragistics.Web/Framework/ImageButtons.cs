@@ -233,7 +233,7 @@ namespace Infragistics.Web.UI
     }
 }
 
-namespace Infragistics.Web.UI.GridControls
+namespace Infragistics.Web.UI.Framework
 {
     /// <summary>
     /// The check box images of a grid's check box cells and headers.

@@ -401,11 +401,27 @@ namespace Infragistics.Web.UI.GridControls
     #region Client events
 
     /// <summary>
-    /// Client-side handlers of the grid itself.
+    /// Client-side handlers of the grid itself: those the site's pages set. The grid's handlers
+    /// take ids 3 to 19 (ContainerGridClientEvents numbers its own from 20); the ids no page uses
+    /// are held by unnamed slots so the names stay in line with the ids.
     /// </summary>
     public class GridClientEvents : ClientEventsBase
     {
-        private static readonly string[] _gridNames = { "Click", "DoubleClick", "MouseDown", "MouseUp", "MouseOver", "MouseOut", "KeyDown", "KeyUp", "KeyPress" };
+        private const int ClickID = NumberOfProperties;
+        private const int MouseDownID = NumberOfProperties + 1;
+        private const int HeaderCheckBoxClickedID = NumberOfProperties + 2;
+        private static readonly string[] _gridNames = CreateNames();
+
+        private static string[] CreateNames()
+        {
+            string[] names = new string[17];
+            names[0] = "Click";
+            names[1] = "MouseDown";
+            names[2] = "HeaderCheckBoxClicked";
+            for (int i = 3; i < names.Length; i++)
+                names[i] = "GridEvent" + i.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            return names;
+        }
 
         public GridClientEvents(WebControl owner, bool trackViewState)
             : base(owner, trackViewState)
@@ -416,64 +432,22 @@ namespace Infragistics.Web.UI.GridControls
         [DefaultValue("")]
         public string Click
         {
-            get { return this.GetProperty(NumberOfProperties); }
-            set { this.SetProperty(NumberOfProperties, value); }
-        }
-
-        [DefaultValue("")]
-        public string DoubleClick
-        {
-            get { return this.GetProperty(NumberOfProperties + 1); }
-            set { this.SetProperty(NumberOfProperties + 1, value); }
+            get { return this.GetProperty(ClickID); }
+            set { this.SetProperty(ClickID, value); }
         }
 
         [DefaultValue("")]
         public string MouseDown
         {
-            get { return this.GetProperty(NumberOfProperties + 2); }
-            set { this.SetProperty(NumberOfProperties + 2, value); }
+            get { return this.GetProperty(MouseDownID); }
+            set { this.SetProperty(MouseDownID, value); }
         }
 
         [DefaultValue("")]
-        public string MouseUp
+        public string HeaderCheckBoxClicked
         {
-            get { return this.GetProperty(NumberOfProperties + 3); }
-            set { this.SetProperty(NumberOfProperties + 3, value); }
-        }
-
-        [DefaultValue("")]
-        public string MouseOver
-        {
-            get { return this.GetProperty(NumberOfProperties + 4); }
-            set { this.SetProperty(NumberOfProperties + 4, value); }
-        }
-
-        [DefaultValue("")]
-        public string MouseOut
-        {
-            get { return this.GetProperty(NumberOfProperties + 5); }
-            set { this.SetProperty(NumberOfProperties + 5, value); }
-        }
-
-        [DefaultValue("")]
-        public string KeyDown
-        {
-            get { return this.GetProperty(NumberOfProperties + 6); }
-            set { this.SetProperty(NumberOfProperties + 6, value); }
-        }
-
-        [DefaultValue("")]
-        public string KeyUp
-        {
-            get { return this.GetProperty(NumberOfProperties + 7); }
-            set { this.SetProperty(NumberOfProperties + 7, value); }
-        }
-
-        [DefaultValue("")]
-        public string KeyPress
-        {
-            get { return this.GetProperty(NumberOfProperties + 8); }
-            set { this.SetProperty(NumberOfProperties + 8, value); }
+            get { return this.GetProperty(HeaderCheckBoxClickedID); }
+            set { this.SetProperty(HeaderCheckBoxClickedID, value); }
         }
     }
 
@@ -482,56 +456,25 @@ namespace Infragistics.Web.UI.GridControls
     /// </summary>
     public class SelectionClientEvents : BehaviorClientEventsBase
     {
-        private static readonly string[] _selectionNames = { "CellSelectionChanging", "CellSelectionChanged", "RowSelectionChanging", "RowSelectionChanged", "ColumnSelectionChanging", "ColumnSelectionChanged" };
-        private readonly Selection _selection;
-
+        private static readonly string[] _selectionNames = { "CellSelectionChanged", "RowSelectionChanged" };
         public SelectionClientEvents(WebControl owner, Selection selection, bool trackViewState)
             : base(owner, trackViewState)
         {
-            _selection = selection;
             this.AddNames(_selectionNames);
         }
 
         [DefaultValue("")]
-        public string CellSelectionChanging
+        public string CellSelectionChanged
         {
             get { return this.GetProperty(NumberOfProperties); }
             set { this.SetProperty(NumberOfProperties, value); }
         }
 
         [DefaultValue("")]
-        public string CellSelectionChanged
+        public string RowSelectionChanged
         {
             get { return this.GetProperty(NumberOfProperties + 1); }
             set { this.SetProperty(NumberOfProperties + 1, value); }
-        }
-
-        [DefaultValue("")]
-        public string RowSelectionChanging
-        {
-            get { return this.GetProperty(NumberOfProperties + 2); }
-            set { this.SetProperty(NumberOfProperties + 2, value); }
-        }
-
-        [DefaultValue("")]
-        public string RowSelectionChanged
-        {
-            get { return this.GetProperty(NumberOfProperties + 3); }
-            set { this.SetProperty(NumberOfProperties + 3, value); }
-        }
-
-        [DefaultValue("")]
-        public string ColumnSelectionChanging
-        {
-            get { return this.GetProperty(NumberOfProperties + 4); }
-            set { this.SetProperty(NumberOfProperties + 4, value); }
-        }
-
-        [DefaultValue("")]
-        public string ColumnSelectionChanged
-        {
-            get { return this.GetProperty(NumberOfProperties + 5); }
-            set { this.SetProperty(NumberOfProperties + 5, value); }
         }
     }
 

@@ -213,7 +213,7 @@ namespace Infragistics.Web.UI.GridControls
     /// </summary>
     public class EditingClientEvents : BehaviorClientEventsBase
     {
-        private static readonly string[] _editingNames = { "CellValueChanging", "CellValueChanged", "RowAdding", "RowAdded", "RowsDeleting", "RowsDeleted" };
+        private static readonly string[] _editingNames = { "CellValueChanged" };
 
         public EditingClientEvents(WebControl owner, bool trackViewState)
             : base(owner, trackViewState)
@@ -222,45 +222,10 @@ namespace Infragistics.Web.UI.GridControls
         }
 
         [DefaultValue("")]
-        public string CellValueChanging
+        public string CellValueChanged
         {
             get { return this.GetProperty(NumberOfProperties); }
             set { this.SetProperty(NumberOfProperties, value); }
-        }
-
-        [DefaultValue("")]
-        public string CellValueChanged
-        {
-            get { return this.GetProperty(NumberOfProperties + 1); }
-            set { this.SetProperty(NumberOfProperties + 1, value); }
-        }
-
-        [DefaultValue("")]
-        public string RowAdding
-        {
-            get { return this.GetProperty(NumberOfProperties + 2); }
-            set { this.SetProperty(NumberOfProperties + 2, value); }
-        }
-
-        [DefaultValue("")]
-        public string RowAdded
-        {
-            get { return this.GetProperty(NumberOfProperties + 3); }
-            set { this.SetProperty(NumberOfProperties + 3, value); }
-        }
-
-        [DefaultValue("")]
-        public string RowsDeleting
-        {
-            get { return this.GetProperty(NumberOfProperties + 4); }
-            set { this.SetProperty(NumberOfProperties + 4, value); }
-        }
-
-        [DefaultValue("")]
-        public string RowsDeleted
-        {
-            get { return this.GetProperty(NumberOfProperties + 5); }
-            set { this.SetProperty(NumberOfProperties + 5, value); }
         }
     }
 
