@@ -238,21 +238,42 @@ namespace Infragistics.Web.UI.Framework
     /// <summary>
     /// The check box images of a grid's check box cells and headers.
     /// </summary>
-    public class GridCheckBox
+    public class GridCheckBox : ObjectBase
     {
+        private const string CheckedImageUrlProp = "CB0";
+        private const string UncheckedImageUrlProp = "CB1";
+        private const string PartialImageUrlProp = "CB2";
         private readonly RunBot _runBot;
 
         public GridCheckBox(RunBot runBot)
         {
             _runBot = runBot;
-            this.CheckedImageUrl = string.Empty;
-            this.UncheckedImageUrl = string.Empty;
-            this.PartialImageUrl = string.Empty;
         }
 
-        public string CheckedImageUrl { get; set; }
-        public string UncheckedImageUrl { get; set; }
-        public string PartialImageUrl { get; set; }
+        /// <summary>The images are kept in the field's view state.</summary>
+        [DefaultValue("")]
+        [NotifyParentProperty(true)]
+        public string CheckedImageUrl
+        {
+            get { return this.GetValue(CheckedImageUrlProp, string.Empty); }
+            set { this.SetValue(CheckedImageUrlProp, value); }
+        }
+
+        [DefaultValue("")]
+        [NotifyParentProperty(true)]
+        public string UncheckedImageUrl
+        {
+            get { return this.GetValue(UncheckedImageUrlProp, string.Empty); }
+            set { this.SetValue(UncheckedImageUrlProp, value); }
+        }
+
+        [DefaultValue("")]
+        [NotifyParentProperty(true)]
+        public string PartialImageUrl
+        {
+            get { return this.GetValue(PartialImageUrlProp, string.Empty); }
+            set { this.SetValue(PartialImageUrlProp, value); }
+        }
 
         public string GetRenderImageUrl(CheckBoxState state)
         {

@@ -250,11 +250,14 @@ namespace Infragistics.Web.UI.Framework
         }
 
         /// <summary>
-        /// The style set description of the control; controls with roles override it.
+        /// The style set description of the control; controls with roles override it. Without
+        /// one, the control's style sheet is named after it (ig_webtexteditor.css ...): StyleBot
+        /// links a sheet for every control. (The style sets are not in the tree.)
         /// </summary>
         protected virtual AppStyleInfo AppStyleInfo()
         {
-            return new AppStyleInfo(this.GetType().Name, string.Empty, string.Empty, new RoleInfo[0]);
+            string name = this.Control == null ? this.GetType().Name : this.Control.GetType().Name;
+            return new AppStyleInfo(name, "ig_" + name.ToLowerInvariant() + ".css", "ig_", new RoleInfo[0]);
         }
 
         public void RefreshAppStyleInfo()

@@ -114,6 +114,15 @@ namespace Infragistics.Web.UI.GridControls
             set { this.SetValue(PagerCssClassProp, value); }
         }
 
+        /// <summary>The CSS class of the links to the other pages.</summary>
+        [DefaultValue("")]
+        [NotifyParentProperty(true)]
+        public string PageLinkCssClass
+        {
+            get { return this.GetValue("PageLinkCss", string.Empty); }
+            set { this.SetValue("PageLinkCss", value); }
+        }
+
         /// <summary>
         /// Number of pages the grid's data fills.
         /// </summary>

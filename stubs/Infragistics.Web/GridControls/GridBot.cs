@@ -455,6 +455,8 @@ namespace Infragistics.Web.UI.GridControls
                 else
                 {
                     writer.AddAttribute("page", i.ToString(CultureInfo.InvariantCulture));
+                    if (paging.PageLinkCssClass.Length > 0)
+                        writer.AddAttribute(HtmlTextWriterAttribute.Class, paging.PageLinkCssClass);
                     writer.RenderBeginTag(HtmlTextWriterTag.Span);
                     writer.Write(number);
                     writer.RenderEndTag();
