@@ -67,6 +67,19 @@ namespace LWWeb.Tests
             return output.ToString();
         }
 
+        /// <summary>
+        /// Writes a page file (markup with inline code) into the application and requests it
+        /// through HttpRuntime, which parses and compiles it as for any site; returns the response
+        /// text. Call it inside the ASP.NET domain.
+        /// </summary>
+        public static string ProcessFile(string fileName, string content)
+        {
+            File.WriteAllText(Path.Combine(HttpRuntime.AppDomainAppPath, fileName), content);
+            StringWriter output = new StringWriter();
+            HttpRuntime.ProcessRequest(new SimpleWorkerRequest(fileName, string.Empty, output));
+            return output.ToString();
+        }
+
         /// <summary>The value of a hidden input of the response, by name.</summary>
         public static string HiddenField(string html, string name)
         {

@@ -67,6 +67,18 @@ namespace LWWeb.Tests
             Assert.Equal("Name3", result[1]);
             Assert.Equal("1", result[2]);
         }
+        [Fact]
+        public void GridDeclaredInMarkupRendersItsColumnsAndRows()
+        {
+            string html = (string)AspNetHost.Run(typeof(GridScenarios), "RenderMarkupPage");
+            // The page's markup (columns, behaviors, templates) is parsed and compiled by ASP.NET.
+            Assert.Contains("<th key=\"Name\">Name</th>", html);
+            Assert.Contains("<td>Name0</td>", html);
+            Assert.Contains("<td>Name1</td>", html);
+            Assert.DoesNotContain("<td>Name2</td>", html);
+            Assert.Contains("<span class=\"info\">i</span>", html);
+            Assert.Contains("class=\"pager\"", html);
+        }
     }
 
     /// <summary>Scenarios run inside the ASP.NET domain (see AspNetHost).</summary>
@@ -90,6 +102,49 @@ namespace LWWeb.Tests
             foreach (Match cell in Regex.Matches(body.Groups[1].Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline))
                 cells.Add(cell.Groups[1].Value);
             return cells.ToArray();
+        }
+
+        private const string MarkupPage = @"<%@ Page Language=""C#"" %>
+<%@ Register Assembly=""Infragistics.Web"" Namespace=""Infragistics.Web.UI.GridControls"" TagPrefix=""ig"" %>
+<script runat=""server"">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        System.Data.DataTable table = new System.Data.DataTable();
+        table.Columns.Add(""Id"", typeof(int));
+        table.Columns.Add(""Name"", typeof(string));
+        for (int i = 0; i < 3; i++)
+            table.Rows.Add(i, ""Name"" + i);
+        grid.DataSource = table;
+        grid.DataBind();
+    }
+</script>
+<html><body><form id=""form1"" runat=""server""><asp:ScriptManager ID=""sm"" runat=""server"" />
+<ig:WebDataGrid ID=""grid"" runat=""server"" DataKeyFields=""Id"" AutoGenerateColumns=""False"" ItemCssClass=""row"" EnableDataViewState=""True"">
+    <Columns>
+        <ig:UnboundCheckBoxField Key=""Select"" HeaderChecked=""False"" HeaderCheckBoxMode=""Off"" />
+        <ig:BoundDataField DataFieldName=""Name"" Key=""Name""><Header Text=""Name"" /></ig:BoundDataField>
+        <ig:TemplateDataField Key=""Info""><ItemTemplate><span class=""info"">i</span></ItemTemplate></ig:TemplateDataField>
+    </Columns>
+    <Behaviors>
+        <ig:Activation Enabled=""true"" />
+        <ig:Selection CellClickAction=""Row"" RowSelectType=""Single"" />
+        <ig:Paging PageSize=""2"" PagerCssClass=""pager"" />
+        <ig:EditingCore>
+            <Behaviors>
+                <ig:CellEditing>
+                    <ColumnSettings><ig:EditingColumnSetting ColumnKey=""Name"" ReadOnly=""true"" /></ColumnSettings>
+                </ig:CellEditing>
+            </Behaviors>
+        </ig:EditingCore>
+        <ig:Sorting />
+    </Behaviors>
+</ig:WebDataGrid>
+</form></body></html>
+";
+
+        public static string RenderMarkupPage()
+        {
+            return AspNetHost.ProcessFile("GridMarkup.aspx", MarkupPage);
         }
 
         public static string[] RenderCells(bool paging)

@@ -396,6 +396,20 @@ namespace Infragistics.Web.UI.GridControls
                 this.RenderCell(writer, item);
             }
             writer.RenderEndTag();
+
+            // In a hierarchical grid an expanded row shows its child grids (row islands) in a row
+            // of their own below it.
+            ContainerGridRecord containerRow = row as ContainerGridRecord;
+            if (containerRow != null && containerRow.Expanded && containerRow.HasRowIslands)
+            {
+                writer.RenderBeginTag(HtmlTextWriterTag.Tr);
+                writer.AddAttribute(HtmlTextWriterAttribute.Colspan, Math.Max(1, fields.Count).ToString(CultureInfo.InvariantCulture));
+                writer.RenderBeginTag(HtmlTextWriterTag.Td);
+                foreach (ContainerGrid island in containerRow.RowIslands)
+                    island.RenderControl(writer);
+                writer.RenderEndTag();
+                writer.RenderEndTag();
+            }
         }
 
         private void RenderCell(HtmlTextWriter writer, GridRecordItem item)
