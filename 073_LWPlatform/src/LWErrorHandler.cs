@@ -66,6 +66,19 @@ namespace LWPlatform
         }
 
         /// <summary>
+        /// Logs for a user of the error handler service: into that user's database, under the user
+        /// and the workstation the client names.
+        /// </summary>
+        public static void LogErrorToDB(string message, string securityLevel, string logType, string applicationName, string assemblyName, string assemblyVersion, string className, string methodName, string errorDetail, string lastSql, PRILETOR.LWServiceDataContracts.LWUser user, string workstationID)
+        {
+            string[] record = Record(message, securityLevel, logType, applicationName, assemblyName, assemblyVersion, className, methodName, errorDetail, null, lastSql);
+            record[11] = Convert.ToString(user.UserID, CultureInfo.InvariantCulture);
+            record[12] = user.UserInitials;
+            record[13] = workstationID;
+            Log(record, user.ConnectionString, true, false);
+        }
+
+        /// <summary>
         /// As LogErrorToDB, but the line breaks of a multi-line message are kept.
         /// </summary>
         public static void LogErrorToDBWithLineSeperation(string message, string securityLevel, string logType, string applicationName, string assemblyName, string assemblyVersion, string className, string methodName)

@@ -718,7 +718,9 @@ namespace LWPlatform
                     string Workstation = string.Empty;
                     WindowsIdentity ObjWindows;
                     ObjWindows = WindowsIdentity.GetCurrent();
-                    if (ObjWindows != null && ObjWindows.User.AccountDomainSid != null)
+                    // Mono has no Windows account ids (WindowsIdentity.User is not implemented there):
+                    // off Windows the machine name alone names the workstation.
+                    if (ObjWindows != null && Environment.OSVersion.Platform == PlatformID.Win32NT && ObjWindows.User.AccountDomainSid != null)
                     {
                         // Removing the domain SID prefix and the dashes leaves only the account's
                         // relative id, so different users on one machine get different keys.

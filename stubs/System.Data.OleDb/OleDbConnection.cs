@@ -122,6 +122,12 @@ namespace System.Data.OleDb
             {
                 UserID = Value(given, "User ID"),
                 Password = Value(given, "Password"),
+                // The code takes part in no System.Transactions transaction; under Mono a WCF call
+                // leaves a completed one on its thread, which enlisting would trip over.
+                AutoEnlist = false,
+                // A date the code writes as text in its own format (DateTime.Now.ToString()) is not
+                // one MariaDB parses: it stores a zero date, which reads as DateTime.MinValue.
+                ConvertZeroDateTime = true,
             };
             if (provider.StartsWith("MSDAORA", StringComparison.OrdinalIgnoreCase) || provider.StartsWith("OraOLEDB", StringComparison.OrdinalIgnoreCase))
             {
