@@ -80,4 +80,3 @@ namespace Infragistics.Web.UI.TreeNode { }
 namespace Infragistics.WebUI.UltraWebGrid { }
 namespace Infragistics.Web.UI.Utilities { }
 namespace Infragistics.Documents.Report.Document { }
-namespace Infragistics.Web.UI.LayoutControls { }

@@ -126,7 +126,7 @@ namespace Infragistics.Web.UI.EditorControls
 			// class index follows orientation.
 			if (this._webRating.EnableHtml5RenderingResolved)
 			{
-				if (this._webRating.Orientation == RatingOrientation.Horizontal)
+				if (this._webRating.Orientation == System.Web.UI.WebControls.Orientation.Horizontal)
 				{
 					this.WriteClientOnlyProperty("wrsc", StyleBot.GetStyleClassString(4));
 				}

@@ -9,7 +9,7 @@ namespace Infragistics.Web.UI.EditorControls
 	/// <summary>
 	/// Helper class for rendering <see cref="Infragistics.Web.UI.EditorControls.WebRating" /> control
 	/// </summary>
-	public class RatingRenderer : RendererBase
+	public partial class RatingRenderer : RendererBase
 	{
 		#region Private Members
 
@@ -238,7 +238,7 @@ namespace Infragistics.Web.UI.EditorControls
 						if (this._isReverse)
 							left = (int) Math.Round(oppositeVal(this._webRating.ValueForLength) * this._webRating.ImageWidth);
 						else if (!this._webRating.EnableContinuousSelection)
-							left = (int)Math.Round(underForVal(this._webRating.ValueForLength) * this._webRating.ImageWidth);
+							left = (int)Math.Round((double)(underForVal(this._webRating.ValueForLength) * this._webRating.ImageWidth));
 					}
 					else
 					{
@@ -247,7 +247,7 @@ namespace Infragistics.Web.UI.EditorControls
 						else if (this._webRating.EnableContinuousSelection)
 							marginTop = marginTop * this._webRating.ItemCountResolved;
 						else
-							marginTop = (int) Math.Round(marginTop * (this._webRating.ItemCountResolved - underForVal(this._webRating.ValueForLength)));
+							marginTop = (int) Math.Round((double)(marginTop * (this._webRating.ItemCountResolved - underForVal(this._webRating.ValueForLength))));
 					}
 					// A selected layer with no length is left out in design view. At run time it
 					// is still rendered so client script can size it, and a vertical one is

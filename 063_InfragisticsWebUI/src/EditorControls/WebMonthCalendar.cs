@@ -1035,7 +1035,7 @@ namespace Infragistics.Web.UI.EditorControls {
 		/// made later are persisted.
 		/// </summary>
 		protected override ClientEventsBase CreateClientEvents() {
-			return (ClientEventsBase)new CalendarClientEvents((ControlBase)this, this.IsTrackingViewState);
+			return (ClientEventsBase)new CalendarClientEvents(this, this.IsTrackingViewState);
 		}
 		#endregion
         #region NextMonthButton

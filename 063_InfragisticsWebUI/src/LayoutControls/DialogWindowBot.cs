@@ -25,7 +25,7 @@ namespace Infragistics.Web.UI.LayoutControls
     /// Server-side half of the dialog window. It writes the client-only properties and turns posted
     /// client state into queued Move, Resize and State events.
     /// </summary>
-    internal class DialogWindowBot : RunBot
+    internal partial class DialogWindowBot : RunBot
 	{
 		#region Member Variables
 

@@ -94,8 +94,8 @@ namespace Infragistics.Web.UI.LayoutControls
 
             RunBot.AddMainCssClassAttribute(writer, this._dialogWindow.CssClass,
                 0, 
-                this.ClientAttributeMain, 
-                this.ClientValueForLayoutAttributeMain);
+                ClientAttributeMain, 
+                ClientValueForLayoutAttributeMain);
 
             if ( !designTime )
             {

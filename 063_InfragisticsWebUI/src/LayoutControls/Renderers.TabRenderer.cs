@@ -1881,7 +1881,7 @@ namespace Infragistics.Web.UI.LayoutControls
 					// ok, render them
 					if (design)
 					{
-						if (entry.HasContentOrUserUrl() == ContentTabItem.Config.HasContent)
+						if (entry.HasContentOrUserUrl() == DefaultableBoolean.True)
 						{
 							try
 							{

@@ -595,7 +595,7 @@ namespace Infragistics.Web.UI.LayoutControls
 
             if (designMode)
             {
-                if (pane.HasContentOrUserUrl() == UserUrlStatus.None)
+                if (pane.HasContentOrUserUrl() == DefaultableBoolean.NotSet)
                 {
                     // In design mode, each empty pane and each button takes the next region
                     // number, in render order, so designer regions match by index.

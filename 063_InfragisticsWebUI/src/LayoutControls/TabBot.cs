@@ -795,7 +795,7 @@ namespace Infragistics.Web.UI.LayoutControls
 		protected override AppStyleInfo AppStyleInfo()
 		{
 			char loc = 'T';
-			char orientation = this._tab.TabOrientation == TabOrientation.Horizontal ? 'H' : 'V';
+			char orientation = this._tab.TabOrientation == Orientation.Horizontal ? 'H' : 'V';
 			TabLocation tl = this._tab.TabLocation;
 			// Compares against enum thresholds from highest to lowest, so each location maps to
 			// one letter; the letter is then combined with orientation, for example "LV".

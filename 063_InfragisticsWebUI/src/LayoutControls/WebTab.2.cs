@@ -184,7 +184,7 @@ namespace Infragistics.Web.UI.LayoutControls
 		/// Gets/sets a value indicating whether the active tabs/toolbars can overlap each other
 		/// </summary>
 		[LocalizedDescription("LD_WebTab_P_EnableOverlappingTabs")]
-		[Framework.LocalizedCategory("LC_Appearance")]
+		[LocalizedCategory("LC_Appearance")]
 		[DefaultValue(false)]
 		public bool EnableOverlappingTabs
 		{

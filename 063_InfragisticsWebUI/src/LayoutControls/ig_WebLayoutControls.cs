@@ -956,7 +956,7 @@ namespace Infragistics.Web.UI.LayoutControls
 			// rendered HTML. The client reads them by position.
 			StringBuilder sb = new StringBuilder();
 
-			((IClientState)this.RunBot).WriteClientState( sb );
+			((Framework.IClientState)this.RunBot).WriteClientState( sb );
 
 			// since the EnsureControlHierarchy does not have access to the ArrayList of
 			// results, we collect the strings in the StringBuilder and then add it directly

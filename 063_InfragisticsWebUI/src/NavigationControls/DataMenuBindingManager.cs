@@ -9,6 +9,7 @@ using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.UITypeConverters;
 using Infragistics.Shared;
 using Infragistics.Web.UI.Framework.Data;
+using DataBindingCollection = Infragistics.Web.UI.Framework.Data.DataBindingCollection;
 using System.Collections;
 
 namespace Infragistics.Web.UI.NavigationControls

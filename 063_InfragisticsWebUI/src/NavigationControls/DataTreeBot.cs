@@ -333,11 +333,11 @@ namespace Infragistics.Web.UI.NavigationControls
 
 			if (_dataTree.DragDropSettings.EnableDragDrop || _dataTree.DragDropSettings.AllowDrop)
 			{
-				WriteClientOnlyProperty("dragMarkupCssClass", Infragistics.Web.UI.Framework.StyleBot.GetCssClassAttribute(_dataTree.DragDropSettings.DragMarkupCssClass, 16));
+				WriteClientOnlyProperty("dragMarkupCssClass", StyleBot.GetCssClassAttribute(_dataTree.DragDropSettings.DragMarkupCssClass, 16));
 				
-				WriteClientOnlyProperty("dropIndicatorCssClass", Infragistics.Web.UI.Framework.StyleBot.GetCssClassAttribute(_dataTree.DragDropSettings.DropIndicator.CssClass, 17));
-                WriteClientOnlyProperty("dropTargetCssClass", Infragistics.Web.UI.Framework.StyleBot.GetCssClassAttribute(_dataTree.DragDropSettings.DropTargetCssClass, 18));
-                WriteClientOnlyProperty("dropInsertLineCssClass", Infragistics.Web.UI.Framework.StyleBot.GetStyleClassString(19 /* DropInsertLine */));
+				WriteClientOnlyProperty("dropIndicatorCssClass", StyleBot.GetCssClassAttribute(_dataTree.DragDropSettings.DropIndicator.CssClass, 17));
+                WriteClientOnlyProperty("dropTargetCssClass", StyleBot.GetCssClassAttribute(_dataTree.DragDropSettings.DropTargetCssClass, 18));
+                WriteClientOnlyProperty("dropInsertLineCssClass", StyleBot.GetStyleClassString(19 /* DropInsertLine */));
                 WriteClientOnlyProperty("enableExpandOnDrop", _dataTree.DragDropSettings.EnableExpandOnDrop);
 				
 				WriteClientOnlyProperty("dropImageMove", StyleBot.ResolveImageUrl(ArrowDropImage));

@@ -9,7 +9,7 @@ namespace Infragistics.Web.UI.NavigationControls {
     /// <summary>
     /// Markup rendering class for the UltraWebTree.
     /// </summary>
-    public class DataTreeRenderer : Framework.RendererBase {
+    public partial class DataTreeRenderer : Framework.RendererBase {
         #region Consts
         #region Markers
         internal const string DataLoadingMessageMarker = "DataLoadingMessage";

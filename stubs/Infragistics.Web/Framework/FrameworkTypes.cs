@@ -133,10 +133,21 @@ namespace Infragistics.Web.UI.Framework
         public HierarchicalUIObject this[int index]
         {
             get { return (HierarchicalUIObject)this.InnerList[index]; }
+            set
+            {
+                this.RemoveAt(index);
+                this.InternalInsert(index, value);
+            }
         }
 
         /// <summary>Items recreated from view state are made by the owning control.</summary>
         protected internal override ICollectionObject CreateCollectionObject(string objectType)
+        {
+            return this.CreateItem();
+        }
+
+        /// <summary>A new item, made by the owning control (none without one).</summary>
+        protected internal virtual HierarchicalUIObject CreateItem()
         {
             Infragistics.Web.UI.Framework.Data.HierarchicalDataBoundControlMain control = this.ControlMain as Infragistics.Web.UI.Framework.Data.HierarchicalDataBoundControlMain;
             return control == null ? null : control.CreateItem();
@@ -147,11 +158,12 @@ namespace Infragistics.Web.UI.Framework
     /// A collection object that is a control, so it keeps its state and templates in the control
     /// tree. Its properties live in the control's view state like ObjectBase's.
     /// </summary>
-    public abstract class ControlObject : WebControl, IClientState, IObjectBase
+    public abstract class ControlObject : WebControl, IClientState, IObjectBase, ITemplatedObject
     {
         private WebControl _controlMain;
         private TemplateContainer _templateContainer;
         private ITemplate _template;
+        private Dictionary<string, object> _clientOnlyProperties;
 
         protected ControlObject()
         {
@@ -194,6 +206,34 @@ namespace Infragistics.Web.UI.Framework
             return this.GetValue<T>(ObjectBase.PositionalKey(index), defaultValue);
         }
 
+        /// <summary>A size kept as its text ("12.5px"); see ConvertToUnit.</summary>
+        public Unit GetValue(int index, Unit defaultValue, bool allowEmpty)
+        {
+            object value = this.ViewState[ObjectBase.PositionalKey(index)];
+            if (value is Unit)
+                return (Unit)value;
+            string text = value as string;
+            return text == null ? defaultValue : ConvertToUnit(text, defaultValue, allowEmpty);
+        }
+
+        /// <summary>
+        /// A size written as text ("200px", "15%"). An empty text is an empty unit when allowEmpty,
+        /// else the default; a text that is no size gives the default.
+        /// </summary>
+        public static Unit ConvertToUnit(string value, Unit defaultValue, bool allowEmpty)
+        {
+            if (string.IsNullOrEmpty(value))
+                return allowEmpty ? Unit.Empty : defaultValue;
+            try
+            {
+                return Unit.Parse(value, CultureInfo.InvariantCulture);
+            }
+            catch (FormatException)
+            {
+                return defaultValue;
+            }
+        }
+
         public void SetValue(string key, object value)
         {
             this.ViewState[key] = value;
@@ -208,7 +248,7 @@ namespace Infragistics.Web.UI.Framework
 
         [Browsable(false)]
         [PersistenceMode(PersistenceMode.InnerProperty)]
-        public ITemplate Template
+        public virtual ITemplate Template
         {
             get { return _template; }
             set { _template = value; }
@@ -232,6 +272,16 @@ namespace Infragistics.Web.UI.Framework
             }
         }
 
+        TemplateContainer ITemplatedObject.TemplateContainer
+        {
+            get { return this.TemplateContainer; }
+        }
+
+        bool ITemplatedObject.HasTemplate
+        {
+            get { return this.HasTemplate; }
+        }
+
         protected internal virtual void ClearTemplate()
         {
             if (_templateContainer != null && _templateContainer.Parent != null)
@@ -245,6 +295,14 @@ namespace Infragistics.Web.UI.Framework
 
         protected virtual void SaveClientProperties()
         {
+        }
+
+        /// <summary>A value written with the object's client state under its name.</summary>
+        protected void WriteClientOnlyProperty(string name, object value)
+        {
+            if (_clientOnlyProperties == null)
+                _clientOnlyProperties = new Dictionary<string, object>();
+            _clientOnlyProperties[name] = value;
         }
 
         protected virtual void LoadPositionalProperty(int index, object value)
@@ -304,13 +362,16 @@ namespace Infragistics.Web.UI.Framework
 
         void IClientState.WriteClientState(StringBuilder builder)
         {
+            _clientOnlyProperties = null;
             this.SaveClientProperties();
             builder.Append("[[[");
             for (int i = 0; i < this.PropCount; i++)
                 StateBot.RenderProperty(this.GetValue<object>(i, null), builder, true);
             if (this.PropCount > 0)
                 builder.Length--;
-            builder.Append("],{}],[],[],null]");
+            builder.Append("],");
+            builder.Append(ObjectBase.Serializer.Serialize(_clientOnlyProperties ?? new Dictionary<string, object>()));
+            builder.Append("],[],[],null]");
         }
 
         void IClientState.SaveClientObjects(ArrayList propertyObjectList)

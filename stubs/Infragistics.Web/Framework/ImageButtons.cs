@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Web.UI;
 using Infragistics.Web.UI.Framework;
 
-namespace Infragistics.Web.UI
+namespace Infragistics.Web.UI.Framework
 {
     /// <summary>
     /// An image that acts as a button, with hover and pressed images.
@@ -152,10 +152,16 @@ namespace Infragistics.Web.UI
 
         protected override void SaveClientProperties()
         {
+            this.SaveClientOnlyProperties();
+            base.SaveClientProperties();
+        }
+
+        /// <summary>Writes the button's images for the client.</summary>
+        protected virtual void SaveClientOnlyProperties()
+        {
             this.WriteClientOnlyProperty("img", this.GetRenderImageUrl());
             this.WriteClientOnlyProperty("hov", this.ResolveImage(this.HoverImageUrl, _defaultHoverImageUrl));
             this.WriteClientOnlyProperty("prs", this.ResolveImage(this.PressedImageUrl, _defaultPressedImageUrl));
-            base.SaveClientProperties();
         }
     }
 

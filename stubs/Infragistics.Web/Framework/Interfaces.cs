@@ -50,11 +50,6 @@ namespace Infragistics.Web.UI.Framework
         bool IsTemplateContainerControlCreated { get; }
     }
 
-    public interface IObjectBase
-    {
-        string FullAddress { get; }
-    }
-
 }
 
 namespace Infragistics.Web.UI.Framework.AppStyling
@@ -83,6 +78,14 @@ namespace Infragistics.Web.UI.Framework.AppStyling
 
 namespace Infragistics.Web.UI
 {
+    /// <summary>
+    /// An object with an address within its control ("1.2": the third child of the second item).
+    /// </summary>
+    public interface IObjectBase
+    {
+        string FullAddress { get; }
+    }
+
     public interface IUIObject : ITemplatedObject
     {
     }

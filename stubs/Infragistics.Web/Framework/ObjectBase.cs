@@ -7,9 +7,11 @@
 // postback. The client state of one object is a JSON array:
 //   [ [[positional values], {client-only properties}], [states of child objects],
 //     [collections: {item address: [[positional values], {client-only properties}]}], additional,
-//     {changes: positional index or property name: new value} ]
+//     {changes: positional index or property name: new value},
+//     [per collection: {transaction id: [item address, property index or name, new value]}] ]
 // The values come back as they were written; the changes are what the browser did, applied
-// through LoadPositionalProperty / LoadOccasionalProperty (where objects raise their events).
+// through LoadPositionalProperty / LoadOccasionalProperty (where objects raise their events), and
+// the collection transactions through LoadClientCollectionsTransactionList.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,6 +32,7 @@ namespace Infragistics.Web.UI.Framework
         private object[] _clientCollections;
         private object _additionalClientState;
         private Dictionary<string, object> _clientChanges;
+        private object[] _collectionTransactions;
 
         protected ObjectBase()
         {
@@ -98,6 +101,16 @@ namespace Infragistics.Web.UI.Framework
         public object GetValue(int index, object defaultValue)
         {
             return GetValue<object>(PositionalKey(index), defaultValue);
+        }
+
+        /// <summary>A size kept as a unit or as its text ("12.5px"); see ControlObject.ConvertToUnit.</summary>
+        public Unit GetValue(int index, Unit defaultValue, bool allowEmpty)
+        {
+            object value = this.GetValue<object>(index, null);
+            if (value is Unit)
+                return (Unit)value;
+            string text = value as string;
+            return text == null ? defaultValue : ControlObject.ConvertToUnit(text, defaultValue, allowEmpty);
         }
 
         public void SetValue(string key, object value)
@@ -373,7 +386,10 @@ namespace Infragistics.Web.UI.Framework
             ArrayList collections = new ArrayList();
             this.SaveClientCollections(collections);
             this.WriteClientCollections(builder, collections);
-            builder.Append(",null,{}]");
+            builder.Append(",null,{},[");
+            for (int i = 0; i < collections.Count; i++)
+                builder.Append(i == 0 ? "{}" : ",{}");
+            builder.Append("]]");
         }
 
         /// <summary>
@@ -507,6 +523,16 @@ namespace Infragistics.Web.UI.Framework
             }
             if (state.Length > 4)
                 _clientChanges = state[4] as Dictionary<string, object>;
+            if (state.Length > 5)
+                _collectionTransactions = state[5] as object[];
+        }
+
+        /// <summary>
+        /// The posted changes: [property changes, collection transactions], or null when none came.
+        /// </summary>
+        protected object[] TransactionLists
+        {
+            get { return _clientChanges == null && _collectionTransactions == null ? null : new object[] { _clientChanges, _collectionTransactions }; }
         }
 
         /// <summary>
@@ -621,7 +647,7 @@ namespace Infragistics.Web.UI.Framework
             {
                 if (this.DelayLoadingClientCollections)
                     this.LoadClientCollections(_clientCollections);
-                this.LoadClientCollectionsTransactionList(_clientCollections);
+                this.LoadClientCollectionsTransactionList(_collectionTransactions ?? _clientCollections);
             }
         }
 

@@ -59,6 +59,12 @@ namespace Infragistics.Web.UI.Framework
         private CustomAJAXResponse _customAJAXResponse;
         private bool _clientStateLoaded;
         private bool _transactionsPending;
+
+        /// <summary>Set by bots that load their client data once, when they have loaded it.</summary>
+        protected bool _loadClientDataCalled;
+
+        /// <summary>Set by bots that load their client data themselves: whether it waits for HandleRaisePostDataChangedEvent.</summary>
+        protected bool _deferLoadPostDataProcessing;
         private int _xAttributeHash;
 
         public RunBot(IControlMain controlMain)
@@ -391,7 +397,7 @@ namespace Infragistics.Web.UI.Framework
             this.AddTemplateContainer(container);
         }
 
-        public void InstantiateTemplate(IUIObject item, ITemplate template)
+        public void InstantiateTemplate(ITemplatedObject item, ITemplate template)
         {
             this.InstantiateTemplate((ITemplatedObject)item, template, null);
         }
@@ -528,6 +534,14 @@ namespace Infragistics.Web.UI.Framework
                 _transactionsPending = false;
                 this.LoadClientData();
             }
+            this.RaisePostDataChangedEvent();
+        }
+
+        /// <summary>
+        /// Raises the server events the posted state queued in EventList; controls with events do.
+        /// </summary>
+        protected virtual void RaisePostDataChangedEvent()
+        {
         }
 
         private void CheckInsecureTokens(string posted)
