@@ -8,7 +8,6 @@ namespace Infragistics.Web.UI.ListControls
 	using System.Web.UI.WebControls;
 	using Infragistics.Web.UI.Framework;
 	using Infragistics.Web.UI.Framework.Data;
-	using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
 	using Infragistics.Web.UI.EditorControls;
 	using Infragistics.Web.UI;
 

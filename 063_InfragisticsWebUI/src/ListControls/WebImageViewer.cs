@@ -7,7 +7,6 @@ using System.Drawing.Design;
 using System.ComponentModel.Design;
 using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
-using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
 using System.Collections.Generic;
 
 namespace Infragistics.Web.UI.ListControls

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.Design;
 using System.Web.SessionState;
 using Infragistics.Web.UI.Framework.Data;
-using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
 using Infragistics.Web.UI.Framework;
 
 namespace Infragistics.Web.UI.NavigationControls
