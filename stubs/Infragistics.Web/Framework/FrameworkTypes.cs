@@ -158,7 +158,7 @@ namespace Infragistics.Web.UI.Framework
     /// A collection object that is a control, so it keeps its state and templates in the control
     /// tree. Its properties live in the control's view state like ObjectBase's.
     /// </summary>
-    public abstract class ControlObject : WebControl, IClientState, IObjectBase, ITemplatedObject
+    public abstract class ControlObject : WebControl, IClientState, IObjectBase, ITemplatedObject, IStateManager
     {
         private WebControl _controlMain;
         private TemplateContainer _templateContainer;
@@ -243,6 +243,32 @@ namespace Infragistics.Web.UI.Framework
         {
             this.SetValue(ObjectBase.PositionalKey(index), value);
         }
+
+        #region View state
+
+        // The owning ObjectCollection saves, loads and tracks its objects' view state.
+
+        bool IStateManager.IsTrackingViewState
+        {
+            get { return this.IsTrackingViewState; }
+        }
+
+        void IStateManager.TrackViewState()
+        {
+            this.TrackViewState();
+        }
+
+        object IStateManager.SaveViewState()
+        {
+            return this.SaveViewState();
+        }
+
+        void IStateManager.LoadViewState(object state)
+        {
+            this.LoadViewState(state);
+        }
+
+        #endregion
 
         #region Templates
 

@@ -1,8 +1,11 @@
 // Stand-in (stubs/Infragistics.Web): the WebDropDown types 063 names but does not hold: its
-// enumerations, event arguments and handlers, and its renderer, written from WebDropDown's calls.
-// Client scripts are not in the tree, so the renderer writes the drop-down as a plain HTML select.
+// enumerations, event arguments and handlers, its RunBot and its renderer, written from
+// WebDropDown's calls. Client scripts are not in the tree, so the renderer writes the drop-down as
+// a plain HTML select whose options carry the item indexes; the bot takes the posted index as the
+// selection and raises SelectionChanged and ValueChanged.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.Web.UI;
 using Infragistics.Web.UI.Framework;
@@ -249,17 +252,80 @@ namespace Infragistics.Web.UI.ListControls
         Numeric = 0
     }
 
-    /// <summary>The RunBot of a WebDropDown: the slots above.</summary>
+    /// <summary>
+    /// The RunBot of a WebDropDown: the slots above, and the item chosen in the select the renderer
+    /// writes. A selection posted before the items are back (a page that binds them in Load) is
+    /// taken when the post data changed events run.
+    /// </summary>
     internal class DropDownBot : RunBot
     {
+        private const string SelectionChangedEvent = "selectionChanged";
+        private const string ValueChangedEvent = "valueChanged";
+
+        private readonly WebDropDown _dropDown;
+        private int _pendingIndex = -1;
+
         public DropDownBot(WebDropDown dropDown)
             : base(dropDown)
         {
+            _dropDown = dropDown;
         }
 
         protected override int PropCount
         {
             get { return 79; }
+        }
+
+        protected internal override bool HandleLoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            bool changed = base.HandleLoadPostData(postDataKey, postCollection);
+            int index;
+            string posted = postCollection[_dropDown.UniqueID + DropDownRenderer.SelectNameSuffix];
+            if (posted == null || !int.TryParse(posted, NumberStyles.Integer, CultureInfo.InvariantCulture, out index) || index < 0)
+                return changed;
+            if (_dropDown.Items.Count == 0)
+            {
+                _pendingIndex = index;
+                return true;
+            }
+            return this.SelectPosted(index) || changed;
+        }
+
+        /// <summary>Selects the posted item and queues the events when the selection changed.</summary>
+        private bool SelectPosted(int index)
+        {
+            int oldIndex = _dropDown.SelectedItemIndex;
+            if (index == oldIndex || index >= _dropDown.Items.Count)
+                return false;
+            string oldValue = _dropDown.CurrentValue;
+            _dropDown.SelectedItemIndex = index;
+            List<int> oldSelection = new List<int>();
+            if (oldIndex >= 0)
+                oldSelection.Add(oldIndex);
+            this.EventList.Add(new Pair(SelectionChangedEvent, new DropDownSelectionChangedEventArgs(oldSelection, new List<int>(new int[] { index }))));
+            this.EventList.Add(new Pair(ValueChangedEvent, new DropDownValueChangedEventArgs(oldValue, _dropDown.CurrentValue)));
+            return true;
+        }
+
+        protected internal override void HandleRaisePostDataChangedEvent()
+        {
+            if (_pendingIndex >= 0)
+            {
+                this.SelectPosted(_pendingIndex);
+                _pendingIndex = -1;
+            }
+            base.HandleRaisePostDataChangedEvent();
+        }
+
+        protected override void RaisePostDataChangedEvent()
+        {
+            foreach (Pair change in this.EventList)
+            {
+                if (SelectionChangedEvent.Equals(change.First))
+                    _dropDown.OnSelectionChanged((DropDownSelectionChangedEventArgs)change.Second);
+                else if (ValueChangedEvent.Equals(change.First))
+                    _dropDown.OnValueChanged((DropDownValueChangedEventArgs)change.Second);
+            }
         }
     }
 
@@ -268,6 +334,9 @@ namespace Infragistics.Web.UI.ListControls
     /// </summary>
     public class DropDownRenderer : RendererBase
     {
+        /// <summary>Appended to the drop-down's UniqueID to name its select.</summary>
+        internal const string SelectNameSuffix = "$sel";
+
         protected WebDropDown DropDown
         {
             get { return this.Control as WebDropDown; }
@@ -277,7 +346,7 @@ namespace Infragistics.Web.UI.ListControls
         {
             this.AddAttributesToRender(writer);
             writer.RenderBeginTag(HtmlTextWriterTag.Div);
-            writer.AddAttribute(HtmlTextWriterAttribute.Name, this.UniqueID + "$sel");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, this.UniqueID + SelectNameSuffix);
             writer.RenderBeginTag(HtmlTextWriterTag.Select);
             this.RenderItems(writer, false);
             writer.RenderEndTag();
@@ -299,7 +368,7 @@ namespace Infragistics.Web.UI.ListControls
             for (int i = 0; i < items.Count; i++)
             {
                 DropDownItem item = items[i];
-                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value ?? string.Empty);
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Index.ToString(CultureInfo.InvariantCulture));
                 if (item.Selected)
                     writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
                 writer.RenderBeginTag(HtmlTextWriterTag.Option);
