@@ -647,7 +647,7 @@ namespace Infragistics.Web.UI.Framework
             {
                 if (this.DelayLoadingClientCollections)
                     this.LoadClientCollections(_clientCollections);
-                this.LoadClientCollectionsTransactionList(_collectionTransactions ?? _clientCollections);
+                this.LoadClientCollectionsTransactionList(_collectionTransactions ?? new object[_clientCollections.Length]);
             }
         }
 

@@ -59,13 +59,13 @@ namespace Infragistics.Web.UI.Framework
         private CustomAJAXResponse _customAJAXResponse;
         private bool _clientStateLoaded;
         private bool _transactionsPending;
+        private int _xAttributeHash;
 
         /// <summary>Set by bots that load their client data once, when they have loaded it.</summary>
         protected bool _loadClientDataCalled;
 
         /// <summary>Set by bots that load their client data themselves: whether it waits for HandleRaisePostDataChangedEvent.</summary>
         protected bool _deferLoadPostDataProcessing;
-        private int _xAttributeHash;
 
         public RunBot(IControlMain controlMain)
             : base(false)
@@ -399,7 +399,7 @@ namespace Infragistics.Web.UI.Framework
 
         public void InstantiateTemplate(ITemplatedObject item, ITemplate template)
         {
-            this.InstantiateTemplate((ITemplatedObject)item, template, null);
+            this.InstantiateTemplate(item, template, null);
         }
 
         public void InstantiateTemplate(ITemplatedObject item, ITemplate template, string id)
