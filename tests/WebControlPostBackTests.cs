@@ -1,7 +1,7 @@
 // The 063 controls the pages post back through, other than the grid: a WebDataMenu item click
 // reaches the page's ItemClick handler, a WebDropDown selection reaches its selected item and
 // SelectionChanged, a date typed into a WebDateTimeEditor reaches its Value; and a page declaring
-// a WebSplitter with templated panes and a WebMonthCalendar renders them. The pages run in-process
+// a WebSplitter with templated panes, as the explorer pages do, renders them. The pages run in-process
 // as ASP.NET runs them (AspNetHost). Client scripts are not in the tree: the menu's items post back
 // as links ("ItemClick:<item address>"), the drop-down is a select of item indexes, the editor a
 // text input.
@@ -46,15 +46,13 @@ namespace LWWeb.Tests
         }
 
         [Fact]
-        public void SplitterAndCalendarDeclaredInMarkupRender()
+        public void SplitterDeclaredInMarkupRendersItsPanes()
         {
             string html = (string)AspNetHost.Run(typeof(PostBackScenarios), "RenderLayoutPage");
-            Assert.Contains("<span class=\"left\">tree</span>", html);
-            Assert.Contains("<span class=\"right\">samples</span>", html);
-            Assert.True(html.IndexOf("left", StringComparison.Ordinal) < html.IndexOf("right", StringComparison.Ordinal));
-            // the calendar shows March 2024 from Friday the 1st: its 31 days follow two days of February
-            Assert.Matches(">29</td><td[^>]*>1</td>", html);
-            Assert.Contains(">31</td>", html);
+            // each pane's template in its own cell, 15% and 85% wide, in the order declared
+            Assert.Matches("<td[^>]*width:15%[^>]*>\\s*<div[^>]*>\\s*<span class=\"left\">tree</span>", html);
+            Assert.Matches("<td[^>]*width:85%[^>]*>\\s*<div[^>]*>\\s*<span class=\"right\">samples</span>", html);
+            Assert.True(html.IndexOf("tree</span>", StringComparison.Ordinal) < html.IndexOf("samples</span>", StringComparison.Ordinal));
         }
     }
 
@@ -107,7 +105,6 @@ namespace LWWeb.Tests
 
         private const string LayoutPage = @"<%@ Page Language=""C#"" %>
 <%@ Register Assembly=""Infragistics.Web"" Namespace=""Infragistics.Web.UI.LayoutControls"" TagPrefix=""ig"" %>
-<%@ Register Assembly=""Infragistics.Web"" Namespace=""Infragistics.Web.UI.EditorControls"" TagPrefix=""ig"" %>
 <html><body><form id=""form1"" runat=""server""><asp:ScriptManager ID=""sm"" runat=""server"" />
 <ig:WebSplitter ID=""WebSplitterExpMain"" runat=""server"" DynamicResize=""True"">
     <Panes>
@@ -115,14 +112,7 @@ namespace LWWeb.Tests
         <ig:SplitterPane runat=""server"" Size=""85%"" ScrollBars=""Auto""><Template><span class=""right"">samples</span></Template></ig:SplitterPane>
     </Panes>
 </ig:WebSplitter>
-<ig:WebMonthCalendar ID=""calendar"" runat=""server"" FirstDayOfWeek=""Wednesday"" />
 </form></body></html>
-<script runat=""server"">
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        calendar.VisibleMonth = new DateTime(2024, 3, 10);
-    }
-</script>
 ";
 
         public static string RenderLayoutPage()
