@@ -4,6 +4,9 @@ using System.Data.OleDb;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
+// The tests share the seeded database and the started services: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class DatabaseTests
 {
     [Fact]
