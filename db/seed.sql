@@ -18,6 +18,11 @@ INSERT INTO LWREGISTRY (DatabaseName, DBType, DBIdentification, DBUserName, DBUs
 INSERT INTO UserExceptions (UserID, LWRegistryException, DatabaseName, RegistryValue, ModDateTime) VALUES
   ('ADMIN', 'DatabaseName', '_SYSTEM_', 'LIMS', SYSDATE),
   ('ADMIN', 'DefaultLanguage', 'LIMS', '0', SYSDATE);
+-- Workstation LABPC01 keeps its data files elsewhere (070 LWSession and LWAuthentication read this).
+INSERT INTO WorkstationExceptions (WorkstationID, WSExceptionCode, DatabaseName, WSRegistryValue) VALUES
+  ('LABPC01', 'DataPath', 'LIMS', 'run/lims/data/LABPC01');
+-- A domain user allowed two databases (070 GetDatabaseListForUser; users without a row get ALL).
+INSERT INTO UserDomain (UserID, DBAccess, ModDateTime) VALUES ('LABCHEMIST', 'LIMSARCH|LIMS', SYSDATE);
 
 USE LIMS;
 INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, ENCRYPT_PWD, EMAIL_ADDRESS,

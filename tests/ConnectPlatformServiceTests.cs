@@ -18,7 +18,7 @@ public class ConnectPlatformServiceTests
         listener.Stop();
 
         ILWSession proxy;
-        Assert.False(ConnectPlatformService.CreateInstance().ConnectSessionService("127.0.0.1", port, out proxy));
+        Assert.False(new ConnectPlatformService().ConnectSessionService("127.0.0.1", port, out proxy));
         Assert.Null(proxy);
     }
 }

@@ -464,7 +464,7 @@ namespace PRILETOR.LWALSService
             try
             {
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db = CreateDatabase("SYSCONFIGCS");
-                DataSet dsExcepion = db.ExecuteDataSet(CommandType.Text, "SELECT * FROM UserExceptions");
+                DataSet dsExcepion = db.ExecuteDataSet(CommandType.Text, "SELECT * FROM WorkstationExceptions");
                 using (dsExcepion)
                 {
                     if (dsExcepion.Tables.Count > 0)

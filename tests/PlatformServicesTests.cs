@@ -1,0 +1,104 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using LWPlatform;
+using PRILETOR.LWALSContract;
+using PRILETOR.LWServiceDataContracts;
+using Xunit;
+
+/// <summary>
+/// The authentication, session and licence services and the remote session object, started by
+/// hosts/ALSService/start, reached as the product reaches them (ConnectPlatformService, remoting).
+/// </summary>
+[Collection("LogonInfo")]
+public class PlatformServicesTests
+{
+    public PlatformServicesTests()
+    {
+        // The platform server named by ApplicationSpec.xml, as the login page reads it.
+        Assert.True(AppSpec.ReadAppSpec(AppDomain.CurrentDomain.BaseDirectory));
+    }
+
+    private static ILWAuthentication Authentication()
+    {
+        ILWAuthentication proxy;
+        Assert.True(ConnectPlatformService.CreateInstance().ConnectAuthenticationService(LogonInfo.PlatformServerPath, string.Empty, out proxy));
+        return proxy;
+    }
+
+    [Fact]
+    public void DatabasesOfADomainUserComeFromUserDomainAndAUserWithoutEntryGetsAll()
+    {
+        ILWAuthentication authentication = Authentication();
+
+        Assert.Equal(new[] { "LIMS", "LIMSARCH" }, authentication.GetDatabaseListForUser("LABCHEMIST"));
+        Assert.Equal(new[] { "LIMS" }, authentication.GetDatabaseListForUser("NEWCOMER"));
+        Assert.Equal(new[] { "LIMS" }, authentication.GetDatabaseList());
+    }
+
+    [Fact]
+    public void UserSignsOnWithTheRightPasswordAndIsRefusedWithAWrongOne()
+    {
+        ILWAuthentication authentication = Authentication();
+
+        LWUser user = new LWUser { UserInitials = "admin", Password = "admin", DatabaseName = "LIMS" };
+        Assert.True(authentication.AuthenticateUser(ref user));
+        Assert.Equal(1, user.UserID);
+        Assert.Equal("Mr System Administrator", user.UserName);
+        Assert.Equal(LWDatabaseType.ORACLE, user.DatabaseType);
+
+        // A wrong password is no fault: the service answers false and fills nothing in.
+        LWUser intruder = new LWUser { UserInitials = "ADMIN", Password = "Admin", DatabaseName = "LIMS" };
+        Assert.False(authentication.AuthenticateUser(ref intruder));
+        Assert.Equal(0, intruder.UserID);
+        Assert.Null(intruder.UserName);
+    }
+
+    [Fact]
+    public void LanguagesOfferedAtSignOnComeFromTheResourceFile()
+    {
+        LWLanguage language = Authentication().GetLanguageList().Single();
+
+        Assert.Equal(0, language.LanguageID);
+        Assert.Equal("English", language.LanguageName);
+    }
+
+    [Fact]
+    public void SessionAddedIsFoundRunningWithTheWorkstationsOwnPaths()
+    {
+        ILWSession session;
+        Assert.True(ConnectPlatformService.CreateInstance().ConnectSessionService(LogonInfo.PlatformServerPath, string.Empty, out session));
+        DateTime now = DateTime.UtcNow;
+        session.AddSession("LABPC01", now, now, 1, "LIMS", "WEBSESSION", "ADMIN", "admin", 0, "English", "FLOATING");
+        try
+        {
+            Assert.True(session.IsWorkstationSessionRunning("LABPC01"));
+            LWUser user = new LWUser { WorkstationID = "LABPC01" };
+            Assert.True(session.IsSessionRunning("LABPC01", ref user));
+            Assert.Equal("ADMIN", user.UserInitials);
+            // LABPC01's WorkstationExceptions entry overrides the registry's data path, not the others.
+            Assert.Equal("run/lims/data/LABPC01", user.DataPath);
+            Assert.Equal("run/lims/exe", user.ExePath);
+        }
+        finally
+        {
+            session.DeleteSession("LABPC01", "LIMS", "WEBSESSION");
+        }
+        Assert.False(session.IsWorkstationSessionRunning("LABPC01"));
+    }
+
+    [Fact]
+    public void RemoteSessionManagementListsTheRegisteredDatabases()
+    {
+        if (ChannelServices.GetChannel("tcp") == null)
+        {
+            ChannelServices.RegisterChannel(new TcpClientChannel(), false);
+        }
+        LWRemoteService.LWSessionManagement remote = (LWRemoteService.LWSessionManagement)Activator.GetObject(typeof(LWRemoteService.LWSessionManagement),
+            "tcp://" + LogonInfo.PlatformServerPath + ":" + LogonInfo.PlatformServerPort + "/LWSessionManagement");
+
+        Assert.Equal(new ArrayList { "LIMS" }, remote.GetDatabaseList());
+    }
+}
