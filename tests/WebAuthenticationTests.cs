@@ -41,16 +41,19 @@ public class WebAuthenticationTests
     }
 
     [Fact]
-    public void SeededUserSignsOnAndAWrongPasswordIsRefused()
+    public void SeededUserSignsOnOncePerBrowserSessionAndAWrongPasswordIsRefused()
     {
+        string browserSession = Guid.NewGuid().ToString("N");
         ArrayList databaseList;
         DataTable languageTable;
-        Site.Value.Load("web-login", out databaseList, out languageTable);
+        Site.Value.Load(browserSession, out databaseList, out languageTable);
 
-        Assert.Null(Site.Value.LogOn("web-login", "ADMIN", "wrong"));
+        Assert.Null(Site.Value.LogOn(browserSession, "ADMIN", "wrong"));
         // Session already running, user name, database type, control file serial number: there is no
         // licence control file, its serial number stays empty and nothing in the web sign-on refuses for it.
-        Assert.Equal(new[] { "False", "System Administrator", "ORACLE", "" }, Site.Value.LogOn("web-login", "ADMIN", "admin"));
+        Assert.Equal(new[] { "False", "System Administrator", "ORACLE", "" }, Site.Value.LogOn(browserSession, "ADMIN", "admin"));
+        // A second sign-on in the same browser session finds the first one running (the page says so and stops).
+        Assert.Equal("True", Site.Value.LogOn(browserSession, "ADMIN", "admin")[0]);
     }
 }
 
