@@ -11,6 +11,7 @@ using Xunit;
 /// AuditChecksumViewer checks.
 /// </summary>
 [Collection("LogonInfo")]
+[Trait("Category", "Dialog")]
 public class AuditTests
 {
     [Fact]

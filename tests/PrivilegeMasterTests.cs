@@ -7,6 +7,7 @@ using Xunit;
 /// The privilege list (PRIVS) as PrivilegeMaster's buttons keep it.
 /// </summary>
 [Collection("LogonInfo")]
+[Trait("Category", "Dialog")]
 public class PrivilegeMasterTests
 {
     [Fact]
