@@ -173,6 +173,35 @@ namespace LWArchiveTasks
 
         }
 
+        /// <summary>
+        /// Whether the destination already holds rows of the sample in the table this class writes.
+        /// </summary>
+        [SuppressMessage("Microsoft.Usage", "CA2200:RethrowToPreserveStackDetails")]
+        public bool IsRecordExist(DataSet ds, OleDbConnection destConn, OleDbTransaction destTrans, string sampNo)
+        {
+            StringBuilder cmdText = new StringBuilder();
+            try
+            {
+                cmdText.Append("SELECT COUNT(*) FROM ANALYSIS WHERE SAMPNO = ? ");
+                using (OleDbCommand cmd = new OleDbCommand(cmdText.ToString(), destConn))
+                {
+                    cmd.Parameters.Add(new OleDbParameter { Value = sampNo ?? string.Empty });
+                    cmd.CommandType = CommandType.Text;
+                    cmd.Transaction = destTrans;
+                    object theObj = cmd.ExecuteScalar();
+                    return theObj != null && theObj != DBNull.Value && Convert.ToInt32(theObj, CultureInfo.InvariantCulture) > 0;
+                }
+            }
+            catch (Exception ex)
+            {
+                if ((!ex.Data.Contains("LASTSQL")) && (ex.Data["LASTSQL"] == null))
+                {
+                    ex.Data.Add("LASTSQL", cmdText.ToString());
+                }
+                throw new FaultException<LWFaultException>(LWFaultException.GetLWFaultException(ex), new FaultReason(new FaultReasonText("LWEXCEPTION", CultureInfo.InvariantCulture)));
+            }
+        }
+
         [SuppressMessage("Microsoft.Security", "CA2100:Review SQL queries for security vulnerabilities")]
         [SuppressMessage("Microsoft.Usage", "CA2200:RethrowToPreserveStackDetails")]
         public DataTable GetDataTable(OleDbConnection conn, IList<string> inClauseStrings, string dbType)
