@@ -228,3 +228,12 @@ INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, RLTNUM, RMODDATE, RMODUSER, 
 INSERT INTO COMMENTS (SAMPNO, ACODE, COMMENTS, HSEC) VALUES ('AR00001', 'PH', 'Archived with its sample', 0);
 -- The archive database carries the schema version too, which 081 reads to restore from it.
 INSERT INTO LIMSARCH.SYSMGR (SYSMGROPT, SYSMGRVAL, SYSFIELDTYPE, HSEC) VALUES ('DBVERSION', '6.0.0.0', 'IT', 0);
+
+-- Instrument maintenance and calibration (087): calibrations are warned of 7 days ahead, by mail to the
+-- recipients below. The balance is due in two days, the pH meter's calibration is overdue.
+INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES
+  ('CALIBRATION_WARNING_DAYS', NULL, 7, NULL, 'IL', 0),
+  ('CALIBRATION_NOTIFY_RECIPIENTS', 'lab@example.com', NULL, NULL, 'IT', 0);
+INSERT INTO INSTLIST (INSTCODE, INSTNAME, INSTSTATUS) VALUES ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1');
+INSERT INTO IMCINSTCALI (INSTCODE, CALIDATE, COMPLETED) VALUES
+  ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0);

@@ -1,0 +1,47 @@
+using System;
+using System.Data.OleDb;
+using System.ServiceModel;
+using LWIMCServiceContracts;
+using Xunit;
+
+/// <summary>
+/// The instrument maintenance and calibration service (087) through a client of the started host
+/// (hosts/IMCService/start, which signs in through hosts/ALSService and mails through
+/// hosts/DataServices), over the seeded instruments.
+/// </summary>
+public class IMCServiceTests
+{
+    private static object Scalar(string sql, string instrument)
+    {
+        using (OleDbConnection connection = new OleDbConnection("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS"))
+        using (OleDbCommand command = new OleDbCommand(sql, connection))
+        {
+            command.Parameters.AddWithValue("INSTCODE", instrument);
+            connection.Open();
+            return command.ExecuteScalar();
+        }
+    }
+
+    [Fact]
+    public void ScanWarnsOfTheDueCalibrationAndTakesTheOverdueInstrumentOutOfService()
+    {
+        // As seeded: no warning sent yet, both instruments available (the host's own scan at its start may have run).
+        foreach (string instrument in new[] { "BAL01", "PHM01" })
+        {
+            Scalar("UPDATE IMCINSTCALI SET CALIB_EMAIL_WARN_DATETIME = NULL WHERE INSTCODE = ?", instrument);
+            Scalar("UPDATE INSTLIST SET INSTSTATUS = '1' WHERE INSTCODE = ?", instrument);
+        }
+
+        using (ChannelFactory<ILWIMCService> factory = new ChannelFactory<ILWIMCService>("LWIMCService"))
+        {
+            factory.CreateChannel().StartInstrumentMaintenanceScanningProcess();
+        }
+
+        // The balance, due in two days, is warned of once the mail is sent; the overdue pH meter is
+        // marked unavailable and gets no warning.
+        Assert.IsType<DateTime>(Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "BAL01"));
+        Assert.Equal("1", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "BAL01"));
+        Assert.Equal("0", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "PHM01"));
+        Assert.Equal(DBNull.Value, Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "PHM01"));
+    }
+}
