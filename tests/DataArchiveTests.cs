@@ -14,10 +14,12 @@ using Xunit;
 /// </summary>
 public class DataArchiveTests
 {
-    [CallbackBehavior(UseSynchronizationContext = false, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    [CallbackBehavior(UseSynchronizationContext = false, ConcurrencyMode = ConcurrencyMode.Single)]
     private class Callback : ISampleArchiveCallBack
     {
         public readonly List<ArchiveProgress> Progress = new List<ArchiveProgress>();
+
+        public readonly List<SampleData> Batches = new List<SampleData>();
 
         public void NotifyProgress(ArchiveProgress progress)
         {
@@ -29,11 +31,13 @@ public class DataArchiveTests
 
         public void NotifySamplesReceived(SampleData sampleData)
         {
+            lock (Batches)
+            {
+                Batches.Add(sampleData);
+            }
         }
 
-        public void NotifySampleCataLogReceived(SampleData sampleData)
-        {
-        }
+        public void NotifySampleCataLogReceived(SampleData sampleData) => NotifySamplesReceived(sampleData);
     }
 
     private static ConnectionManager Database(string name, string user, string password) =>
@@ -106,5 +110,35 @@ public class DataArchiveTests
         ArchiveProgress refusal = Assert.Single(progress, report => report.StatusMessage != null && report.StatusMessage.StartsWith("Schema comparison failed"));
         Assert.Contains("Table missing: SAMPLE,", refusal.StatusMessage);
         Assert.Equal(1, Rows("LIMS", "SAMPLE", "AA00001"));
+    }
+
+    [Fact]
+    public void SelectedSamplesComeInBatchesOfTenAndACatalogueIsKeptOfArchivedSamples()
+    {
+        Callback callback = new Callback();
+        DuplexChannelFactory<ISampleArchiveService> factory = new DuplexChannelFactory<ISampleArchiveService>(new InstanceContext(callback), "SampleArchiveService");
+        ISampleArchiveService archive = factory.CreateChannel();
+        string archiveConnection = "Provider=MSDAORA;Data Source=LIMSARCH;User ID=LIMS;Password=LIMS";
+        try
+        {
+            // Three samples times four: twelve rows.
+            archive.GetSamples("SELECT A.SAMPNO FROM SAMPLE A, SAMPLE B WHERE A.SAMPNO IN ('AA00001', 'AA00002', 'AC00001') "
+                + "AND B.SAMPNO IN ('AA00001', 'AA00002', 'AC00001', 'AR00001')", Database("LIMS", "LIMS", "LIMS"));
+            Assert.Equal(new[] { 10, 2, 0 }, callback.Batches.Select(batch => batch.DtSample?.Rows.Count ?? 0));
+            Assert.Equal(new[] { true, true, false }, callback.Batches.Select(batch => batch.IsProcessing));
+            callback.Batches.Clear();
+
+            archive.SaveSampleArchiveCataLog(new[] { new SampleArchiveCatalog { SampNo = "AR00001", SourceDataBase = "LIMS", DestDatabase = "LIMSARCH", User = "admin" } },
+                "NIGHTLY", archiveConnection, ArchiveDatabaseType.ORACLE);
+            archive.GetSampleCatalog("SELECT M.CONFIG_NAME, M.ARCHIVE_USER, S.SAMPNO FROM CATALOG_MASTER M, ARCHIVED_SAMPLE_STATE S WHERE M.CATALOG_ID = S.CATALOG_ID", archiveConnection);
+        }
+        finally
+        {
+            factory.Abort();
+        }
+
+        DataRow entry = Assert.Single(callback.Batches[0].DtSample.Rows.Cast<DataRow>());
+        Assert.Equal(new object[] { "NIGHTLY", "ADMIN", "AR00001" }, entry.ItemArray);
+        Assert.False(callback.Batches.Last().IsProcessing);
     }
 }
