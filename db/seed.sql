@@ -230,10 +230,12 @@ INSERT INTO COMMENTS (SAMPNO, ACODE, COMMENTS, HSEC) VALUES ('AR00001', 'PH', 'A
 INSERT INTO LIMSARCH.SYSMGR (SYSMGROPT, SYSMGRVAL, SYSFIELDTYPE, HSEC) VALUES ('DBVERSION', '6.0.0.0', 'IT', 0);
 
 -- Instrument maintenance and calibration (087): calibrations are warned of 7 days ahead, by mail to the
--- recipients below. The balance is due in two days, the pH meter's calibration is overdue.
+-- recipients below. The balance is due in two days, the pH meter's calibration is overdue, the centrifuge's
+-- is a month away.
 INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES
   ('CALIBRATION_WARNING_DAYS', NULL, 7, NULL, 'IL', 0),
   ('CALIBRATION_NOTIFY_RECIPIENTS', 'lab@example.com', NULL, NULL, 'IT', 0);
-INSERT INTO INSTLIST (INSTCODE, INSTNAME, INSTSTATUS) VALUES ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1');
+INSERT INTO INSTLIST (INSTCODE, INSTNAME, INSTSTATUS) VALUES
+  ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1'), ('CEN01', 'Centrifuge', '1');
 INSERT INTO IMCINSTCALI (INSTCODE, CALIDATE, COMPLETED) VALUES
-  ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0);
+  ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0), ('CEN01', CURDATE() + INTERVAL 30 DAY, 0);

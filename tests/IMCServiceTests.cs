@@ -26,7 +26,7 @@ public class IMCServiceTests
     public void ScanWarnsOfTheDueCalibrationAndTakesTheOverdueInstrumentOutOfService()
     {
         // As seeded: no warning sent yet, both instruments available (the host's own scan at its start may have run).
-        foreach (string instrument in new[] { "BAL01", "PHM01" })
+        foreach (string instrument in new[] { "BAL01", "PHM01", "CEN01" })
         {
             Scalar("UPDATE IMCINSTCALI SET CALIB_EMAIL_WARN_DATETIME = NULL WHERE INSTCODE = ?", instrument);
             Scalar("UPDATE INSTLIST SET INSTSTATUS = '1' WHERE INSTCODE = ?", instrument);
@@ -38,10 +38,12 @@ public class IMCServiceTests
         }
 
         // The balance, due in two days, is warned of once the mail is sent; the overdue pH meter is
-        // marked unavailable and gets no warning.
+        // marked unavailable and gets no warning; the centrifuge, due in a month, is left alone.
         Assert.IsType<DateTime>(Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "BAL01"));
         Assert.Equal("1", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "BAL01"));
         Assert.Equal("0", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "PHM01"));
         Assert.Equal(DBNull.Value, Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "PHM01"));
+        Assert.Equal(DBNull.Value, Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "CEN01"));
+        Assert.Equal("1", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "CEN01"));
     }
 }
