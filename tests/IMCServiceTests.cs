@@ -1,5 +1,7 @@
 using System;
 using System.Data.OleDb;
+using System.IO;
+using System.Linq;
 using System.ServiceModel;
 using LWIMCServiceContracts;
 using Xunit;
@@ -32,6 +34,7 @@ public class IMCServiceTests
             Scalar("UPDATE INSTLIST SET INSTSTATUS = '1' WHERE INSTCODE = ?", instrument);
         }
 
+        DateTime started = DateTime.UtcNow;
         using (ChannelFactory<ILWIMCService> factory = new ChannelFactory<ILWIMCService>("LWIMCService"))
         {
             factory.CreateChannel().StartInstrumentMaintenanceScanningProcess();
@@ -40,6 +43,9 @@ public class IMCServiceTests
         // The balance, due in two days, is warned of once the mail is sent; the overdue pH meter is
         // marked unavailable and gets no warning; the centrifuge, due in a month, is left alone.
         Assert.IsType<DateTime>(Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "BAL01"));
+        string mail = Assert.Single(Directory.GetFiles(Path.Combine(SignedOn.Root(), "run", "mail", "new"))
+            .Where(file => File.GetLastWriteTimeUtc(file) >= started).Select(File.ReadAllText), text => text.Contains("X-RcptTo: lab@example.com"));
+        Assert.Contains("BAL01 is due for calibration", mail);
         Assert.Equal("1", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "BAL01"));
         Assert.Equal("0", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "PHM01"));
         Assert.Equal(DBNull.Value, Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "PHM01"));
