@@ -227,3 +227,25 @@ INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, MDL, PQL, VIOLTYPE, RLTNUM, 
   ANALYST, RLTUNIT, RESULTPART, REPLNUM, CHECKSUMVERSION, HSEC) VALUES
   ('AC00001', 'PH', 'pH', '7.26', '0.1', '0.2', 0, 1, TO_DATE('01/16/2024 10:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 1, '7.26',
    'ADMIN', 'pH units', 'MEAN_AVG', 0, 1, 0);
+
+-- Data archive (080): sample AR00001 with a pH analysis, its result and a comment, archived into LIMSARCH.
+INSERT INTO SAMPLE (SAMPNO, SSTATUS, CURRENT_STATE, LOCCODE, LOGUSER, MODDATE, MODUSER, HSEC) VALUES
+  ('AR00001', 'C', 'ACTIVE', 'LOC1', 'ADMIN', TO_DATE('01/10/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 0);
+INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, ANUM, AMODDATE, AMODUSER, HSEC) VALUES
+  ('AR00001', 'PH', 'CHEM', 1, 1, TO_DATE('01/10/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 0);
+INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, RLTNUM, RMODDATE, RMODUSER, RESULTPART, REPLNUM, HSEC) VALUES
+  ('AR00001', 'PH', 'pH', '7.0', 1, TO_DATE('01/10/2024 10:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 'MEAN_AVG', 0, 0);
+INSERT INTO COMMENTS (SAMPNO, ACODE, COMMENTS, HSEC) VALUES ('AR00001', 'PH', 'Archived with its sample', 0);
+-- The archive database carries the schema version too, which 081 reads to restore from it.
+INSERT INTO LIMSARCH.SYSMGR (SYSMGROPT, SYSMGRVAL, SYSFIELDTYPE, HSEC) VALUES ('DBVERSION', '6.0.0.0', 'IT', 0);
+
+-- Instrument maintenance and calibration (087): calibrations are warned of 7 days ahead, by mail to the
+-- recipients below. The balance is due in two days, the pH meter's calibration is overdue, the centrifuge's
+-- is a month away.
+INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES
+  ('CALIBRATION_WARNING_DAYS', NULL, 7, NULL, 'IL', 0),
+  ('CALIBRATION_NOTIFY_RECIPIENTS', 'lab@example.com', NULL, NULL, 'IT', 0);
+INSERT INTO INSTLIST (INSTCODE, INSTNAME, INSTSTATUS) VALUES
+  ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1'), ('CEN01', 'Centrifuge', '1');
+INSERT INTO IMCINSTCALI (INSTCODE, CALIDATE, COMPLETED) VALUES
+  ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0), ('CEN01', CURDATE() + INTERVAL 30 DAY, 0);
