@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Seagull.BarTender.Print;
 using System.Configuration;
 using System.Web;
 

@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
-using LWA;
 using System.Web;
 using System.Web.UI.WebControls;
 using LWBusinessLayer;

@@ -54,7 +54,7 @@ public class UserMgmt_ChangePassword : System.Web.UI.Page, System.Web.SessionSta
     {
         try
         {
-            Localize lcl = new Localize();
+            LWPlatform.Localize lcl = new LWPlatform.Localize();
             // A missing language id converts to 0, which is then passed as the language to every
             // lookup below.
             int nLangId = Convert.ToInt32(Session["SelLanguageId"]);
@@ -128,7 +128,7 @@ public class UserMgmt_ChangePassword : System.Web.UI.Page, System.Web.SessionSta
                 // Runs the client sizing script after every load and postback, so the "aaaa" key
                 // stays the same each time.
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "aaaa", "SetSizeChangePassword();", true);
-                LWPlatform.ConfigurationSettings configSetting = LWPlatform.ConfigurationSettings.getInstance();
+                ConfigurationSettings configSetting = ConfigurationSettings.getInstance();
                 // The path is upper-cased, so the privilege check is matched against an upper-case
                 // path.
                 string filePath = "/UserMgmt/ChangePassword.aspx".ToUpperInvariant();

@@ -4,17 +4,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using LWDataAccess.LWBrokerageModule;
-using LWDataAccess.LWPresentationModule;
 using LWPlatform;
-using LWDataAccess.LWException;
-using LWDataAccess;
 
-public class UserControls_VerticalHeader : System.Web.UI.UserControl
+public partial class UserControls_VerticalHeader : System.Web.UI.UserControl
 {
-    protected Literal Literal1;
-    protected HtmlAnchor A1;
-
     public string LitHelpLinkText
     {
         // Write-only; callers cannot read the text back.
@@ -35,7 +28,7 @@ public class UserControls_VerticalHeader : System.Web.UI.UserControl
         }
         catch (Exception err)
         {
-            LWPlatform.LWErrorHandler.LogErrorToDB(err, LWDataAccess.LWException.Error.SECURITY_LEVEL.NONCONFIDENTIAL.ToString(), LWDataAccess.LWException.Error.LOG_TYPE.SYSTEM.ToString());
+            LWPlatform.LWErrorHandler.LogErrorToDB(err, LWPlatform.Error.SECURITY_LEVEL.NONCONFIDENTIAL.ToString(), LWPlatform.Error.LOG_TYPE.SYSTEM.ToString());
         }
     }
 }
