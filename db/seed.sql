@@ -37,7 +37,8 @@ INSERT INTO PRIVS (URVALUE, PRIVDESCR) VALUES
   ('SQCRUN', 'Run SQC'), ('VIEW_SETUP', 'Explorer setup'), ('PSRESET_COLUMN', 'Reset explorer columns'),
   ('SQ_CONFIGURE', 'Configure stepped queries'), ('SQ_SAVE_PRIVATE', 'Save private queries'),
   ('SQ_SAVE_PUBLIC', 'Save public queries'), ('SEND_EMAIL', 'Send e-mail'),
-  ('SET_EMAIL_SERVER', 'Configure the e-mail server'), ('SEND_MESSAGE', 'Send messages');
+  ('SET_EMAIL_SERVER', 'Configure the e-mail server'), ('SEND_MESSAGE', 'Send messages'),
+  ('CHANGEPASSWORD', 'Change own password');
 INSERT INTO URESOURCE (UNUMBER, URTYPE, URVALUE, UMODDATE, HSEC)
   SELECT 1, 'PRIV', URVALUE, SYSDATE, 0 FROM PRIVS WHERE URVALUE <> 'LWEXP_INTERNAL';
 -- ADMIN is in the owner group that sees every row (CommonFunctions.BuildOwnerQuery4User).

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using System.Data.OleDb;
+using Xunit;
+
+/// <summary>
+/// The web site as a browser uses it: requests to the site that hosts/WebSite/start serves (port
+/// LW_SITE_PORT, default 8080; the database and the platform services started before it), posting
+/// each form back with its hidden fields (__VIEWSTATE ...) and the control that was clicked.
+/// </summary>
+public class WebSiteTests
+{
+    private static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
+
+    /// <summary>A browser session: its cookies, the last page's address and text.</summary>
+    private class Browser
+    {
+        private readonly CookieContainer cookies = new CookieContainer();
+        public string Url;
+        public string Html;
+
+        public Browser Get(string path)
+        {
+            return Send(WebRequest.CreateHttp(Site + path), null);
+        }
+
+        /// <summary>Posts the current page's form back with its hidden fields and the given fields.</summary>
+        public Browser Post(params string[] fields)
+        {
+            var values = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                values[input.Groups[1].Value] = HttpUtility.HtmlDecode(input.Groups[2].Value);
+            for (int i = 0; i < fields.Length; i += 2)
+                values[fields[i]] = fields[i + 1];
+            var body = new StringBuilder();
+            foreach (var value in values)
+                body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
+            HttpWebRequest request = WebRequest.CreateHttp(Url);
+            request.Method = "POST";
+            request.ContentType = "application/x-www-form-urlencoded";
+            return Send(request, Encoding.UTF8.GetBytes(body.ToString()));
+        }
+
+        private Browser Send(HttpWebRequest request, byte[] body)
+        {
+            request.CookieContainer = cookies;
+            request.Timeout = 300000;
+            if (body != null)
+                using (Stream stream = request.GetRequestStream())
+                    stream.Write(body, 0, body.Length);
+            using (var response = (HttpWebResponse)request.GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream()))
+            {
+                Url = response.ResponseUri.ToString();
+                Html = reader.ReadToEnd();
+            }
+            return this;
+        }
+    }
+
+    private static Browser LogIn(string user, string password)
+    {
+        return new Browser().Get("Login.aspx").Post("LoginNameTextBox", user, "PasswordTextBox", password,
+            "DdlDataBaseList", "LIMS", "Ddllanguage", "0", "LoginButton.x", "10", "LoginButton.y", "10");
+    }
+
+    [Fact]
+    public void LoginWithTheSeededUserReachesHomeWithTheMenuOfTheWebMenuRows()
+    {
+        Browser browser = LogIn("ADMIN", "admin");
+
+        Assert.EndsWith("/LWPages/Home.aspx", browser.Url);
+        Assert.Contains("System Administrator", browser.Html);
+        // The sections and pages of DATASTORE CONFIG/WEBMENU that a WEBSESSION user may see.
+        Assert.Contains("id=\"ExplorerMainTd\"", browser.Html);
+        Assert.Contains("id=\"LoginMainTd\"", browser.Html);
+        Assert.Contains("<a href=\"../WEBEXPLORER/LWEXPMAIN.ASPX\" class=\"LMMenuItemReg\" title=\"Browse samples\">Browse Data</a>", browser.Html);
+        Assert.DoesNotContain("User MgmtMainTd", browser.Html);
+    }
+
+    [Fact]
+    public void LoginWithAWrongPasswordStaysOnTheLoginPageWithItsMessage()
+    {
+        Browser browser = LogIn("ADMIN", "wrong");
+
+        Assert.EndsWith("/Login.aspx", browser.Url);
+        Assert.Contains("alert('Invalid user id/password')", browser.Html);
+    }
+
+    [Fact]
+    public void LoginWithoutAUserNameShowsTheRequiredUserIdMessage()
+    {
+        Browser browser = LogIn("", "admin");
+
+        Assert.Matches("<span id=\"RFVLoginName\" style=\"display:inline-block;[^\"]*\">Please Enter User ID</span>", browser.Html);
+    }
+
+    [Fact]
+    public void ChangePasswordStoresTheNewPasswordForTheNextLogin()
+    {
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("UserMgmt/ChangePassword.aspx");
+            browser.Post("ctl00$ContentPlaceHolder3$CurrentPasswordTextBox", "admin",
+                "ctl00$ContentPlaceHolder3$NewPasswordTextBox", "secret", "ctl00$ContentPlaceHolder3$ConfirmNewPasswordTextBox", "other",
+                "ctl00$ContentPlaceHolder3$OKButton.x", "10", "ctl00$ContentPlaceHolder3$OKButton.y", "10");
+            Assert.Contains("alert('Password does not match')", browser.Html);
+
+            browser.Post("ctl00$ContentPlaceHolder3$CurrentPasswordTextBox", "admin",
+                "ctl00$ContentPlaceHolder3$NewPasswordTextBox", "secret", "ctl00$ContentPlaceHolder3$ConfirmNewPasswordTextBox", "secret",
+                "ctl00$ContentPlaceHolder3$OKButton.x", "10", "ctl00$ContentPlaceHolder3$OKButton.y", "10");
+            Assert.Contains("alert('Your password has been changed')", browser.Html);
+
+            Assert.EndsWith("/Login.aspx", LogIn("ADMIN", "admin").Url);
+            Assert.EndsWith("/LWPages/Home.aspx", LogIn("ADMIN", "secret").Url);
+        }
+        finally
+        {
+            // The seeded password back: admin.
+            var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+            var command = database.GetSqlStringCommand("UPDATE USERHEAD SET ENCRYPT_PWD = ? WHERE INITIALS = ?");
+            database.AddInParameter(command, "ENCRYPT_PWD", DbType.String, "21232f297a57a5a743894a0e4a801fc3");
+            database.AddInParameter(command, "INITIALS", DbType.String, "ADMIN");
+            database.ExecuteNonQuery(command);
+        }
+    }
+
+    [Fact]
+    public void LogOutEndsTheSession()
+    {
+        Browser browser = LogIn("ADMIN", "admin");
+        browser.Post("ctl00$BtnLogout.x", "10", "ctl00$BtnLogout.y", "10");
+        Assert.EndsWith("/Login.aspx", browser.Url);
+
+        Assert.EndsWith("/Login.aspx", browser.Get("LWPages/Home.aspx").Url);
+    }
+}
