@@ -9,7 +9,6 @@ using System.Web;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using IXPathNavigable = Infragistics.Web.UI.Framework.Data.IXPathNavigable;
 using Infragistics.Web.Shared;
 
 namespace Infragistics.Web.UI.GridControls
@@ -184,9 +183,9 @@ namespace Infragistics.Web.UI.GridControls
 					if ( _spanCount == -1 )
 					{
 						_spanCount = 0;
-						foreach ( object field in Owner.Fields )
+						foreach ( object @field in Owner.Fields )
 						{
-							if ( ! ( (GridField)field ).Hidden )
+							if ( ! ( (GridField)@field ).Hidden )
 							{
 								_spanCount++;
 							}
