@@ -65,6 +65,15 @@ namespace WebHost
             body = buffer.ToArray();
         }
 
+        // The page's path in its folder, and what follows the page's name (page methods: Home.aspx/DeleteSession);
+        // SimpleWorkerRequest itself would take everything after the first '/' as path info.
+        string Path { get { return context.Request.Url.AbsolutePath; } }
+        int PageEnd { get { int dot = Path.IndexOf('.'); int end = dot < 0 ? -1 : Path.IndexOf('/', dot); return end < 0 ? Path.Length : end; } }
+        public override string GetUriPath() { return Path; }
+        public override string GetFilePath() { return Path.Substring(0, PageEnd); }
+        public override string GetPathInfo() { return Path.Substring(PageEnd); }
+        public override string GetFilePathTranslated() { return System.IO.Path.Combine(GetAppPathTranslated(), GetFilePath().TrimStart('/')); }
+
         public override string GetHttpVerbName() { return context.Request.HttpMethod; }
         public override string GetHttpVersion() { return "HTTP/" + context.Request.ProtocolVersion; }
         public override string GetRawUrl() { return context.Request.RawUrl; }
