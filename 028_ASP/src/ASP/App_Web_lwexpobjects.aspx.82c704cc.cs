@@ -10,7 +10,7 @@ namespace ASP {
     /// Auto-generated class.
     /// </remarks>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class webexplorer_lwexpobjects_aspx : global::LWExpObjects, global::System.Web.IHttpHandler {
+    public class webexplorer_lwexpobjects_aspx : global::LWExpObjects, global::System.Web.SessionState.IRequiresSessionState, global::System.Web.IHttpHandler {
         
         private static bool @__initialized;
         
