@@ -19,12 +19,28 @@ namespace WebHost
             for (int i = 0; i + 1 < args.Length; i += 2) options[args[i]] = args[i + 1];
             if (options["--address"] == "") throw new ArgumentException("--address is required");
             string root = Path.GetFullPath(options["--root"]);
-            var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
             string prefix = "http://" + options["--address"] + ":" + options["--port"] + "/";
-            host.Start(prefix);
-            Console.WriteLine("Serving " + root + " at " + prefix);
-            Thread.Sleep(Timeout.Infinite);
+            while (true)
+            {
+                // ASP.NET unloads the site's domain when its files change or after many page
+                // compilations; the site is then served from a new domain, as a web server does.
+                var unloaded = new Unloaded();
+                var host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
+                host.Start(prefix, unloaded);
+                Console.WriteLine("Serving " + root + " at " + prefix);
+                unloaded.Signal.WaitOne();
+            }
         }
+    }
+
+    /// <summary>Set from the site's domain when it unloads.</summary>
+    public class Unloaded : MarshalByRefObject
+    {
+        public readonly ManualResetEvent Signal = new ManualResetEvent(false);
+
+        public override object InitializeLifetimeService() { return null; }
+
+        public void Set() { Signal.Set(); }
     }
 
     /// <summary>Lives in the site's application domain and hands each request to HttpRuntime.</summary>
@@ -34,16 +50,19 @@ namespace WebHost
 
         public override object InitializeLifetimeService() { return null; }
 
-        public void Start(string prefix)
+        public void Start(string prefix, Unloaded unloaded)
         {
             listener = new HttpListener();
             listener.Prefixes.Add(prefix);
             listener.Start();
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => { listener.Close(); unloaded.Set(); };
             new Thread(() =>
             {
                 while (true)
                 {
-                    HttpListenerContext context = listener.GetContext();
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (HttpListenerException) { return; }  // closed as the domain unloads
                     ThreadPool.QueueUserWorkItem(_ => HttpRuntime.ProcessRequest(new ListenerWorkerRequest(context)));
                 }
             }) { IsBackground = true }.Start();
