@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.OleDb;
 using Xunit;
@@ -36,12 +35,12 @@ public class WebSiteTests
         {
             var values = new Dictionary<string, string>();
             foreach (Match input in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                values[input.Groups[1].Value] = HttpUtility.HtmlDecode(input.Groups[2].Value);
+                values[input.Groups[1].Value] = WebUtility.HtmlDecode(input.Groups[2].Value);
             for (int i = 0; i < fields.Length; i += 2)
                 values[fields[i]] = fields[i + 1];
             var body = new StringBuilder();
             foreach (var value in values)
-                body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
+                body.Append(body.Length == 0 ? "" : "&").Append(Uri.EscapeDataString(value.Key)).Append('=').Append(Uri.EscapeDataString(value.Value));
             HttpWebRequest request = WebRequest.CreateHttp(Url);
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
@@ -139,6 +138,7 @@ public class WebSiteTests
         browser.Post("ctl00$BtnLogout.x", "10", "ctl00$BtnLogout.y", "10");
         Assert.EndsWith("/Login.aspx", browser.Url);
 
-        Assert.EndsWith("/Login.aspx", browser.Get("LWPages/Home.aspx").Url);
+        // The new session has no user: the change-password page sends it to the login page.
+        Assert.EndsWith("/Login.aspx", browser.Get("UserMgmt/ChangePassword.aspx").Url);
     }
 }

@@ -49,6 +49,9 @@ public partial class MasterPage_MasterPage : System.Web.UI.MasterPage
 
 
             form1.Attributes.Add("autocomplete", "off");
+            // The logout button is rendered disabled and enabled by the page's script; ASP.NET
+            // registers only enabled image buttons for their click, so it is registered here.
+            Page.RegisterRequiresPostBack(BtnLogout);
 
             // Only "UserName" is checked, yet "authenticateObject" is read and dereferenced below;
             // a session holding the name without that object throws here and is only logged,
