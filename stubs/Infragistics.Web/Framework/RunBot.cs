@@ -61,6 +61,12 @@ namespace Infragistics.Web.UI.Framework
         private bool _transactionsPending;
         private int _xAttributeHash;
 
+        /// <summary>Set by bots that load their client data once, when they have loaded it.</summary>
+        protected bool _loadClientDataCalled;
+
+        /// <summary>Set by bots that load their client data themselves: whether it waits for HandleRaisePostDataChangedEvent.</summary>
+        protected bool _deferLoadPostDataProcessing;
+
         public RunBot(IControlMain controlMain)
             : base(false)
         {
@@ -391,9 +397,9 @@ namespace Infragistics.Web.UI.Framework
             this.AddTemplateContainer(container);
         }
 
-        public void InstantiateTemplate(IUIObject item, ITemplate template)
+        public void InstantiateTemplate(ITemplatedObject item, ITemplate template)
         {
-            this.InstantiateTemplate((ITemplatedObject)item, template, null);
+            this.InstantiateTemplate(item, template, null);
         }
 
         public void InstantiateTemplate(ITemplatedObject item, ITemplate template, string id)
@@ -528,6 +534,14 @@ namespace Infragistics.Web.UI.Framework
                 _transactionsPending = false;
                 this.LoadClientData();
             }
+            this.RaisePostDataChangedEvent();
+        }
+
+        /// <summary>
+        /// Raises the server events the posted state queued in EventList; controls with events do.
+        /// </summary>
+        protected virtual void RaisePostDataChangedEvent()
+        {
         }
 
         private void CheckInsecureTokens(string posted)
