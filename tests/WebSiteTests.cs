@@ -85,6 +85,14 @@ public class WebSiteTests
     }
 
     [Fact]
+    public void AboutShowsTheDatabaseVersion()
+    {
+        Browser browser = LogIn("ADMIN", "admin").Get("LWPages/AboutHelp.aspx");
+
+        Assert.Contains(">Version:6.0.0.0   Build:  Serial Number:</span>", browser.Html);
+    }
+
+    [Fact]
     public void LoginWithAWrongPasswordStaysOnTheLoginPageWithItsMessage()
     {
         Browser browser = LogIn("ADMIN", "wrong");
