@@ -5,9 +5,8 @@ namespace PRILETOR.LWPSService
     using LWBatchNumberGenerator;
     using LWBusinessLayer;
     using LWPlatform;
-    using LWPlatform.Error;
+    using static LWPlatform.Error;
     using LWSIMCServer;
-    using LWUtilityClass;
     using Microsoft.Practices.EnterpriseLibrary.Data;
     using System;
     using System.Collections.Generic;

@@ -8,7 +8,6 @@ using System.Security.Cryptography.Xml;
 
 using LWBusinessLayer;
 using LWPlatform;
-using LWUtilityClass;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Text;
