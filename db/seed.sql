@@ -181,13 +181,18 @@ INSERT INTO WORKINGDAYTIME (DAY, STARTTIME, ENDTIME) VALUES
   ('Thursday', '08:00', '17:00'), ('Friday', '08:00', '17:00'), ('Saturday', '00:00', '00:00'),
   ('Sunday', '00:00', '00:00');
 
--- Process scheduler (097): one daily schedule logging a LOC1 sample with pH.
+-- Process scheduler (097): one daily schedule (08:00) logging a LOC1 sample with pH, waiting for analysis
+-- (PSOKTOCOLLECT 20); its settings (098 PS_SYSTEM_SETTING) show daily samples a day ahead (PREVIEW_DAYS_WEEKLY).
 INSERT INTO PSTIMEMAIN (PSID, PSINTERVALTYPE, PSINTERVAL, PSTIME, PSSTARTTIME, PSENABLED) VALUES
   ('DAILY', 'X DAYS', 1, TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), 1);
 INSERT INTO PSTIMEHEAD (PSTIMEHEADID, PSID, PSINTERVALTYPE, PSTIME, PSLOCCODE, PSLOCDESCR, PSLOCOWNER, PSOWNER,
   PSPRIORITY, PSNUMBEROFLABELS, PSOKTOCOLLECT, PSANALYSES, PSANALYSES2, PSCOMMENT, PSCUSTOMER, PSEVENT) VALUES
   ('1', 'DAILY', 'X DAYS', TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'LOC1', 'Laboratory tap water', '', 'ADMIN',
-   0, 0, 0, 'PH', '', '', '', 0);
+   0, 0, 20, 'PH', '', '', '', 0);
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, HSEC, CURRENT_STATE) VALUES
+  ('CNF', 'PROCESS_SCHEDULER', 'PS_SYSTEM_SETTING', 0, '<PSServiceConfiguration><Settings>'
+   || '<Setting Key="PREVIEW_DAYS_WEEKLY" Value="1" MinValue="0" MaxValue="6" SettingDataType="INTEGER" ToolTip="Preview days"/>'
+   || '</Settings><UserFieldMappings/></PSServiceConfiguration>', 0, 'ACTIVE');
 
 -- Calculation (076) and rounding: PHX2 is calculated as twice the pH; sample AC00001 has its pH result in and
 -- PHX2 pending. Calculated results are rounded to the analysis' significant figures (ANL_LIST.SIGFIGS), results
