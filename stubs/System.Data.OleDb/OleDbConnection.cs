@@ -122,6 +122,10 @@ namespace System.Data.OleDb
             {
                 UserID = Value(given, "User ID"),
                 Password = Value(given, "Password"),
+                // The code uses no System.Transactions; Mono's net.tcp channel factories leave an
+                // ambient transaction on the thread that opens them, which would hold every later
+                // statement of that thread uncommitted.
+                AutoEnlist = false,
             };
             if (provider.StartsWith("MSDAORA", StringComparison.OrdinalIgnoreCase) || provider.StartsWith("OraOLEDB", StringComparison.OrdinalIgnoreCase))
             {

@@ -1,0 +1,40 @@
+using System.ServiceModel;
+using LWPlatform;
+using LWSampleServiceContracts;
+using PRILETOR.LWALSContract;
+using PRILETOR.LWServiceDataContracts;
+using Xunit;
+
+/// <summary>
+/// The sample service as its clients reach it: hosts/SampleServices on endpoint
+/// netTcpLWSampleServiceEndPoint, with the user signed in through the authentication service.
+/// </summary>
+[Collection("LIMS")]
+public class SampleServiceTests
+{
+    [Fact]
+    public void TemplateIsSavedWithItsOwnerAndLoadedByName()
+    {
+        ILWAuthentication authentication;
+        Assert.True(ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
+        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
+        Assert.True(authentication.AuthenticateUser(ref user));
+
+        ILWSampleService service = new ChannelFactory<ILWSampleService>("netTcpLWSampleServiceEndPoint").CreateChannel();
+        service.SetLoginDetails(user);
+        try
+        {
+            Assert.False(service.SaveTemplateWithOwner("<Template />", "Water run", "ADMIN"));
+            Assert.True(service.SaveTemplateWithOwner("<Template><MaximumSamples Count=\"1\"/></Template>", "Water run", "ADMIN"));
+            Assert.True(service.SaveTemplateWithOwner("<Template><MaximumSamples Count=\"2\"/></Template>", "Water run", "ADMIN"));
+
+            Assert.Equal("<Template><MaximumSamples Count=\"2\"/></Template>", service.LoadTemplateData("water run"));
+            Assert.Equal("ADMIN", service.GetTemplateOwner("WATER RUN"));
+        }
+        finally
+        {
+            service.DeleteTemplate("Water run");
+        }
+        Assert.Equal(string.Empty, service.LoadTemplateData("Water run"));
+    }
+}
