@@ -28,6 +28,7 @@ public class ProcessSchedulerTests
     public void StatusIsGivenForTheServiceTokenOnly()
     {
         ILWPSAutoScheduler scheduler = Connect();
+        Assert.True(scheduler.StartClientNotification(Token));
         Assert.Equal("ADMIN", scheduler.GetServiceConnectionInformation(Token).UserInitials);
         Assert.NotEqual(PSServiceStatusEnum.Paused, scheduler.GetServiceStatus(Token));
         Assert.Equal(PSServiceStatusEnum.InvalidToken, scheduler.GetServiceStatus(new PSServiceSecurityToken { SecurityToken = "LWK" }));
