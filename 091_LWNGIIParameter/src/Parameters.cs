@@ -337,7 +337,8 @@ namespace LWNGIIParameter
         public enum Modes
         {
             Instrument = 0,
-            NGIIXML = 1
+            NGIIXML = 1,
+            INSTRUMENT = Instrument, DLL = Instrument, NGII = NGIIXML
         }
 
         /// <summary>
@@ -346,7 +347,8 @@ namespace LWNGIIParameter
         public enum OutputFileType
         {
             SIMC_XML_FILE = 0,/// PR5 MSG-NGII
-            PR6_CSV_FILE = 1/// PR6 CSV
+            PR6_CSV_FILE = 1,/// PR6 CSV
+            SIMC = SIMC_XML_FILE, PR6 = PR6_CSV_FILE
         }
 
         #endregion

@@ -18,6 +18,7 @@ using LWBusinessLayer;
 using LWCalculationEngine;
 using LWNextGenerationIISO;
 using LWRoundOff;
+using Parameters = LWNGIIParameter.Parameters;
 
 namespace LWNGIISIMCGenerator
 {

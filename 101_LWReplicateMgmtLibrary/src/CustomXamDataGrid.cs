@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections;
 using Infragistics.Windows.DataPresenter;
 using System.Windows;
-using Infragistics.Windows.Selection;
 using Infragistics.Windows.DataPresenter.Events;
 
 namespace LWReplicateMgmtLibrary

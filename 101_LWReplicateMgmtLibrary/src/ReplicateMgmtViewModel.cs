@@ -2979,9 +2979,9 @@ namespace LWReplicateMgmtLibrary
         /// Orders 2 to 5 map to quadratic, cubic, quartic and quintic fits. Any other order falls
         /// back to QuadraticFit.
         /// </summary>
-        private TrendLineType SetTrendLinePolynomialMethod(int selectedPolynomialOrder)
+        private Infragistics.Controls.Charts.TrendLineType SetTrendLinePolynomialMethod(int selectedPolynomialOrder)
         {
-            TrendLineType selectedTrendType = Infragistics.Controls.Charts.TrendLineType.QuadraticFit;
+            Infragistics.Controls.Charts.TrendLineType selectedTrendType = Infragistics.Controls.Charts.TrendLineType.QuadraticFit;
             if (selectedPolynomialOrder.Equals(2))
             {
                 selectedTrendType = Infragistics.Controls.Charts.TrendLineType.QuadraticFit;

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using PRILETOR.LWALSContract;
-using PRILETOR.LWKSData.RuleManager;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWServiceDataContracts;
 

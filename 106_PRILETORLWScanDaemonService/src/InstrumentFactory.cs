@@ -1,5 +1,4 @@
 using PRILETOR.LWALSContract;
-using PRILETOR.LWKSData.RuleManager;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWServiceDataContracts;
 

@@ -4,8 +4,9 @@ using System.Linq;
 using System.IO;
 using System.Reflection;
 using PRILETOR.LWServiceDataContracts;
-using PRILETOR.LWScanDaemonDataModel;
-using PRILETOR.LWKSData.RuleManager;
+using LWScanDaemonDataModel;
+using LWBusinessLayer;
+using PRILETOR.PostResults6Lib;
 
 namespace PRILETOR.LWScanDaemonService
 {
@@ -81,7 +82,7 @@ namespace PRILETOR.LWScanDaemonService
                                                     "POSTRESULTS6.EXE"), ExceptionLogType.DEBUG, this.GetType().Name, MethodInfo.GetCurrentMethod().Name);
                             }
 
-                            PostResults postResults = new PostResults(logonManager);
+                            PostResults postResults = PostResults.GetPostResults(logonManager);
                             postResults.PostResultsIntoDatabase(tmpFilePath, scanTarget);
 
                             if (debugMode)

@@ -12,6 +12,7 @@ using LWServiceConnector;
 using System.IO;
 using System.Reflection;
 using LWBusinessLayer;
+using LWIMCService;
 
 namespace PRILETOR.LWScanDaemonService
 {
@@ -60,7 +61,7 @@ namespace PRILETOR.LWScanDaemonService
                 {
                     theLogonManager = new LogonManager();
                     theScanDaemonServiceData = new ScanDaemonServiceData();
-                    ServiceConnectionInfo args = ScanDaemonServiceConfiguration.Instance().ReadServiceConnectionConfiguration();
+                    ServiceConnectionInfo args = LWIMCServiceConfiguration.Instance().ReadServiceConnectionConfiguration();
                     if (theLogonManager.AuthenticateService(args))
                     {
                         theLogonManager.TheLWUser.PlatformServerPath = args.Platform_Server_Path;

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PRILETOR.LWALSContract;
-using PRILETOR.LWKSData.RuleManager;
-using PRILETOR.LWKSData.AL;
 using PRILETOR;
-using PRILETOR.LWKSAL;
-using PRILETOR.LWKSAL.Global_Exceptions;
-using PRILETOR.LWScanDaemonDataModel;
+using LWScanDaemonDataModel;
+using LWBusinessLayer;
 
 namespace PRILETOR.LWScanDaemonService
 {

@@ -7,6 +7,7 @@ using PRILETOR.LWServiceDataContracts;
 using PRILETOR.LWALSContract;
 using System.Data.OleDb;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using LWIMCService;
 
 namespace PRILETOR.LWScanDaemonService
 {

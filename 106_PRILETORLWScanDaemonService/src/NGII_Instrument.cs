@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using PRILETOR.LWServiceDataContracts;
 using LWScanDaemonDataModel;
+using LWBusinessLayer;
+using PRILETOR.PostResults6Lib;
 
 namespace PRILETOR.LWScanDaemonService
 {
@@ -81,7 +83,7 @@ namespace PRILETOR.LWScanDaemonService
                                 }
 
                                 //Post the file
-                                PostResults postResults = new PostResults(logonManager);
+                                PostResults postResults = PostResults.GetPostResults(logonManager);
                                 postResults.PostResultsIntoDatabase(tmpPr6FilePath, scanTarget);
 
                                 if (debugMode)

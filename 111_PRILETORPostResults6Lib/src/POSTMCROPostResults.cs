@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
-using PRILETOR.UtilityClass;
 using LWSIMCServer;
 
 namespace PRILETOR.PostResults6Lib

@@ -6,8 +6,6 @@ using System.ComponentModel;
 using LWBusinessLayer;
 using LWCalculationEngine;
 using LWCSVParser;
-using LWDueDateEngine;
-using LWMessaging;
 using LWPlatform;
 using LWSIMCServer;
 using System.Data.SqlClient;

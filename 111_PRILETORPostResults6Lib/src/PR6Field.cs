@@ -1,4 +1,3 @@
-using PrileTor.SIMCoreServer;
 
 namespace PRILETOR.PostResults6Lib
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using System.Text.RegularExpressions;
-using PRILETOR.LWBusinessLayer;
 using LWPlatform;
 using LWReplicateMgmtLibrary;
 using LWSIMCServer;

@@ -2,14 +2,12 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.Linq;
-using LWMessaging;
 using LWPlatform;
 using ElroVel;
 using LWSIMCServer;
 using System.Windows.Forms;
 using LWReplicateMgmtLibrary;
 using System.Reflection;
-using LWRoundOffEngine;
 
 namespace PRILETOR.PostResults6Lib
 {

@@ -14,10 +14,6 @@ using LWCalculationEngine;
 using ElroVel;
 using LWRoundOff;
 using LWBusinessLayer;
-using LWUtilityClass;
-using LWAuthenticate;
-using LWAuditTrail;
-using LWDueDateEngine;
 
 namespace PRILETOR.PostResults6Lib
 {

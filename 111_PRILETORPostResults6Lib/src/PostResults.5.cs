@@ -13,20 +13,9 @@ using System.Linq;
 using LWSIMCServer;
 using ElroVel;
 using LWBusinessLayer;
-using LWSurrogates;
-using CredenceErrorHandler;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWSIMCServerDataBaseUtilities;
-using LWSessionTracking;
-using LWUtility;
-using LWCalculation;
 using LWCalculationEngine;
-using LWAuditTrailCore;
-using LWAuditFrame;
-using LWDueDateEngine;
-using LWRoundOffEngine;
 using LWReplicateMgmtLibrary;
-using LWAuthenticate;
 
 #endregion
 
@@ -473,7 +462,7 @@ namespace PRILETOR.PostResults6Lib
         {
             // A calculation object is built only to reach its round-off repository. Resetting that
             // repository makes the next rounding reload its data.
-            LWBusinessLayer.AuthenticationInfo authenticationInfo = TheSIMC.TheUserInfo;
+            LWSIMCServer.UserInfo authenticationInfo = TheSIMC.TheUserInfo;
             LWCalculationEngine.LWCalculation calculationObject = new LWCalculationEngine.LWCalculation(authenticationInfo, theConnection, LWPlatform.LogonInfo.DataPath, LWPlatform.LogonInfo.UserPath);
             calculationObject.TheRoundOffDataRepository.ResetRoundOffDataRepository();
         }

@@ -8,7 +8,7 @@ using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWBusinessLayer;
 using LWPlatform;
-using LWPlatform.Error;
+using static LWPlatform.Error;
 using LWSIMCServer;
 using ElroVel;
 using LWCSVParser;

@@ -1,7 +1,6 @@
 namespace PRILETOR.PostResults6Lib
 {
     using LWBusinessLayer;
-    using LWErrorHandler;
     using LWPlatform;
     using LWRoundOff;
     using LWSIMCServer;

@@ -4,10 +4,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Threading;
 using System.Windows.Forms;
-using PRILETOR.Error;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Text;
-using LWI18N;
 
 namespace PRILETOR.PostResults6Lib
 {
