@@ -1310,7 +1310,14 @@ namespace LWPlatform
             /// <summary>
             /// Scan daemons.
             /// </summary>
-            SCANDAEMON
+            SCANDAEMON,
+
+            /// <summary>
+            /// Types the result posting (111) sends; CreateNewMessage takes none of them.
+            /// </summary>
+            SCANERROR,
+            ERROR,
+            NOTIFICATION
         }
 
         /// <summary>

@@ -19,6 +19,9 @@ using LWCalculationEngine;
 using LWNextGenerationIISO;
 using LWRoundOff;
 using Parameters = LWNGIIParameter.Parameters;
+using CommonFunctions = LWBusinessLayer.CommonFunctions;
+using LWConnection = LWSIMCServer.LWConnection;
+using Group = LWSIMCServer.Group;
 
 namespace LWNGIISIMCGenerator
 {
@@ -394,12 +397,12 @@ namespace LWNGIISIMCGenerator
                     }
                     else
                     {
-                        LWErrorHandler.LogErrorToDB(Localize.GetLocalText(Localize.ResourceFiles.LWApplications, "NGII configuration is inactive"), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXML");
+                        LWErrorHandler.LogErrorToDB(I18N.GetLocalText(I18N.ResourceFiles.LWApplications, "NGII configuration is inactive"), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXML");
                     }
                 }
                 else
                 {
-                    LWErrorHandler.LogErrorToDB(Localize.GetLocalText(Localize.ResourceFiles.LWApplications, "Error while PRILETOR authentication."), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXML");
+                    LWErrorHandler.LogErrorToDB(I18N.GetLocalText(I18N.ResourceFiles.LWApplications, "Error while PRILETOR authentication."), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXML");
                 }
             }
             catch (Exception ex)
@@ -526,12 +529,12 @@ namespace LWNGIISIMCGenerator
                     }
                     else
                     {
-                        LWErrorHandler.LogErrorToDB(Localize.GetLocalText(Localize.ResourceFiles.LWApplications, "NGII configuration is inactive"), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXMLForCompatibility");
+                        LWErrorHandler.LogErrorToDB(I18N.GetLocalText(I18N.ResourceFiles.LWApplications, "NGII configuration is inactive"), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXMLForCompatibility");
                     }
                 }
                 else
                 {
-                    LWErrorHandler.LogErrorToDB(Localize.GetLocalText(Localize.ResourceFiles.LWApplications, "Error while PRILETOR authentication."), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXMLForCompatibility");
+                    LWErrorHandler.LogErrorToDB(I18N.GetLocalText(I18N.ResourceFiles.LWApplications, "Error while PRILETOR authentication."), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "CreateXMLForCompatibility");
                 }
             }
             catch (Exception ex)
@@ -680,7 +683,7 @@ namespace LWNGIISIMCGenerator
                                     LWRoundOffCalculation objLWRoundOffCalculation = new LWRoundOffCalculation(theConnection);
                                     // Rounds only Results[0]. Replicates are not touched here.
                                     string strRoundOffResult = objLWRoundOffCalculation.GetFormattedResult(theSIMC.SampGroup.Samps[i].Analyses[j].AnalysisCode, theSIMC.SampGroup.Samps[i].Analyses[j].Analytes[k].AnalyteName,
-                                        theSIMC.SampGroup.Samps[i].Analyses[j].Analytes[k].Results[0].Result, new Dictionary<string, string>[0]);
+                                        theSIMC.SampGroup.Samps[i].Analyses[j].Analytes[k].Results[0].Result, new Dictionary<string, string>());
 
                                     theSIMC.SampGroup.Samps[i].Analyses[j].Analytes[k].Results[0].Result = strRoundOffResult;
                                 }
@@ -4087,7 +4090,7 @@ namespace LWNGIISIMCGenerator
                 {
                     if (logRejectedSamples && strSampleList.Count > 0)
                     {
-                        sbRejectedSampleAndAnalytes.AppendLine(Localize.GetLocalText(Localize.ResourceFiles.LWApplications, "Rejected samples") + ": ");
+                        sbRejectedSampleAndAnalytes.AppendLine(I18N.GetLocalText(I18N.ResourceFiles.LWApplications, "Rejected samples") + ": ");
                         sbRejectedSampleAndAnalytes.Append(string.Join(",", strSampleList));
                         LWErrorHandler.LogErrorToDB(sbRejectedSampleAndAnalytes.ToString(), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "LogRejectedSamplesAndAnalytes");
                     }
@@ -4096,7 +4099,7 @@ namespace LWNGIISIMCGenerator
 
                     if (logRejectedAnalytes && strAnalyteList.Count > 0)
                     {
-                        sbRejectedSampleAndAnalytes.AppendLine(Localize.GetLocalText(Localize.ResourceFiles.LWApplications, "Rejected Analytes") + ":");
+                        sbRejectedSampleAndAnalytes.AppendLine(I18N.GetLocalText(I18N.ResourceFiles.LWApplications, "Rejected Analytes") + ":");
                         sbRejectedSampleAndAnalytes.Append(string.Join(",", strAnalyteList));
                         LWErrorHandler.LogErrorToDB(sbRejectedSampleAndAnalytes.ToString(), Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString(), "RunNGIIAdapter", System.Reflection.Assembly.GetExecutingAssembly().FullName, System.Reflection.Assembly.GetExecutingAssembly().FullName, "SIMCGenerator.cs", "LogRejectedSamplesAndAnalytes");
                     }

@@ -43,7 +43,8 @@ namespace LWReplicateMgmtLibrary
     public enum ReplicateDisplayMode
     {
         Full,
-        Readonly
+        Readonly,
+        ResultPosting
     }
 
     /// <summary>

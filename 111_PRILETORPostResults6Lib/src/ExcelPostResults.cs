@@ -255,7 +255,7 @@ namespace PRILETOR.PostResults6Lib
 
                 if (replicateNotSaveCount > 0)
                 {
-                    LWErrorHandler.LogErrorToDB(I18N.GetLocalText(Library.PRILETOR_LIBRARY, "Add replicate privilege is not granted hence replicate row(s) will not be saved."), Error.SECURITY_LEVEL.FATAL.ToString(), Error.LOG_TYPE.DATABASE.ToString(), "POSTRESULT6", "POSTRESULT6", "6.8", "ExcelPostResults", "PostResultInBatchToDatabase");
+                    LWErrorHandler.LogErrorToDB(I18N.GetLocalText(I18N.ResourceFiles.LWApplications, "Add replicate privilege is not granted hence replicate row(s) will not be saved."), Error.SECURITY_LEVEL.FATAL.ToString(), Error.LOG_TYPE.DATABASE.ToString(), "POSTRESULT6", "POSTRESULT6", "6.8", "ExcelPostResults", "PostResultInBatchToDatabase");
                 }
 
                 SaveChangesToDatabase(worker);

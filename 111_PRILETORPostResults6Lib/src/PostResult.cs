@@ -7,6 +7,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using System.Text.RegularExpressions;
+using LWBusinessLayer;
 using LWPlatform;
 using LWReplicateMgmtLibrary;
 using LWSIMCServer;

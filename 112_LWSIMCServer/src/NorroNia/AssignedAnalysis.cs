@@ -12,6 +12,15 @@ namespace LWSIMCServer
 {
     public class AssignedAnalysis : INotifyPropertyChanged
     {
+        /// <summary>
+        /// Status stages (ASTATUS) the result posting compares with: specifications are checked
+        /// beyond SPECS, once a result is entered.
+        /// </summary>
+        public enum STATUS
+        {
+            SPECS = AnalysisStatus.AN_NONSTARTED
+        }
+
         #region properties
 
         private readonly UserInfo uInfo;
