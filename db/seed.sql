@@ -217,3 +217,26 @@ INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, MDL, PQL, VIOLTYPE, RLTNUM, 
   ANALYST, RLTUNIT, RESULTPART, REPLNUM, CHECKSUMVERSION, HSEC) VALUES
   ('AC00001', 'PH', 'pH', '7.26', '0.1', '0.2', 0, 1, TO_DATE('01/16/2024 10:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 1, '7.26',
    'ADMIN', 'pH units', 'MEAN_AVG', 0, 1, 0);
+
+-- Scan daemon (106): scan group RESULTS, saved as ScanGroup XML where ScanGroupLoader reads it (DATASTORE CNF /
+-- SCAN_GROUP / name), loads LWKS_XL_CSV result files dropped in run/scandaemon/in (relative to the checkout, where
+-- the daemon starts) and moves them to run/scandaemon/done; no group is selected until a client starts one.
+-- Sample AD00001 waits for its conductivity result.
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, CURRENT_STATE, HSEC) VALUES
+  ('CNF', 'SCAN_GROUP', 'RESULTS', 1, '<ScanGroup><Name>RESULTS</Name><Description>Instrument result files</Description>'
+   || '<WaitDuration>00:00:30</WaitDuration><PostCycleProg></PostCycleProg><PostCycleProgParams></PostCycleProgParams>'
+   || '<ScanTargets><ScanTarget><Process>Load Results</Process><ScannedFolder>run/scandaemon/in</ScannedFolder>'
+   || '<FilePattern>*.csv</FilePattern><InstrumentType>LWKS_XL_CSV</InstrumentType><AddTests>False</AddTests>'
+   || '<ChangeResults>True</ChangeResults><RenameRule></RenameRule><FileDisposition>Move</FileDisposition>'
+   || '<MoveCopyFolder>run/scandaemon/done</MoveCopyFolder><PostProcessingProg></PostProcessingProg>'
+   || '<PostProcessingProgParams></PostProcessingProgParams><Enabled>True</Enabled></ScanTarget></ScanTargets></ScanGroup>',
+   SYSDATE, 'ADMIN', 'ACTIVE', 0);
+INSERT INTO SAMPLE (SAMPNO, OWNER, SREADOWNER, SSTATUS, CURRENT_STATE, LOCCODE, LOCDESCR, LOGBATCH, LOGUSER, SUBDATE,
+  SAMPCOL, COLDATE, DOVAL, REPNAME, REPCOPIES, DCOPY, DOINV, BILLRATE, PRICELIST, PROJECT, DOSPEC, COMTMASK, MODDATE,
+  MODUSER, HSEC, SPRIORITY, NUMBEROFLABELS, PAUSED, DISABLED, OKTOCOLLECT) VALUES
+  ('AD00001', '', '', 'I', 'ACTIVE', 'LOC1', 'Laboratory tap water', '', 'ADMIN', TO_DATE('01/18/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'),
+   'ADMIN', TO_DATE('01/18/2024 08:30:00', 'mm/dd/yyyy hh24:mi:ss'), 1, 'Laboratory', 1, 0, 0, 1, 'SPECIAL', 'WATER', 1, '', SYSDATE,
+   'ADMIN', 0, 0, 0, 0, 0, 0);
+INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE, ANLLIMIT, ANUM, AMODDATE, AMODUSER,
+  SIFORM, AOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, AREADOWNER, APRICESET, HSEC, NOOFREPLICATES) VALUES
+  ('AD00001', 'COND', 'CHEM', 0, 0, TO_DATE('01/19/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 12, 0, 1, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0);

@@ -79,7 +79,8 @@ namespace PRILETOR.LWScanDaemonService
             }
             catch (Exception ex)
             {
-                theErrorLogger.LogError(ex.Message, ExceptionLogType.DataBase, "LWScanDaemonService", 
+                // The logger is made only once the service has signed in.
+                (theErrorLogger ?? new SDErrorLogger(theLogonManager.TheLWUser)).LogError(ex.Message, ExceptionLogType.DataBase, "LWScanDaemonService", 
                     "LWScanDaemonService");
             }
         }

@@ -30,11 +30,9 @@ namespace PRILETOR.LWScanDaemonService
             string newFilePath = filePath + ".tmp";
             if (!string.IsNullOrEmpty(renameRule))
             {
-                // The scan builds its paths with backslashes, so the folder ends at the last separator of either kind.
-                int nameStart = filePath.LastIndexOfAny(new[] { '\\', '/' }) + 1;
-                string newName = string.Format(CultureInfo.InvariantCulture, renameRule, Path.GetFileNameWithoutExtension(filePath.Substring(nameStart)), groupName,
+                string newName = string.Format(CultureInfo.InvariantCulture, renameRule, Path.GetFileNameWithoutExtension(filePath), groupName,
                     DateTime.Now.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture));
-                newFilePath = filePath.Substring(0, nameStart) + newName + Path.GetExtension(filePath);
+                newFilePath = Path.Combine(Path.GetDirectoryName(filePath), newName + Path.GetExtension(filePath));
             }
 
             if (File.Exists(newFilePath))

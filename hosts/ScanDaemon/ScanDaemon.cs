@@ -1,0 +1,21 @@
+// Start program of the scan daemon (part 106): creates LWScanDaemonService, which signs in with
+// LWServiceConfig.xml (beside Platform.dll) through the authentication service and starts its scan
+// timer, opens it on the endpoint of ScanDaemon.exe.config and runs until stopped.
+using System;
+using System.ServiceModel;
+using System.Threading;
+using PRILETOR.LWScanDaemonService;
+
+namespace ScanDaemon
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+            ServiceHost host = new ServiceHost(new LWScanDaemonService());
+            host.Open();
+            Console.WriteLine("LWScanDaemonService at " + host.Description.Endpoints[0].Address);
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+}
