@@ -19,7 +19,7 @@ namespace PRILETOR.PostResults6Lib
 
     internal abstract partial class PostResults
     {
-        Microsoft.Practices.EnterpriseLibrary.Data.Database theConnection;
+        Microsoft.Practices.EnterpriseLibrary.Data.Database theConnection { get { return this.TheConnection; } }
 
         /// <summary>
         /// Returns each replicate number stored for the sample, analysis code and analyte once, in

@@ -1,0 +1,134 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.IO;
+using System.ServiceModel;
+using System.Threading;
+using LWScanDaemonDataModel;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using PRILETOR.LWALSContract;
+using PRILETOR.LWScanDaemonService;
+using PRILETOR.LWScanDaemonServiceContract;
+using PRILETOR.LWScanDaemonServiceDataContract;
+using PRILETOR.LWServiceDataContracts;
+using Xunit;
+
+/// <summary>
+/// The scan daemon (106): the started host (hosts/ScanDaemon/start) and, behind its licence check,
+/// the loading of result files it does for a scan target of the seeded scan group RESULTS.
+/// </summary>
+[Collection("LogonInfo")]
+public class ScanDaemonTests
+{
+    private static ScanDaemonServiceSecurityToken Token(string key)
+    {
+        return new ScanDaemonServiceSecurityToken { SecurityToken = key };
+    }
+
+    /// <summary>
+    /// A result file dropped in the scan target's folder, named in the checkout as the daemon (which
+    /// starts there) finds it; the folders are emptied first.
+    /// </summary>
+    private static ScanTarget DropResultFile(ScanTarget scanTarget, string content)
+    {
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "LWWeb.sln")))
+        {
+            root = Path.GetDirectoryName(root.TrimEnd('/'));
+        }
+
+        scanTarget.ScannedFolder = Path.Combine(root, scanTarget.ScannedFolder);
+        scanTarget.MoveOrCopyFolder = Path.Combine(root, scanTarget.MoveOrCopyFolder);
+        foreach (string folder in new[] { scanTarget.ScannedFolder, scanTarget.MoveOrCopyFolder })
+        {
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+
+            Directory.CreateDirectory(folder);
+        }
+
+        File.WriteAllText(Path.Combine(scanTarget.ScannedFolder, "AD00001.csv"), content);
+        return scanTarget;
+    }
+
+    [Fact]
+    public void StartedDaemonAnswersButDoesNotScanWithoutLicensedOptionCodes()
+    {
+        NetTcpBinding binding = new NetTcpBinding(SecurityMode.None) { SendTimeout = TimeSpan.FromMinutes(5) };
+        ILWScanDaemonService daemon = ChannelFactory<ILWScanDaemonService>.CreateChannel(binding,
+            new EndpointAddress("net.tcp://127.0.0.1:10025/LWScanDaemonService"));
+
+        Assert.Null(daemon.GetServiceStatus(Token("WRONG")));
+        // The daemon's user signed in, but with no licence control file the authentication service
+        // has no option codes to give, so AuthenticateService stops there: no database, no scan
+        // timer, and a scan cannot start.
+        Assert.Equal("ADMIN", daemon.GetServiceConnectionInformation(Token("LWKS")).UserInitials);
+        Assert.ThrowsAny<Exception>(() => daemon.StartScanningProcess("RESULTS", Token("LWKS")));
+        Assert.ThrowsAny<Exception>(() => daemon.ImmediateStartScanningProcess("RESULTS", Token("LWKS")));
+    }
+
+    [Fact]
+    public void LoadingResultsPostsTheDroppedFileIntoResultAndMovesIt()
+    {
+        // Signed in through the started authentication service, as LogonManager does before it asks
+        // for the option codes (which no licence gives here). On a thread of its own: Mono's WCF
+        // client leaves an ambient transaction on the calling thread, which would hold every later
+        // database write of this thread uncommitted.
+        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
+        bool signedIn = false;
+        Thread signIn = new Thread(() =>
+        {
+            ILWAuthentication authentication;
+            signedIn = LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication)
+                && authentication.AuthenticateUser(ref user);
+        });
+        signIn.Start();
+        signIn.Join();
+        Assert.True(signedIn);
+        SignedIn logon = new SignedIn(user);
+        Database db = logon.TheConnection;
+        try
+        {
+            ScanTarget scanTarget = new ScanGroupLoader(db).LoadSelectedScanGroup("RESULTS").TheScanTargets[0];
+            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME,RLT\r\nAD00001,COND,Conductivity,512\r\n");
+
+            var samples = new LoadResults(logon, new SDErrorLogger(user)).DoProcessing("RESULTS", scanTarget, true);
+
+            Assert.Equal("512", Convert.ToString(db.ExecuteScalar(CommandType.Text, "SELECT RESULT FROM RESULT WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'")));
+            Assert.Empty(Directory.GetFiles(scanTarget.ScannedFolder));
+            Assert.True(File.Exists(Path.Combine(scanTarget.MoveOrCopyFolder, "AD00001.csv")));
+            Assert.Equal("AD00001", Assert.Single(samples).SampleNo);
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0 WHERE SAMPNO = 'AD00001'");
+        }
+    }
+
+    /// <summary>
+    /// The daemon's user after the authentication service signed it in, with no option codes.
+    /// </summary>
+    private class SignedIn : ILogonManager
+    {
+        public SignedIn(LWUser user)
+        {
+            TheLWUser = user;
+            TheConnection = new GenericDatabase(user.ConnectionString, OleDbFactory.Instance);
+            TheOptionCodeList = new DataTable();
+        }
+
+        public LWUser TheLWUser { get; private set; }
+
+        public Database TheConnection { get; private set; }
+
+        public DataTable TheOptionCodeList { get; private set; }
+
+        public bool AuthenticateService(LWIMCService.ServiceConnectionInfo serviceConnectionInfo)
+        {
+            return false;
+        }
+    }
+}
