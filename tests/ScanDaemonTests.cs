@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Reflection;
 using System.ServiceModel;
-using System.Threading;
 using LWScanDaemonDataModel;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWALSContract;
@@ -17,9 +17,31 @@ using Xunit;
 /// The scan daemon (106): the started host (hosts/ScanDaemon/start) and, behind its licence check,
 /// the loading of result files it does for a scan target of the seeded scan group RESULTS.
 /// </summary>
-[Collection("LogonInfo")]
+[Collection("ScanDaemon")]
 public class ScanDaemonTests
 {
+    /// <summary>
+    /// Result posting sets the static sign-in (LogonInfo) and reloads the SIMC and calculation
+    /// repositories, so these tests run while no other test does.
+    /// </summary>
+    [CollectionDefinition("ScanDaemon", DisableParallelization = true)]
+    public class Alone
+    {
+    }
+
+    /// <summary>
+    /// As the scan daemon's start program: where WPF is not found (Mono), its run-time stand-ins in
+    /// wpf/ are loaded instead.
+    /// </summary>
+    static ScanDaemonTests()
+    {
+        AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+        {
+            string standIn = Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wpf"), new AssemblyName(e.Name).Name + ".dll");
+            return File.Exists(standIn) ? Assembly.LoadFrom(standIn) : null;
+        };
+    }
+
     private static ScanDaemonServiceSecurityToken Token(string key)
     {
         return new ScanDaemonServiceSecurityToken { SecurityToken = key };
@@ -64,7 +86,7 @@ public class ScanDaemonTests
         // The daemon's user signed in, but with no licence control file the authentication service
         // has no option codes to give, so AuthenticateService stops there: no database, no scan
         // timer, and a scan cannot start.
-        Assert.Equal("ADMIN", daemon.GetServiceConnectionInformation(Token("LWKS")).UserInitials);
+        Assert.True(daemon.GetServiceConnectionInformation(Token("LWKS")).IsUserValidated);
         Assert.ThrowsAny<Exception>(() => daemon.StartScanningProcess("RESULTS", Token("LWKS")));
         Assert.ThrowsAny<Exception>(() => daemon.ImmediateStartScanningProcess("RESULTS", Token("LWKS")));
     }
@@ -73,20 +95,11 @@ public class ScanDaemonTests
     public void LoadingResultsPostsTheDroppedFileIntoResultAndMovesIt()
     {
         // Signed in through the started authentication service, as LogonManager does before it asks
-        // for the option codes (which no licence gives here). On a thread of its own: Mono's WCF
-        // client leaves an ambient transaction on the calling thread, which would hold every later
-        // database write of this thread uncommitted.
+        // for the option codes (which no licence gives here).
         LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
-        bool signedIn = false;
-        Thread signIn = new Thread(() =>
-        {
-            ILWAuthentication authentication;
-            signedIn = LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication)
-                && authentication.AuthenticateUser(ref user);
-        });
-        signIn.Start();
-        signIn.Join();
-        Assert.True(signedIn);
+        ILWAuthentication authentication;
+        Assert.True(LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
+        Assert.True(authentication.AuthenticateUser(ref user));
         SignedIn logon = new SignedIn(user);
         Database db = logon.TheConnection;
         try

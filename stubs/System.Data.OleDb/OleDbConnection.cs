@@ -122,6 +122,9 @@ namespace System.Data.OleDb
             {
                 UserID = Value(given, "User ID"),
                 Password = Value(given, "Password"),
+                // The product uses no System.Transactions; Mono's WCF client leaves an ambient
+                // transaction on the calling thread, which would hold every later write uncommitted.
+                AutoEnlist = false,
             };
             if (provider.StartsWith("MSDAORA", StringComparison.OrdinalIgnoreCase) || provider.StartsWith("OraOLEDB", StringComparison.OrdinalIgnoreCase))
             {
