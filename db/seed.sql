@@ -18,6 +18,11 @@ INSERT INTO LWREGISTRY (DatabaseName, DBType, DBIdentification, DBUserName, DBUs
 INSERT INTO UserExceptions (UserID, LWRegistryException, DatabaseName, RegistryValue, ModDateTime) VALUES
   ('ADMIN', 'DatabaseName', '_SYSTEM_', 'LIMS', SYSDATE),
   ('ADMIN', 'DefaultLanguage', 'LIMS', '0', SYSDATE);
+-- Workstation LABPC01 keeps its data files elsewhere (070 LWSession and LWAuthentication read this).
+INSERT INTO WorkstationExceptions (WorkstationID, WSExceptionCode, DatabaseName, WSRegistryValue) VALUES
+  ('LABPC01', 'DataPath', 'LIMS', 'run/lims/data/LABPC01');
+-- A domain user allowed two databases (070 GetDatabaseListForUser; users without a row get ALL).
+INSERT INTO UserDomain (UserID, DBAccess, ModDateTime) VALUES ('LABCHEMIST', 'LIMSARCH|LIMS', SYSDATE);
 
 USE LIMS;
 INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, ENCRYPT_PWD, EMAIL_ADDRESS,
@@ -61,7 +66,12 @@ INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, 
   ('ACTIVITY_NOTIFY_TIME', NULL, 5, NULL, 'IL', 0),
   ('ACTIVITYTIMEOUT', NULL, 30, NULL, 'IL', 0),
   ('WEB_REPORT_PATH', '', NULL, NULL, 'IT', 0),
-  ('ADMINISTRATOR_EMAIL', 'admin@localhost', NULL, NULL, 'IT', 0);
+  ('ADMINISTRATOR_EMAIL', 'admin@localhost', NULL, NULL, 'IT', 0),
+  -- SMTP server of the e-mail service (083 EmailServer): the mail receiver of hosts/MailReceiver, no password.
+  ('EMAIL_SERVER_NAME', '127.0.0.1', NULL, NULL, 'IT', 0),
+  ('EMAIL_SERVER_PORT', NULL, 2525, NULL, 'IL', 0),
+  ('EMAIL_SENDER_ADDR', 'lims@localhost', NULL, NULL, 'IT', 0),
+  ('EMAIL_USE_SSL', NULL, NULL, 0, 'IB', 0);
 
 INSERT INTO I18NLANGUAGES (LANGID, LANGNAME, LANGDESCRIPTION) VALUES (0, 'English', 'English');
 INSERT INTO I18NLOCALSTRINGS (STRID, LANGID, LOCALTEXT) VALUES
