@@ -14,7 +14,7 @@ using Xunit;
 /// LW_SITE_PORT, default 8080; the database and the platform services started before it), posting
 /// each form back with its hidden fields (__VIEWSTATE ...) and the control that was clicked.
 /// </summary>
-public class WebSiteTests
+public partial class WebSiteTests
 {
     private static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
 

@@ -3,6 +3,8 @@ using System.Web;
 using System.Web.Services;
 using LWSIMCServer;
 
+namespace WSLService
+{
 [WebService(Namespace = "http://LWSampleLoginService.org/")]
 [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
 
@@ -59,4 +61,5 @@ public class SampleLoginService : System.Web.Services.WebService
 
 		return statusArray;
     }
+}
 }

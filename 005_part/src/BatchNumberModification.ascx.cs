@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using LWPlatform;
+using Localize = LWPlatform.Localize;
 
 using LWI18N = LWBusinessLayer.I18N;
 using LWBusinessLayer;

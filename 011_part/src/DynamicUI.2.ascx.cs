@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 /// <summary>
 /// Code-behind for the date-change postback markup; fields bind to ascx controls.
 /// </summary>
-public class DynamicUI : System.Web.UI.UserControl
+public partial class DynamicUI : System.Web.UI.UserControl
 { 
     /// <summary>
     /// Script copies changed collection or submission date here before posting back.

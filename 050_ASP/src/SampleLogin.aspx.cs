@@ -26,6 +26,7 @@ using LWBatchNumberGenerator;
 using System.Drawing.Printing;
 using WSLService;
 using NetworkIO;
+using LWOPSWeb.WebTop;
 
 public partial class SampleLogin : System.Web.UI.Page
 {

@@ -13,9 +13,10 @@ namespace LWUtilityBase
         protected List<T> list = new List<T>();
 
         /// <summary>
-        /// The location the listed objects belong to, which the location-bound lists keep.
+        /// The location the listed objects belong to, which the location-bound lists keep; empty for
+        /// a sample's lists (AssignedAnalyses.Add tells a sample by it and hands it to each analysis).
         /// </summary>
-        protected string locationCode;
+        protected string locationCode = string.Empty;
 
         public event EventHandler onListClear;
 

@@ -14,7 +14,7 @@ namespace ASP {
     /// members refer to, so the control IDs set below must match the names the base class uses.
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class samplelogin_samplelogin_aspx : SampleLogin, System.Web.IHttpHandler {
+    public class samplelogin_samplelogin_aspx : SampleLogin, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         /// <summary>
         /// Set once per AppDomain by the first constructor run, so the resource read and the
