@@ -1,11 +1,14 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
+using System.Net;
 using System.Text.RegularExpressions;
+using System.Web.Script.Serialization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
-/// <summary>Sample login (~/SampleLogin/SampleLogin.aspx): template, location, log in.</summary>
+/// <summary>Sample login (~/SampleLogin/SampleLogin.aspx) and the login and result templates it and results entry use.</summary>
 public partial class WebSiteTests
 {
     private const string Content = "ctl00$ContentPlaceHolder3$";
@@ -61,6 +64,46 @@ public partial class WebSiteTests
         finally
         {
             database.ExecuteNonQuery(CommandType.Text, "DELETE FROM DATASTORE WHERE KEY1 = 'WSLTEST' AND KEY2 = 'USERFLDS' AND KEY3 = 'REQUIRED'");
+        }
+    }
+
+    /// <summary>
+    /// The grid's client state field with a cell edited as the grid's script posts it: the change
+    /// in the last slot of the EditingCore behavior's entry (see WebDataGridTests).
+    /// </summary>
+    private static string[] EditedCell(Browser browser, string grid, int editingCore, int row, string key, string column, object value)
+    {
+        Match field = Regex.Match(browser.Html, "id=\"[^\"]*" + grid + "_clientState\" name=\"([^\"]*)\" value=\"([^\"]*)\"");
+        JavaScriptSerializer json = new JavaScriptSerializer();
+        object[] state = (object[])json.DeserializeObject(WebUtility.HtmlDecode(field.Groups[2].Value));
+        Dictionary<string, object> rowKey = new Dictionary<string, object> { { "key", new object[] { key } }, { "index", row } };
+        ((object[])((object[])state[1])[editingCore])[4] = new Dictionary<string, object> { { "1", new object[] { new object[] { rowKey, column, value } } } };
+        return new[] { field.Groups[1].Value, json.Serialize(state) };
+    }
+
+    [Fact]
+    public void ResultTemplateIsSavedWithTheTickedAnalysisAndDeleted()
+    {
+        Database database = Lims();
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("ResultsEntry/GenerateResultTemplate.aspx");
+            string[] tickedPh = EditedCell(browser, "ACodeGridView", 3, 1, "PH", "Select", true);
+            browser.Post(tickedPh[0], tickedPh[1], Content + "TemplateNameTextbox", "QCTEST", Content + "AddButton.x", "5", Content + "AddButton.y", "5");
+            Assert.Contains("alert('Record saved successfully')", browser.Html);
+            string data = (string)database.ExecuteScalar(CommandType.Text, "SELECT DATA FROM DATASTORE WHERE KEY1 = 'RESULT_TEMPLATE' AND KEY3 = 'QCTEST'");
+            Assert.Contains("<TemplateTest TestCode=\"PH\" TestNumb=\"1\" />", data);
+            Assert.DoesNotContain("COND", data);
+
+            browser.Post(Content + "ModifyButton.x", "5", Content + "ModifyButton.y", "5")
+                .Post("__EVENTTARGET", Content + "TemplateNameDropDownList", Content + "TemplateNameDropDownList", "QCTEST")
+                .Post(Content + "TemplateNameDropDownList", "QCTEST", Content + "DeleteButton.x", "5", Content + "DeleteButton.y", "5");
+            Assert.Contains("alert('Template deleted successfully')", browser.Html);
+            Assert.Null(database.ExecuteScalar(CommandType.Text, "SELECT DATA FROM DATASTORE WHERE KEY1 = 'RESULT_TEMPLATE' AND KEY3 = 'QCTEST'"));
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM DATASTORE WHERE KEY1 = 'RESULT_TEMPLATE' AND KEY3 = 'QCTEST'");
         }
     }
 }

@@ -12,13 +12,13 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using ExplorerBusiness;
 using LWPlatform;
+using Localize = LWPlatform.Localize;
 using AjaxControlToolkit;
 using LWBusinessLayer;
 using Database = Microsoft.Practices.EnterpriseLibrary.Data.Database;
 using Infragistics.Web.UI.GridControls;
 using System.Collections;
 using System.Data.SqlClient;
-using LWI18N;
 using System.Web.Services;
 
 public partial class Result_GenerateResultTemplate : System.Web.UI.Page
@@ -373,7 +373,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -494,7 +494,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -516,7 +516,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -561,7 +561,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -665,7 +665,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -678,7 +678,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -691,7 +691,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -704,7 +704,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -717,7 +717,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -730,7 +730,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -743,7 +743,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -859,7 +859,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
     private void showHelp()
@@ -871,7 +871,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -959,7 +959,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 
@@ -1484,7 +1484,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
     
@@ -1601,7 +1601,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.MEDIUM.ToString(), Error.LOG_TYPE.ERROR.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString());
         }
     }
 

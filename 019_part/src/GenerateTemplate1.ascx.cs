@@ -8,7 +8,6 @@ using System.Web.Profile;
 using System.Web.UI;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWPlatform;
-using LWAuthenticate;
 using LWBusinessLayer;
 using Infragistics.Web.UI.ListControls;
 using Infragistics.Web.UI.GridControls;
