@@ -47,23 +47,36 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void SampleLoginRefusesAnEmptyMandatoryTemplateField()
+    public void LoginTemplateFieldMadeMandatoryIsSavedAndRequiredAtSampleLogin()
     {
         Database database = Lims();
-        database.ExecuteNonQuery(CommandType.Text, "INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, HSEC) VALUES ('WSLTEST', 'USERFLDS', 'REQUIRED', 0, "
-            + "'<Template><SampleLoginConfiguration><CONTROL TableName=\"SAMPLE\" FieldName=\"SAMPCOL\" Alias=\"Collected By\" PickList=\"\" ReadOnly=\"false\" "
-            + "Mandatory=\"true\" Upper=\"false\" FieldType=\"System.String\" FieldSize=\"40\"/></SampleLoginConfiguration></Template>', 0)");
         try
         {
-            object before = database.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM SAMPLE");
-            Browser browser = OpenSampleLogin("REQUIRED", "LOC1").Post(Content + "DynamicUI$SAMPLE@SAMPCOL", "", Content + "LogInButton", "Login");
+            const string Editor = Content + "LoginTemplate$";
+            Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/GenerateLoginTemplate.aspx");
+            // Ticking the field's box fills the hidden fields and clicks the hidden select button.
+            browser.Post(Editor + "SelectHiddenField", "1", Editor + "IndexField", "SAMPCOL|true", Editor + "btnSelect", "");
+            int row = 0;
+            foreach (Match field in Regex.Matches(browser.Html, "<td>SAMPLE</td><td>(\\w+)</td>"))
+            {
+                if (field.Groups[1].Value == "SAMPCOL")
+                    break;
+                row++;
+            }
+            string[] mandatory = EditedCell(browser, "TemplateGrid", 1, row, "SAMPCOL", "IsMandatory", true);
+            browser.Post(mandatory[0], mandatory[1], Editor + "TemplateTextbox", "CHECKED", Editor + "AddButton.x", "5", Editor + "AddButton.y", "5");
+            Assert.Contains("alert('Template saved successfully')", browser.Html);
+            Assert.Contains("FieldName=\"SAMPCOL\" Alias=\"\" PickList=\"\" ReadOnly=\"false\" Mandatory=\"true\"",
+                (string)database.ExecuteScalar(CommandType.Text, "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WSLTEST' AND KEY2 = 'USERFLDS' AND KEY3 = 'CHECKED'"));
 
-            Assert.Contains("alert('Please enter value for Collected By')", browser.Html);
+            object before = database.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM SAMPLE");
+            browser = OpenSampleLogin("CHECKED", "LOC1").Post(Content + "DynamicUI$SAMPLE@SAMPCOL", "", Content + "LogInButton", "Login");
+            Assert.Contains("alert('Please enter value for SAMPCOL')", browser.Html);
             Assert.Equal(before, database.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM SAMPLE"));
         }
         finally
         {
-            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM DATASTORE WHERE KEY1 = 'WSLTEST' AND KEY2 = 'USERFLDS' AND KEY3 = 'REQUIRED'");
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM DATASTORE WHERE KEY1 = 'WSLTEST' AND KEY2 = 'USERFLDS' AND KEY3 = 'CHECKED'");
         }
     }
 

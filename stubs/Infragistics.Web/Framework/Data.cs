@@ -708,6 +708,9 @@ namespace Infragistics.Web.UI.Framework.Data
             if (item != null)
             {
                 DataRowView rowView = item as DataRowView;
+                // A row deleted from its table after the binding has no values left.
+                if (rowView != null && rowView.Row.RowState == DataRowState.Detached)
+                    return null;
                 if (rowView != null && rowView.Row.Table.Columns.Contains(fieldName))
                     return ToValue(rowView[fieldName]);
                 PropertyDescriptor property = TypeDescriptor.GetProperties(item).Find(fieldName, true);
