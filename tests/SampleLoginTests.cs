@@ -47,6 +47,28 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void MultiSampleLoginStoresOneSampleForEachLocationRowInOneBatch()
+    {
+        Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/MultiSampleLogin.aspx")
+            .Post("__EVENTTARGET", Content + "TemplateDropDown", Content + "TemplateDropDown", "STANDARD");
+        for (int row = 0; row < 3; row++)
+            browser.Post(Content + "LocCodeTextBox", "LOC1", Content + "button", "");
+        browser.Post(Content + "LogInButton.x", "5", Content + "LogInButton.y", "5");
+
+        MatchCollection samples = Regex.Matches(browser.Html, @"\\n(\w+) LOC1 ");
+        Assert.Contains("alert('Samples logged successfully: 3", browser.Html);
+        Assert.Equal(3, samples.Count);
+        Database database = Lims();
+        DbCommand command = database.GetSqlStringCommand("SELECT COUNT(DISTINCT SAMPLE.LOGBATCH), COUNT(*) FROM SAMPLE, ANALYSIS "
+            + "WHERE ANALYSIS.SAMPNO = SAMPLE.SAMPNO AND SAMPLE.LOCCODE = 'LOC1' AND SAMPLE.SAMPNO IN (?, ?, ?)");
+        foreach (Match sample in samples)
+            database.AddInParameter(command, "SAMPNO", DbType.String, sample.Groups[1].Value);
+        DataRow counts = database.ExecuteDataSet(command).Tables[0].Rows[0];
+        Assert.Equal(1, System.Convert.ToInt32(counts[0]));
+        Assert.Equal(6, System.Convert.ToInt32(counts[1]));
+    }
+
+    [Fact]
     public void LoginTemplateFieldMadeMandatoryIsSavedAndRequiredAtSampleLogin()
     {
         Database database = Lims();
