@@ -47,12 +47,18 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void MultiSampleLoginStoresOneSampleForEachLocationRowInOneBatch()
+    public void MultiSampleLoginStoresOneSampleForEachLocationRowWithItsTestsInOneBatch()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/MultiSampleLogin.aspx")
             .Post("__EVENTTARGET", Content + "TemplateDropDown", Content + "TemplateDropDown", "STANDARD");
         for (int row = 0; row < 3; row++)
             browser.Post(Content + "LocCodeTextBox", "LOC1", Content + "button", "");
+        // The first row's tests in the popup (MultiAnalysis): PHX2 added to the location's PH and COND.
+        string url = browser.Url, html = browser.Html;
+        browser.Get("SampleLogin/MultiAnalysis.aspx?LocCode=LOC1&SNo=1").Post("TxtACode", "PHX2", "btnAcode", "").Post("btnOk.x", "5", "btnOk.y", "5");
+        Assert.Contains("CloseWindow();", browser.Html);
+        browser.Url = url;
+        browser.Html = html;
         browser.Post(Content + "LogInButton.x", "5", Content + "LogInButton.y", "5");
 
         MatchCollection samples = Regex.Matches(browser.Html, @"\\n(\w+) LOC1 ");
@@ -65,7 +71,7 @@ public partial class WebSiteTests
             database.AddInParameter(command, "SAMPNO", DbType.String, sample.Groups[1].Value);
         DataRow counts = database.ExecuteDataSet(command).Tables[0].Rows[0];
         Assert.Equal(1, System.Convert.ToInt32(counts[0]));
-        Assert.Equal(6, System.Convert.ToInt32(counts[1]));
+        Assert.Equal(7, System.Convert.ToInt32(counts[1]));
     }
 
     [Fact]
