@@ -47,7 +47,7 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void MultiSampleLoginStoresOneSampleForEachLocationRowWithItsTestsInOneBatch()
+    public void MultiSampleLoginStoresOneSampleForEachLocationRowWithItsTestsAndCommentInOneBatch()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/MultiSampleLogin.aspx")
             .Post("__EVENTTARGET", Content + "TemplateDropDown", Content + "TemplateDropDown", "STANDARD");
@@ -56,6 +56,10 @@ public partial class WebSiteTests
         // The first row's tests in the popup (MultiAnalysis): PHX2 added to the location's PH and COND.
         string url = browser.Url, html = browser.Html;
         browser.Get("SampleLogin/MultiAnalysis.aspx?LocCode=LOC1&SNo=1").Post("TxtACode", "PHX2", "btnAcode", "").Post("btnOk.x", "5", "btnOk.y", "5");
+        Assert.Contains("CloseWindow();", browser.Html);
+        // and its comment (MultiSampleComments).
+        browser.Get("ResultsEntry/MultiSampleComments.aspx?LocCode=LOC1&SNo=1")
+            .Post("SampleCommentsTextBox", "Taken at the north tap", "btnClose.x", "5", "btnClose.y", "5");
         Assert.Contains("CloseWindow();", browser.Html);
         browser.Url = url;
         browser.Html = html;
@@ -72,6 +76,9 @@ public partial class WebSiteTests
         DataRow counts = database.ExecuteDataSet(command).Tables[0].Rows[0];
         Assert.Equal(1, System.Convert.ToInt32(counts[0]));
         Assert.Equal(7, System.Convert.ToInt32(counts[1]));
+        DbCommand comment = database.GetSqlStringCommand("SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJTYPE = 'SAMPLE' AND OBJID = ?");
+        database.AddInParameter(comment, "OBJID", DbType.String, samples[0].Groups[1].Value);
+        Assert.Equal("Taken at the north tap", database.ExecuteScalar(comment));
     }
 
     [Fact]
