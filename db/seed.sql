@@ -278,6 +278,8 @@ INSERT INTO SAMPLE (SAMPNO, OWNER, SREADOWNER, SSTATUS, CURRENT_STATE, LOCCODE, 
 INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE, ANLLIMIT, ANUM, AMODDATE, AMODUSER,
   SIFORM, AOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, AREADOWNER, APRICESET, HSEC, NOOFREPLICATES) VALUES
   ('AD00001', 'COND', 'CHEM', 0, 0, TO_DATE('01/19/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 12, 0, 1, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0);
--- Analyses are state-managed (the result template and sample login pages list only active ones).
+-- Analyses are state-managed (the result template and sample login pages list only active ones); the
+-- location search of sample login (SIMC.GetLocationCodeTableByOwnership) lists only active locations.
 INSERT INTO STATEMASTER (STATENAME, STATETYPE, STATEDESCR, OBJECTTYPE) VALUES ('ACTIVE', 'PERSISTED', 'Active', 'ANALYSIS');
 UPDATE ANL_LIST SET CURRENT_STATE = 'ACTIVE';
+UPDATE LOCLIST SET CURRENT_STATE = 'ACTIVE';

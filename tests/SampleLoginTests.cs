@@ -29,7 +29,14 @@ public partial class WebSiteTests
     [Fact]
     public void SampleLoginStoresTheSampleWithTheLocationTestsAndABatchNumber()
     {
-        Browser browser = OpenSampleLogin("STANDARD", "LOC1").Post(Content + "LogInButton", "Login");
+        // The location picked from the location search (FilterDataGrid): its criteria shown, the rows viewed, the first row clicked.
+        Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/SampleLogin.aspx")
+            .Post("__EVENTTARGET", Content + "TemplateDropDown", Content + "TemplateDropDown", "STANDARD")
+            .Post(Content + "SelectLocCodeButton", "Select")
+            .Post(Content + "FilterDataGrid$ShowButton1.x", "5", Content + "FilterDataGrid$ShowButton1.y", "5")
+            .Post("__EVENTTARGET", Content + "FilterDataGrid$DataGrid", "__EVENTARGUMENT", "Select$0");
+        Assert.Contains("value=\"LOC1\" name=\"ctl00$ContentPlaceHolder3$LocCodeTextBox\"", browser.Html);
+        browser.Post(Content + "LogInButton", "Login");
 
         string sampleNumber = Regex.Match(browser.Html, @"alert\('Sample logged in successfully.\\nSample No : (\w+)'\)").Groups[1].Value;
         Assert.NotEqual("", sampleNumber);
