@@ -54,6 +54,30 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void SampleLoginWithBatchNumbersModifiableStoresTheBatchNumberTheUserEdited()
+    {
+        Database database = Lims();
+        database.ExecuteNonQuery(CommandType.Text, "UPDATE SYSMGR SET SYSMGRBVAL = -1 WHERE SYSMGROPT = 'LOGINBATCHID_MODIFY'");
+        try
+        {
+            Browser browser = OpenSampleLogin("STANDARD", "LOC1").Post(Content + "LogInButton", "Login");
+            // The batch window opens with the generated batch number to edit.
+            Assert.Contains("id=\"ctl00_ContentPlaceHolder3_BatchNumWindow_BatchNumPopup\" class=\"modalPopup\" style=\"width:270px;display:block;", browser.Html);
+            Assert.Matches("<input type=\"text\" value=\"\\d{9}\" maxlength=\"24\" name=\"ctl00\\$ContentPlaceHolder3\\$BatchNumWindow\\$txtBatchNum\"", browser.Html);
+            browser.Post(Content + "BatchNumWindow$txtBatchNum", "run-7", Content + "BatchNumWindow$SaveButton1.x", "5", Content + "BatchNumWindow$SaveButton1.y", "5");
+
+            string sampleNumber = Regex.Match(browser.Html, @"Sample No : (\w+)'\)").Groups[1].Value;
+            DbCommand batch = database.GetSqlStringCommand("SELECT LOGBATCH FROM SAMPLE WHERE SAMPNO = ?");
+            database.AddInParameter(batch, "SAMPNO", DbType.String, sampleNumber);
+            Assert.Equal("RUN-7", database.ExecuteScalar(batch));
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "UPDATE SYSMGR SET SYSMGRBVAL = 0 WHERE SYSMGROPT = 'LOGINBATCHID_MODIFY'");
+        }
+    }
+
+    [Fact]
     public void MultiSampleLoginStoresOneSampleForEachLocationRowWithItsTestsAndCommentInOneBatch()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/MultiSampleLogin.aspx")
