@@ -54,6 +54,30 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void SampleLoginWithoutTestsAsksFirstAndStoresTheSampleOnOk()
+    {
+        Database database = Lims();
+        database.ExecuteNonQuery(CommandType.Text, "INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL, DOINV, "
+            + "DOSPEC, DCOPY, REPCOPIES, REPNAME, CURRENT_STATE) VALUES ('NOTESTS', 'No tests', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', 'ACTIVE')");
+        try
+        {
+            Browser browser = OpenSampleLogin("STANDARD", "NOTESTS").Post(Content + "LogInButton", "Login");
+            Assert.DoesNotContain("Sample logged in successfully", browser.Html);
+            Assert.Contains("id=\"ctl00_ContentPlaceHolder3_MsgConfirmationBox_MsgConfirmationPopup\" class=\"modalPopup\" style=\"width:300px;display:block;", browser.Html);
+            Assert.Contains(">You have not selected any test for this sample. Do you want to proceed with login?</span>", browser.Html);
+
+            browser.Post(Content + "MsgConfirmationBox$OkButton.x", "5", Content + "MsgConfirmationBox$OkButton.y", "5");
+            DbCommand sample = database.GetSqlStringCommand("SELECT LOCCODE FROM SAMPLE WHERE SAMPNO = ?");
+            database.AddInParameter(sample, "SAMPNO", DbType.String, Regex.Match(browser.Html, @"Sample No : (\w+)'\)").Groups[1].Value);
+            Assert.Equal("NOTESTS", database.ExecuteScalar(sample));
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM LOCLIST WHERE LOCCODE = 'NOTESTS'");
+        }
+    }
+
+    [Fact]
     public void SampleLoginWithBatchNumbersModifiableStoresTheBatchNumberTheUserEdited()
     {
         Database database = Lims();
