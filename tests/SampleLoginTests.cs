@@ -137,7 +137,7 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void LoginTemplateFieldMadeMandatoryIsSavedAndRequiredAtSampleLogin()
+    public void LoginTemplateFieldMadeMandatoryIsSavedRequiredAtSampleLoginAndTheTemplateDeleted()
     {
         Database database = Lims();
         try
@@ -163,6 +163,13 @@ public partial class WebSiteTests
             browser = OpenSampleLogin("CHECKED", "LOC1").Post(Content + "DynamicUI$SAMPLE@SAMPCOL", "", Content + "LogInButton", "Login");
             Assert.Contains("alert('Please enter value for SAMPCOL')", browser.Html);
             Assert.Equal(before, database.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM SAMPLE"));
+
+            browser = LogIn("ADMIN", "admin").Get("SampleLogin/GenerateLoginTemplate.aspx")
+                .Post(Editor + "ModifyButton.x", "5", Editor + "ModifyButton.y", "5")
+                .Post("__EVENTTARGET", Editor + "TemplateDropDown", Editor + "TemplateDropDown", "CHECKED")
+                .Post(Editor + "TemplateDropDown", "CHECKED", Editor + "DeleteButton.x", "5", Editor + "DeleteButton.y", "5");
+            Assert.Contains("alert('Template deleted successfully')", browser.Html);
+            Assert.Null(database.ExecuteScalar(CommandType.Text, "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WSLTEST' AND KEY2 = 'USERFLDS' AND KEY3 = 'CHECKED'"));
         }
         finally
         {
