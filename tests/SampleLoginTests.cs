@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
-using System.Data.OleDb;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
@@ -21,11 +20,6 @@ public partial class WebSiteTests
             .Post(Content + "LocCodeTextBox", location, Content + "button", "");
     }
 
-    private static Database Lims()
-    {
-        return new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
-    }
-
     [Fact]
     public void SampleLoginStoresTheSampleWithTheLocationTestsAndABatchNumber()
     {
@@ -40,7 +34,7 @@ public partial class WebSiteTests
 
         string sampleNumber = Regex.Match(browser.Html, @"alert\('Sample logged in successfully.\\nSample No : (\w+)'\)").Groups[1].Value;
         Assert.NotEqual("", sampleNumber);
-        Database database = Lims();
+        Database database = Lims.Connect();
         DbCommand sample = database.GetSqlStringCommand("SELECT LOCCODE, LOGBATCH, LOGUSER FROM SAMPLE WHERE SAMPNO = ?");
         database.AddInParameter(sample, "SAMPNO", DbType.String, sampleNumber);
         DataRow row = database.ExecuteDataSet(sample).Tables[0].Rows[0];
@@ -56,7 +50,7 @@ public partial class WebSiteTests
     [Fact]
     public void SampleLoginWithoutTestsAsksFirstAndStoresTheSampleOnOk()
     {
-        Database database = Lims();
+        Database database = Lims.Connect();
         database.ExecuteNonQuery(CommandType.Text, "INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL, DOINV, "
             + "DOSPEC, DCOPY, REPCOPIES, REPNAME, CURRENT_STATE) VALUES ('NOTESTS', 'No tests', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', 'ACTIVE')");
         try
@@ -80,7 +74,7 @@ public partial class WebSiteTests
     [Fact]
     public void SampleLoginWithBatchNumbersModifiableStoresTheBatchNumberTheUserEdited()
     {
-        Database database = Lims();
+        Database database = Lims.Connect();
         database.ExecuteNonQuery(CommandType.Text, "UPDATE SYSMGR SET SYSMGRBVAL = -1 WHERE SYSMGROPT = 'LOGINBATCHID_MODIFY'");
         try
         {
@@ -123,7 +117,7 @@ public partial class WebSiteTests
         MatchCollection samples = Regex.Matches(browser.Html, @"\\n(\w+) LOC1 ");
         Assert.Contains("alert('Samples logged successfully: 3", browser.Html);
         Assert.Equal(3, samples.Count);
-        Database database = Lims();
+        Database database = Lims.Connect();
         DbCommand command = database.GetSqlStringCommand("SELECT COUNT(DISTINCT SAMPLE.LOGBATCH), COUNT(*) FROM SAMPLE, ANALYSIS "
             + "WHERE ANALYSIS.SAMPNO = SAMPLE.SAMPNO AND SAMPLE.LOCCODE = 'LOC1' AND SAMPLE.SAMPNO IN (?, ?, ?)");
         foreach (Match sample in samples)
@@ -139,7 +133,7 @@ public partial class WebSiteTests
     [Fact]
     public void LoginTemplateFieldMadeMandatoryIsSavedRequiredAtSampleLoginAndTheTemplateDeleted()
     {
-        Database database = Lims();
+        Database database = Lims.Connect();
         try
         {
             const string Editor = Content + "LoginTemplate$";
@@ -194,7 +188,7 @@ public partial class WebSiteTests
     [Fact]
     public void ResultTemplateIsSavedWithTheTickedAnalysisAndDeleted()
     {
-        Database database = Lims();
+        Database database = Lims.Connect();
         try
         {
             Browser browser = LogIn("ADMIN", "admin").Get("ResultsEntry/GenerateResultTemplate.aspx");
