@@ -45,7 +45,7 @@ namespace ASP
             UpdatePanel6 = AddPanel(container, "UpdatePanel6");
             LblLocationCode = Add(UpdatePanel6, new Label(), "LblLocationCode");
             LocCodeTextBox = Add(UpdatePanel6, new TextBox(), "LocCodeTextBox");
-            LocCodeTextBox.Attributes["onKeyDown"] = "if (IsEnterKeyFiredOnLocTextBox(event)) { document.getElementById('" + "ctl00_ContentPlaceHolder3_button').click(); return false; }";
+            LocCodeTextBox.Attributes["onKeyDown"] = "if (IsEnterKeyFiredOnLocTextBox(event)) { document.getElementById('ctl00_ContentPlaceHolder3_button').click(); return false; }";
             AutoCompleteEx = Add(UpdatePanel6, new AutoCompleteExtender(), "AutoCompleteEx");
             AutoCompleteEx.TargetControlID = LocCodeTextBox.ID;
             AutoCompleteEx.ServiceMethod = "GetLocationCodeList";
@@ -127,8 +127,7 @@ namespace ASP
 
         private static UpdatePanel AddPanel(Control container, string id)
         {
-            UpdatePanel panel = Add(container, new UpdatePanel(), id);
-            return panel;
+            return Add(container, new UpdatePanel(), id);
         }
 
         private static T Add<T>(UpdatePanel panel, T control, string id) where T : Control
