@@ -2,6 +2,7 @@ using ExplorerBusiness;
 using Infragistics.Web.UI.GridControls;
 using LWBusinessLayer;
 using LWPlatform;
+using Localize = LWPlatform.Localize;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Collections;
@@ -292,7 +293,7 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
             //Get Fields SUSERFLDS from Database...
             DataSet dsUSERFLDS = new DataSet();
             // Only the column schema of SUSERFLDS is used; the rows returned are ignored.
-            dsUSERFLDS = myDatabase.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString("SELECT * FROM SUSERFLDS WHERE SAMPNO = '~'", LogonInfo.DatabaseType));
+            dsUSERFLDS = myDatabase.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString("SELECT * FROM SUSERFLDS WHERE SAMPNO = '~'", LWPlatform.LogonInfo.DatabaseType));
             foreach (DataColumn oItem in dsUSERFLDS.Tables[0].Columns)
             {
                 // HSEC and SAMPNO are left out because they are not user fields; every other

@@ -13,6 +13,7 @@ using System.Linq;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWPlatform;
+using Localize = LWPlatform.Localize;
 
 using Infragistics.Web.UI.GridControls;
 using Infragistics.Web.UI.LayoutControls;
@@ -58,7 +59,6 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
     ExplorerBusiness.LWWebExplorerService theLWWebExbService = null;
     bool IsNewNode = false; //R7.3 Sample tree
     string strSelectedNode;//R7.3 Sample tree
-    internal String strWebReportPath;
     #endregion
     #region ConfigurationFileSettings
     public LogonInfo LogonInfoObject

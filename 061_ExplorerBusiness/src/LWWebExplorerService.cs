@@ -291,7 +291,7 @@ namespace ExplorerBusiness
         }
 
         public List<System.Web.UI.WebControls.TreeNode> ExplorerTreeNodes_Web(string fieldName, 
-                                                    out int noOfItemsFound)
+                                                    ref int noOfItemsFound)
         {
             List<System.Web.UI.WebControls.TreeNode> theTreeNodes = null;
             try

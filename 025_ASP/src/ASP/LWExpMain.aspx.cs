@@ -58,9 +58,9 @@ namespace ASP
         internal string strWebReportPath;
         bool IsSelectAll = true;
 
-        public LogonInfo LogonInfoObject
+        public global::LogonInfo LogonInfoObject
         {
-            get { if (Session["LogonInfo"] != null) { return (LogonInfo)Session["LogonInfo"]; } return null; }
+            get { if (Session["LogonInfo"] != null) { return (global::LogonInfo)Session["LogonInfo"]; } return null; }
         }
 
         protected void Page_Load(object sender, EventArgs e)

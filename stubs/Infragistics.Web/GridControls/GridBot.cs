@@ -386,6 +386,7 @@ namespace Infragistics.Web.UI.GridControls
         {
             WebDataGrid grid = this.Grid;
             string css = index % 2 == 1 && grid.AltItemCssClass.Length > 0 ? grid.AltItemCssClass : grid.ItemCssClass;
+            css = ((css ?? string.Empty) + " " + row.CssClass).Trim();
             if (!string.IsNullOrEmpty(css))
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, css);
             writer.AddAttribute("adr", index.ToString(CultureInfo.InvariantCulture));

@@ -984,6 +984,15 @@ namespace Infragistics.Web.UI.GridControls
             get { return (GridRecordItemCollection)base.Items; }
         }
 
+        /// <summary>
+        /// The row's css class (set in InitializeRow), rendered after the grid's item class.
+        /// </summary>
+        public string CssClass
+        {
+            get { return this.GetValue("CssClass", string.Empty); }
+            set { this.SetValue("CssClass", value); }
+        }
+
         protected override ControlDataItemCollection CreateControlDataItemCollection()
         {
             return new GridRecordItemCollection(this);
