@@ -1,5 +1,5 @@
 <%@ Page Title="Web Explorer" Language="C#" MasterPageFile="~/MasterPage/MasterPage.master" AutoEventWireup="true"
-    CodeFile="LWExpMain.aspx.cs" Inherits="LWExpMain" MaintainScrollPositionOnPostBack="true"
+    CodeFile="LWExpMain.aspx.cs" Inherits="ASP.LWExpMain" MaintainScrollPositionOnPostBack="true"
     EnableViewStateMac="true" EnableEventValidation="false" ViewStateEncryptionMode="Never" %>
 
 <%@ Register Src="~/UserControls/MessageBox.ascx" TagName="MessageBox" TagPrefix="uc1" %>
