@@ -1308,6 +1308,8 @@ namespace ASP
                     XElement theTempData = XElement.Parse(resValue.ToString());
                     string strTempData = theTempData.Element("SampleGroup") != null ? Convert.ToString(theTempData.Element("SampleGroup").Value) : "";
                     strSelectedNode = strTempData;
+                    // The rebuilt tree has no selected node: Mono's Nodes.Clear keeps the selection that .NET's drops.
+                    if (MasterTreeView.SelectedNode != null) { MasterTreeView.SelectedNode.Selected = false; }
                     MasterTreeView.Nodes.Clear();
                     SampleGridView.DataSource = null;
                     ResultGridView.DataSource = null;

@@ -659,17 +659,39 @@ namespace Infragistics.Web.UI.GridControls
 
         #region View state
 
+        /// <summary>
+        /// The root band's columns are saved with the grid, so that columns added in code (as a
+        /// band's are) are there again before the root ContainerGrid copies them and loads its own
+        /// state of them.
+        /// </summary>
         protected override object SaveViewState()
         {
             this.savingViewState = true;
             try
             {
-                return base.SaveViewState();
+                return new Pair(base.SaveViewState(), _columns == null ? null : ((IStateManager)_columns).SaveViewState());
             }
             finally
             {
                 this.savingViewState = false;
             }
+        }
+
+        protected override void TrackViewState()
+        {
+            base.TrackViewState();
+            if (_columns != null)
+                ((IStateManager)_columns).TrackViewState();
+        }
+
+        protected override void LoadViewState(object savedState)
+        {
+            Pair state = savedState as Pair;
+            if (state == null)
+                return;
+            base.LoadViewState(state.First);
+            if (state.Second != null)
+                ((IStateManager)this.Columns).LoadViewState(state.Second);
         }
 
         #endregion
