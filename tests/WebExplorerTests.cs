@@ -1,3 +1,9 @@
+using System.Data;
+using System.Data.Common;
+using System.Data.OleDb;
+using System.Text.RegularExpressions;
+using System.Web.Script.Serialization;
+using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
 /// <summary>
@@ -68,6 +74,42 @@ public class WebExplorerTests
             // The seeded options back: 30 days, dates only.
             browser.Get("WebExplorer/LWExpOptions.aspx").Post(Options + "NoOfDaysTextBox", "30", Options + "RS", "DateOnlyRadioButton",
                 Options + "OKButton1.x", "5", Options + "OKButton1.y", "5");
+        }
+    }
+
+    [Fact]
+    public void ColumnConfigurationIsSavedAsATemplateAndAppliedToTheUser()
+    {
+        const string Config = "ctl00$ContentPlaceHolder3$";
+        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        DataRow seeded = database.ExecuteDataSet(CommandType.Text, "SELECT URVALUE, URDATA FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'").Tables[0].Rows[0];
+        try
+        {
+            WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpConfig.aspx");
+            // The location code is ticked in the grid (its EditingCore entry: the edited cell), then OK opens the save-as dialog.
+            Match clientState = Regex.Match(browser.Html, "id=\"ctl00_ContentPlaceHolder3_ConfigGridView_clientState\" name=\"([^\"]*)\" value=\"([^\"]*)\"");
+            var json = new JavaScriptSerializer();
+            object[] state = (object[])json.DeserializeObject(System.Net.WebUtility.HtmlDecode(clientState.Groups[2].Value));
+            ((object[])((object[])state[1])[1])[4] = json.DeserializeObject("{\"1\":[[{\"key\":[\"SAMPLE.LOCCODE\"],\"index\":1},\"Select\",true]]}");
+            browser.Post(clientState.Groups[1].Value, json.Serialize(state), Config + "OKButton1.x", "5", Config + "OKButton1.y", "5");
+            Assert.Contains("<td>True</td><td>Location Code</td>", browser.Html);
+
+            browser.Post(Config + "SaveAsDialog$TxtTemplateName", "Locations", Config + "SaveAsDialog$OKButton.x", "5", Config + "SaveAsDialog$OKButton.y", "5");
+            Assert.Contains("alert('Configuration applied to current user successfully')", browser.Html);
+            Assert.Contains("<option selected=\"selected\" value=\"LOCATIONS\">LOCATIONS</option>", browser.Html);
+            string template = (string)database.ExecuteScalar(CommandType.Text,
+                "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY2 = 'WEBEXPLORER' AND KEY3 = 'LOCATIONS'");
+            Assert.Contains("<USERFIELD>SAMPLE.LOCCODE</USERFIELD>", template);
+            Assert.Equal("LOCATIONS", database.ExecuteScalar(CommandType.Text, "SELECT URVALUE FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'"));
+        }
+        finally
+        {
+            // The seeded template of ADMIN back, the new one gone.
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY3 = 'LOCATIONS'");
+            DbCommand command = database.GetSqlStringCommand("UPDATE URESOURCE SET URVALUE = ?, URDATA = ? WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'");
+            database.AddInParameter(command, "URVALUE", DbType.String, seeded["URVALUE"]);
+            database.AddInParameter(command, "URDATA", DbType.String, seeded["URDATA"]);
+            database.ExecuteNonQuery(command);
         }
     }
 }

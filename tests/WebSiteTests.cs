@@ -40,7 +40,7 @@ public class WebSiteTests
                 values[fields[i]] = fields[i + 1];
             var body = new StringBuilder();
             foreach (var value in values)
-                body.Append(body.Length == 0 ? "" : "&").Append(Uri.EscapeDataString(value.Key)).Append('=').Append(Uri.EscapeDataString(value.Value));
+                body.Append(body.Length == 0 ? "" : "&").Append(WebUtility.UrlEncode(value.Key)).Append('=').Append(WebUtility.UrlEncode(value.Value));
             HttpWebRequest request = WebRequest.CreateHttp(Url);
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
