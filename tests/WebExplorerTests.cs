@@ -1,6 +1,8 @@
 using System.Data;
 using System.Data.Common;
 using System.Data.OleDb;
+using System.IO;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
@@ -28,6 +30,23 @@ public class WebExplorerTests
         browser.Post(Samples + "ctl01$HiddenSampNo", "AE00001", Samples + "ctl02$btnTemp", "Button");
         Assert.Contains("<td>PH</td><td>pH</td><td>7.4</td><td>pH units</td>", browser.Html);
         Assert.Contains("<td>COND</td><td>Conductivity</td><td>430</td><td>uS/cm</td>", browser.Html);
+    }
+
+    [Fact]
+    public void HistoryOfAResultOpensTheHistoryPageWhoseChartTheLicenceCheckRefuses()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
+        browser.Post("__EVENTTARGET", Main + "ctl01$MasterTreeView", "__EVENTARGUMENT", "sel|0_0");
+        browser.Post(Samples + "ctl01$HiddenSampNo", "AE00001", Samples + "ctl02$btnTemp", "Button");
+
+        // The history of the pH result at location LOC1 is put into the session for the popup.
+        browser.Post(Samples + "ctl01$HiddenSampNo", "AE00001", Samples + "ctl01$HiddenField1", "PH#,#pH#,#pH units", Samples + "ctl01$btnHistory", "Button");
+        Assert.Contains("OpenPopup('LWHistoryDisplay.aspx?'+ (new Date()).getTime(), 770, 930, false, null, false);", browser.Html);
+
+        // There is no licence for the chart control: the page is refused where the chart is made.
+        WebException refused = Assert.Throws<WebException>(() => browser.Get("WebExplorer/LWHistoryDisplay.aspx"));
+        using (var reader = new StreamReader(refused.Response.GetResponseStream()))
+            Assert.Contains("a valid license could not be granted for the type &#39;Infragistics.WebUI.UltraWebChart.UltraChart&#39;", reader.ReadToEnd());
     }
 
     [Fact]
@@ -89,7 +108,7 @@ public class WebExplorerTests
             // The location code is ticked in the grid (its EditingCore entry: the edited cell), then OK opens the save-as dialog.
             Match clientState = Regex.Match(browser.Html, "id=\"ctl00_ContentPlaceHolder3_ConfigGridView_clientState\" name=\"([^\"]*)\" value=\"([^\"]*)\"");
             var json = new JavaScriptSerializer();
-            object[] state = (object[])json.DeserializeObject(System.Net.WebUtility.HtmlDecode(clientState.Groups[2].Value));
+            object[] state = (object[])json.DeserializeObject(WebUtility.HtmlDecode(clientState.Groups[2].Value));
             ((object[])((object[])state[1])[1])[4] = json.DeserializeObject("{\"1\":[[{\"key\":[\"SAMPLE.LOCCODE\"],\"index\":1},\"Select\",true]]}");
             browser.Post(clientState.Groups[1].Value, json.Serialize(state), Config + "OKButton1.x", "5", Config + "OKButton1.y", "5");
             Assert.Contains("<td>True</td><td>Location Code</td>", browser.Html);
