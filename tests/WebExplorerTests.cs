@@ -33,6 +33,16 @@ public class WebExplorerTests
     }
 
     [Fact]
+    public void SampleViewListsTheSamplesOfTheSelectedLocation()
+    {
+        // The explorer without results (026), where LWExpMain sends users whose web menu hides results.
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMainSampleView.aspx");
+        browser.Post("__EVENTTARGET", Main + "ctl01$MasterTreeView", "__EVENTARGUMENT", "sel|0_0");
+
+        Assert.Contains("<td>AE00001</td><td>Laboratory tap water</td><td>Report Queue</td>", browser.Html);
+    }
+
+    [Fact]
     public void HistoryOfAResultOpensTheHistoryPageWhoseChartTheLicenceCheckRefuses()
     {
         WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
