@@ -43,6 +43,23 @@ public class WebExplorerTests
     }
 
     [Fact]
+    public void NarrativeResultOfTheSelectedSampleOpensInItsPage()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
+        browser.Post("__EVENTTARGET", Main + "ctl01$MasterTreeView", "__EVENTARGUMENT", "sel|0_0");
+        browser.Post(Samples + "ctl01$HiddenSampNo", "AE00001", Samples + "ctl02$btnTemp", "Button");
+        Assert.Contains("<td>!NOTE</td><td>Appearance</td><td>--Done--</td>", browser.Html);
+
+        // The history button on a '!' analysis opens its narrative result instead.
+        browser.Post(Samples + "ctl01$HiddenSampNo", "AE00001", Samples + "ctl01$HiddenField1", "!NOTE#,#Appearance#,#", Samples + "ctl01$btnHistory", "Button");
+        Assert.Contains("OpenPopup('../WebExplorer/LWExpNarrativeResult.aspx?Acode=!NOTE&SampNo=AE00001&Test= RS'", browser.Html);
+
+        browser.Get("WebExplorer/LWExpNarrativeResult.aspx?Acode=!NOTE&SampNo=AE00001");
+        Assert.Contains("Result for Sample : AE00001 Analysis: !NOTE", browser.Html);
+        Assert.Contains(">\r\n\tClear, colourless, no odour</textarea>", browser.Html);
+    }
+
+    [Fact]
     public void HistoryOfAResultOpensTheHistoryPageWhoseChartTheLicenceCheckRefuses()
     {
         WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
