@@ -77,6 +77,19 @@ public class WebExplorerTests
     }
 
     [Fact]
+    public void ARangeWithoutSamplesListsNoLocationAndAReversedRangeIsRefused()
+    {
+        const string Dates = "ctl00$ContentPlaceHolder3$";
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
+        browser.Post(Dates + "FromDateTextBox", "01/01/2020", Dates + "ToDateTextBox", "01/31/2020", Dates + "RefreshButton1.x", "5", Dates + "RefreshButton1.y", "5");
+        Assert.Contains(">Location Code</a>", browser.Html);
+        Assert.DoesNotContain(">LOC1</a>", browser.Html);
+
+        browser.Post(Dates + "FromDateTextBox", "02/01/2020", Dates + "ToDateTextBox", "01/01/2020", Dates + "RefreshButton1.x", "5", Dates + "RefreshButton1.y", "5");
+        Assert.Contains("alert('From Date can not be greater than To Date')", browser.Html);
+    }
+
+    [Fact]
     public void CommentsShowTheCommentOfTheSampleOrOfItsAnalysis()
     {
         WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpComments.aspx?SampNo=AE00001&Acode=_SAMPLE_");
