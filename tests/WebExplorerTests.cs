@@ -90,6 +90,17 @@ public class WebExplorerTests
     }
 
     [Fact]
+    public void ReportButtonOpensTheReportViewerWithTheChosenTemplate()
+    {
+        const string Report = "ctl00$ContentPlaceHolder3$";
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
+        Assert.Contains("<option value=\"SampleResults.rpt\">SampleResults.rpt</option>", browser.Html);
+
+        browser.Post(Report + "SelectReportDropDown", "SampleResults.rpt", Report + "HiddenSampleList", "AE00001", Report + "btnReport", "Report");
+        Assert.Contains("OpenPopup('../Reports/RptViewer.aspx?ReportName=SampleResults.rpt&Test= RS'", browser.Html);
+    }
+
+    [Fact]
     public void CommentsShowTheCommentOfTheSampleOrOfItsAnalysis()
     {
         WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("WebExplorer/LWExpComments.aspx?SampNo=AE00001&Acode=_SAMPLE_");
