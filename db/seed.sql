@@ -67,7 +67,7 @@ INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, 
   ('ACTIVITY_NOTIFY_TIME', NULL, 5, NULL, 'IL', 0),
   ('ACTIVITYTIMEOUT', NULL, 30, NULL, 'IL', 0),
   ('WEB_REPORT_PATH', '', NULL, NULL, 'IT', 0),
-  ('ADMINISTRATOR_EMAIL', 'admin@localhost', NULL, NULL, 'IT', 0),
+  ('ADMINISTRATOR_EMAIL', 'support@localhost', NULL, NULL, 'IT', 0),
   -- SMTP server of the e-mail service (083 EmailServer): the mail receiver of hosts/MailReceiver, no password.
   ('EMAIL_SERVER_NAME', '127.0.0.1', NULL, NULL, 'IT', 0),
   ('EMAIL_SERVER_PORT', NULL, 2525, NULL, 'IL', 0),
@@ -112,6 +112,8 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || '<ITEM NAME="Email Config" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="E-mail" PRIVS="" VISIBLE="true" ITEMINDEX="14" PARENT="MENU GROUP"/>'
    || '<ITEM NAME="Configure Server" TYPE="" FILESPEC="" COMMANDLINE="../EmailConnector/EmailServerConfiguration.aspx" IMAGEINDEX="0" TOOLTIPTEXT="E-mail server" PRIVS="SET_EMAIL_SERVER" VISIBLE="true" ITEMINDEX="15" PARENT="Email Config"/>'
    || '<ITEM NAME="Send Email" TYPE="" FILESPEC="" COMMANDLINE="../EmailConnector/SendEmail.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Send e-mail" PRIVS="SEND_EMAIL" VISIBLE="true" ITEMINDEX="16" PARENT="Email Config"/>'
+   || '<ITEM NAME="Reports" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Reports" PRIVS="" VISIBLE="true" ITEMINDEX="17" PARENT="MENU GROUP"/>'
+   || '<ITEM NAME="Sample Summary" TYPE="" FILESPEC="" COMMANDLINE="../Reports/MenuRptViewer.aspx?ReportName=SampleSummary.rpt" IMAGEINDEX="0" TOOLTIPTEXT="Sample summary report" PRIVS="" VISIBLE="true" ITEMINDEX="18" PARENT="Reports"/>'
    || '</ITEMS></WEBMENU>', SYSDATE, 'ADMIN', 0);
 -- Sample login: the template (019 GenerateTemplate1 layout, read by 011 DynamicUI) and the location query
 -- (001 QueryParser: TABLE.COLUMN AS NAME items).

@@ -14,12 +14,12 @@ using Xunit;
 /// LW_SITE_PORT, default 8080; the database and the platform services started before it), posting
 /// each form back with its hidden fields (__VIEWSTATE ...) and the control that was clicked.
 /// </summary>
-public class WebSiteTests
+public partial class WebSiteTests
 {
     private static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
 
     /// <summary>A browser session: its cookies, the last page's address and text.</summary>
-    private class Browser
+    private partial class Browser
     {
         private readonly CookieContainer cookies = new CookieContainer();
         public string Url;

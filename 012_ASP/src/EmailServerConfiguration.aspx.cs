@@ -178,7 +178,7 @@ public class EmailConnector_EmailServerConfiguration : System.Web.UI.Page
     {
         try
         {
-            Localize lc = new Localize();
+            LWPlatform.Localize lc = new LWPlatform.Localize();
             int selLangId = Convert.ToInt32(Session["SelLanguageId"]);
             Session["CurrPageName"] = lc.GetLocalText(selLangId, 12077,
                 "Configure Server");

@@ -11,7 +11,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWPlatform;
 using LWBusinessLayer;
 
-public class SampleLogin_Reports_RptViewer : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public class SampleLogin_Reports_MenuRptViewer : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected CrystalReportViewer CrystalReportViewer1;
 
@@ -197,7 +197,7 @@ public class SampleLogin_Reports_RptViewer : System.Web.UI.Page, System.Web.Sess
                 message = message + ":" + ex.InnerException.ToString();
             }
             message = message + ":" + Server.MapPath("../Reports/" + Convert.ToString(Request.QueryString["ReportName"]));
-            LWErrorHandler.LogErrorToDB(message, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString(), "WebTop", "MenuRptViewer", LogonInfo.UserInitials.ToString(), LogonInfo.DatabaseName.ToString(), LogonInfo.DatabaseType.ToString());
+            LWErrorHandler.LogErrorToDB(message, LWPlatform.Error.SECURITY_LEVEL.MEDIUM.ToString(), LWPlatform.Error.LOG_TYPE.ERROR.ToString(), "WebTop", "MenuRptViewer", LWPlatform.LogonInfo.UserInitials.ToString(), LWPlatform.LogonInfo.DatabaseName.ToString(), LWPlatform.LogonInfo.DatabaseType.ToString());
         }
     }
 

@@ -179,8 +179,7 @@ public partial class SampleLogin_Reports_RptViewer : System.Web.UI.Page
                             theSimc = new SIMC(theWebAuthentication.UserInitials, theWebAuthentication.Password, theWebAuthentication.DatabaseName, theWebAuthentication.DatabaseType, theWebAuthentication.UserID, theWebAuthentication.CreateDatabase());
                             theSimc.LoadFromDatabase(sArrRet);
 
-                            String strRootDir = System.IO.Path.GetFullPath(System.IO.Path.Combine(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory(), "..\\.."));
-                            String strCachDir = strRootDir + "\\Framework\\" + System.Runtime.InteropServices.RuntimeEnvironment.GetSystemVersion() + "\\Temporary ASP.NET Files";
+                            String strCachDir = HttpRuntime.CodegenDir;
                             strRptXMLfile = strCachDir + "\\SIMC" + Session.SessionID + ".xml";
                             System.IO.StreamWriter stwriter = new System.IO.StreamWriter(strRptXMLfile);
                             stwriter.Write(theSimc.SaveAsXML());
@@ -274,10 +273,11 @@ public partial class SampleLogin_Reports_RptViewer : System.Web.UI.Page
     #region Private Method(s)
     private static string GetReportPath(string strBaseFolder, string strReportName)
     {
+        strBaseFolder = strBaseFolder.Replace('\\', System.IO.Path.DirectorySeparatorChar);
         string strBasePath = System.IO.Path.GetFullPath(strBaseFolder);
-        if (!strBasePath.EndsWith("\\"))
+        if (!strBasePath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
         {
-            strBasePath += "\\";
+            strBasePath += System.IO.Path.DirectorySeparatorChar;
         }
         string strFullPath = System.IO.Path.GetFullPath(strBaseFolder + strReportName);
         if (!strFullPath.StartsWith(strBasePath, StringComparison.OrdinalIgnoreCase))

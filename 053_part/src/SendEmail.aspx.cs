@@ -139,7 +139,7 @@ public partial class EmailConnector_SendEmail : System.Web.UI.Page, IRequiresSes
     {
         try
         {
-            Localize localization = new Localize();
+            LWPlatform.Localize localization = new LWPlatform.Localize();
 
             int SelLanguage = Convert.ToInt32(Session["SelLanguageId"]);
             Session["CurrPageName"] = localization.GetLocalText(SelLanguage, 12084, "Send Email");

@@ -176,7 +176,7 @@ public partial class EmailConnector_SendMailPopup : System.Web.UI.Page
 
       try
       {
-         Localize theLocalize = new Localize();
+         LWPlatform.Localize theLocalize = new LWPlatform.Localize();
          int selectedLanguage = Convert.ToInt32(Session["SelLanguageId"]);
 
          Session["CurrPageName"] = theLocalize.GetLocalText(selectedLanguage, 12084, "Send Email");

@@ -24,7 +24,7 @@ namespace ASP {
     /// an IHttpHandler.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScope()]
-    public class emailconnector_emailserverconfiguration_aspx : global::EmailConnector_EmailServerConfiguration, System.Web.IHttpHandler {
+    public class emailconnector_emailserverconfiguration_aspx : global::EmailConnector_EmailServerConfiguration, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         /// <summary>
         /// Set once per application domain after the dependency list is built. The check below is

@@ -37,7 +37,7 @@ namespace ASP {
     #line default
     
     #line hidden
-    public class reports_menurptviewer_aspx : global::SampleLogin_Reports_RptViewer, System.Web.IHttpHandler {
+    public class reports_menurptviewer_aspx : global::SampleLogin_Reports_MenuRptViewer, System.Web.IHttpHandler {
         
         #region Fields and Constructors
         

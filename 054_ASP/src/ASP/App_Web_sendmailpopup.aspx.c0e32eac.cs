@@ -21,7 +21,7 @@ namespace ASP {
     /// which supplies the control fields and the event handlers wired up below.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class emailconnector_sendmailpopup_aspx : EmailConnector_SendMailPopup, System.Web.IHttpHandler {
+    public class emailconnector_sendmailpopup_aspx : EmailConnector_SendMailPopup, System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         /// <summary>
         /// Set once per application domain so the dependency list is computed only by the first
