@@ -80,7 +80,7 @@ public class ReceiptPage : MarshalByRefObject
 
         StringWriter output = new StringWriter();
         HttpContext context = new HttpContext(new SimpleWorkerRequest("Reports/RptViewer.aspx", "ReportName=Receipt.rpt", output));
-        SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("receipt", new SessionStateItemCollection(),
+        SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(Guid.NewGuid().ToString("N"), new SessionStateItemCollection(),
             new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
         HttpContext.Current = context;
 

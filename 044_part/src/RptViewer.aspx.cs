@@ -273,7 +273,6 @@ public partial class SampleLogin_Reports_RptViewer : System.Web.UI.Page
     #region Private Method(s)
     private static string GetReportPath(string strBaseFolder, string strReportName)
     {
-        strBaseFolder = strBaseFolder.Replace('\\', System.IO.Path.DirectorySeparatorChar);
         string strBasePath = System.IO.Path.GetFullPath(strBaseFolder);
         if (!strBasePath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
         {
