@@ -146,4 +146,37 @@ public class ScanDaemonTests
             return false;
         }
     }
+
+    [Fact]
+    public void ResultPostFormPostsTheFileItIsStartedWithAndCloses()
+    {
+        SignedOn.Admin();
+        PRILETOR.PostResults6Lib.Parameters.INFORMAT = "POSTSCRO";
+        PRILETOR.PostResults6Lib.Parameters.INFILE = Path.Combine(Path.GetTempPath(), "AD00001.csv");
+        PRILETOR.PostResults6Lib.Parameters.User = "ADMIN";
+        PRILETOR.PostResults6Lib.Parameters.Password = "admin";
+        PRILETOR.PostResults6Lib.Parameters.DatabaseName = "LIMS";
+        PRILETOR.PostResults6Lib.Parameters.DatabaseType = "ORACLE";
+        PRILETOR.PostResults6Lib.Parameters.UserID = 1;
+        File.WriteAllText(PRILETOR.PostResults6Lib.Parameters.INFILE, "AD00001,COND,433,,01/19/2024,10:00,01/19/2024,ADMIN\n");
+        Database db = LWPlatform.LogonInfo.CreateDatabase();
+        try
+        {
+            using (PRILETOR.PostResults6Lib.ResultPostForm form = new PRILETOR.PostResults6Lib.ResultPostForm())
+            {
+                form.Show();
+                Dialogs.Pump(() => form.IsDisposed || !form.Visible);
+                Assert.False(form.Visible);
+            }
+
+            Assert.Equal("433", Convert.ToString(db.ExecuteScalar(CommandType.Text, "SELECT RESULT FROM RESULT WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'")));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0 WHERE SAMPNO = 'AD00001'");
+            // The format the scan daemon posts in, its default.
+            PRILETOR.PostResults6Lib.Parameters.INFORMAT = "EXCEL";
+        }
+    }
 }

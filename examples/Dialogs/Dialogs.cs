@@ -34,8 +34,7 @@ namespace Dialogs
             { "SelectUser", argument => Holding(new SelectUser { LWConnection = LogonInfo.CreateDatabase() }) },
             { "LogonForm", argument => new LogonForm(string.Empty, new List<string> { "Full", "Automation" }) },
             { "PSServiceConnConfig", argument => new PRILETOR.LWPSServiceConfiguration.PSServiceConnConfig(argument ?? "127.0.0.1") },
-            // Here once their parts are in the build: SingleComponentResultPreview
-            // and MultiComponentResultPreview (092), ResultPostForm (111).
+            { "ResultPostForm", argument => Posting(argument) },
         };
 
         [STAThread]
@@ -48,6 +47,12 @@ namespace Dialogs
                 return 2;
             }
 
+            // Where WPF is not found (Mono), its run-time stand-ins in wpf/ are loaded instead (result posting).
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
+            {
+                string standIn = System.IO.Path.Combine(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wpf"), new System.Reflection.AssemblyName(e.Name).Name + ".dll");
+                return System.IO.File.Exists(standIn) ? System.Reflection.Assembly.LoadFrom(standIn) : null;
+            };
             if (!SignOn("ADMIN", "admin", "LIMS"))
             {
                 Console.Error.WriteLine("The seeded user could not sign on (is db/start run?).");
@@ -88,6 +93,22 @@ namespace Dialogs
             LogonInfo.SQCPath = user.SQCPath;
             LogonInfo.SysMgrPassword = user.SysmgrPassword;
             return true;
+        }
+
+        /// <summary>
+        /// The result posting window (111) for a POSTSCRO file, posted as the signed-in user, as the
+        /// posting program starts it with its command line.
+        /// </summary>
+        private static Form Posting(string inputFile)
+        {
+            PRILETOR.PostResults6Lib.Parameters.INFORMAT = "POSTSCRO";
+            PRILETOR.PostResults6Lib.Parameters.INFILE = inputFile;
+            PRILETOR.PostResults6Lib.Parameters.User = LogonInfo.UserInitials;
+            PRILETOR.PostResults6Lib.Parameters.Password = LogonInfo.Password;
+            PRILETOR.PostResults6Lib.Parameters.DatabaseName = LogonInfo.DatabaseName;
+            PRILETOR.PostResults6Lib.Parameters.DatabaseType = LogonInfo.DatabaseType;
+            PRILETOR.PostResults6Lib.Parameters.UserID = LogonInfo.UserID;
+            return new PRILETOR.PostResults6Lib.ResultPostForm();
         }
 
         /// <summary>
