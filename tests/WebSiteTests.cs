@@ -19,7 +19,7 @@ public partial class WebSiteTests
     private static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
 
     /// <summary>A browser session: its cookies, the last page's address and text.</summary>
-    private class Browser
+    private partial class Browser
     {
         private readonly CookieContainer cookies = new CookieContainer();
         public string Url;
