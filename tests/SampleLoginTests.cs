@@ -10,8 +10,6 @@ using Xunit;
 /// <summary>Sample login (~/SampleLogin/SampleLogin.aspx) and the login and result templates it and results entry use.</summary>
 public partial class WebSiteTests
 {
-    private const string Content = "ctl00$ContentPlaceHolder3$";
-
     /// <summary>Opens sample login, chooses the template and types the location (Enter posts the hidden load button).</summary>
     private static Browser OpenSampleLogin(string template, string location)
     {
