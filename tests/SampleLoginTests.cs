@@ -19,7 +19,7 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void SampleLoginStoresTheSampleWithTheLocationTestsAndABatchNumber()
+    public void SampleLoginStoresTheSampleWithItsTestsAndABatchNumber()
     {
         // The location picked from the location search (FilterDataGrid): its criteria shown, the rows viewed, the first row clicked.
         Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/SampleLogin.aspx")
@@ -28,7 +28,8 @@ public partial class WebSiteTests
             .Post(Content + "FilterDataGrid$ShowButton1.x", "5", Content + "FilterDataGrid$ShowButton1.y", "5")
             .Post("__EVENTTARGET", Content + "FilterDataGrid$DataGrid", "__EVENTARGUMENT", "Select$0");
         Assert.Contains("value=\"LOC1\" name=\"ctl00$ContentPlaceHolder3$LocCodeTextBox\"", browser.Html);
-        browser.Post(Content + "LogInButton", "Login");
+        // A test added by its code to the location's tests.
+        browser.Post(Content + "TxtACode", "PHX2", Content + "btnAcode", "").Post(Content + "LogInButton", "Login");
 
         string sampleNumber = Regex.Match(browser.Html, @"alert\('Sample logged in successfully.\\nSample No : (\w+)'\)").Groups[1].Value;
         Assert.NotEqual("", sampleNumber);
@@ -42,7 +43,7 @@ public partial class WebSiteTests
         DbCommand analyses = database.GetSqlStringCommand("SELECT ACODE FROM ANALYSIS WHERE SAMPNO = ? ORDER BY ACODE");
         database.AddInParameter(analyses, "SAMPNO", DbType.String, sampleNumber);
         DataTable codes = database.ExecuteDataSet(analyses).Tables[0];
-        Assert.Equal(new object[] { "COND", "PH" }, new[] { codes.Rows[0][0], codes.Rows[1][0] });
+        Assert.Equal(new object[] { "COND", "PH", "PHX2" }, new[] { codes.Rows[0][0], codes.Rows[1][0], codes.Rows[2][0] });
     }
 
     [Fact]
