@@ -327,3 +327,8 @@ INSERT INTO NTRLTS (SAMPNO, ACODE, NTRESULT, RMODDATE, CHECKSUMVERSION, HSEC) VA
 -- The explorer's report templates (025 LoadReport lists them; the report viewer opens the chosen one).
 INSERT INTO FILEOBJMGMT (ID, OBJECTTYPE, FILEOBJECTTYPE, OBJECTDESC, OBJECTFILESPEC, CURRENT_STATE) VALUES
   (1, 'CRYSTAL', 'WEBEXPREPORTTEMPLATE', 'Sample results', 'SampleResults.rpt', 'ACTIVE');
+-- Analyses are state-managed (the result template and sample login pages list only active ones); the
+-- location search of sample login (SIMC.GetLocationCodeTableByOwnership) lists only active locations.
+INSERT INTO STATEMASTER (STATENAME, STATETYPE, STATEDESCR, OBJECTTYPE) VALUES ('ACTIVE', 'PERSISTED', 'Active', 'ANALYSIS');
+UPDATE ANL_LIST SET CURRENT_STATE = 'ACTIVE';
+UPDATE LOCLIST SET CURRENT_STATE = 'ACTIVE';

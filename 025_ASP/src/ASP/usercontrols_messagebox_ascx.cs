@@ -1,11 +1,10 @@
 namespace ASP
 {
     /// <summary>
-    /// ~/UserControls/MessageBox.ascx, which the explorer pages (025, 026) register and hold in their
-    /// field Messagebox; they show nothing in it, and its markup and code are not in the tree: an
-    /// empty user control.
+    /// The control class of ~/UserControls/MessageBox.ascx, which the sample login pages (050, 039)
+    /// and the explorer pages (025, 026) create; MessageBox builds no child controls.
     /// </summary>
-    public class usercontrols_messagebox_ascx : System.Web.UI.UserControl
+    public class usercontrols_messagebox_ascx : global::MessageBox
     {
         public usercontrols_messagebox_ascx()
         {
