@@ -21,8 +21,9 @@ using System.Threading;
 
 
 using ElroVel;
-using LWRoundOffEngine;
 using LWCalculationEngine;
+using Localize = LWPlatform.Localize;
+using ResultSpecs = LWSIMCServer.ResultSpecs;
 
 public partial class ResultsEntry_DetailResultEntry : UserControl
 {

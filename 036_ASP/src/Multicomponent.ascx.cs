@@ -14,20 +14,13 @@ using System.Globalization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWPlatform;
 using LWBusinessLayer;
-using LWUIControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.EditorControls;
 using Infragistics.Web.UI.GridControls;
-using Infragistics.Documents.Report;
-using Infragistics.Documents.Report.Core;
-using Infragistics.Documents.Report.Section;
-using Infragistics.Documents.Report.Text; 
-using Infragistics.Documents.Report.Document;
-using Infragistics.Documents.Report.Report;
-using Infragistics.Documents.Report.Tables; 
 using LWSIMCServer;
 using ElroVel;
 using LWCalculationEngine;
+using Localize = LWPlatform.Localize;
 
 public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
 {
@@ -95,7 +88,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.HIGH.ToString(), Error.LOG_TYPE.NORMAL.ToString()); 
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.NORMAL.ToString()); 
         }
     }
 
@@ -274,7 +267,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.HIGH.ToString(), Error.LOG_TYPE.NORMAL.ToString()); 
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.NORMAL.ToString()); 
         }
     }
     #endregion
@@ -499,7 +492,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.HIGH.ToString(), Error.LOG_TYPE.NORMAL.ToString()); 
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.NORMAL.ToString()); 
         }
     }
 
@@ -587,7 +580,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.HIGH.ToString(), Error.LOG_TYPE.NORMAL.ToString()); 
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.NORMAL.ToString()); 
         }
     }
 
@@ -600,7 +593,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.HIGH.ToString(), Error.LOG_TYPE.NORMAL.ToString()); 
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.NORMAL.ToString()); 
         }
     }
 
@@ -702,7 +695,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.HIGH.ToString(), Error.LOG_TYPE.NORMAL.ToString()); 
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.NORMAL.ToString()); 
         }
 
     }
@@ -732,7 +725,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.HIGH.ToString(), Error.LOG_TYPE.NORMAL.ToString()); 
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.NORMAL.ToString()); 
         }
     }
 

@@ -2,11 +2,6 @@ using System;
 using System.Linq;
 using System.Data.SqlClient;
 using LWSIMCServer;
-using LWQueryText;
-using LWAccessControl;
-using LWQueryBuilder;
-using LWDataServices;
-using LWNotification;
 using LWPlatform;
 
 /// <summary>

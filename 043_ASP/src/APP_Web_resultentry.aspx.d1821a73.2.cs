@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using LWI18N;
 public partial class Result_ResultEntry : System.Web.UI.Page
 {
     #region "Functions"

@@ -10,8 +10,6 @@ using Infragistics.Web.UI.GridControls;
 using LWSIMCServer;
 using LWPlatform;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWAuditTrail;
-using LWAuthenticate;
 using ElroVel;
 using LWCalculationEngine;
 

@@ -13,17 +13,12 @@ using System.Text;
 
 using LWSIMCServer;
 using LWBusinessLayer;
-using LWErrorHandler;
-using LWResultTemplate;
-using LWListControles;
 using LWPlatform;
-using LWI18N;
 using LWCalculationEngine;
 using ElroVel;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWUtility;
 using LWRoundOff;
-using LWAuditTrail;
+using ResultSpecs = LWSIMCServer.ResultSpecs;
 
 
 public partial class Result_ResultEntry : System.Web.UI.Page

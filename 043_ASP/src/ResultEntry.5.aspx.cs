@@ -8,13 +8,12 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LWBusinessLayer;
-using LWI18N;
 using LWPlatform;
 using LWSIMCServer;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using ElroVel;
 using Infragistics.Web.UI.GridControls;
-using LWAuditTrail;
+using ResultSpecs = LWSIMCServer.ResultSpecs;
 
 public partial class Result_ResultEntry : System.Web.UI.Page
 {
@@ -167,7 +166,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
         {
             // The error is logged and not rethrown, so the method returns whatever IsShow was at
             // the time of the failure.
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.UNEXPECTED.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.LOW.ToString(), LWPlatform.Error.LOG_TYPE.UNEXPECTED.ToString());
         }
         return IsShow;
     }
@@ -195,7 +194,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.UNEXPECTED.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.LOW.ToString(), LWPlatform.Error.LOG_TYPE.UNEXPECTED.ToString());
         }
     }
     /// <summary>
@@ -348,7 +347,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.LOW.ToString(), Error.LOG_TYPE.UNEXPECTED.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.LOW.ToString(), LWPlatform.Error.LOG_TYPE.UNEXPECTED.ToString());
         }
     }
     protected void gridSampleRes_ActiveCellChanged(object sender, ActiveCellEventArgs e)

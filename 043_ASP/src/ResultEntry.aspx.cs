@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using SampleManagement;
-using SDMS.Configuration.Transactions;
 using System.Data.Sql;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;

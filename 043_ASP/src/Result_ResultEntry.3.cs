@@ -16,22 +16,10 @@ using System.Data.Common;
 using System.Data.SqlTypes;
 using System.Data.OleDb;
 
-using LWDataServices;
-using LWExceptionHandling;
-using LWConstants;
-using LWGlobalUtils;
-using LWQueryBuilder;
-using LWQueryManager;
-using LWReportEngine;
+using LWExceptionHandling = LWPlatform;
 using ElroVel;
-using LWNotesEngine;
-using LWSDMSManager;
-using LWQueryBuilder;
 
 using LWPlatform;
-using SIMCServer;
-using LWSpecification;
-using BenchWorks;
 
 public partial class Result_ResultEntry : System.Web.UI.Page
 {

@@ -491,7 +491,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 		{
 			// Every failure, including a missing session object or a mismatched index, is only
 			// logged. The page still renders with partially applied colours.
-			LWErrorHandler.LogErrorToDB(exp, Error.SECURITY_LEVEL.Fundamental.ToString(), Error.LOG_TYPE.RESULT_ENTRY.ToString());
+			LWErrorHandler.LogErrorToDB(exp, LWPlatform.Error.SECURITY_LEVEL.Fundamental.ToString(), LWPlatform.Error.LOG_TYPE.RESULT_ENTRY.ToString());
 		}
    }
 }

@@ -13,8 +13,9 @@ using System.Xml.Linq;
 using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
+using Localize = LWPlatform.Localize;
 
-public class SampleDialogue : System.Web.UI.UserControl
+public class SampleDialogueForResult : System.Web.UI.UserControl
 {
     protected System.Web.UI.WebControls.RadioButton optEnterSampleNo;
     protected System.Web.UI.WebControls.TextBox TxtSampleNo;

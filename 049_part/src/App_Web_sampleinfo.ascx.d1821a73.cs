@@ -12,6 +12,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWSIMCServer;
 using LWPlatform;
 using LWBusinessLayer;
+using Localize = LWPlatform.Localize;
 
 public partial class ResultsEntry_SampleInfo : System.Web.UI.UserControl
 {

@@ -12,6 +12,12 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 /// <summary>
+/// Delegate for firing an event when OK button on the control is clicked.
+/// </summary>
+/// <param name="okClick">flag whether Ok button or Cancel button was clicked.</param>
+public delegate void StandardResultClicked(Boolean okClick);
+
+/// <summary>
 /// Lets the user pick a predefined result and writes it into the current sample, either for one
 /// test or for every ordinary test.
 /// </summary>

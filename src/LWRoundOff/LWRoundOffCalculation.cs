@@ -13,6 +13,7 @@ namespace LWRoundOff
     {
         public bool ROUND_CALCULATED_RESULTS { get; set; }
         public bool ROUND_IMPORTED_RESULTS { get; set; }
+        public bool ROUND_MANUAL_RESULTS { get; set; }
         public bool DEFAULT_REPLACE_BDL { get; set; }
         public string DEFAULT_BDL_REPLACE_VALUE { get; set; }
     }
@@ -48,7 +49,7 @@ namespace LWRoundOff
             TheConnection = theConnection;
             RoundOffDefaults defaults = new RoundOffDefaults();
             using (DataSet ds = theConnection.ExecuteDataSet(CommandType.Text,
-                "SELECT SYSMGROPT, SYSMGRVAL, SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT IN ('ROUND_CALCULATED_RESULTS', 'ROUND_IMPORTED_RESULTS', 'DEFAULT_REPLACE_BDL', 'DEFAULT_BDL_REPLACE_VALUE')"))
+                "SELECT SYSMGROPT, SYSMGRVAL, SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT IN ('ROUND_CALCULATED_RESULTS', 'ROUND_IMPORTED_RESULTS', 'ROUND_MANUAL_RESULTS', 'DEFAULT_REPLACE_BDL', 'DEFAULT_BDL_REPLACE_VALUE')"))
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
@@ -57,6 +58,7 @@ namespace LWRoundOff
                     {
                         case "ROUND_CALCULATED_RESULTS": defaults.ROUND_CALCULATED_RESULTS = on; break;
                         case "ROUND_IMPORTED_RESULTS": defaults.ROUND_IMPORTED_RESULTS = on; break;
+                        case "ROUND_MANUAL_RESULTS": defaults.ROUND_MANUAL_RESULTS = on; break;
                         case "DEFAULT_REPLACE_BDL": defaults.DEFAULT_REPLACE_BDL = on; break;
                         case "DEFAULT_BDL_REPLACE_VALUE": defaults.DEFAULT_BDL_REPLACE_VALUE = row["SYSMGRVAL"].ToString(); break;
                     }

@@ -19,9 +19,6 @@ namespace ASP {
     using System.Data.Common;
     
     using System.Security.Cryptography;
-    using LWAuthenticate;
-    using LWUtilityClass;
-    using LWI18N.ExceptionHandling;
     
     
     /// <summary>
@@ -145,7 +142,7 @@ namespace ASP {
             @__ctrl.ID = "hiddenTargetControlForModalPopup";
             // The hidden button is rendered but never visible; it exists only as the popup's
             // target control.
-            @__ctrl.Attributes.SetAttribute("Style", "display: none");
+            @__ctrl.Attributes.Add("Style", "display: none");
             object[] __parameters = new object[] {
                         @__ctrl,
                         null,
@@ -193,7 +190,7 @@ namespace ASP {
             this.AuditTrailDialogDragHandle = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "AuditTrailDialogDragHandle";
-            @__ctrl.Attributes.SetAttribute("Style", "cursor: move; background-color: #DDDDDD; border: solid 1px Gray; color: Black");
+            @__ctrl.Attributes.Add("Style", "cursor: move; background-color: #DDDDDD; border: solid 1px Gray; color: Black");
             System.Web.UI.LiteralControl @__ctrl1;
             @__ctrl1 = this.@__BuildControl__control7();
             System.Web.UI.IParserAccessor @__parser = ((System.Web.UI.IParserAccessor)(@__ctrl));
@@ -825,7 +822,7 @@ namespace ASP {
             @__ctrl.MaxLength = 50;
             // Pressing Enter in the reason box runs the client handler, which moves focus to the
             // OK button.
-            @__ctrl.Attributes.SetAttribute("onkeydown", "fireokbuttoneven(this,event)");
+            @__ctrl.Attributes.Add("onkeydown", "fireokbuttoneven(this,event)");
             object[] __parameters = new object[] {
                         @__ctrl,
                         null,
@@ -866,7 +863,7 @@ namespace ASP {
             // drop-down alone does not satisfy it.
             @__ctrl.ControlToValidate = "txtReason";
             @__ctrl.ErrorMessage = "Please, Enter Reson";
-            @__ctrl.Attributes.SetAttribute("Style", "text-align: left; position: static;");
+            @__ctrl.Attributes.Add("Style", "text-align: left; position: static;");
             // When validation fails, focus moves to the reason box.
             @__ctrl.SetFocusOnError = true;
             object[] __parameters = new object[] {
@@ -939,11 +936,11 @@ namespace ASP {
             this.btnOk = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "btnOk";
-            @__ctrl.Attributes.SetAttribute("alt", "OK");
+            @__ctrl.Attributes.Add("alt", "OK");
             @__ctrl.Width = new System.Web.UI.WebControls.Unit(89D, System.Web.UI.WebControls.UnitType.Pixel);
             @__ctrl.Height = new System.Web.UI.WebControls.Unit(32D, System.Web.UI.WebControls.UnitType.Pixel);
-            @__ctrl.Attributes.SetAttribute("border", "0");
-            @__ctrl.Attributes.SetAttribute("Style", "cursor: pointer;");
+            @__ctrl.Attributes.Add("border", "0");
+            @__ctrl.Attributes.Add("Style", "cursor: pointer;");
             // OK keeps the default CausesValidation, so its click handler runs only after the
             // reason check passes on the client.
             @__ctrl.Click += new System.Web.UI.ImageClickEventHandler(this.OkButton_Click);
@@ -979,14 +976,14 @@ namespace ASP {
             this.CancelButton = @__ctrl;
             @__ctrl.ApplyStyleSheetSkin(this.Page);
             @__ctrl.ID = "CancelButton";
-            @__ctrl.Attributes.SetAttribute("alt", "Cancel");
+            @__ctrl.Attributes.Add("alt", "Cancel");
             @__ctrl.Width = new System.Web.UI.WebControls.Unit(89D, System.Web.UI.WebControls.UnitType.Pixel);
             @__ctrl.Height = new System.Web.UI.WebControls.Unit(32D, System.Web.UI.WebControls.UnitType.Pixel);
-            @__ctrl.Attributes.SetAttribute("border", "0");
+            @__ctrl.Attributes.Add("border", "0");
             // Cancel skips validation, so the dialog can be dismissed with an empty reason,
             // whereas OK validates first.
             @__ctrl.CausesValidation = false;
-            @__ctrl.Attributes.SetAttribute("Style", "cursor: pointer;");
+            @__ctrl.Attributes.Add("Style", "cursor: pointer;");
             @__ctrl.Click += new System.Web.UI.ImageClickEventHandler(this.CancelButton_Click);
             object[] __parameters = new object[] {
                         @__ctrl,
@@ -1027,7 +1024,7 @@ namespace ASP {
             @__ctrl.ID = "AuditTrailDialogPopup";
             // The panel starts with display: none so the dialog does not flash on the page before
             // the modal popup script hides it and takes over showing it.
-            @__ctrl.Attributes.SetAttribute("Style", "display: none");
+            @__ctrl.Attributes.Add("Style", "display: none");
             @__ctrl.CssClass = "modalPopup";
             // The popup is 350 pixels wide, while the inline style sets the wider .style1 class at
             // 445 pixels.

@@ -5,7 +5,6 @@ namespace ASP {
     using System.Web;
     using System.Web.Caching;
     using System.Web.Configuration;
-    using System.Web.HtmlControls;
     using System.Web.Security;
     using System.Web.SessionState;
     using System.Web.UI;
@@ -13,8 +12,6 @@ namespace ASP {
     using System.Web.UI.WebControls.WebParts;
     using System.Web.Profile;
     using Infragistics.Web.UI.GridControls;
-    using Infragistics.Web.UI.HtmlControls;
-    using Infragistics.Web.UI.Layout;
     using Infragistics.Web.UI.ListControls;
     using Infragistics.Web.UI.NavigationControls;
     using LWBusinessLayer;

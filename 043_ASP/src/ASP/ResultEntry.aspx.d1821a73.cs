@@ -1,6 +1,5 @@
 #pragma warning disable 1591
 
-namespace ASP {
     using System;
     
     
@@ -457,4 +456,3 @@ namespace ASP {
             }
         }
     }
-}

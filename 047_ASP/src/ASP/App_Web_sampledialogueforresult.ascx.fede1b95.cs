@@ -13,7 +13,7 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class resultsentry_usercontrols_sampledialogueforresult_ascx : SampleDialogue {
+    public class resultsentry_usercontrols_sampledialogueforresult_ascx : SampleDialogueForResult {
         
         private static bool __initialized;
         

@@ -249,6 +249,7 @@ namespace Infragistics.Web.UI.GridControls
         internal new const string BehaviorName = "EditingCore";
         private const int CellChangesSlot = 1;
         private const string AutoCrudProp = "EC0";
+        private const string BatchUpdatingProp = "EC1";
 
         private List<object[]> _pendingChanges;
 
@@ -282,6 +283,17 @@ namespace Infragistics.Web.UI.GridControls
         {
             get { return this.GetValue(AutoCrudProp, true); }
             set { this.SetValue(AutoCrudProp, value); }
+        }
+
+        /// <summary>
+        /// When true, the browser's grid script keeps the edits until the next postback; the
+        /// posted changes are applied as without it.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool BatchUpdating
+        {
+            get { return this.GetValue(BatchUpdatingProp, false); }
+            set { this.SetValue(BatchUpdatingProp, value); }
         }
 
         [PersistenceMode(PersistenceMode.InnerProperty)]
