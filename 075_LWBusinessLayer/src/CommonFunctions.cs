@@ -63,6 +63,14 @@ namespace LWBusinessLayer
             this.theConnection = theConnection;
         }
 
+        /// <summary>
+        /// For SIMCDeepCopyExtension, which recreates each object of a SIMC (it holds one of these)
+        /// through its parameterless constructor.
+        /// </summary>
+        private CommonFunctions()
+        {
+        }
+
         #endregion
 
         #region --- statements ---
