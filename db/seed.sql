@@ -192,13 +192,18 @@ INSERT INTO WORKINGDAYTIME (DAY, STARTTIME, ENDTIME) VALUES
   ('Thursday', '08:00', '17:00'), ('Friday', '08:00', '17:00'), ('Saturday', '00:00', '00:00'),
   ('Sunday', '00:00', '00:00');
 
--- Process scheduler (097): one daily schedule logging a LOC1 sample with pH.
+-- Process scheduler (097): one daily schedule (08:00) logging a LOC1 sample with pH, waiting for analysis
+-- (PSOKTOCOLLECT 20); its settings (098 PS_SYSTEM_SETTING) show daily samples a day ahead (PREVIEW_DAYS_WEEKLY).
 INSERT INTO PSTIMEMAIN (PSID, PSINTERVALTYPE, PSINTERVAL, PSTIME, PSSTARTTIME, PSENABLED) VALUES
   ('DAILY', 'X DAYS', 1, TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), 1);
 INSERT INTO PSTIMEHEAD (PSTIMEHEADID, PSID, PSINTERVALTYPE, PSTIME, PSLOCCODE, PSLOCDESCR, PSLOCOWNER, PSOWNER,
   PSPRIORITY, PSNUMBEROFLABELS, PSOKTOCOLLECT, PSANALYSES, PSANALYSES2, PSCOMMENT, PSCUSTOMER, PSEVENT) VALUES
   ('1', 'DAILY', 'X DAYS', TO_DATE('01/01/2024 08:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'LOC1', 'Laboratory tap water', '', 'ADMIN',
-   0, 0, 0, 'PH', '', '', '', 0);
+   0, 0, 20, 'PH', '', '', '', 0);
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, HSEC, CURRENT_STATE) VALUES
+  ('CNF', 'PROCESS_SCHEDULER', 'PS_SYSTEM_SETTING', 0, '<PSServiceConfiguration><Settings>'
+   || '<Setting Key="PREVIEW_DAYS_WEEKLY" Value="1" MinValue="0" MaxValue="6" SettingDataType="INTEGER" ToolTip="Preview days"/>'
+   || '</Settings><UserFieldMappings/></PSServiceConfiguration>', 0, 'ACTIVE');
 
 -- Calculation (076) and rounding: PHX2 is calculated as twice the pH; sample AC00001 has its pH result in and
 -- PHX2 pending. Calculated results are rounded to the analysis' significant figures (ANL_LIST.SIGFIGS), results
@@ -250,3 +255,26 @@ INSERT INTO INSTLIST (INSTCODE, INSTNAME, INSTSTATUS) VALUES
   ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1'), ('CEN01', 'Centrifuge', '1');
 INSERT INTO IMCINSTCALI (INSTCODE, CALIDATE, COMPLETED) VALUES
   ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0), ('CEN01', CURDATE() + INTERVAL 30 DAY, 0);
+
+-- Scan daemon (106): scan group RESULTS, saved as ScanGroup XML where ScanGroupLoader reads it (DATASTORE CNF /
+-- SCAN_GROUP / name), loads LWKS_XL_CSV result files dropped in run/scandaemon/in (relative to the checkout, where
+-- the daemon starts) and moves them to run/scandaemon/done; no group is selected until a client starts one.
+-- Sample AD00001 waits for its conductivity result.
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, CURRENT_STATE, HSEC) VALUES
+  ('CNF', 'SCAN_GROUP', 'RESULTS', 1, '<ScanGroup><Name>RESULTS</Name><Description>Instrument result files</Description>'
+   || '<WaitDuration>00:00:30</WaitDuration><PostCycleProg></PostCycleProg><PostCycleProgParams></PostCycleProgParams>'
+   || '<ScanTargets><ScanTarget><Process>Load Results</Process><ScannedFolder>run/scandaemon/in</ScannedFolder>'
+   || '<FilePattern>*.csv</FilePattern><InstrumentType>LWKS_XL_CSV</InstrumentType><AddTests>False</AddTests>'
+   || '<ChangeResults>True</ChangeResults><RenameRule></RenameRule><FileDisposition>Move</FileDisposition>'
+   || '<MoveCopyFolder>run/scandaemon/done</MoveCopyFolder><PostProcessingProg></PostProcessingProg>'
+   || '<PostProcessingProgParams></PostProcessingProgParams><Enabled>True</Enabled></ScanTarget></ScanTargets></ScanGroup>',
+   SYSDATE, 'ADMIN', 'ACTIVE', 0);
+INSERT INTO SAMPLE (SAMPNO, OWNER, SREADOWNER, SSTATUS, CURRENT_STATE, LOCCODE, LOCDESCR, LOGBATCH, LOGUSER, SUBDATE,
+  SAMPCOL, COLDATE, DOVAL, REPNAME, REPCOPIES, DCOPY, DOINV, BILLRATE, PRICELIST, PROJECT, DOSPEC, COMTMASK, MODDATE,
+  MODUSER, HSEC, SPRIORITY, NUMBEROFLABELS, PAUSED, DISABLED, OKTOCOLLECT) VALUES
+  ('AD00001', '', '', 'I', 'ACTIVE', 'LOC1', 'Laboratory tap water', '', 'ADMIN', TO_DATE('01/18/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'),
+   'ADMIN', TO_DATE('01/18/2024 08:30:00', 'mm/dd/yyyy hh24:mi:ss'), 1, 'Laboratory', 1, 0, 0, 1, 'SPECIAL', 'WATER', 1, '', SYSDATE,
+   'ADMIN', 0, 0, 0, 0, 0, 0);
+INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE, ANLLIMIT, ANUM, AMODDATE, AMODUSER,
+  SIFORM, AOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, AREADOWNER, APRICESET, HSEC, NOOFREPLICATES) VALUES
+  ('AD00001', 'COND', 'CHEM', 0, 0, TO_DATE('01/19/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 12, 0, 1, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0);
