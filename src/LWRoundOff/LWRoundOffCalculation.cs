@@ -38,10 +38,13 @@ namespace LWRoundOff
             TheRoundOffDefaults = new RoundOffDefaults();
         }
 
+        /// <summary>
+        /// With the SYSMGR switches loaded: its callers read TheRoundOffDefaults straight away.
+        /// </summary>
         public LWRoundOffCalculation(Database theConnection)
             : this()
         {
-            TheConnection = theConnection;
+            LoadDefaultSettings(theConnection);
         }
 
         public void LoadDefaultSettings(Database theConnection)

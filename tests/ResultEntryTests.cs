@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using Xunit;
+
+/// <summary>
+/// Results entry (043) on the started site as a browser uses it: a sample added by its number in
+/// the sample dialogue (047) and entered, a result typed into the grid (the grid's client script
+/// posts the edited cell's row, column and value in hidden fields and clicks btnTemp), then saved.
+/// </summary>
+public class ResultEntryTests
+{
+    private const string Page = "ctl00$ContentPlaceHolder3$";
+    private const string Dialogue = Page + "SampleDialogueForResult1$WebSplitterMain$";
+    private const string Selection = Dialogue + "ctl01$SampleSelection";
+    private const string Audit = Page + "AuditTrailDialogWindow$";
+    private const string Saved = "alert('Record saved successfully')";
+
+    /// <summary>Signs in, opens results entry, adds the sample by its number and enters it.</summary>
+    private static WebSiteTests.Browser Enter(string sampleNumber, bool selected = true)
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/ResultEntry.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$optEnterSampleNo", Selection, "optEnterSampleNo");
+        browser.Post(Selection, "optEnterSampleNo", Dialogue + "ctl01$TxtSampleNo", sampleNumber, Dialogue + "ctl01$AddButton", "+");
+        // The added sample ticks the select-all box; a browser posts it while it stays ticked.
+        return browser.Post(Selection, "optEnterSampleNo", Dialogue + "ctl02$WebSplitterRightPen$ctl02$ChkSelectAll", selected ? "on" : "",
+            Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnEnterSelection.x", "5", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnEnterSelection.y", "5");
+    }
+
+    /// <summary>A cell of the sample's first grid row edited (column 0 is the hidden sample number, 3 the first test).</summary>
+    private static WebSiteTests.Browser EditCell(WebSiteTests.Browser browser, int column, string value)
+    {
+        return browser.Post(Page + "rowIndexHiddenField", "0", Page + "colIndexHiddenField", column.ToString(), Page + "cellValueHiddenField", value, Page + "btnTemp", "");
+    }
+
+    private static WebSiteTests.Browser Click(WebSiteTests.Browser browser, string button, params string[] fields)
+    {
+        return browser.Post(fields.Concat(new[] { button + ".x", "5", button + ".y", "5" }).ToArray());
+    }
+
+    /// <summary>The result grid's body.</summary>
+    private static string Grid(string html)
+    {
+        int start = html.IndexOf("id=\"ctl00_ContentPlaceHolder3_gridSampleRes\"", StringComparison.Ordinal);
+        start = html.IndexOf("<tbody>", start, StringComparison.Ordinal);
+        return html.Substring(start, html.IndexOf("</tbody>", start, StringComparison.Ordinal) - start);
+    }
+
+    private static object Scalar(string sql, params object[] values)
+    {
+        Database database = Lims.Connect();
+        return database.ExecuteScalar(Command(database, sql, values));
+    }
+
+    private static DbCommand Command(Database database, string sql, object[] values)
+    {
+        DbCommand command = database.GetSqlStringCommand(sql);
+        for (int i = 0; i < values.Length; i++)
+            database.AddInParameter(command, "P" + i, DbType.Object, values[i]);
+        return command;
+    }
+
+    /// <summary>Runs the test, then puts the sample's rows back as they were: the tests share the database.</summary>
+    private static void Restoring(string sampleNumber, Action test)
+    {
+        Database database = Lims.Connect();
+        string[] tables = { "SAMPLE", "ANALYSIS", "RESULT", "NTRLTS" };
+        List<DataTable> before = tables.Select(table => database.ExecuteDataSet(Command(database, "SELECT * FROM " + table + " WHERE SAMPNO = ?", new object[] { sampleNumber })).Tables[0]).ToList();
+        try
+        {
+            test();
+        }
+        finally
+        {
+            database.ExecuteNonQuery(Command(database, "DELETE FROM AUDITTRAIL WHERE OBJECTID LIKE ?", new object[] { sampleNumber + "|%" }));
+            for (int i = 0; i < tables.Length; i++)
+            {
+                database.ExecuteNonQuery(Command(database, "DELETE FROM " + tables[i] + " WHERE SAMPNO = ?", new object[] { sampleNumber }));
+                string[] columns = before[i].Columns.Cast<DataColumn>().Select(column => column.ColumnName).ToArray();
+                foreach (DataRow row in before[i].Rows)
+                    database.ExecuteNonQuery(Command(database, "INSERT INTO " + tables[i] + " (" + string.Join(", ", columns) + ") VALUES ("
+                        + string.Join(", ", columns.Select(column => "?")) + ")", row.ItemArray));
+            }
+        }
+    }
+
+    [Fact]
+    public void ResultTypedIntoTheGridIsSavedIntoResult()
+    {
+        Restoring("AA00001", () =>
+        {
+            WebSiteTests.Browser browser = Enter("AA00001");
+            Assert.Contains("<td class=\"colExplWidth\">AA00001</td><td class=\"colExplWidth\">Result</td><td class=\"Grid_CellBackColor_White\"></td>", Grid(browser.Html));
+
+            EditCell(browser, 3, "7.1");
+            Assert.Contains("<td class=\"Grid_CellBackColor_Purple\">7.1</td>", Grid(browser.Html));
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+
+            Assert.Equal("7.1", Scalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
+        });
+    }
+
+    [Fact]
+    public void ChangedResultAsksForTheReasonThatTheAuditTrailKeepsAndItsCalculationFollows()
+    {
+        Restoring("AC00001", () =>
+        {
+            WebSiteTests.Browser browser = Enter("AC00001");
+            Assert.Contains("<td class=\"Grid_CellBackColor_Purple\">7.26</td>", Grid(browser.Html));
+
+            // Data-item audit is on (LWOBJECTS): changing a stored result waits for a reason.
+            EditCell(browser, 3, "7.3");
+            Assert.Matches("id=\"ctl00_ContentPlaceHolder3_AuditTrailDialogWindow_AuditTrailDialogPopup\" class=\"modalPopup\" style=\"[^\"]*display:block", browser.Html);
+            Assert.Contains(">7.26</td>", Grid(browser.Html));
+
+            Click(browser, Audit + "btnOk", Audit + "txtReason", "Instrument recalibrated");
+            // PHX2 is calculated as twice the pH, rounded to its two significant figures.
+            Assert.Contains(">7.3</td><td class=\"Grid_CellBackColor_Gray\"></td><td class=\"Grid_CellBackColor_Purple\">15</td>", Grid(browser.Html));
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+
+            Assert.Equal("7.3", Scalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AC00001", "PH"));
+            Assert.Equal("15", Scalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AC00001", "PHX2"));
+            Assert.Equal("Instrument recalibrated", Scalar("SELECT REASON FROM AUDITTRAIL WHERE OBJECTID = ? AND OLDVALUETEXT = ? AND NEWVALUETEXT = ?", "AC00001|PH", "7.26", "7.3"));
+        });
+    }
+
+    [Fact]
+    public void ResultOutsideItsSpecificationIsFlagged()
+    {
+        // The pH specification is 6.5 to 8.5, its violations of high severity.
+        Assert.Contains("<td class=\"Grid_CellBackColor_Crimson\">9</td>", Grid(EditCell(Enter("AA00001"), 3, "9").Html));
+    }
+
+    [Fact]
+    public void DetailEntryStoresTheResultWithItsQualifierAndDilution()
+    {
+        Restoring("AA00001", () =>
+        {
+            string detail = Page + "DetailResultEntryWindow$";
+            WebSiteTests.Browser browser = Enter("AA00001");
+            // The grid's context menu on the PH cell: Enter or Load Results.
+            browser.Post(Page + "HiddenField1", "3", Page + "HiddenField2", "AA00001", "__EVENTTARGET", Page + "WebDataMenuFRA", "__EVENTARGUMENT", "ItemClick:0");
+            Click(browser, detail + "btnSave", detail + "TxtResult", "7.1", detail + "TxtQualifier", "J", detail + "TxtDilution", "2",
+                detail + "TxtInitial", "ADMIN", detail + "TxtStartDate", "12/13/2026", detail + "TxtStartTime", "10:00", detail + "TxtEndDate", "12/13/2026", detail + "TxtEndTime", "11:00");
+            Assert.Contains(">7.1</td>", Grid(browser.Html));
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+
+            Assert.Equal("J 2", Scalar("SELECT QUALIFY || ' ' || DILFACTOR FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
+        });
+    }
+
+    [Fact]
+    public void UnknownSampleNumberIsRefusedAndAnEmptySelectionEntersNothing()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/ResultEntry.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$optEnterSampleNo", Selection, "optEnterSampleNo");
+        browser.Post(Selection, "optEnterSampleNo", Dialogue + "ctl01$TxtSampleNo", "ZZ99999", Dialogue + "ctl01$AddButton", "+");
+        Assert.Contains("alert('Invalid entry: ZZ99999')", browser.Html);
+
+        // The added sample unticked again before entering: no rows, and Save stays off.
+        browser = Enter("AA00001", false);
+        Assert.DoesNotContain("<tr", Grid(browser.Html));
+        Assert.Contains("name=\"ctl00$ContentPlaceHolder3$btnSave\" id=\"ctl00_ContentPlaceHolder3_btnSave\" class=\"aspNetDisabled\"", browser.Html);
+    }
+}
