@@ -234,6 +234,27 @@ INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, MDL, PQL, VIOLTYPE, RLTNUM, 
   ('AC00001', 'PH', 'pH', '7.26', '0.1', '0.2', 0, 1, TO_DATE('01/16/2024 10:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 1, '7.26',
    'ADMIN', 'pH units', 'MEAN_AVG', 0, 1, 0);
 
+-- Results entry (043): sample AN00001 with a narrative test (!NOTE, entered in 040) and a multi-component one
+-- ($METALS: iron and copper, entered in 036).
+INSERT INTO ANL_LIST (ACODE, ANAME, AUNIT, ADEPT, APRICE, AMDL, SIGFIGS, SIFORM, CHOLDMINS, RHOLDMINS, DUEOPT,
+  ANLOWNER, ANLREADOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, NONREP, NONINV, WORKUNIT, ADDCOMPS, REPALL, DEFAULTRESULT,
+  AREF) VALUES
+  ('!NOTE', 'Observations', '', 'CHEM', 0, '', 0, '', 0, 0, 'C', '', '', '', '', '', 0, 0, 1, 0, 0, '', ''),
+  ('$METALS', 'Metals', 'mg/l', 'CHEM', 0, '', 0, '', 0, 0, 'C', '', '', '', '', '', 0, 0, 1, 0, 0, '', '');
+INSERT INTO ANALYTES (ACODE, ANLNUM, ANLNAME, ANLABBR, ANLUNIT, ANLMDL, ANLPQL, CASNUMB) VALUES
+  ('!NOTE', 1, 'Observations', 'NOTE', '', '', '', ''), ('$METALS', 1, 'Iron', 'FE', 'mg/l', '0.01', '0.02', ''),
+  ('$METALS', 2, 'Copper', 'CU', 'mg/l', '0.01', '0.02', '');
+INSERT INTO SAMPLE (SAMPNO, OWNER, SREADOWNER, SSTATUS, CURRENT_STATE, LOCCODE, LOCDESCR, LOGBATCH, LOGUSER, SUBDATE,
+  SAMPCOL, COLDATE, DOVAL, REPNAME, REPCOPIES, DCOPY, DOINV, BILLRATE, PRICELIST, PROJECT, DOSPEC, COMTMASK, MODDATE,
+  MODUSER, HSEC, SPRIORITY, NUMBEROFLABELS, PAUSED, DISABLED, OKTOCOLLECT) VALUES
+  ('AN00001', '', '', 'I', 'ACTIVE', 'LOC1', 'Laboratory tap water', '', 'ADMIN', TO_DATE('01/15/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'),
+   'ADMIN', TO_DATE('01/15/2024 08:30:00', 'mm/dd/yyyy hh24:mi:ss'), 1, 'Laboratory', 1, 0, 0, 1, 'SPECIAL', 'WATER', 1, '', SYSDATE,
+   'ADMIN', 0, 0, 0, 0, 0, 0);
+INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE, ANLLIMIT, ANUM, AMODDATE, AMODUSER,
+  SIFORM, AOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, AREADOWNER, APRICESET, HSEC, NOOFREPLICATES) VALUES
+  ('AN00001', '!NOTE', 'CHEM', 0, 0, TO_DATE('01/16/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 0, 0, 1, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0),
+  ('AN00001', '$METALS', 'CHEM', 0, 0, TO_DATE('01/16/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 0, 0, 2, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0);
+
 -- Data archive (080): sample AR00001 with a pH analysis, its result and a comment, archived into LIMSARCH.
 INSERT INTO SAMPLE (SAMPNO, SSTATUS, CURRENT_STATE, LOCCODE, LOGUSER, MODDATE, MODUSER, HSEC) VALUES
   ('AR00001', 'C', 'ACTIVE', 'LOC1', 'ADMIN', TO_DATE('01/10/2024 09:00:00', 'mm/dd/yyyy hh24:mi:ss'), 'ADMIN', 0);

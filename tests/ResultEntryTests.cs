@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web.Script.Serialization;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
@@ -39,6 +42,31 @@ public class ResultEntryTests
     private static WebSiteTests.Browser Click(WebSiteTests.Browser browser, string button, params string[] fields)
     {
         return browser.Post(fields.Concat(new[] { button + ".x", "5", button + ".y", "5" }).ToArray());
+    }
+
+    /// <summary>The grid's context menu on a cell of the sample's row (column index as in EditCell): item 0 is Enter or Load Results.</summary>
+    private static WebSiteTests.Browser Menu(WebSiteTests.Browser browser, string sampleNumber, int column, int item)
+    {
+        return browser.Post(Page + "HiddenField1", column.ToString(), Page + "HiddenField2", sampleNumber, "__EVENTTARGET", Page + "WebDataMenuFRA", "__EVENTARGUMENT", "ItemClick:" + item);
+    }
+
+    /// <summary>
+    /// A grid's client state field with a change the browser made put into the entry of the
+    /// behavior at behaviorIndex (see WebDataGridTests).
+    /// </summary>
+    private static string[] ClientState(string html, string field, int behaviorIndex, string slot, object value)
+    {
+        JavaScriptSerializer json = new JavaScriptSerializer();
+        string state = WebUtility.HtmlDecode(Regex.Match(html, "name=\"" + field + "\" value=\"([^\"]*)\"").Groups[1].Value);
+        object[] whole = (object[])json.DeserializeObject(state);
+        object[] behavior = (object[])((object[])whole[1])[behaviorIndex];
+        behavior[4] = new Dictionary<string, object> { { slot, value } };
+        return new[] { field, json.Serialize(whole) };
+    }
+
+    private static Dictionary<string, object> Row(object key, int index)
+    {
+        return new Dictionary<string, object> { { "key", new[] { key } }, { "index", index } };
     }
 
     /// <summary>The result grid's body.</summary>
@@ -149,6 +177,60 @@ public class ResultEntryTests
             Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
 
             Assert.Equal("J 2", Scalar("SELECT QUALIFY || ' ' || DILFACTOR FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
+        });
+    }
+
+    [Fact]
+    public void StandardResultChosenFromItsListIsSaved()
+    {
+        Restoring("AA00001", () =>
+        {
+            WebSiteTests.Browser browser = Menu(Enter("AA00001"), "AA00001", 3, 1);
+            // The list (PICKLISTS RLTCODES) with its row ND selected (Selection slot 6).
+            string[] selected = ClientState(browser.Html, "ctl00_ContentPlaceHolder3_StandardResultsWindow_StdRltsGridView_clientState", 0, "6", new object[] { Row(0, 0) });
+            Click(browser, Page + "StandardResultsWindow$btnSave", selected);
+            Assert.Contains(">Not detected</td>", Grid(browser.Html));
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+
+            Assert.Equal("Not detected", Scalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
+        });
+    }
+
+    [Fact]
+    public void NarrativeResultIsSaved()
+    {
+        Restoring("AN00001", () =>
+        {
+            string narrative = Page + "NarrativeTextWindow$";
+            WebSiteTests.Browser browser = Menu(Enter("AN00001"), "AN00001", 5, 0);
+            Click(browser, narrative + "ButtonSave", narrative + "NarrativeTextBox", "Clear, no odour");
+            Assert.Contains("<td class=\"Grid_CellBackColor_Purple\">-Done-</td><td class=\"Grid_CellBackColor_White\">-Pending-</td>", Grid(browser.Html));
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+
+            Assert.Equal("Clear, no odour", Scalar("SELECT NTRESULT FROM NTRLTS WHERE SAMPNO = ? AND ACODE = ?", "AN00001", "!NOTE"));
+        });
+    }
+
+    [Fact]
+    public void MultiComponentResultsAreSavedWithTheReasonForTheAnalysisChange()
+    {
+        Restoring("AN00001", () =>
+        {
+            string multiComponent = Page + "MultiComponentWindow$";
+            WebSiteTests.Browser browser = Menu(Enter("AN00001"), "AN00001", 6, 0);
+            // Both components typed into the component grid (EditingCore slot 1: row, column, value).
+            string[] edited = ClientState(browser.Html, "ctl00_ContentPlaceHolder3_MultiComponentWindow_multiCompResultGridView_clientState", 1, "1",
+                new object[] { new object[] { Row("Iron", 0), "Result", "0.05" }, new object[] { Row("Copper", 1), "Result", "0.02" } });
+            Click(browser, multiComponent + "ButtonStoreResults", edited.Concat(new[] { multiComponent + "TxtStartTime", "10:00", multiComponent + "TxtEndTime", "11:00", multiComponent + "TxtAnalyst", "ADMIN" }).ToArray());
+            Assert.Contains("<td class=\"Grid_CellBackColor_White\">-Pending-</td><td class=\"Grid_CellBackColor_Purple\">-Done-</td>", Grid(browser.Html));
+
+            // A multi-component analysis whose dates changed is audited, even on its first entry.
+            Click(browser, Page + "btnSave");
+            Assert.Matches("id=\"ctl00_ContentPlaceHolder3_AuditTrailDialogWindow_AuditTrailDialogPopup\" class=\"modalPopup\" style=\"[^\"]*display:block", browser.Html);
+            Assert.Contains(Saved, Click(browser, Audit + "btnOk", Audit + "txtReason", "First entry").Html);
+
+            Assert.Equal("0.05 0.02", Scalar("SELECT MAX(DECODE(ANALYTE, 'Iron', RESULT)) || ' ' || MAX(DECODE(ANALYTE, 'Copper', RESULT)) FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AN00001", "$METALS"));
+            Assert.Equal("First entry", Scalar("SELECT MAX(REASON) FROM AUDITTRAIL WHERE OBJECTID = ?", "AN00001|$METALS"));
         });
     }
 

@@ -361,6 +361,9 @@ namespace Infragistics.Web.UI.Framework.Data
         {
             _adapter = new DataSourceAdapter(this);
             ((IStateManager)_adapter).LoadViewState(state);
+            // As after a select: the restored records are saved again, for the next postback.
+            if (((IStateManager)_owner).IsTrackingViewState)
+                ((IStateManager)_adapter).TrackViewState();
         }
 
         /// <summary>

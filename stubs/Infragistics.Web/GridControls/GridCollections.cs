@@ -494,6 +494,10 @@ namespace Infragistics.Web.UI.GridControls
         public FieldCaption(ControlDataField ownerField)
         {
             _ownerField = ownerField;
+            // Made for a field that already tracks its view state (as the field's TrackViewState
+            // makes the captions it has), so text set now is saved with the field.
+            if (ownerField != null && ((IStateManager)ownerField).IsTrackingViewState)
+                this.TrackViewState();
         }
 
         [Browsable(false)]
