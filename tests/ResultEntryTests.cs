@@ -235,6 +235,16 @@ public class ResultEntryTests
     }
 
     [Fact]
+    public void SampleInfoShowsTheSampleHeader()
+    {
+        string html = Menu(Enter("AA00001"), "AA00001", 1, 4).Html;
+
+        Assert.Contains("<span id=\"ctl00_ContentPlaceHolder3_SampleInfoWindow_LocationCodeLabel\">LOC1</span>", html);
+        Assert.Contains("<span id=\"ctl00_ContentPlaceHolder3_SampleInfoWindow_StatusLabel\">Pending</span>", html);
+        Assert.Contains("<span id=\"ctl00_ContentPlaceHolder3_SampleInfoWindow_ProjectAccountCodeLabel\">WATER</span>", html);
+    }
+
+    [Fact]
     public void UnknownSampleNumberIsRefusedAndAnEmptySelectionEntersNothing()
     {
         WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/ResultEntry.aspx");
