@@ -235,6 +235,39 @@ public class ResultEntryTests
     }
 
     [Fact]
+    public void AnalysisAddedToTheSampleAndAValidatedOneAreSaved()
+    {
+        Restoring("AN00001", () =>
+        {
+            // Add Analysis to Sample on the PH column, which AN00001 has not: a pending PH.
+            WebSiteTests.Browser browser = Menu(Enter("AN00001"), "AN00001", 3, 2);
+            Assert.Contains("<td class=\"colExplWidth\">Result</td><td class=\"Grid_CellBackColor_White\"></td><td class=\"Grid_CellBackColor_Gray\"></td>", Grid(browser.Html));
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+            Assert.Equal(1m, Convert.ToDecimal(Scalar("SELECT COUNT(*) FROM ANALYSIS WHERE SAMPNO = ? AND ACODE = ?", "AN00001", "PH")));
+        });
+        Restoring("AC00001", () =>
+        {
+            WebSiteTests.Browser browser = Menu(Enter("AC00001"), "AC00001", 3, 7);
+            Assert.Contains("alert('Analysis validated')", browser.Html);
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+            Assert.Equal("ADMIN", Scalar("SELECT AVALUSER FROM ANALYSIS WHERE SAMPNO = ? AND ACODE = ?", "AC00001", "PH"));
+        });
+    }
+
+    [Fact]
+    public void ResultChangedOutsideTheProgramIsListedByItsChecksum()
+    {
+        Restoring("AA00002", () =>
+        {
+            Scalar("UPDATE RESULT SET RESULT = ? WHERE SAMPNO = ? AND ACODE = ?", "451", "AA00002", "COND");
+            string html = Enter("AA00002").Html;
+
+            Assert.Matches("id=\"ctl00_ContentPlaceHolder3_ResultCheckSumWindow_ResultCheckSumPopUp\" class=\"modalPopup\" style=\"[^\"]*display:block", html);
+            Assert.Contains("<td>AA00002</td><td>COND</td><td>Conductivity</td><td>451</td>", html);
+        });
+    }
+
+    [Fact]
     public void SampleInfoShowsTheSampleHeader()
     {
         string html = Menu(Enter("AA00001"), "AA00001", 1, 4).Html;
