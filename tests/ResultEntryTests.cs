@@ -104,6 +104,7 @@ public class ResultEntryTests
         finally
         {
             database.ExecuteNonQuery(Command(database, "DELETE FROM AUDITTRAIL WHERE OBJECTID LIKE ?", new object[] { sampleNumber + "|%" }));
+            database.ExecuteNonQuery(Command(database, "DELETE FROM LABOBJCOMMENTS WHERE OBJID LIKE ?", new object[] { sampleNumber + "%" }));
             for (int i = 0; i < tables.Length; i++)
             {
                 database.ExecuteNonQuery(Command(database, "DELETE FROM " + tables[i] + " WHERE SAMPNO = ?", new object[] { sampleNumber }));
@@ -163,20 +164,22 @@ public class ResultEntryTests
     }
 
     [Fact]
-    public void DetailEntryStoresTheResultWithItsQualifierAndDilution()
+    public void DetailEntryStoresTheResultWithItsQualifierDilutionAndComment()
     {
         Restoring("AA00001", () =>
         {
             string detail = Page + "DetailResultEntryWindow$";
-            WebSiteTests.Browser browser = Enter("AA00001");
-            // The grid's context menu on the PH cell: Enter or Load Results.
-            browser.Post(Page + "HiddenField1", "3", Page + "HiddenField2", "AA00001", "__EVENTTARGET", Page + "WebDataMenuFRA", "__EVENTARGUMENT", "ItemClick:0");
+            WebSiteTests.Browser browser = Menu(Enter("AA00001"), "AA00001", 3, 0);
+            Click(browser, detail + "btnAnalComment");
+            Click(browser, detail + "AnalysisComments$ButtonStoreComments", detail + "AnalysisComments$AnalysisCommentsTextBox", "Sample was turbid");
             Click(browser, detail + "btnSave", detail + "TxtResult", "7.1", detail + "TxtQualifier", "J", detail + "TxtDilution", "2",
                 detail + "TxtInitial", "ADMIN", detail + "TxtStartDate", "12/13/2026", detail + "TxtStartTime", "10:00", detail + "TxtEndDate", "12/13/2026", detail + "TxtEndTime", "11:00");
             Assert.Contains(">7.1</td>", Grid(browser.Html));
             Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
 
             Assert.Equal("J 2", Scalar("SELECT QUALIFY || ' ' || DILFACTOR FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
+            // The platform's comment table (USE_62_PLATFORM is on).
+            Assert.Equal("Sample was turbid", Scalar("SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = ? AND OBJTYPE = ?", "AA00001_|_PH", "SAMP_ANALYSIS"));
         });
     }
 
