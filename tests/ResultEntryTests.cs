@@ -200,6 +200,21 @@ public class ResultEntryTests
     }
 
     [Fact]
+    public void FillingThePendingResultsOfTheSampleKeepsTheEnteredOne()
+    {
+        Restoring("AA00001", () =>
+        {
+            WebSiteTests.Browser browser = Menu(EditCell(Enter("AA00001"), 3, "7.1"), "AA00001", 1, 5);
+            string[] selected = ClientState(browser.Html, "ctl00_ContentPlaceHolder3_StandardResultsWindow_StdRltsGridView_clientState", 0, "6", new object[] { Row(0, 0) });
+            Click(browser, Page + "StandardResultsWindow$btnSave", selected);
+            Assert.Contains(Saved, Click(browser, Page + "btnSave").Html);
+
+            Assert.Equal("7.1", Scalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
+            Assert.Equal("Not detected", Scalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "COND"));
+        });
+    }
+
+    [Fact]
     public void NarrativeResultIsSaved()
     {
         Restoring("AN00001", () =>
