@@ -14,12 +14,12 @@ using Xunit;
 /// LW_SITE_PORT, default 8080; the database and the platform services started before it), posting
 /// each form back with its hidden fields (__VIEWSTATE ...) and the control that was clicked.
 /// </summary>
-public class WebSiteTests
+public partial class WebSiteTests
 {
     private static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
 
     /// <summary>A browser session: its cookies, the last page's address and text.</summary>
-    internal class Browser
+    private partial class Browser
     {
         private readonly CookieContainer cookies = new CookieContainer();
         public string Url;
@@ -40,7 +40,7 @@ public class WebSiteTests
                 values[fields[i]] = fields[i + 1];
             var body = new StringBuilder();
             foreach (var value in values)
-                body.Append(body.Length == 0 ? "" : "&").Append(Uri.EscapeDataString(value.Key)).Append('=').Append(Uri.EscapeDataString(value.Value));
+                body.Append(body.Length == 0 ? "" : "&").Append(WebUtility.UrlEncode(value.Key)).Append('=').Append(WebUtility.UrlEncode(value.Value));
             HttpWebRequest request = WebRequest.CreateHttp(Url);
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
@@ -64,7 +64,7 @@ public class WebSiteTests
         }
     }
 
-    internal static Browser LogIn(string user, string password)
+    private static Browser LogIn(string user, string password)
     {
         return new Browser().Get("Login.aspx").Post("LoginNameTextBox", user, "PasswordTextBox", password,
             "DdlDataBaseList", "LIMS", "Ddllanguage", "0", "LoginButton.x", "10", "LoginButton.y", "10");
