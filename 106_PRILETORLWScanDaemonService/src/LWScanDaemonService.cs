@@ -12,6 +12,7 @@ using LWServiceConnector;
 using System.IO;
 using System.Reflection;
 using LWBusinessLayer;
+using LWIMCService;
 
 namespace PRILETOR.LWScanDaemonService
 {
@@ -60,7 +61,7 @@ namespace PRILETOR.LWScanDaemonService
                 {
                     theLogonManager = new LogonManager();
                     theScanDaemonServiceData = new ScanDaemonServiceData();
-                    ServiceConnectionInfo args = ScanDaemonServiceConfiguration.Instance().ReadServiceConnectionConfiguration();
+                    ServiceConnectionInfo args = LWIMCServiceConfiguration.Instance().ReadServiceConnectionConfiguration();
                     if (theLogonManager.AuthenticateService(args))
                     {
                         theLogonManager.TheLWUser.PlatformServerPath = args.Platform_Server_Path;
@@ -78,7 +79,8 @@ namespace PRILETOR.LWScanDaemonService
             }
             catch (Exception ex)
             {
-                theErrorLogger.LogError(ex.Message, ExceptionLogType.DataBase, "LWScanDaemonService", 
+                // The logger is made only once the service has signed in.
+                (theErrorLogger ?? new SDErrorLogger(theLogonManager.TheLWUser)).LogError(ex.Message, ExceptionLogType.DataBase, "LWScanDaemonService", 
                     "LWScanDaemonService");
             }
         }

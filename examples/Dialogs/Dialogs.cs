@@ -33,7 +33,8 @@ namespace Dialogs
             { "LWSessionSettings", argument => new LWSessionSettings() },
             { "SelectUser", argument => Holding(new SelectUser { LWConnection = LogonInfo.CreateDatabase() }) },
             { "LogonForm", argument => new LogonForm(string.Empty, new List<string> { "Full", "Automation" }) },
-            // Here once their parts are in the build: PSServiceConnConfig (098), SingleComponentResultPreview
+            { "PSServiceConnConfig", argument => new PRILETOR.LWPSServiceConfiguration.PSServiceConnConfig(argument ?? "127.0.0.1") },
+            // Here once their parts are in the build: SingleComponentResultPreview
             // and MultiComponentResultPreview (092), ResultPostForm (111).
         };
 
