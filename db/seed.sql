@@ -103,6 +103,7 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || '<ITEM NAME="Results Entry" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Results entry" PRIVS="" VISIBLE="true" ITEMINDEX="5" PARENT="MENU GROUP"/>'
    || '<ITEM NAME="Result Entry" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/ResultEntry.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Enter results" PRIVS="RESULTENTER" VISIBLE="true" ITEMINDEX="6" PARENT="Results Entry"/>'
    || '<ITEM NAME="Template Setup" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/GenerateResultTemplate.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Result templates" PRIVS="RLTTEMPLATESETUP" VISIBLE="true" ITEMINDEX="7" PARENT="Results Entry"/>'
+   || '<ITEM NAME="Query Configuration" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/QueryConfiguration.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Stepped queries" PRIVS="SQ_CONFIGURE" VISIBLE="true" ITEMINDEX="17" PARENT="Results Entry"/>'
    || '<ITEM NAME="Explorer" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Web explorer" PRIVS="" VISIBLE="true" ITEMINDEX="8" PARENT="MENU GROUP"/>'
    || '<ITEM NAME="Browse Data" TYPE="" FILESPEC="" COMMANDLINE="../WebExplorer/LWExpMain.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Browse samples" PRIVS="" VISIBLE="true" ITEMINDEX="9" PARENT="Explorer"/>'
    || '<ITEM NAME="Configuration" TYPE="" FILESPEC="" COMMANDLINE="../WebExplorer/LWExpConfig.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Explorer columns" PRIVS="VIEW_SETUP" VISIBLE="true" ITEMINDEX="10" PARENT="Explorer"/>'
@@ -135,6 +136,12 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || '<TemplateTest TestCode="PH" TestNumb="1"/><TemplateTest TestCode="COND" TestNumb="2"/>'
    || '<SCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="AMDL" ItemNumb="2"/>'
    || '</Result_Template>', SYSDATE, 'ADMIN', 0);
+
+-- A shared stepped query (046 SampleDialogue: DATASTORE STEPPED_QUERY, criteria as 056 SetValues writes them).
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC) VALUES
+  ('STEPPED_QUERY', 'ALL_USERS', 'Pending samples', 1, '<AppCNFInfo IncludeSelfWithFamily="YES"><StepQueryInfo SaveToCrossReference="YES">'
+   || '<StepQueryCriterion CritCode="SSTA" CritTable="SAMPLE" CritDescription="Sample Status" CritType="UCTEXT" EnterTextValue="NO" NoOfValues="1"'
+   || ' CritValues="SAMPLE.SSTATUS in (''I'')" Keyword="" ActFieldName="SAMPLE.SSTATUS"/></StepQueryInfo></AppCNFInfo>', SYSDATE, 'ADMIN', 0);
 
 -- One location with two analyses (pH with specifications, conductivity), a special price list.
 INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL,

@@ -19,7 +19,7 @@ public class WebSiteTests
     private static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
 
     /// <summary>A browser session: its cookies, the last page's address and text.</summary>
-    private class Browser
+    internal class Browser
     {
         private readonly CookieContainer cookies = new CookieContainer();
         public string Url;
@@ -64,7 +64,7 @@ public class WebSiteTests
         }
     }
 
-    private static Browser LogIn(string user, string password)
+    internal static Browser LogIn(string user, string password)
     {
         return new Browser().Get("Login.aspx").Post("LoginNameTextBox", user, "PasswordTextBox", password,
             "DdlDataBaseList", "LIMS", "Ddllanguage", "0", "LoginButton.x", "10", "LoginButton.y", "10");

@@ -15,7 +15,6 @@ using System.Globalization;
 using System.Threading;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWPlatform;
-using LWQueryEngine;
 using ElroVel;
 
 public class ResultsEntry_AnalysisInfo : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using LWAppContext;
 using System.Web.UI;
 using LWPlatform;
 using System.Linq;

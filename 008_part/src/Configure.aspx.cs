@@ -10,11 +10,8 @@ using System.Web.UI.WebControls.WebParts;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LWPlatform;
-using LWAuthenticate;
 using LWBusinessLayer;
 using System.Data.SqlClient;
-using Excel;
-using LWNotification;
 using System.Threading;
 using System.Globalization;
 
@@ -100,7 +97,7 @@ public partial class Configure : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.AllUsers.ToString(), Error.LOG_TYPE.OtherErrors.ToString());
+            LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.AllUsers.ToString(), LWPlatform.Error.LOG_TYPE.OtherErrors.ToString());
         }
     }
 }

@@ -8,14 +8,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using LWGlobalStrings;
-using LWQueryBuilder;
-using LWUIControls;
-using LWFlowAppWin;
-using LWUserObject;
 using LWSIMCServer;
 using System.Data.Common;
-using LWErrorHandlerBase;
 using LWPlatform;
 
 public partial class ResultsEntry_DocumentObjects : System.Web.UI.Page

@@ -285,7 +285,7 @@ public partial class ResultsEntry_ESignatureDoalog : System.Web.UI.UserControl
     // Loads the label strings from the database
     private void LoadI18NStrings()
     {
-        Localize localize = new Localize();
+        LWPlatform.Localize localize = new LWPlatform.Localize();
         int SelLanguageId = Convert.ToInt32(Session["SelLanguageId"]);
         ////To change the display string which are stored in the DB as  according to Session dbname and session con.
         this.lblReasonForEsign.Text = localize.GetLocalText(SelLanguageId, 12316, "ESignDialog");  //  12316

@@ -1,5 +1,5 @@
 <%@ Page Title="Result Entry" Language="C#" MasterPageFile="~/MasterPage/MasterPage.master" AutoEventWireup="true"
-    CodeFile="QueryConfiguration.aspx.cs" Inherits="Result_ResultEntry" EnableViewStateMac="true"
+    CodeFile="QueryConfiguration.aspx.cs" Inherits="ResultsEntry_QueryConfiguration" EnableViewStateMac="true"
     EnableEventValidation="false" ViewStateEncryptionMode="Never" %>
 
 <%@ Register Src="~/ResultsEntry/UserControls/SampleDialogue.ascx" TagName="SampleDialogue" TagPrefix="uc1" %>

@@ -11,7 +11,7 @@ using LWPlatform;
 
 #endregion
 
-public partial class Result_ResultEntry : Page, IRequiresSessionState
+public partial class ResultsEntry_QueryConfiguration : Page, IRequiresSessionState
 {
     #region Methods
 

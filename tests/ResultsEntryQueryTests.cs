@@ -1,0 +1,25 @@
+using Xunit;
+
+/// <summary>
+/// The results entry query pages and popups on the started site (see WebSiteTests): stepped queries
+/// (041 QueryConfiguration with 046 SampleDialogue, 052 SaveQuery, 056 SetValues, 008 Configure).
+/// </summary>
+public class ResultsEntryQueryTests
+{
+    private const string Dialogue = "ctl00$ContentPlaceHolder3$SampleDialogue1$WebSplitterMain$";
+
+    [Fact]
+    public void QueryConfigurationRunsTheSelectedSharedSteppedQuery()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        Assert.Contains(">Pending samples</a>", browser.Html);
+
+        // The first query under "Shared": seeded as the samples whose status is I (pending).
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+
+        Assert.Contains("SAMPLE.SSTATUS in (&#39;I&#39;)", browser.Html);
+        Assert.Contains(">AA00001<", browser.Html);
+        Assert.DoesNotContain(">AA00002<", browser.Html);
+        Assert.Contains("Number of samples found: ", browser.Html);
+    }
+}
