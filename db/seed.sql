@@ -137,11 +137,12 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || '<SCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="AMDL" ItemNumb="2"/>'
    || '</Result_Template>', SYSDATE, 'ADMIN', 0);
 
--- A shared stepped query (046 SampleDialogue: DATASTORE STEPPED_QUERY, criteria as 056 SetValues writes them).
+-- A shared stepped query, as 052 SaveQuery saves it (DATASTORE STEPPED_QUERY) with the criterion 056 SetValues sets.
 INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC) VALUES
-  ('STEPPED_QUERY', 'ALL_USERS', 'Pending samples', 1, '<AppCNFInfo IncludeSelfWithFamily="YES"><StepQueryInfo SaveToCrossReference="YES">'
-   || '<StepQueryCriterion CritCode="SSTA" CritTable="SAMPLE" CritDescription="Sample Status" CritType="UCTEXT" EnterTextValue="NO" NoOfValues="1"'
-   || ' CritValues="SAMPLE.SSTATUS in (''I'')" Keyword="" ActFieldName="SAMPLE.SSTATUS"/></StepQueryInfo></AppCNFInfo>', SYSDATE, 'ADMIN', 0);
+  ('STEPPED_QUERY', 'ALL_USERS', 'Pending samples', 1, '<SteppedQuery Name="Pending samples" Description="Samples waiting for results"'
+   || ' Type="Public" SavedBy="ADMIN" SaveDate="" SaveToCrossReference="No"><StepQueryCriterion CritCode="SSTA" CritTable="SAMPLE"'
+   || ' CritDescription="Sample Status" CritType="UCTEXT" EnterTextValue="NO" NoOfValues="1" CritValues="SAMPLE.SSTATUS in (''I'')"'
+   || ' Keyword="" ActFieldName="SAMPLE.SSTATUS"/></SteppedQuery>', SYSDATE, 'ADMIN', 0);
 
 -- One location with two analyses (pH with specifications, conductivity), a special price list.
 INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL,

@@ -22,4 +22,24 @@ public class ResultsEntryQueryTests
         Assert.DoesNotContain(">AA00002<", browser.Html);
         Assert.Contains("Number of samples found: ", browser.Html);
     }
+
+    [Fact]
+    public void SaveQueryStoresTheCriteriaAsAPrivateQueryThatRunsAndIsDeleted()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+
+        // The popup saves the criteria of the selected query under a new name, for personal use.
+        browser.Get("ResultsEntry/UserControls/SaveQuery.aspx").Post("TxtQueryName", "My pending", "TxtDescription", "Mine",
+            "SaveQuery", "optForMe", "btnSave.x", "5", "btnSave.y", "5");
+        Assert.Contains("alert('Stepped query \"My pending\" saved successfully!')", browser.Html);
+
+        // The first query under "Private" runs as the one it was saved from; deleting it empties the branch.
+        browser.Get("ResultsEntry/QueryConfiguration.aspx").Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|1_0");
+        Assert.Contains(">My pending</a>", browser.Html);
+        Assert.Contains(">AA00001<", browser.Html);
+        browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.x", "3", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.y", "3");
+        Assert.DoesNotContain(">My pending</a>", browser.Html);
+        Assert.Contains(">Pending samples</a>", browser.Html);
+    }
 }
