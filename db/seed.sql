@@ -141,7 +141,7 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
 INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC) VALUES
   ('STEPPED_QUERY', 'ALL_USERS', 'Pending samples', 1, '<SteppedQuery Name="Pending samples" Description="Samples waiting for results"'
    || ' Type="Public" SavedBy="ADMIN" SaveDate="" SaveToCrossReference="No"><StepQueryCriterion CritCode="SSTA" CritTable="SAMPLE"'
-   || ' CritDescription="Sample Status" CritType="UCTEXT" EnterTextValue="NO" NoOfValues="1" CritValues="SAMPLE.SSTATUS in (''I'')"'
+   || ' CritDescription="Sample Status (SSTA)" CritType="UCTEXT" EnterTextValue="NO" NoOfValues="1" CritValues="SAMPLE.SSTATUS in (''I'')"'
    || ' Keyword="" ActFieldName="SAMPLE.SSTATUS"/></SteppedQuery>', SYSDATE, 'ADMIN', 0);
 
 -- One location with two analyses (pH with specifications, conductivity), a special price list.

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web.Script.Serialization;
 using Xunit;
 
 /// <summary>
@@ -41,5 +45,41 @@ public class ResultsEntryQueryTests
         browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.x", "3", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.y", "3");
         Assert.DoesNotContain(">My pending</a>", browser.Html);
         Assert.Contains(">Pending samples</a>", browser.Html);
+    }
+
+    [Fact]
+    public void ConfigureAddsTheTickedSampleFieldToTheQueryCriteria()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+        string queryUrl = browser.Url, queryHtml = browser.Html;
+
+        // The popup lists the sample fields (048 SampleFields) with the query's own criterion ticked.
+        browser.Get("ResultsEntry/UserControls/Configure.aspx");
+        Assert.Matches("<td>True</td><td>Sample Status \\(SSTA\\)</td>", browser.Html);
+        browser.Post("SampleFields_ConfigGridView_clientState", EditCell(browser.Html, "SampleFields_ConfigGridView", 1,
+            "Location Code (LCOD)", 5, "Select", true), "btnOk.x", "3", "btnOk.y", "3");
+        Assert.Contains("SaveClickOccur();", browser.Html);
+
+        // Closing the popup posts the query page back through its hidden configure button.
+        browser.Url = queryUrl;
+        browser.Html = queryHtml;
+        browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnConfigure1.x", "1", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnConfigure1.y", "1");
+        Assert.Matches("Sample Status \\(SSTA\\)</td><td>0</td><td></td>", browser.Html);
+        Assert.Matches("Location Code \\(LCOD\\)</td><td>0</td><td></td>", browser.Html);
+    }
+
+    /// <summary>
+    /// The grid's client state (hidden field of the page) with one cell edited as the browser's grid
+    /// posts it: in the entry of the behavior at behaviorIndex (EditingCore), slot 1.
+    /// </summary>
+    private static string EditCell(string html, string grid, int behaviorIndex, string key, int index, string column, object value)
+    {
+        var json = new JavaScriptSerializer();
+        string field = Regex.Match(html, "name=\"" + grid + "_clientState\" value=\"([^\"]*)\"").Groups[1].Value;
+        object[] state = (object[])json.DeserializeObject(WebUtility.HtmlDecode(field));
+        var row = new Dictionary<string, object> { { "key", new object[] { key } }, { "index", index } };
+        ((object[])((object[])state[1])[behaviorIndex])[4] = new Dictionary<string, object> { { "1", new object[] { new object[] { row, column, value } } } };
+        return json.Serialize(state);
     }
 }
