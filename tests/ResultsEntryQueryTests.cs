@@ -69,6 +69,28 @@ public class ResultsEntryQueryTests
         Assert.Matches("Location Code \\(LCOD\\)</td><td>0</td><td></td>", browser.Html);
     }
 
+    [Fact]
+    public void SetValuesStepsThroughTheCriteriaAndViewSelectionShowsTheirSamples()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+        string queryUrl = browser.Url, queryHtml = browser.Html;
+
+        // The query's one criterion, the sample status, set to the validation queue (C) instead of pending.
+        browser.Get("ResultsEntry/UserControls/SetValues.aspx");
+        Assert.Contains("Stepped Query (1): Sample Status (SSTA)", browser.Html);
+        browser.Post("ChkValidationqueue", "on", "btnExecute1.x", "2", "btnExecute1.y", "2");
+        Assert.Contains("SaveClickOccur('Value selection completed.')", browser.Html);
+
+        // Closing the popup posts the query page back through its hidden view selection button.
+        browser.Url = queryUrl;
+        browser.Html = queryHtml;
+        browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnViewSelection1.x", "1", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnViewSelection1.y", "1");
+        Assert.Contains("SAMPLE.SSTATUS in (&#39;C&#39;)", browser.Html);
+        Assert.Contains(">AA00002<", browser.Html);
+        Assert.DoesNotContain(">AA00001<", browser.Html);
+    }
+
     /// <summary>
     /// The grid's client state (hidden field of the page) with one cell edited as the browser's grid
     /// posts it: in the entry of the behavior at behaviorIndex (EditingCore), slot 1.

@@ -481,7 +481,7 @@ public partial class SampleDialog_SetValues : System.Web.UI.Page
     {
         try
         {
-            Localize theLocal = new Localize();
+            LWPlatform.Localize theLocal = new LWPlatform.Localize();
             int intLanguageId = Convert.ToInt32(Session["SelLanguageId"]);
 
             //Captions
