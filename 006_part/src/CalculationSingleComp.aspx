@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" CodeFile="CalculationSingleComp.aspx.cs" Inherits="ResultsEntry_CalculationSingleComp" EnableViewStateMac="true" EnableEventValidation="false" ViewStateEncryptionMode="Never" %>
-<%@ Register Assembly="Infragistics.Web.UI.GridControls.v12.1, Version=12.1.20121.2046, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb" Namespace="Infragistics.Web.UI.GridControls" TagPrefix="igtbl" %>
+<%@ Register Assembly="Infragistics.Web" Namespace="Infragistics.Web.UI.GridControls" TagPrefix="igtbl" %>
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head id="head" runat="server">

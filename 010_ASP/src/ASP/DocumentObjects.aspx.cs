@@ -11,7 +11,7 @@ namespace ASP {
     
     
     [System.Runtime.CompilerServices.CompilerGlobalScope]
-    public class resultsentry_documentobjects_aspx : global::ResultsEntry_DocumentObjects, System.Web.IHttpHandler {
+    public class resultsentry_documentobjects_aspx : global::ResultsEntry_DocumentObjects, global::System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         private static bool @__initialized;
         

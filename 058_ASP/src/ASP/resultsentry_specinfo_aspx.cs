@@ -21,7 +21,7 @@ namespace ASP {
     /// builds the fixed control tree on top of that.
     /// </summary>
     [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
-    public class resultsentry_specinfo_aspx : global::ResultsEntry_SpecInfo, System.Web.IHttpHandler {
+    public class resultsentry_specinfo_aspx : global::ResultsEntry_SpecInfo, global::System.Web.SessionState.IRequiresSessionState, System.Web.IHttpHandler {
         
         /// <summary>
         /// Static, so it is shared by every instance in the app domain. It makes the dependency
