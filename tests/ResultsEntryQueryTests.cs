@@ -95,7 +95,7 @@ public class ResultsEntryQueryTests
     /// The grid's client state (hidden field of the page) with one cell edited as the browser's grid
     /// posts it: in the entry of the behavior at behaviorIndex (EditingCore), slot 1.
     /// </summary>
-    private static string EditCell(string html, string grid, int behaviorIndex, string key, int index, string column, object value)
+    internal static string EditCell(string html, string grid, int behaviorIndex, string key, int index, string column, object value)
     {
         var json = new JavaScriptSerializer();
         string field = Regex.Match(html, "name=\"" + grid + "_clientState\" value=\"([^\"]*)\"").Groups[1].Value;
