@@ -59,4 +59,13 @@ public class ResultsEntryPopupTests
         browser.Get("ResultsEntry/MultiComponent.aspx?SampNo=AA00001&CompName=PH");
         Assert.Contains("<td>pH</td><td>5</td><td class=\"Grid_CellBackColor_Crimson\">9.1</td>", browser.Html);
     }
+
+    [Fact]
+    public void DocumentObjectsListsTheDocumentsOfTheAnalysis()
+    {
+        WebSiteTests.Browser browser = Enter("AA00001").Get("ResultsEntry/DocumentObjects.aspx?SampNo=AA00001&CompName=PH");
+
+        Assert.Contains("<span id=\"LblObj\">Analysis Code 'PH'</span>", browser.Html);
+        Assert.Contains("<td>PH : 1</td><td>Meter calibration</td>", browser.Html);
+    }
 }
