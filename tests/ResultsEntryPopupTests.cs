@@ -68,4 +68,13 @@ public class ResultsEntryPopupTests
         Assert.Contains("<span id=\"LblObj\">Analysis Code 'PH'</span>", browser.Html);
         Assert.Contains("<td>PH : 1</td><td>Meter calibration</td>", browser.Html);
     }
+
+    [Fact]
+    public void SpecInfoShowsTheAnalysisSpecialInformationForm()
+    {
+        WebSiteTests.Browser browser = Enter("AA00001").Get("ResultsEntry/SpecInfo.aspx?SampNo=AA00001&CompName=PH");
+
+        Assert.Contains("<span id=\"SpecialInfoHeaderLabel\" title=\"LC\" class=\"DefaultFont\">pH measurement</span>", browser.Html);
+        Assert.Matches("<span title=\"UC\" class=\"DefaultFont\">Meter used</span></td><td align=\"left\"><input type=\"text\" value=\"PHM01\"", browser.Html);
+    }
 }
