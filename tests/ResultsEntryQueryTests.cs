@@ -91,6 +91,22 @@ public class ResultsEntryQueryTests
         Assert.DoesNotContain(">AA00001<", browser.Html);
     }
 
+    [Fact]
+    public void SetValuesOffersTheStatusesThatSamplesHaveAndRefusesAnEmptyChoice()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+
+        // The query's own value is ticked; no sample is inactive, so that status cannot be chosen.
+        browser.Get("ResultsEntry/UserControls/SetValues.aspx");
+        Assert.Contains("<input id=\"ChkAnalysisPending\" type=\"checkbox\" name=\"ChkAnalysisPending\" checked=\"checked\" />", browser.Html);
+        Assert.Contains("<input id=\"ChkInactive\" type=\"checkbox\" name=\"ChkInactive\" disabled=\"disabled\" />", browser.Html);
+
+        browser.Post("btnExecute1.x", "2", "btnExecute1.y", "2");
+        Assert.Contains("alert('Please select minimum one Sample Status (SSTA)')", browser.Html);
+        Assert.Contains("Stepped Query (1): Sample Status (SSTA)", browser.Html);
+    }
+
     /// <summary>
     /// The grid's client state (hidden field of the page) with one cell edited as the browser's grid
     /// posts it: in the entry of the behavior at behaviorIndex (EditingCore), slot 1.
