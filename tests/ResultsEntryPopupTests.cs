@@ -43,12 +43,13 @@ public class ResultsEntryPopupTests
     [Fact]
     public void MultiComponentChecksTheEditedResultAndStoresItInTheSample()
     {
-        // A result typed into the results entry grid (the hidden cell fields and btnTemp, as its script posts them).
+        // A pending result (PHX2) typed into the results entry grid (the hidden cell fields and btnTemp, as its
+        // script posts them): results entry loads the calculation engine's data, which storing here uses.
         const string page = "ctl00$ContentPlaceHolder3$";
-        WebSiteTests.Browser browser = Enter("AA00001").Post(page + "rowIndexHiddenField", "0", page + "colIndexHiddenField", "3",
-            page + "cellValueHiddenField", "7.0", page + "btnTemp", "");
-        browser.Get("ResultsEntry/MultiComponent.aspx?SampNo=AA00001&CompName=PH");
-        Assert.Contains("<td>pH</td><td>0</td><td class=\"Grid_CellBackColor_White\">7.0</td>", browser.Html);
+        WebSiteTests.Browser browser = Enter("AC00001").Post(page + "rowIndexHiddenField", "0", page + "colIndexHiddenField", "5",
+            page + "cellValueHiddenField", "14.5", page + "btnTemp", "");
+        browser.Get("ResultsEntry/MultiComponent.aspx?SampNo=AC00001&CompName=PH");
+        Assert.Contains("<td>pH</td><td>0</td><td class=\"Grid_CellBackColor_White\">7.26</td>", browser.Html);
 
         // 9.1 is above pH's upper specification (8.5): violation type 5, shown in red; stored, the sample keeps it.
         browser.Post("multiCompResultGridView_clientState", ResultsEntryQueryTests.EditCell(browser.Html, "multiCompResultGridView", 1, "pH", 0, "Result", "9.1"),
@@ -56,7 +57,7 @@ public class ResultsEntryPopupTests
         Assert.Contains("<td>pH</td><td>5</td><td class=\"Grid_CellBackColor_Crimson\">9.1</td>", browser.Html);
         browser.Post("ButtonStoreResults.x", "3", "ButtonStoreResults.y", "3", "TxtAnalyst", "ADMIN");
         Assert.Contains("SaveClickOccur();", browser.Html);
-        browser.Get("ResultsEntry/MultiComponent.aspx?SampNo=AA00001&CompName=PH");
+        browser.Get("ResultsEntry/MultiComponent.aspx?SampNo=AC00001&CompName=PH");
         Assert.Contains("<td>pH</td><td>5</td><td class=\"Grid_CellBackColor_Crimson\">9.1</td>", browser.Html);
     }
 
