@@ -107,6 +107,31 @@ public class ResultsEntryQueryTests
         Assert.Contains("Stepped Query (1): Sample Status (SSTA)", browser.Html);
     }
 
+    [Fact]
+    public void SetValuesStepsOnToTheValuesThatTheEarlierCriteriaLeave()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+        string queryUrl = browser.Url, queryHtml = browser.Html;
+        browser.Get("ResultsEntry/UserControls/Configure.aspx").Post("SampleFields_ConfigGridView_clientState",
+            EditCell(browser.Html, "SampleFields_ConfigGridView", 1, "Location Code (LCOD)", 5, "Select", true), "btnOk.x", "3", "btnOk.y", "3");
+
+        // Step 1 (status) leads to step 2, the location codes of the pending samples, all chosen.
+        browser.Get("ResultsEntry/UserControls/SetValues.aspx").Post("ChkAnalysisPending", "on", "btnExecute1.x", "2", "btnExecute1.y", "2");
+        Assert.Contains("Stepped Query (2): Location Code (LCOD)", browser.Html);
+        Assert.Contains("<td>False</td><td>LOC1</td>", browser.Html);
+        browser.Post("__EVENTTARGET", "ChkSelectAll", "ChkSelectAll", "on", "Value", "optSelectValue");
+        browser.Post("Value", "optSelectValue", "ChkSelectAll", "on", "btnExecute1.x", "2", "btnExecute1.y", "2");
+        Assert.Contains("SaveClickOccur('Value selection completed.')", browser.Html);
+
+        browser.Url = queryUrl;
+        browser.Html = queryHtml;
+        browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnViewSelection1.x", "1", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnViewSelection1.y", "1");
+        Assert.Contains("SAMPLE.LOCCODE in (&#39;LOC1&#39;)", browser.Html);
+        Assert.Contains(">AA00001<", browser.Html);
+        Assert.DoesNotContain(">AA00002<", browser.Html);
+    }
+
     /// <summary>
     /// The grid's client state (hidden field of the page) with one cell edited as the browser's grid
     /// posts it: in the entry of the behavior at behaviorIndex (EditingCore), slot 1.
