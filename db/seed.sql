@@ -103,6 +103,7 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || '<ITEM NAME="Results Entry" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Results entry" PRIVS="" VISIBLE="true" ITEMINDEX="5" PARENT="MENU GROUP"/>'
    || '<ITEM NAME="Result Entry" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/ResultEntry.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Enter results" PRIVS="RESULTENTER" VISIBLE="true" ITEMINDEX="6" PARENT="Results Entry"/>'
    || '<ITEM NAME="Template Setup" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/GenerateResultTemplate.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Result templates" PRIVS="RLTTEMPLATESETUP" VISIBLE="true" ITEMINDEX="7" PARENT="Results Entry"/>'
+   || '<ITEM NAME="Query Configuration" TYPE="" FILESPEC="" COMMANDLINE="../ResultsEntry/QueryConfiguration.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Stepped queries" PRIVS="SQ_CONFIGURE" VISIBLE="true" ITEMINDEX="17" PARENT="Results Entry"/>'
    || '<ITEM NAME="Explorer" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Web explorer" PRIVS="" VISIBLE="true" ITEMINDEX="8" PARENT="MENU GROUP"/>'
    || '<ITEM NAME="Browse Data" TYPE="" FILESPEC="" COMMANDLINE="../WebExplorer/LWExpMain.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Browse samples" PRIVS="" VISIBLE="true" ITEMINDEX="9" PARENT="Explorer"/>'
    || '<ITEM NAME="Configuration" TYPE="" FILESPEC="" COMMANDLINE="../WebExplorer/LWExpConfig.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Explorer columns" PRIVS="VIEW_SETUP" VISIBLE="true" ITEMINDEX="10" PARENT="Explorer"/>'
@@ -137,6 +138,13 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || '<TemplateTest TestCode="PH" TestNumb="1"/><TemplateTest TestCode="COND" TestNumb="2"/>'
    || '<SCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="ARLT" ItemNumb="1"/><MCResultItem ItemCode="AMDL" ItemNumb="2"/>'
    || '</Result_Template>', SYSDATE, 'ADMIN', 0);
+
+-- A shared stepped query, as 052 SaveQuery saves it (DATASTORE STEPPED_QUERY) with the criterion 056 SetValues sets.
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC) VALUES
+  ('STEPPED_QUERY', 'ALL_USERS', 'Pending samples', 1, '<SteppedQuery Name="Pending samples" Description="Samples waiting for results"'
+   || ' Type="Public" SavedBy="ADMIN" SaveDate="" SaveToCrossReference="No"><StepQueryCriterion CritCode="SSTA" CritTable="SAMPLE"'
+   || ' CritDescription="Sample Status (SSTA)" CritType="UCTEXT" EnterTextValue="NO" NoOfValues="1" CritValues="SAMPLE.SSTATUS in (''I'')"'
+   || ' Keyword="" ActFieldName="SAMPLE.SSTATUS"/></SteppedQuery>', SYSDATE, 'ADMIN', 0);
 
 -- One location with two analyses (pH with specifications, conductivity), a special price list.
 INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL,
@@ -352,3 +360,15 @@ INSERT INTO FILEOBJMGMT (ID, OBJECTTYPE, FILEOBJECTTYPE, OBJECTDESC, OBJECTFILES
 INSERT INTO STATEMASTER (STATENAME, STATETYPE, STATEDESCR, OBJECTTYPE) VALUES ('ACTIVE', 'PERSISTED', 'Active', 'ANALYSIS');
 UPDATE ANL_LIST SET CURRENT_STATE = 'ACTIVE';
 UPDATE LOCLIST SET CURRENT_STATE = 'ACTIVE';
+-- Results entry popups: a document attached to the pH analysis of sample AA00001 (010 DocumentObjects, from the
+-- SIMC's LABOBJOBJECTS).
+INSERT INTO LABOBJOBJECTS (OBJID, OBJTYPE, OBJNUMB, OBJDESCR, OBJSPEC, MODDATE, MODUSER, OBJDATA, HSEC) VALUES
+  ('AA00001_|_PH', 'SAMP_ANALYSIS', 1, 'Meter calibration', 'CALIBRATION.TXT', SYSDATE, 'ADMIN', 'pH 4.0 / 7.0 / 10.0 buffers', 0);
+-- and its special information form (058 SpecInfo): form PHFORM (a heading and the meter used), filled in for it.
+INSERT INTO SIFORMDEF (SINFOFRM, FIELDNUM, SIFLDNAME, FLDPROMPT, FLDTYPE, FLDMAXCHARS, FLDREQUIRED, FLDOTHER, FLDLEFT, FLDTOP,
+  CTLLENGTH, FLDFONTNAME, FLDFONTSIZE, FLDFONTCOLOR, TABORDER) VALUES
+  ('PHFORM', 0, 'HEADING', 'pH measurement', 'LC', 0, 0, '', 0, 0, 0, 'Arial', 8, 0, 0),
+  ('PHFORM', 1, 'METER', 'Meter used', 'UC', 20, 0, '', 0, 20, 1500, 'Arial', 8, 0, 1);
+INSERT INTO LABOBJSPECINFO (OBJID, OBJTYPE, SIFLDNAME, FORMNO, SIFORMNAME, FIELDNUM, FLDVALUE, FLDPROMPT, MODDATE, MODUSER) VALUES
+  ('AA00001_|_PH', 'SAMP_ANALYSIS', 'METER', 1, 'PHFORM', 1, 'PHM01', 'Meter used', SYSDATE, 'ADMIN');
+UPDATE ANALYSIS SET SIFORM = 'PHFORM' WHERE SAMPNO = 'AA00001' AND ACODE = 'PH';

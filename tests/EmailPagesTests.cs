@@ -15,7 +15,7 @@ public partial class WebSiteTests
 {
     private const string Content = "ctl00$ContentPlaceHolder3$";
 
-    private partial class Browser
+    internal partial class Browser
     {
         /// <summary>Posts the current page's form back as multipart/form-data, with one file in fileField.</summary>
         public Browser PostFile(string fileField, string fileName, string fileText, params string[] fields)
