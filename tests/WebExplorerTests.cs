@@ -25,11 +25,31 @@ public partial class WebSiteTests
 
         browser.Post("__EVENTTARGET", ExplorerTree + "ctl01$MasterTreeView", "__EVENTARGUMENT", "sel|0_0");
         Assert.Contains("<td>AE00001</td><td>Laboratory tap water</td><td>Report Queue</td>", browser.Html);
-        Assert.DoesNotContain("<td>AA00001</td>", browser.Html); // pending, and older
+        Assert.DoesNotContain("<td>AE00002</td>", browser.Html); // pending: ADMIN has no LWEXP_INTERNAL
 
         browser.Post(ExplorerGrids + "ctl01$HiddenSampNo", "AE00001", ExplorerGrids + "ctl02$btnTemp", "Button");
         Assert.Contains("<td>PH</td><td>pH</td><td>7.4</td><td>pH units</td>", browser.Html);
         Assert.Contains("<td>COND</td><td>Conductivity</td><td>430</td><td>uS/cm</td>", browser.Html);
+    }
+
+    [Fact]
+    public void WithLWEXP_INTERNALTheExplorerListsPendingSamplesTooUnderTheirStatus()
+    {
+        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        database.ExecuteNonQuery(CommandType.Text, "INSERT INTO URESOURCE (UNUMBER, URTYPE, URVALUE, HSEC) VALUES (1, 'PRIV', 'LWEXP_INTERNAL', 0)");
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
+            Assert.Contains(">Status</a>", browser.Html);
+
+            browser.Post("__EVENTTARGET", ExplorerTree + "ctl01$MasterTreeView", "__EVENTARGUMENT", "sel|0_0");
+            Assert.Contains("<td>AE00002</td><td>Laboratory tap water</td><td>Pending</td>", browser.Html);
+            Assert.Contains("<td>AE00001</td>", browser.Html);
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'PRIV' AND URVALUE = 'LWEXP_INTERNAL'");
+        }
     }
 
     [Fact]
