@@ -21,6 +21,11 @@ namespace ALSService
         public static void Main()
         {
             object[] services = { new PRILETOR.LWALSService.LWLicense(), new LWSession(), new LWAuthentication() };
+            // The web site keeps a session with each service per login page load; under Mono the open sessions hold the
+            // pool's I/O threads (at most 200 by default), past which new connections were left unread: room for more.
+            int workerThreads, ioThreads;
+            ThreadPool.GetMaxThreads(out workerThreads, out ioThreads);
+            ThreadPool.SetMaxThreads(workerThreads, 10000);
 
             // Before the services open: Mono's ServiceHost.Open leaves a transaction ambient on this thread,
             // which the database work below would join.
