@@ -361,6 +361,9 @@ namespace Infragistics.Web.UI.Framework.Data
         {
             _adapter = new DataSourceAdapter(this);
             ((IStateManager)_adapter).LoadViewState(state);
+            // As after a select: the restored records are saved again, for the next postback.
+            if (((IStateManager)_owner).IsTrackingViewState)
+                ((IStateManager)_adapter).TrackViewState();
         }
 
         /// <summary>
@@ -708,6 +711,9 @@ namespace Infragistics.Web.UI.Framework.Data
             if (item != null)
             {
                 DataRowView rowView = item as DataRowView;
+                // A row deleted from its table after the binding has no values left.
+                if (rowView != null && rowView.Row.RowState == DataRowState.Detached)
+                    return null;
                 if (rowView != null && rowView.Row.Table.Columns.Contains(fieldName))
                     return ToValue(rowView[fieldName]);
                 PropertyDescriptor property = TypeDescriptor.GetProperties(item).Find(fieldName, true);
