@@ -14,6 +14,11 @@ namespace DataServices
     {
         public static void Main()
         {
+            // As hosts/ALSService: the web site's pages keep their sessions open; under Mono they hold the pool's
+            // I/O threads (at most 200 by default), past which new connections were left unread: room for more.
+            int workerThreads, ioThreads;
+            ThreadPool.GetMaxThreads(out workerThreads, out ioThreads);
+            ThreadPool.SetMaxThreads(workerThreads, 10000);
             foreach (Type service in new[] { typeof(LWEmailService), typeof(LWMessagingService), typeof(LWErrorHandlerService) })
             {
                 ServiceHost host = new ServiceHost(service);
