@@ -66,6 +66,8 @@ public partial class WebSiteTests
         }
         finally
         {
+            // Its sample (no tests) goes too: the stepped query tests list the locations of the pending samples.
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM SAMPLE WHERE LOCCODE = 'NOTESTS'");
             database.ExecuteNonQuery(CommandType.Text, "DELETE FROM LOCLIST WHERE LOCCODE = 'NOTESTS'");
         }
     }
