@@ -114,7 +114,7 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || '<ITEM NAME="Configure Server" TYPE="" FILESPEC="" COMMANDLINE="../EmailConnector/EmailServerConfiguration.aspx" IMAGEINDEX="0" TOOLTIPTEXT="E-mail server" PRIVS="SET_EMAIL_SERVER" VISIBLE="true" ITEMINDEX="15" PARENT="Email Config"/>'
    || '<ITEM NAME="Send Email" TYPE="" FILESPEC="" COMMANDLINE="../EmailConnector/SendEmail.aspx" IMAGEINDEX="0" TOOLTIPTEXT="Send e-mail" PRIVS="SEND_EMAIL" VISIBLE="true" ITEMINDEX="16" PARENT="Email Config"/>'
    || '<ITEM NAME="Reports" TYPE="" FILESPEC="" COMMANDLINE="" IMAGEINDEX="0" TOOLTIPTEXT="Reports" PRIVS="" VISIBLE="true" ITEMINDEX="17" PARENT="MENU GROUP"/>'
-   || '<ITEM NAME="Sample Summary" TYPE="" FILESPEC="" COMMANDLINE="../Reports/MenuRptViewer.aspx?ReportName=SampleSummary.rpt" IMAGEINDEX="0" TOOLTIPTEXT="Sample summary report" PRIVS="" VISIBLE="true" ITEMINDEX="18" PARENT="Reports"/>'
+   || '<ITEM NAME="Sample Summary" TYPE="" FILESPEC="" COMMANDLINE="../Reports/MenuRptViewer.aspx?ReportName=SAMPLESUMMARY.RPT" IMAGEINDEX="0" TOOLTIPTEXT="Sample summary report" PRIVS="" VISIBLE="true" ITEMINDEX="18" PARENT="Reports"/>'
    || '</ITEMS></WEBMENU>', SYSDATE, 'ADMIN', 0);
 -- Sample login: the template (019 GenerateTemplate1 layout, read by 011 DynamicUI) and the location query
 -- (001 QueryParser: TABLE.COLUMN AS NAME items).
@@ -355,9 +355,16 @@ INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE,
   ('AE00001', '!NOTE', 'CHEM', 3, 0, SYSDATE, 0, 0, 3, SYSDATE, 'ADMIN', '', '', '', '', '', '', 0, 0, 0, 'ADMIN', SYSDATE);
 INSERT INTO NTRLTS (SAMPNO, ACODE, NTRESULT, RMODDATE, CHECKSUMVERSION, HSEC) VALUES
   ('AE00001', '!NOTE', 'Clear, colourless, no odour', SYSDATE, 0, 0);
--- The explorer's report templates (025 LoadReport lists them; the report viewer opens the chosen one).
+-- The explorer's report templates (025 LoadReport lists them; the report viewer opens the chosen one), and the
+-- sample receipt (019 lists it for login templates): login template RECEIPT names it, so sample login shows
+-- its Receipt box (011/050 read ReportTemplateFileName of the template's fields).
 INSERT INTO FILEOBJMGMT (ID, OBJECTTYPE, FILEOBJECTTYPE, OBJECTDESC, OBJECTFILESPEC, CURRENT_STATE) VALUES
-  (1, 'CRYSTAL', 'WEBEXPREPORTTEMPLATE', 'Sample results', 'SampleResults.rpt', 'ACTIVE');
+  (1, 'CRYSTAL', 'WEBEXPREPORTTEMPLATE', 'Sample results', 'SampleResults.rpt', 'ACTIVE'),
+  (2, 'CRYSTAL', 'WEBSAMPLERECEIPTTEMPLATE', 'Sample receipt', 'Receipt.rpt', 'ACTIVE');
+INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATED_BY, HSEC, CURRENT_STATE) VALUES
+  ('WSLTEST', 'USERFLDS', 'RECEIPT', 0, '<Template><SampleLoginConfiguration>'
+   || '<CONTROL TableName="SAMPLE" FieldName="SAMPCOL" Alias="Collected By" PickList="" ReadOnly="false" Mandatory="false" Upper="true" FieldType="System.String" FieldSize="40" ReportTemplateName="Sample receipt" ReportTemplateFileName="Receipt.rpt" LabelName="" LabelFormat="" AllowIntranetPrint="false"/>'
+   || '</SampleLoginConfiguration></Template>', SYSDATE, 'ADMIN', 0, 'ACTIVE');
 -- Analyses are state-managed (the result template and sample login pages list only active ones); the
 -- location search of sample login (SIMC.GetLocationCodeTableByOwnership) lists only active locations.
 INSERT INTO STATEMASTER (STATENAME, STATETYPE, STATEDESCR, OBJECTTYPE) VALUES ('ACTIVE', 'PERSISTED', 'Active', 'ANALYSIS');

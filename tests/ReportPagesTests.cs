@@ -1,20 +1,14 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Data;
-using System.IO;
-using System.Web;
-using System.Web.Compilation;
-using System.Web.Hosting;
-using System.Web.SessionState;
-using System.Web.UI;
 using System.Data.OleDb;
-using LWPlatform;
+using System.Text.RegularExpressions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
 
 /// <summary>
-/// The report pages on the Crystal stand-in: the report menu's viewer (033) on the started site, and the
-/// sample receipt (044), which shows the samples a login page puts into the session.
+/// The report pages on the Crystal stand-in and the started site: the report menu's viewer (033), and the
+/// sample receipt (044), which shows the samples sample login puts into the session.
 /// </summary>
 public partial class WebSiteTests
 {
@@ -22,10 +16,12 @@ public partial class WebSiteTests
     public void MenuReportOpensFromTheReportsMenuAndAMissingReportIsLoggedWithAnEmptyViewer()
     {
         Browser browser = LogIn("ADMIN", "admin");
-        Assert.Contains("href=\"../REPORTS/MENURPTVIEWER.ASPX?REPORTNAME=SAMPLESUMMARY.RPT\"", browser.Html);
+        // The menu upper-cases its links (060): the viewer opens the report under that name.
+        Match link = Regex.Match(browser.Html, "href=\"\\.\\./(REPORTS/MENURPTVIEWER\\.ASPX\\?REPORTNAME=SAMPLESUMMARY\\.RPT)\"");
+        Assert.True(link.Success);
 
-        browser.Get("Reports/MenuRptViewer.aspx?ReportName=SampleSummary.rpt");
-        Assert.Contains("<h3>SampleSummary</h3>", browser.Html);
+        browser.Get(link.Groups[1].Value);
+        Assert.Contains("<h3>SAMPLESUMMARY</h3>", browser.Html);
 
         string missing = "Missing" + Guid.NewGuid().ToString("N") + ".rpt";
         browser.Get("Reports/MenuRptViewer.aspx?ReportName=" + missing);
@@ -35,68 +31,31 @@ public partial class WebSiteTests
         database.AddInParameter(command, "ERRORDESCRIPTION", DbType.String, "%" + missing);
         Assert.EndsWith("/run/site/Reports/" + missing, Convert.ToString(database.ExecuteScalar(command)));
     }
-}
 
-public class ReceiptReportTests
-{
     [Fact]
-    public void ReceiptOfASeededSampleShowsTheSampleAndItsAnalyses()
+    public void SampleLoggedWithTheReceiptTemplateShowsItsReceiptWithTheSampleAndItsAnalyses()
     {
-        string html = ReceiptPage.Site.Value.Open(SignedOn.Root(), "AA00002");
+        Database database = Lims.Connect();
+        var before = new List<object>();
+        foreach (DataRow row in database.ExecuteDataSet(CommandType.Text, "SELECT SAMPNO FROM SAMPLE").Tables[0].Rows)
+            before.Add(row[0]);
 
-        Assert.Contains("<h3>Receipt</h3>", html);
-        Assert.Contains("<caption>SAMPLE</caption>", html);
-        Assert.Contains("<td>AA00002</td><td>LOC1</td>", html);
-        Assert.Contains("<td>PH</td><td>pH</td>", html);
-        Assert.Contains("<td>COND</td><td>Conductivity</td>", html);
-    }
-}
+        // The template names a receipt report: its Receipt box shows, and ticked, login opens the receipt.
+        Browser browser = OpenSampleLogin("RECEIPT", "LOC1");
+        Assert.Contains("id=\"ctl00_ContentPlaceHolder3_ReceiptCheckBox\"", browser.Html);
+        browser.Post(Content + "ReceiptCheckBox", "on", Content + "LogInButton", "Login");
+        Match popup = Regex.Match(browser.Html, "OpenPopup\\('\\.\\./(Reports/RptViewer\\.aspx\\?ReportName=Receipt\\.rpt&Test= RS)'");
+        Assert.True(popup.Success);
 
-/// <summary>
-/// The receipt page (044 markup and code) in an ASP.NET domain over the tests' folder, as a login page
-/// leaves it: the user signed on, the sample numbers and report type in the session.
-/// </summary>
-public class ReceiptPage : MarshalByRefObject
-{
-    public static readonly Lazy<ReceiptPage> Site = new Lazy<ReceiptPage>(() =>
-    {
-        string site = AppDomain.CurrentDomain.BaseDirectory;
-        Directory.CreateDirectory(Path.Combine(site, "bin"));
-        foreach (string assembly in Directory.GetFiles(site, "*.dll"))
-        {
-            File.Copy(assembly, Path.Combine(site, "bin", Path.GetFileName(assembly)), true);
-        }
-        return (ReceiptPage)ApplicationHost.CreateApplicationHost(typeof(ReceiptPage), "/", site);
-    });
-
-    public override object InitializeLifetimeService() { return null; }
-
-    /// <summary>Reports/RptViewer.aspx?ReportName=Receipt.rpt for the sample; the response text.</summary>
-    public string Open(string root, string sampleNumber)
-    {
-        string markup = File.ReadAllText(Path.Combine(root, "044_part", "src", "RptViewer.aspx")).Replace(" CodeFile=\"RptViewer.aspx.cs\"", "");
-        Directory.CreateDirectory(Path.Combine(HttpRuntime.AppDomainAppPath, "Reports"));
-        File.WriteAllText(Path.Combine(HttpRuntime.AppDomainAppPath, "Reports", "RptViewer.aspx"), markup);
-
-        StringWriter output = new StringWriter();
-        HttpContext context = new HttpContext(new SimpleWorkerRequest("Reports/RptViewer.aspx", "ReportName=Receipt.rpt", output));
-        SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(Guid.NewGuid().ToString("N"), new SessionStateItemCollection(),
-            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-        HttpContext.Current = context;
-
-        ArrayList databaseList;
-        DataTable languageTable;
-        WebAuthentication authentication = new WebAuthentication(out databaseList, out languageTable);
-        authentication.WebLogin("ADMIN", "admin", "LIMS", 0);
-        // The data path (LWREGISTRY, run/lims/data) as the site resolves it: the site runs in the checkout.
-        authentication.DataPath = Path.Combine(root, authentication.DataPath);
-        context.Session["authenticateObject"] = authentication;
-        context.Session["SelSampNo"] = new[] { sampleNumber };
-        context.Session["ReportType"] = "SampleReceipt";
-
-        Page page = (Page)BuildManager.CreateInstanceFromVirtualPath("~/Reports/RptViewer.aspx", typeof(Page));
-        page.ProcessRequest(context);
-        context.Response.Flush();
-        return output.ToString();
+        browser.Get(popup.Groups[1].Value + DateTime.Now.Ticks);
+        Assert.Contains("<h3>Receipt</h3>", browser.Html);
+        Match sample = Regex.Match(browser.Html, "<caption>SAMPLE</caption>.*?<td>(\\w+)</td><td>LOC1</td>");
+        Assert.True(sample.Success);
+        Assert.DoesNotContain(sample.Groups[1].Value, before);
+        var logged = database.GetSqlStringCommand("SELECT LOCCODE FROM SAMPLE WHERE SAMPNO = ?");
+        database.AddInParameter(logged, "SAMPNO", DbType.String, sample.Groups[1].Value);
+        Assert.Equal("LOC1", database.ExecuteScalar(logged));
+        Assert.Contains("<td>PH</td><td>pH</td>", browser.Html);
+        Assert.Contains("<td>COND</td><td>Conductivity</td>", browser.Html);
     }
 }

@@ -109,13 +109,20 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void ReportButtonOpensTheReportViewerWithTheChosenTemplate()
+    public void ReportButtonOpensTheChosenReportWithTheChosenSamples()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpMain.aspx");
         Assert.Contains("<option value=\"SampleResults.rpt\">SampleResults.rpt</option>", browser.Html);
 
-        browser.Post(Content + "SelectReportDropDown", "SampleResults.rpt", Content + "HiddenSampleList", "AE00001", Content + "btnReport", "Report");
-        Assert.Contains("OpenPopup('../Reports/RptViewer.aspx?ReportName=SampleResults.rpt&Test= RS'", browser.Html);
+        // Two samples chosen (the grid's row selection lists them in HiddenSampleList).
+        browser.Post(Content + "SelectReportDropDown", "SampleResults.rpt", Content + "HiddenSampleList", "AE00001,AA00002", Content + "btnReport", "Report");
+        Match popup = Regex.Match(browser.Html, "OpenPopup\\('\\.\\./(Reports/RptViewer\\.aspx\\?ReportName=SampleResults\\.rpt&Test= RS)'");
+        Assert.True(popup.Success);
+
+        browser.Get(popup.Groups[1].Value + System.DateTime.Now.Ticks);
+        Assert.Contains("<h3>SampleResults</h3>", browser.Html);
+        Assert.Contains("<td>AE00001</td><td>LOC1</td>", browser.Html);
+        Assert.Contains("<td>AA00002</td><td>LOC1</td>", browser.Html);
     }
 
     [Fact]

@@ -273,12 +273,12 @@ public partial class SampleLogin_Reports_RptViewer : System.Web.UI.Page
     #region Private Method(s)
     private static string GetReportPath(string strBaseFolder, string strReportName)
     {
-        string strBasePath = System.IO.Path.GetFullPath(strBaseFolder);
+        string strBasePath = System.IO.Path.GetFullPath(strBaseFolder.Replace('\\', System.IO.Path.DirectorySeparatorChar));
         if (!strBasePath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
         {
             strBasePath += System.IO.Path.DirectorySeparatorChar;
         }
-        string strFullPath = System.IO.Path.GetFullPath(strBaseFolder + strReportName);
+        string strFullPath = System.IO.Path.GetFullPath((strBaseFolder + strReportName).Replace('\\', System.IO.Path.DirectorySeparatorChar));
         if (!strFullPath.StartsWith(strBasePath, StringComparison.OrdinalIgnoreCase))
         {
             throw new UnauthorizedAccessException("Report path is outside the report folder.");
