@@ -24,7 +24,7 @@ public partial class WebSiteTests
         Browser browser = LogIn("ADMIN", "admin");
         Assert.Contains("href=\"../REPORTS/MENURPTVIEWER.ASPX?REPORTNAME=SAMPLESUMMARY.RPT\"", browser.Html);
 
-        browser.Get("Reports/MenuRptViewer.aspx?ReportName=SampleSummary.rpt");
+        browser.Get("REPORTS/MENURPTVIEWER.ASPX?REPORTNAME=SAMPLESUMMARY.RPT");  // the link as the menu gives it
         Assert.Contains("<h3>SampleSummary</h3>", browser.Html);
 
         string missing = "Missing" + Guid.NewGuid().ToString("N") + ".rpt";

@@ -74,6 +74,7 @@ namespace WebHost
     {
         readonly HttpListenerContext context;
         readonly byte[] body;
+        readonly string path;
 
         public ListenerWorkerRequest(HttpListenerContext context)
             : base(context.Request.Url.AbsolutePath.TrimStart('/'), context.Request.Url.Query.TrimStart('?'), new StringWriter())
@@ -82,11 +83,34 @@ namespace WebHost
             var buffer = new MemoryStream();
             context.Request.InputStream.CopyTo(buffer);
             body = buffer.ToArray();
+            path = InSiteCase(context.Request.Url.AbsolutePath);
+        }
+
+        // The site was made for a Windows server, where a path names its file in any case (the menu's
+        // links are upper-cased): a path that names no file or folder as written is read in the case
+        // of the folders and file it names (pages that are only handlers match in any case already).
+        string InSiteCase(string requested)
+        {
+            string folder = GetAppPathTranslated(), inCase = "";
+            string[] names = requested.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (File.Exists(System.IO.Path.Combine(folder, requested.TrimStart('/'))) || Directory.Exists(System.IO.Path.Combine(folder, requested.TrimStart('/'))))
+                return requested;
+            for (int i = 0; i < names.Length; i++)
+            {
+                if (!Directory.Exists(folder)) return inCase + "/" + string.Join("/", names, i, names.Length - i);  // path info after a page
+                string found = null;
+                foreach (string entry in Directory.EnumerateFileSystemEntries(folder))
+                    if (string.Equals(System.IO.Path.GetFileName(entry), names[i], StringComparison.OrdinalIgnoreCase)) found = entry;
+                if (found == null) return requested;
+                folder = found;
+                inCase += "/" + System.IO.Path.GetFileName(found);
+            }
+            return inCase;
         }
 
         // The page's path in its folder, and what follows the page's name (page methods: Home.aspx/DeleteSession);
         // SimpleWorkerRequest itself would take everything after the first '/' as path info.
-        string Path { get { return context.Request.Url.AbsolutePath; } }
+        string Path { get { return path; } }
         int PageEnd { get { int dot = Path.IndexOf('.'); int end = dot < 0 ? -1 : Path.IndexOf('/', dot); return end < 0 ? Path.Length : end; } }
         public override string GetUriPath() { return Path; }
         public override string GetFilePath() { return Path.Substring(0, PageEnd); }

@@ -36,6 +36,19 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public void Load(string filename)
         {
+            // The engine runs on Windows, where a file is found by its name in any case (the report
+            // menu's links are upper-cased): a name not found as written is looked up ignoring case.
+            string folder = Path.GetDirectoryName(filename);
+            if (!File.Exists(filename) && Directory.Exists(folder))
+            {
+                foreach (string file in Directory.GetFiles(folder))
+                {
+                    if (string.Equals(Path.GetFileName(file), Path.GetFileName(filename), System.StringComparison.OrdinalIgnoreCase))
+                    {
+                        filename = file;
+                    }
+                }
+            }
             if (!File.Exists(filename))
             {
                 throw new FileNotFoundException("Load report failed.", filename);
