@@ -28,6 +28,9 @@ USE LIMS;
 INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, ENCRYPT_PWD, EMAIL_ADDRESS,
   CURRENT_STATE) VALUES
   (1, 'ADMIN', 'Mr', 'System', 'Administrator', 'admin', '21232f297a57a5a743894a0e4a801fc3', 'admin@localhost',
+   'ACTIVE'),
+  -- A user who has not signed on yet: no UserExceptions rows (password analyst).
+  (2, 'ANALYST', 'Ms', 'Laboratory', 'Analyst', 'analyst', '05d5c5dfb743a5bd8fd7494fdc9bdb00', 'analyst@localhost',
    'ACTIVE');
 
 -- Privileges the code checks, all granted to ADMIN except LWEXP_INTERNAL (it hides samples).

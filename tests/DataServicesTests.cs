@@ -55,6 +55,7 @@ public class DataServicesTests
     {
         SignedOn.Admin();
         string marker = Guid.NewGuid().ToString("N");
+        DateTime created = DateTime.Now.AddSeconds(-1);
 
         Assert.Equal(1, MessageQueue.CreateNewMessage("DESKTOP", "ADMIN", "ADMIN", "Sample AA00001 is due", marker, "", "", "1"));
         Assert.Equal(-1, MessageQueue.CreateNewMessage("FAX", "ADMIN", "ADMIN", "refused type", marker, "", "", "1"));
@@ -64,6 +65,7 @@ public class DataServicesTests
         Assert.Equal(MessageStatus.Unserviced, listed.Status);
         Assert.Equal("ADMIN", listed.Destination);
         Assert.Equal("Sample AA00001 is due", listed.MessageBody.Trim());
+        Assert.InRange(listed.CreateDateTime, created, DateTime.Now);
 
         string number = MessageQueue.GetMessageByQuery(0, new Hashtable { { "Detail1", marker } }, "UNLOCKED").ToString();
         Assert.Equal(1, MessageQueue.UpdateMessageStatus(number, MessageQueue.STATUS.SERVICED));

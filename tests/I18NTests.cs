@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using LWBusinessLayer;
 using LWPlatform;
 using Xunit;
@@ -19,5 +20,25 @@ public class I18NTests
         Assert.Equal("Probennummer", I18N.GetLocalText(11724, "Sample No"));
         Assert.Equal("Status", I18N.GetLocalText(11730, "Status"));
         Assert.Equal("PRILETOR user name", I18N.GetLocalText((int)LOCAL_LANGUAGE.ENUS, "PRILETOR user name"));
+    }
+}
+
+/// <summary>
+/// The language utility dialog (086) on the seeded languages.
+/// </summary>
+[Collection("LogonInfo")]
+[Trait("Category", "Dialog")]
+public class LanguageUtilityTests
+{
+    [Fact]
+    public void NewLanguageIsMadeFromASeededReferenceLanguage()
+    {
+        SignedOn.Admin();
+        using (LWI18NLanguageUtility dialog = new LWI18NLanguageUtility(LWI18NLanguageUtility.UTILITYMODE.NEWLANGUAGE))
+        {
+            dialog.Show();
+            ComboBox reference = Dialogs.Field<ComboBox>(dialog, "cmbDefaultLang");
+            Assert.Equal("English (0)", reference.GetItemText(reference.Items[0]));
+        }
     }
 }

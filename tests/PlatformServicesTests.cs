@@ -1,9 +1,12 @@
 using System;
 using System.Collections;
+using System.Data;
+using System.Data.OleDb;
 using System.Linq;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using LWPlatform;
+using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWALSContract;
 using PRILETOR.LWServiceDataContracts;
 using Xunit;
@@ -54,6 +57,29 @@ public class PlatformServicesTests
         Assert.False(authentication.AuthenticateUser(ref intruder));
         Assert.Equal(0, intruder.UserID);
         Assert.Null(intruder.UserName);
+    }
+
+    [Fact]
+    public void FirstSignOnOfAUserRemembersTheDatabaseAndLanguageChosen()
+    {
+        ILWAuthentication authentication = Authentication();
+        LWUser user = new LWUser { UserInitials = "ANALYST", Password = "analyst", DatabaseName = "LIMS" };
+        Assert.True(authentication.AuthenticateUser(ref user));
+        try
+        {
+            // As the desktop sign-on does once the user is in: the choice is kept in SYSCFG's UserExceptions.
+            authentication.SetSelectedDatabaseAndLanguage("ANALYST", "LIMS", 0);
+
+            Assert.Equal("LIMS", authentication.GetLastSelectedDatabaseName("ANALYST"));
+            int languageID = -1;
+            Assert.Equal("English", authentication.GetLastSelectedLanguage("ANALYST", "LIMS", ref languageID));
+            Assert.Equal(0, languageID);
+        }
+        finally
+        {
+            new GenericDatabase(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=SYSCFG\SYSCFG.DAT", OleDbFactory.Instance)
+                .ExecuteNonQuery(CommandType.Text, "DELETE FROM UserExceptions WHERE UserID = 'ANALYST'");
+        }
     }
 
     [Fact]

@@ -131,6 +131,19 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void ObjectsOfAnAnalysisAreListedAndTheChosenOneIsDownloaded()
+    {
+        Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpObjects.aspx?SampNo=AA00001&acode=PH");
+        Assert.Contains("<td>SAMP_ANALYSIS:1</td><td>CALIBRATION.TXT</td>", browser.Html);
+
+        // The object's button posts back through its grid, as a click on it does.
+        Assert.Contains("onclick=\"__doPostBack(&#39;ObjetsGridView&#39;,&#39;SHOWOBJECTS$0&#39;);return false;\"", browser.Html);
+        browser.Post("__EVENTTARGET", "ObjetsGridView", "__EVENTARGUMENT", "SHOWOBJECTS$0");
+        // The download is the object's data (under Mono, Response.End does not always stop the page: its HTML may follow).
+        Assert.StartsWith("pH 4.0 / 7.0 / 10.0 buffers", browser.Html);
+    }
+
+    [Fact]
     public void SpecialInformationShowsTheFieldsOfTheSampleForm()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWSpecInfo.aspx?SampNo=AE00001&acode=_SAMPLE_");

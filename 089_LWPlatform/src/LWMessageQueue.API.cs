@@ -350,7 +350,7 @@ namespace LWPlatform
 				AddParameter(Cmd, Detail1);
 				AddParameter(Cmd, Detail2);
 				AddParameter(Cmd, Detail3);
-				AddParameter(Cmd, LWAuthenticateUtility.QueryDateTime((DateTime.Parse(CreateDateTime)),LogonInfo.DatabaseType));
+				AddParameter(Cmd, CreateDateTime);
 				AddParameter(Cmd, CreateUserID);
 		
 				if (Cmd.ExecuteNonQuery()>0)

@@ -13,6 +13,9 @@ namespace System.Data.OleDb
 
         internal MySqlConnection Inner;
 
+        /// <summary>True on a Jet / ACE file (the SYSCFG database), whose SQL writes dates as #...#.</summary>
+        internal bool Jet => IsJet(Value(new DbConnectionStringBuilder { ConnectionString = connectionString }, "Provider"));
+
         public OleDbConnection()
         {
         }
@@ -125,8 +128,7 @@ namespace System.Data.OleDb
                 // The code takes part in no System.Transactions transaction; under Mono a WCF call
                 // leaves a completed one on its thread, which enlisting would trip over.
                 AutoEnlist = false,
-                // A date the code writes as text in its own format (DateTime.Now.ToString()) is not
-                // one MariaDB parses: it stores a zero date, which reads as DateTime.MinValue.
+                // A zero date (one the code wrote as text MariaDB does not parse) reads as DateTime.MinValue.
                 ConvertZeroDateTime = true,
             };
             if (provider.StartsWith("MSDAORA", StringComparison.OrdinalIgnoreCase) || provider.StartsWith("OraOLEDB", StringComparison.OrdinalIgnoreCase))
@@ -138,7 +140,7 @@ namespace System.Data.OleDb
                 string catalog = Value(given, "Initial Catalog");
                 mapped.Database = catalog.Length > 0 ? catalog : dataSource;
             }
-            else if (provider.StartsWith("Microsoft.Jet.OLEDB", StringComparison.OrdinalIgnoreCase) || provider.StartsWith("Microsoft.ACE.OLEDB", StringComparison.OrdinalIgnoreCase))
+            else if (IsJet(provider))
             {
                 mapped.Database = IO.Path.GetFileNameWithoutExtension(dataSource.Replace('\\', '/'));
                 if (mapped.UserID.Length == 0)
@@ -170,6 +172,9 @@ namespace System.Data.OleDb
             }
             return mapped.ConnectionString;
         }
+
+        private static bool IsJet(string provider) =>
+            provider.StartsWith("Microsoft.Jet.OLEDB", StringComparison.OrdinalIgnoreCase) || provider.StartsWith("Microsoft.ACE.OLEDB", StringComparison.OrdinalIgnoreCase);
 
         private static string Value(DbConnectionStringBuilder builder, string keyword) =>
             builder.TryGetValue(keyword, out object value) ? Convert.ToString(value).Trim() : "";
