@@ -172,6 +172,9 @@ public partial class WebSiteTests
             Browser browser = ResultMenu(EnterSample("AA00001"), "AA00001", 3, 0);
             ClickImage(browser, detail + "btnAnalComment");
             ClickImage(browser, detail + "AnalysisComments$ButtonStoreComments", detail + "AnalysisComments$AnalysisCommentsTextBox", "Sample was turbid");
+            // The sample's comment, stored on a later request than the one that showed its window.
+            ClickImage(browser, detail + "btnSampleComment");
+            ClickImage(browser, detail + "SampleComments$ButtonStoreComments", detail + "SampleComments$SampleCommentsTextBox", "Collected after rain");
             ClickImage(browser, detail + "btnSave", detail + "TxtResult", "7.1", detail + "TxtQualifier", "J", detail + "TxtDilution", "2",
                 detail + "TxtInitial", "ADMIN", detail + "TxtStartDate", "12/13/2026", detail + "TxtStartTime", "10:00", detail + "TxtEndDate", "12/13/2026", detail + "TxtEndTime", "11:00");
             Assert.Contains(">7.1</td>", ResultGrid(browser.Html));
@@ -180,6 +183,7 @@ public partial class WebSiteTests
             Assert.Equal("J 2", LimsScalar("SELECT QUALIFY || ' ' || DILFACTOR FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
             // The platform's comment table (USE_62_PLATFORM is on).
             Assert.Equal("Sample was turbid", LimsScalar("SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = ? AND OBJTYPE = ?", "AA00001_|_PH", "SAMP_ANALYSIS"));
+            Assert.Equal("Collected after rain", LimsScalar("SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = ? AND OBJTYPE = ?", "AA00001", "SAMPLE"));
         });
     }
 

@@ -199,10 +199,19 @@ public partial class WebSiteTests
             string data = (string)database.ExecuteScalar(CommandType.Text, "SELECT DATA FROM DATASTORE WHERE KEY1 = 'RESULT_TEMPLATE' AND KEY3 = 'QCTEST'");
             Assert.Contains("<TemplateTest TestCode=\"PH\" TestNumb=\"1\" />", data);
             Assert.DoesNotContain("COND", data);
+            // Names are kept upper-cased: the same name in other letters is refused, not overwritten.
+            browser.Post(Content + "TemplateNameTextbox", "QCtest", Content + "AddButton.x", "5", Content + "AddButton.y", "5");
+            Assert.Contains("alert('Template name already exists')", browser.Html);
 
             browser.Post(Content + "ModifyButton.x", "5", Content + "ModifyButton.y", "5")
                 .Post("__EVENTTARGET", Content + "TemplateNameDropDownList", Content + "TemplateNameDropDownList", "QCTEST")
-                .Post(Content + "TemplateNameDropDownList", "QCTEST", Content + "DeleteButton.x", "5", Content + "DeleteButton.y", "5");
+                .Post(Content + "TemplateNameDropDownList", "QCTEST", Content + "UpdateButton.x", "5", Content + "UpdateButton.y", "5");
+            Assert.Contains("alert('Record updated successfully')", browser.Html);
+            data = (string)database.ExecuteScalar(CommandType.Text, "SELECT DATA FROM DATASTORE WHERE KEY1 = 'RESULT_TEMPLATE' AND KEY3 = 'QCTEST'");
+            Assert.Single(Regex.Matches(data, "<SCResultItem ItemCode=\"ARLT\""));
+            Assert.Contains("<TemplateTest TestCode=\"PH\" TestNumb=\"1\" />", data);
+
+            browser.Post(Content + "TemplateNameDropDownList", "QCTEST", Content + "DeleteButton.x", "5", Content + "DeleteButton.y", "5");
             Assert.Contains("alert('Template deleted successfully')", browser.Html);
             Assert.Null(database.ExecuteScalar(CommandType.Text, "SELECT DATA FROM DATASTORE WHERE KEY1 = 'RESULT_TEMPLATE' AND KEY3 = 'QCTEST'"));
         }

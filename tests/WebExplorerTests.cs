@@ -165,19 +165,21 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void ColumnConfigurationIsSavedAsATemplateAndAppliedToTheUser()
+    public void ColumnConfigurationAndSampleGroupAreSavedAsATemplateAndAppliedToTheUser()
     {
         var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
         DataRow seeded = database.ExecuteDataSet(CommandType.Text, "SELECT URVALUE, URDATA FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'").Tables[0].Rows[0];
         try
         {
             Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpConfig.aspx");
+            // The sample groups: sample and user-field columns by their own names.
+            Assert.Contains("<option value=\"DEPARTMENT\">DEPARTMENT</option>", browser.Html);
             // The location code is ticked in the grid (its EditingCore entry: the edited cell), then OK opens the save-as dialog.
             Match clientState = Regex.Match(browser.Html, "id=\"ctl00_ContentPlaceHolder3_ConfigGridView_clientState\" name=\"([^\"]*)\" value=\"([^\"]*)\"");
             var json = new JavaScriptSerializer();
             object[] state = (object[])json.DeserializeObject(WebUtility.HtmlDecode(clientState.Groups[2].Value));
             ((object[])((object[])state[1])[1])[4] = json.DeserializeObject("{\"1\":[[{\"key\":[\"SAMPLE.LOCCODE\"],\"index\":1},\"Select\",true]]}");
-            browser.Post(clientState.Groups[1].Value, json.Serialize(state), Content + "OKButton1.x", "5", Content + "OKButton1.y", "5");
+            browser.Post(clientState.Groups[1].Value, json.Serialize(state), Content + "SelectFieldDropDownList", "DEPARTMENT", Content + "OKButton1.x", "5", Content + "OKButton1.y", "5");
             Assert.Contains("<td>True</td><td>Location Code</td>", browser.Html);
 
             browser.Post(Content + "SaveAsDialog$TxtTemplateName", "Locations", Content + "SaveAsDialog$OKButton.x", "5", Content + "SaveAsDialog$OKButton.y", "5");
@@ -187,6 +189,11 @@ public partial class WebSiteTests
                 "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY2 = 'WEBEXPLORER' AND KEY3 = 'LOCATIONS'");
             Assert.Contains("<USERFIELD>SAMPLE.LOCCODE</USERFIELD>", template);
             Assert.Equal("LOCATIONS", database.ExecuteScalar(CommandType.Text, "SELECT URVALUE FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'"));
+
+            // The explorer's tree groups the samples by the department, which they have not.
+            browser.Get("WebExplorer/LWExpMain.aspx").Post("__EVENTTARGET", ExplorerTree + "ctl01$MasterTreeView", "__EVENTARGUMENT", "sel|0_0");
+            Assert.Contains(">DEPARTMENT</a>", browser.Html);
+            Assert.Contains("<td>AE00001</td><td>Laboratory tap water</td><td>Report Queue</td>", browser.Html);
         }
         finally
         {

@@ -85,11 +85,12 @@ public partial class WebSiteTests
     }
 
     [Fact]
-    public void AboutShowsTheDatabaseVersion()
+    public void AboutShowsTheDatabaseVersionAndTheBuild()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("LWPages/AboutHelp.aspx");
 
-        Assert.Contains(">Version:6.0.0.0   Build:  Serial Number:</span>", browser.Html);
+        // The build is the file version of the site's App_Code assembly.
+        Assert.Contains(">Version:6.0.0.0   Build:6.0.0.0  Serial Number:</span>", browser.Html);
     }
 
     [Fact]

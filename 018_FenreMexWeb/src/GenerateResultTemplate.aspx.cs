@@ -337,6 +337,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
 
                 List<string> ResultSelectedElements = new List<string>();
                 ResultSelectedElements = theResultTemplateClass.GetItemCodesFromXML(Convert.ToString(Session["DBName"]), ((WebAuthentication)(Session["authenticateObject"])).DatabaseType.ToString(), TemplateNameDropDownList.Text.ToUpper(), "SCResultItem", "ItemCode");
+                ResultSelectedElements.Remove("ARLT"); // the fixed first item, which the save writes itself
                 DataTable tblResultGridView = new DataTable();
                 DataColumn ResultDC = new DataColumn("Name");
                 tblResultGridView.Columns.Add(ResultDC);
@@ -394,7 +395,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12517, "Can not use default template name") + "')", true);
                     return;
                 }
-                if (theResultTemplateClass.isExistTemplate(strDBName, strDBType, TemplateNameTextbox.Text) == true)
+                if (theResultTemplateClass.isExistTemplate(strDBName, strDBType, TemplateNameTextbox.Text.ToUpper()) == true)
                 { ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12377, "Template name already exists") + "')", true); return; }
                 List<string> SampleSelectedElements = new List<string>();
                 SampleSelectedElements = (List<string>)GetSelectedItems(SampleGridView);

@@ -214,6 +214,7 @@ public class ResultsEntry_SampleComments : System.Web.UI.UserControl
     {
       strSampleNo = Session["SampNo"].ToString();
       theSIMC = (LWSIMCServer.SIMC)Session["SIMCOBJ"];
+      theConnection = ((WebAuthentication)Session["authenticateObject"]).CreateDatabase();
 
       theCurrentSample = theSIMC.SampGroup.Samps.GetItem(strSampleNo);
       // The first comment is overwritten in place; a new comment is added only when the sample has

@@ -1264,7 +1264,7 @@ namespace ExplorerBusiness
                         strColumnName = I18N.GetLocalText(0, "Sample Comments");
                         break;
                     default:
-                        strColumnName = fieldName.Remove(0, 10);
+                        strColumnName = fieldName.Substring(fieldName.IndexOf('.') + 1);
                         break;
                 }
 
@@ -1373,7 +1373,7 @@ namespace ExplorerBusiness
                 else if (fieldAlliasName == I18N.GetLocalText(11855, "Sample Read Owner"))
                     return "SAMPLE.SREADOWNER";
                 else
-                    return "SUSERFLDS." + fieldAlliasName;
+                    return (conditionFldHashtable.ContainsKey("SAMPLE." + fieldAlliasName) ? "SAMPLE." : "SUSERFLDS.") + fieldAlliasName;
             }
             catch
             {
