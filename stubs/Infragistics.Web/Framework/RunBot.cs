@@ -1,8 +1,10 @@
 // Stand-in (stubs/Infragistics.Web): the run-time helper every 063 control hands its work to
 // (RunBot), written from the calls 063's controls, renderers and bots make. It keeps the control's
 // properties and client state, loads the posted client state, renders through the control's
-// renderer and instantiates templates. Client scripts are not in the tree: script references whose
-// resources the assembly does not hold are not handed to the ScriptManager.
+// renderer and instantiates templates. 063's client scripts are not in the tree: every control is
+// handed the framework's core script, which the stand-in Scripts/ControlMain.js serves (embedded
+// under the core script's resource name); references to other scripts, which the assembly does not
+// hold, are not handed to the ScriptManager.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +17,8 @@ using System.Web.Script.Serialization;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.Web.UI.Framework.AppStyling;
+
+[assembly: WebResource(Infragistics.Web.UI.Framework.RunBot.CoreScriptName, "text/javascript")]
 
 namespace Infragistics.Web.UI.Framework
 {
@@ -66,6 +70,9 @@ namespace Infragistics.Web.UI.Framework
 
         /// <summary>Set by bots that load their client data themselves: whether it waits for HandleRaisePostDataChangedEvent.</summary>
         protected bool _deferLoadPostDataProcessing;
+
+        /// <summary>The resource name of the framework's core script, which all controls load.</summary>
+        internal const string CoreScriptName = FrameworkAssemblyRef.CoreScriptFolder + "." + FrameworkAssemblyRef.ControlMain;
 
         public RunBot(IControlMain controlMain)
             : base(false)
@@ -604,11 +611,13 @@ namespace Infragistics.Web.UI.Framework
         }
 
         /// <summary>
-        /// The script references of the control whose resources this assembly holds.
+        /// The script references of the control whose resources this assembly holds: the core
+        /// script first, then the control's own.
         /// </summary>
         public IEnumerable<ScriptReference> GetScriptReferences()
         {
             List<ScriptReference> references = new List<ScriptReference>();
+            references.Add(this.ResolveScriptReference(FrameworkAssemblyRef.CoreScriptFolder, FrameworkAssemblyRef.CoreScriptFolder_release, FrameworkAssemblyRef.ControlMain));
             this.RegisterScripts(references);
             Assembly assembly = typeof(RunBot).Assembly;
             List<ScriptReference> served = new List<ScriptReference>();
@@ -620,13 +629,23 @@ namespace Infragistics.Web.UI.Framework
             return served;
         }
 
+        /// <summary>
+        /// The client object gets the control's ids and its client events, each "name:handler" or
+        /// "name:handler:postback flag" as ClientEventsBase renders them.
+        /// </summary>
         protected internal virtual void PopulateScriptDescriptor(ScriptBehaviorDescriptor descriptor)
         {
             descriptor.AddProperty("id", this.Control.ClientID);
+            descriptor.AddProperty("uniqueID", this.Control.UniqueID);
+            StringBuilder events = new StringBuilder("[");
+            this.WriteClientEvents(events);
+            descriptor.AddScriptProperty("clientEvents", events.Append(']').ToString());
         }
 
         /// <summary>
-        /// Script descriptors are registered only where client scripts are served.
+        /// Script descriptors are registered only where client scripts are served: the control's,
+        /// then those of the controls it holds directly (a hierarchical grid's grid view, whose own
+        /// bot leaves that to its holder). Each control is registered once in a request.
         /// </summary>
         public virtual void RegisterScriptDescriptors()
         {
@@ -635,16 +654,31 @@ namespace Infragistics.Web.UI.Framework
                 return;
             ScriptManager manager = ScriptManager.GetCurrent(page);
             IEnumerator<ScriptReference> scripts = this.GetScriptReferences().GetEnumerator();
-            if (manager != null && scripts.MoveNext())
-                this.RegisterIScriptControlScript(this.Control, new ArrayList());
+            if (manager == null || !scripts.MoveNext())
+                return;
+            ArrayList registered = page.Items[typeof(RunBot)] as ArrayList;
+            if (registered == null)
+                page.Items[typeof(RunBot)] = registered = new ArrayList();
+            this.RegisterIScriptControlScript(this.Control, registered);
+            foreach (Control child in this.Control.Controls)
+            {
+                if (child is IControlMain)
+                    this.RegisterIScriptControlScript(child, registered);
+            }
         }
 
+        /// <summary>
+        /// Registers the control's descriptors unless the list of registered controls holds it.
+        /// </summary>
         protected virtual void RegisterIScriptControlScript(Control c, ArrayList scripts)
         {
             IScriptControl scriptControl = c as IScriptControl;
             ScriptManager manager = ScriptManager.GetCurrent(c.Page);
-            if (scriptControl != null && manager != null)
+            if (scriptControl != null && manager != null && !scripts.Contains(c))
+            {
+                scripts.Add(c);
                 manager.RegisterScriptDescriptors(scriptControl);
+            }
         }
 
         #endregion

@@ -457,10 +457,23 @@ namespace Infragistics.Web.UI.GridControls
     public class SelectionClientEvents : BehaviorClientEventsBase
     {
         private static readonly string[] _selectionNames = { "CellSelectionChanged", "RowSelectionChanged" };
+        private readonly Selection _selection;
+
         public SelectionClientEvents(WebControl owner, Selection selection, bool trackViewState)
             : base(owner, trackViewState)
         {
+            _selection = selection;
             this.AddNames(_selectionNames);
+        }
+
+        /// <summary>
+        /// The selection's AutoPostBackFlags: a change of the cell or row selection posts back.
+        /// </summary>
+        protected override AutoPostBackFlag PostBackAction(int indexOfClientEventName)
+        {
+            bool postBack = indexOfClientEventName == NumberOfProperties ? _selection.AutoPostBackFlags.CellSelectionChanged
+                : indexOfClientEventName == NumberOfProperties + 1 && _selection.AutoPostBackFlags.RowSelectionChanged;
+            return postBack ? AutoPostBackFlag.On : AutoPostBackFlag.Off;
         }
 
         [DefaultValue("")]

@@ -1,8 +1,10 @@
 // Stand-in (stubs/Infragistics.Web): the WebDataGrid's RunBot, renderer and data bot, written from
 // what WebDataGrid, its subclasses (ContainerGridBot, ContainerGridRenderer) and its behaviors call.
-// Client scripts are not in the tree, so the renderer writes the grid as a plain HTML table: the
-// header captions, the rows of the current page, the footer and a pager, and the client state field
-// that carries the behaviors' state (selection, activation, paging, edits) back on a postback.
+// The renderer writes the grid as a plain HTML table: the header captions (with each field's key),
+// the rows of the current page (with each row's id pair), check box cells as boxes, the
+// footer and a pager, and the client state field that carries the behaviors' state (selection,
+// activation, paging, edits) back on a postback. The client object of Scripts/ControlMain.js reads
+// these attributes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,6 +92,20 @@ namespace Infragistics.Web.UI.GridControls
                 }
                 return behaviors;
             }
+        }
+
+        /// <summary>
+        /// The client finds a field's index (which selected cells carry) by its key in "fieldKeys".
+        /// </summary>
+        protected override void SaveClientProperties()
+        {
+            base.SaveClientProperties();
+            if (_grid == null)
+                return;
+            string[] keys = new string[_grid.Fields.Count];
+            for (int i = 0; i < keys.Length; i++)
+                keys[i] = _grid.Fields[i].Key;
+            this.WriteClientOnlyProperty("fieldKeys", keys);
         }
 
         protected override void SaveClientObjects(ArrayList propertyObjectList)
@@ -390,6 +406,7 @@ namespace Infragistics.Web.UI.GridControls
             if (!string.IsNullOrEmpty(css))
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, css);
             writer.AddAttribute("adr", index.ToString(CultureInfo.InvariantCulture));
+            writer.AddAttribute("idpair", ObjectBase.Serializer.Serialize(row.IDPair));
             writer.RenderBeginTag(HtmlTextWriterTag.Tr);
             foreach (ControlDataField field in fields)
             {
@@ -427,8 +444,17 @@ namespace Infragistics.Web.UI.GridControls
             if (!string.IsNullOrEmpty(item.Tooltip))
                 writer.AddAttribute(HtmlTextWriterAttribute.Title, item.Tooltip);
             writer.RenderBeginTag(HtmlTextWriterTag.Td);
+            ICheckBoxField checkBoxField = item.Column as ICheckBoxField;
             if (((ITemplatedObject)item).HasTemplate)
                 ((ITemplatedObject)item).TemplateContainer.RenderControl(writer);
+            else if (checkBoxField != null)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Type, "checkbox");
+                if (checkBoxField.CalculateState(item.Value) == CheckBoxState.Checked)
+                    writer.AddAttribute(HtmlTextWriterAttribute.Checked, "checked");
+                writer.RenderBeginTag(HtmlTextWriterTag.Input);
+                writer.RenderEndTag();
+            }
             else
                 writer.Write(item.Text);
             writer.RenderEndTag();
