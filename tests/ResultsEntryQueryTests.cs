@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
+using OpenQA.Selenium;
+using OpenQA.Selenium.Chrome;
 using Xunit;
 
 /// <summary>
@@ -56,7 +60,7 @@ public class ResultsEntryQueryTests
 
         // The popup lists the sample fields (048 SampleFields) with the query's own criterion ticked.
         browser.Get("ResultsEntry/UserControls/Configure.aspx");
-        Assert.Matches("<td>True</td><td>Sample Status \\(SSTA\\)</td>", browser.Html);
+        Assert.Matches("<td><input type=\"checkbox\" checked=\"checked\" /></td><td>Sample Status \\(SSTA\\)</td>", browser.Html);
         browser.Post("SampleFields_ConfigGridView_clientState", EditCell(browser.Html, "SampleFields_ConfigGridView", 1,
             "Location Code (LCOD)", 5, "Select", true), "btnOk.x", "3", "btnOk.y", "3");
         Assert.Contains("SaveClickOccur();", browser.Html);
@@ -67,6 +71,31 @@ public class ResultsEntryQueryTests
         browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnConfigure1.x", "1", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnConfigure1.y", "1");
         Assert.Matches("Sample Status \\(SSTA\\)</td><td>0</td><td></td>", browser.Html);
         Assert.Matches("Location Code \\(LCOD\\)</td><td>0</td><td></td>", browser.Html);
+    }
+
+    [Fact]
+    public void FieldClickedInChromiumIsTheOneMoveDownMoves()
+    {
+        // The grid's client script (063's client side) posts the clicked row as the grid's selection, which Move Down moves.
+        var options = new ChromeOptions { BinaryLocation = "/usr/bin/chromium" };
+        options.AddArguments("--headless", "--no-sandbox", "--disable-gpu", "--disable-quic", "--no-first-run", "--disable-background-networking",
+            "--disable-component-update", "--disable-sync", "--user-data-dir=" + Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName);
+        using (var chromium = new ChromeDriver(ChromeDriverService.CreateDefaultService("/usr/bin", "chromedriver"), options))
+        {
+            chromium.Navigate().GoToUrl(WebSiteTests.Site + "Login.aspx");
+            chromium.FindElement(By.Id("LoginNameTextBox")).SendKeys("ADMIN");
+            chromium.FindElement(By.Id("PasswordTextBox")).SendKeys("admin");
+            chromium.FindElement(By.Id("LoginButton")).Click();
+            chromium.Navigate().GoToUrl(WebSiteTests.Site + "ResultsEntry/UserControls/Configure.aspx");
+            string rows = "#SampleFields_ConfigGridView tbody tr[adr]";
+            Func<int, string> row = index => (string)chromium.ExecuteScript("return document.querySelectorAll(arguments[0])[arguments[1]].textContent.trim()", rows, index);
+            Assert.Equal("Sample Read Owner", row(1));
+            chromium.FindElements(By.CssSelector(rows))[1].FindElements(By.TagName("td"))[1].Click();
+            chromium.FindElement(By.Id("SampleFields_BtnDownButton")).Click();
+            for (int i = 0; i < 50 && row(2) != "Sample Read Owner"; i++)
+                System.Threading.Thread.Sleep(200);
+            Assert.Equal("Sample Read Owner", row(2));
+        }
     }
 
     [Fact]
@@ -119,7 +148,7 @@ public class ResultsEntryQueryTests
         // Step 1 (status) leads to step 2, the location codes of the pending samples, all chosen.
         browser.Get("ResultsEntry/UserControls/SetValues.aspx").Post("ChkAnalysisPending", "on", "btnExecute1.x", "2", "btnExecute1.y", "2");
         Assert.Contains("Stepped Query (2): Location Code (LCOD)", browser.Html);
-        Assert.Contains("<td>False</td><td>LOC1</td>", browser.Html);
+        Assert.Contains("<td><input type=\"checkbox\" /></td><td>LOC1</td>", browser.Html);
         browser.Post("__EVENTTARGET", "ChkSelectAll", "ChkSelectAll", "on", "Value", "optSelectValue");
         browser.Post("Value", "optSelectValue", "ChkSelectAll", "on", "btnExecute1.x", "2", "btnExecute1.y", "2");
         Assert.Contains("SaveClickOccur('Value selection completed.')", browser.Html);

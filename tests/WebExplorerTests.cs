@@ -178,7 +178,7 @@ public partial class WebSiteTests
             object[] state = (object[])json.DeserializeObject(WebUtility.HtmlDecode(clientState.Groups[2].Value));
             ((object[])((object[])state[1])[1])[4] = json.DeserializeObject("{\"1\":[[{\"key\":[\"SAMPLE.LOCCODE\"],\"index\":1},\"Select\",true]]}");
             browser.Post(clientState.Groups[1].Value, json.Serialize(state), Content + "OKButton1.x", "5", Content + "OKButton1.y", "5");
-            Assert.Contains("<td>True</td><td>Location Code</td>", browser.Html);
+            Assert.Contains("<td><input type=\"checkbox\" checked=\"checked\" /></td><td>Location Code</td>", browser.Html);
 
             browser.Post(Content + "SaveAsDialog$TxtTemplateName", "Locations", Content + "SaveAsDialog$OKButton.x", "5", Content + "SaveAsDialog$OKButton.y", "5");
             Assert.Contains("alert('Configuration applied to current user successfully')", browser.Html);

@@ -16,7 +16,7 @@ using Xunit;
 /// </summary>
 public partial class WebSiteTests
 {
-    private static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
+    internal static readonly string Site = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("LW_SITE_PORT") ?? "8080") + "/";
 
     /// <summary>A browser session: its cookies, the last page's address and text.</summary>
     internal partial class Browser

@@ -142,7 +142,7 @@ namespace Infragistics.Web.UI.NavigationControls
 
     /// <summary>
     /// Writes a WebDataMenu as nested lists: one list per group, one list item per menu item. A
-    /// context menu stays hidden: its client script, which shows it, is not in the tree.
+    /// context menu stays hidden until the page's handlers show it (showAt of the menu's client object).
     /// </summary>
     public class DataMenuRenderer : RendererBase
     {

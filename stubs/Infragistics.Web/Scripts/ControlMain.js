@@ -118,8 +118,11 @@ Type.registerNamespace('Infragistics.Web.UI');
                 this._postBack(postBackArgument || name);
             return args;
         },
+        // 063's own asynchronous requests are absent: a control's postback is a full one, past the
+        // page's UpdatePanels (as the grids' EnableAjax="False" asks).
         _postBack: function (argument) {
-            __doPostBack(this._uniqueID, argument);
+            var manager = Sys.WebForms ? Sys.WebForms.PageRequestManager.getInstance() : null;
+            (manager && manager._originalDoPostBack || __doPostBack)(this._uniqueID, argument);
         },
 
         // Shows a control its renderer wrote hidden until the script runs.
@@ -571,7 +574,9 @@ Type.registerNamespace('Infragistics.Web.UI');
                 else if ((igData(cells[i], 'mkr') || '').charAt(0) === 'b') {
                     this._bars.push(cells[i]);
                     $addHandler(cells[i], 'mousedown', Function.createDelegate(this, this._onBarDown));
+                    // The bar's size comes from the absent style sheet: without it, it gets one to grab.
                     cells[i].style.cursor = this._vertical ? 'col-resize' : 'row-resize';
+                    cells[i].style[this._vertical ? 'width' : 'height'] = '5px';
                 }
             }
             this._show();
