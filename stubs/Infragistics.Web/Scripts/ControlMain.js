@@ -281,7 +281,8 @@ Type.registerNamespace('Infragistics.Web.UI');
             if (this._editor && e.target === this._editor.input)
                 return;
             var item = this._cellOf(e.target);
-            if (item instanceof IG.GridCell)
+            // Ticking a check box edits its cell and leaves the selection as it is.
+            if (item instanceof IG.GridCell && !(e.target.tagName === 'INPUT' && e.target.type === 'checkbox'))
                 this._behaviors._select(item, e);
             this._raise('MouseDown', eventArgs({ get_item: item instanceof IG.GridCell ? item : null, get_type: item instanceof IG.GridCell ? 'cell' : item ? 'header' : null, get_browserEvent: e }));
         },
