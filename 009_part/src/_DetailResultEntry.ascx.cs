@@ -1070,6 +1070,7 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                     //update the reason for this audit
                     lstSortedAuditReasonList[strKey] = Convert.ToString(Session["AuditReason"]);
                 }
+                Session["SingleCompAuditReasons"] = lstSortedAuditReasonList;
             }
             //Calculation engine code.
             WebAuthentication WebObj = lwWebObj;

@@ -999,7 +999,7 @@ namespace ASP {
         private global::System.Web.UI.LiteralControl @__BuildControl__control30() {
             System.Web.UI.LiteralControl @__ctrl;
             @__ctrl = new global::System.Web.UI.LiteralControl(
-"\r\n                                    </td>\r\n                                </tr>\r\n                            </table>\r\n                        </td>\r\n                    </tr>\r\n            </div>\r\n            </table> \r\n                   \r\n        ");
+"\r\n                                    </td>\r\n                                </tr>\r\n                            </table>\r\n                        </td>\r\n                    </tr>\r\n            </table>\r\n            </div> \r\n                   \r\n        ");
             object[] __parameters = new object[] {
                         @__ctrl,
                         null,

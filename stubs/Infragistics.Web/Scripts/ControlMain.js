@@ -716,9 +716,18 @@ Type.registerNamespace('Infragistics.Web.UI');
             };
             setTimeout(function () { document.addEventListener('click', close); }, 0);
         },
-        hide: function () { this.get_element().style.display = 'none'; }
+        hide: function () { this.get_element().style.display = 'none'; },
+        dismiss: function () { this.hide(); }
     };
     IG.WebDataMenu.registerClass('Infragistics.Web.UI.WebDataMenu', IG.ControlMain);
+
+    // The suite's older lookups that results entry's column menu handlers call: a menu by its id,
+    // and a grid column by the id of its header caption (its Key the caption's field key).
+    window.igmenu_getMenuById = function (id) { return $find(id); };
+    window.igtbl_getColumnById = function (id) {
+        var caption = $get(id);
+        return caption ? { Key: caption.getAttribute('key') } : null;
+    };
 })();
 
 if (typeof Sys !== 'undefined' && Sys.Application)

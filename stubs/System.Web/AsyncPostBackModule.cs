@@ -1,0 +1,99 @@
+// Stand-in for what Mono's System.Web.Extensions lacks of .NET's in an asynchronous postback
+// (results entry, whose UpdatePanels hold its sample dialogue's panels):
+// - An UpdatePanel refreshed inside one that is not, itself inside a refreshed one: Mono's inner
+//   panel looks for the response writer in the panel just above it only, finds none there and fails
+//   ("Internal error. Invalid writer object"); .NET renders it within the refreshed outer panel.
+//   Here a panel that is not refreshed hands the writer of the refreshed panel above it on. A panel
+//   refreshed within a refreshed one is not listed again among the panels to refresh (Mono lists it,
+//   and the browser's script then looks for it before the outer panel has brought it).
+// - Scripts registered under one key for two types (a page and its user control both register
+//   "aaaa"): Mono keeps the first of a key only, .NET one of each type and key. Here each key is
+//   told apart by its type before the response is written.
+// Compiled into hosts/WebHost (WebHost.exe, in the site's bin/) and registered in the site's web.config.
+using System.Reflection;
+using System.Web;
+using System.Web.UI;
+
+public class AsyncPostBackModule : IHttpModule
+{
+    // UpdatePanel's writer of the refreshed panel being rendered (Mono's RenderChildrenWriter).
+    private static readonly PropertyInfo RenderChildrenWriter = typeof(UpdatePanel).GetProperty("RenderChildrenWriter", BindingFlags.Instance | BindingFlags.NonPublic);
+    private static readonly FieldInfo PanelsToRefresh = typeof(ScriptManager).GetField("_panelsToRefresh", BindingFlags.Instance | BindingFlags.NonPublic);
+    private static readonly FieldInfo ScriptKey = typeof(RegisteredScript).GetField("_key", BindingFlags.Instance | BindingFlags.NonPublic);
+
+    public void Init(HttpApplication application)
+    {
+        application.PreRequestHandlerExecute += (sender, e) =>
+        {
+            Page page = application.Context.Handler as Page;
+            if (page != null && RenderChildrenWriter != null && PanelsToRefresh != null && ScriptKey != null)
+            {
+                page.PreRenderComplete += (rendering, args) => HandOnWriters(page);
+                page.SaveStateComplete += (rendering, args) => KeyScriptsByType(ScriptManager.GetCurrent(page));
+            }
+        };
+    }
+
+    public void Dispose()
+    {
+    }
+
+    private static void HandOnWriters(Control control)
+    {
+        foreach (Control child in control.Controls)
+        {
+            UpdatePanel panel = child as UpdatePanel;
+            if (panel != null)
+            {
+                panel.SetRenderMethodDelegate(RenderPanelChildren);
+            }
+            HandOnWriters(child);
+        }
+    }
+
+    // Renders the panel's children as Control.RenderChildren does, the panel holding the writer of
+    // the nearest refreshed panel above it while it is not refreshed itself.
+    private static void RenderPanelChildren(HtmlTextWriter writer, Control container)
+    {
+        bool borrowed = RenderChildrenWriter.GetValue(container) == null;
+        for (Control above = container.Parent; above != null; above = above.Parent)
+        {
+            if (above is UpdatePanel && RenderChildrenWriter.GetValue(above) != null)
+            {
+                if (borrowed)
+                {
+                    RenderChildrenWriter.SetValue(container, RenderChildrenWriter.GetValue(above));
+                }
+                else
+                {
+                    ((System.Collections.Generic.List<UpdatePanel>)PanelsToRefresh.GetValue(ScriptManager.GetCurrent(container.Page))).Remove((UpdatePanel)container);
+                }
+                break;
+            }
+        }
+        foreach (Control child in container.Controls)
+        {
+            child.RenderControl(writer);
+        }
+        if (borrowed)
+        {
+            RenderChildrenWriter.SetValue(container, null);
+        }
+    }
+
+    private static void KeyScriptsByType(ScriptManager manager)
+    {
+        if (manager == null || !manager.IsInAsyncPostBack)
+        {
+            return;
+        }
+        foreach (RegisteredScript script in manager.GetRegisteredStartupScripts())
+        {
+            ScriptKey.SetValue(script, script.Type.AssemblyQualifiedName + "|" + script.Key);
+        }
+        foreach (RegisteredScript script in manager.GetRegisteredClientScriptBlocks())
+        {
+            ScriptKey.SetValue(script, script.Type.AssemblyQualifiedName + "|" + script.Key);
+        }
+    }
+}
