@@ -15,7 +15,7 @@
     <script language="javascript" type="text/javascript">
         function SaveClickOccur(message) {
             alert(message);
-            self.close();
+            closeMe();
         }
 
         function setTitle(title) {
@@ -27,6 +27,7 @@
     <form id="form1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server">
     </asp:ScriptManager>
+    <script src="../../Scripts/JQuery/PopupPage.js" type="text/javascript"></script>
     <asp:UpdatePanel ID="UpdatePanel1" runat="server">
         <ContentTemplate>
             <table border="0" cellpadding="10px" width="600px">

@@ -9,8 +9,12 @@
 // - Scripts registered under one key for two types (a page and its user control both register
 //   "aaaa"): Mono keeps the first of a key only, .NET one of each type and key. Here each key is
 //   told apart by its type before the response is written.
+// - A script registered with its own script tags: Mono reads it as XML and fails on text such as
+//   "&SampNo=" ("The script tag registered ... has invalid characters"); .NET takes it as it is.
+//   Here the script within the tags is handed on as a script registered without them.
 // Compiled into hosts/WebHost (WebHost.exe, in the site's bin/) and registered in the site's web.config.
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 
@@ -20,16 +24,19 @@ public class AsyncPostBackModule : IHttpModule
     private static readonly PropertyInfo RenderChildrenWriter = typeof(UpdatePanel).GetProperty("RenderChildrenWriter", BindingFlags.Instance | BindingFlags.NonPublic);
     private static readonly FieldInfo PanelsToRefresh = typeof(ScriptManager).GetField("_panelsToRefresh", BindingFlags.Instance | BindingFlags.NonPublic);
     private static readonly FieldInfo ScriptKey = typeof(RegisteredScript).GetField("_key", BindingFlags.Instance | BindingFlags.NonPublic);
+    private static readonly FieldInfo ScriptText = typeof(RegisteredScript).GetField("_script", BindingFlags.Instance | BindingFlags.NonPublic);
+    private static readonly FieldInfo AddScriptTags = typeof(RegisteredScript).GetField("_addScriptTags", BindingFlags.Instance | BindingFlags.NonPublic);
+    private static readonly Regex ScriptTags = new Regex(@"^\s*<script[^>]*>(.*)</script>\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
     public void Init(HttpApplication application)
     {
         application.PreRequestHandlerExecute += (sender, e) =>
         {
             Page page = application.Context.Handler as Page;
-            if (page != null && RenderChildrenWriter != null && PanelsToRefresh != null && ScriptKey != null)
+            if (page != null && RenderChildrenWriter != null && PanelsToRefresh != null && ScriptKey != null && ScriptText != null && AddScriptTags != null)
             {
                 page.PreRenderComplete += (rendering, args) => HandOnWriters(page);
-                page.SaveStateComplete += (rendering, args) => KeyScriptsByType(ScriptManager.GetCurrent(page));
+                page.SaveStateComplete += (rendering, args) => PrepareScripts(ScriptManager.GetCurrent(page));
             }
         };
     }
@@ -81,7 +88,7 @@ public class AsyncPostBackModule : IHttpModule
         }
     }
 
-    private static void KeyScriptsByType(ScriptManager manager)
+    private static void PrepareScripts(ScriptManager manager)
     {
         if (manager == null || !manager.IsInAsyncPostBack)
         {
@@ -89,11 +96,22 @@ public class AsyncPostBackModule : IHttpModule
         }
         foreach (RegisteredScript script in manager.GetRegisteredStartupScripts())
         {
-            ScriptKey.SetValue(script, script.Type.AssemblyQualifiedName + "|" + script.Key);
+            PrepareScript(script);
         }
         foreach (RegisteredScript script in manager.GetRegisteredClientScriptBlocks())
         {
-            ScriptKey.SetValue(script, script.Type.AssemblyQualifiedName + "|" + script.Key);
+            PrepareScript(script);
+        }
+    }
+
+    private static void PrepareScript(RegisteredScript script)
+    {
+        ScriptKey.SetValue(script, script.Type.AssemblyQualifiedName + "|" + script.Key);
+        Match tags = script.AddScriptTags || script.Script == null ? Match.Empty : ScriptTags.Match(script.Script);
+        if (tags.Success)
+        {
+            ScriptText.SetValue(script, tags.Groups[1].Value);
+            AddScriptTags.SetValue(script, true);
         }
     }
 }
