@@ -4,7 +4,6 @@
 // from the browser with tabs before it (and gains them again on each round trip). Here the text box
 // is rendered through an adapter that writes the line break and the text as .NET does. Compiled into
 // hosts/WebHost (WebHost.exe, in the site's bin/) and registered in the site's web.config.
-using System;
 using System.Collections;
 using System.Web;
 using System.Web.UI;
@@ -40,7 +39,7 @@ public class TextAreaAdapter : WebControlAdapter
         TextBox box = (TextBox)Control;
         if (box.TextMode == TextBoxMode.MultiLine)
         {
-            writer.Write(Environment.NewLine + HttpUtility.HtmlEncode(box.Text));
+            writer.Write(writer.NewLine + HttpUtility.HtmlEncode(box.Text));
         }
     }
 }
