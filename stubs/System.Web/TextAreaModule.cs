@@ -39,7 +39,11 @@ public class TextAreaAdapter : WebControlAdapter
         TextBox box = (TextBox)Control;
         if (box.TextMode == TextBoxMode.MultiLine)
         {
-            writer.Write(writer.NewLine + HttpUtility.HtmlEncode(box.Text));
+            int indent = writer.Indent;
+            writer.Indent = 0;
+            writer.WriteLine();
+            writer.Write(HttpUtility.HtmlEncode(box.Text));
+            writer.Indent = indent;
         }
     }
 }
