@@ -5,7 +5,9 @@
 //   ("Internal error. Invalid writer object"); .NET renders it within the refreshed outer panel.
 //   Here a panel that is not refreshed hands the writer of the refreshed panel above it on. A panel
 //   refreshed within a refreshed one is not listed again among the panels to refresh (Mono lists it,
-//   and the browser's script then looks for it before the outer panel has brought it).
+//   and the browser's script then looks for it before the outer panel has brought it). A panel
+//   refreshed within panels none of which is refreshed sends its content on its own (Mono wrote it
+//   into its parent's, whose output is dropped).
 // - Scripts registered under one key for two types (a page and its user control both register
 //   "aaaa"): Mono keeps the first of a key only, .NET one of each type and key. Here each key is
 //   told apart by its type before the response is written.
@@ -35,7 +37,14 @@ public class AsyncPostBackModule : IHttpModule
             Page page = application.Context.Handler as Page;
             if (page != null && RenderChildrenWriter != null && PanelsToRefresh != null && ScriptKey != null && ScriptText != null && AddScriptTags != null)
             {
-                page.PreRenderComplete += (rendering, args) => HandOnWriters(page);
+                page.PreRenderComplete += (rendering, args) =>
+                {
+                    ScriptManager manager = ScriptManager.GetCurrent(page);
+                    if (manager != null && manager.IsInAsyncPostBack)
+                    {
+                        HandOnWriters(page);
+                    }
+                };
                 page.SaveStateComplete += (rendering, args) => PrepareScripts(ScriptManager.GetCurrent(page));
             }
         };
@@ -59,32 +68,37 @@ public class AsyncPostBackModule : IHttpModule
     }
 
     // Renders the panel's children as Control.RenderChildren does, the panel holding the writer of
-    // the nearest refreshed panel above it while it is not refreshed itself.
+    // the nearest refreshed panel above it while it is not refreshed itself. A panel whose output
+    // goes nowhere (neither it nor a panel above it is refreshed) has the refreshed panels within it
+    // send their content on their own (018's UpdatePanel01 in UpdatePanel1), as .NET does.
     private static void RenderPanelChildren(HtmlTextWriter writer, Control container)
     {
-        bool borrowed = RenderChildrenWriter.GetValue(container) == null;
-        for (Control above = container.Parent; above != null; above = above.Parent)
+        UpdatePanel panel = (UpdatePanel)container;
+        bool borrowed = RenderChildrenWriter.GetValue(panel) == null;
+        bool sent = !borrowed;
+        Control refreshedAbove = panel.Parent;
+        while (refreshedAbove != null && !(refreshedAbove is UpdatePanel && RenderChildrenWriter.GetValue(refreshedAbove) != null))
         {
-            if (above is UpdatePanel && RenderChildrenWriter.GetValue(above) != null)
-            {
-                if (borrowed)
-                {
-                    RenderChildrenWriter.SetValue(container, RenderChildrenWriter.GetValue(above));
-                }
-                else
-                {
-                    ((System.Collections.Generic.List<UpdatePanel>)PanelsToRefresh.GetValue(ScriptManager.GetCurrent(container.Page))).Remove((UpdatePanel)container);
-                }
-                break;
-            }
+            refreshedAbove = refreshedAbove.Parent;
         }
-        foreach (Control child in container.Controls)
+        if (refreshedAbove != null && borrowed)
+        {
+            RenderChildrenWriter.SetValue(panel, RenderChildrenWriter.GetValue(refreshedAbove));
+        }
+        else if (refreshedAbove != null)
+        {
+            ((System.Collections.Generic.List<UpdatePanel>)PanelsToRefresh.GetValue(ScriptManager.GetCurrent(panel.Page))).Remove(panel);
+        }
+        bool childrenAsTriggers = panel.ChildrenAsTriggers;
+        panel.ChildrenAsTriggers = childrenAsTriggers && (sent || refreshedAbove != null);
+        foreach (Control child in panel.Controls)
         {
             child.RenderControl(writer);
         }
+        panel.ChildrenAsTriggers = childrenAsTriggers;
         if (borrowed)
         {
-            RenderChildrenWriter.SetValue(container, null);
+            RenderChildrenWriter.SetValue(panel, null);
         }
     }
 
