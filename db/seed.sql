@@ -25,13 +25,16 @@ INSERT INTO WorkstationExceptions (WorkstationID, WSExceptionCode, DatabaseName,
 INSERT INTO UserDomain (UserID, DBAccess, ModDateTime) VALUES ('LABCHEMIST', 'LIMSARCH|LIMS', SYSDATE);
 
 USE LIMS;
+-- ADMIN's user class 8 (the licence setup's default) gives a full web session, whose menu has every section;
+-- a user without a class (ANALYST) gets a web session (Login, Explorer, Reports). The e-mail pages check
+-- addresses as name@domain.top.
 INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, ENCRYPT_PWD, EMAIL_ADDRESS,
-  CURRENT_STATE) VALUES
-  (1, 'ADMIN', 'Mr', 'System', 'Administrator', 'admin', '21232f297a57a5a743894a0e4a801fc3', 'admin@localhost',
-   'ACTIVE'),
+  CURRENT_STATE, USER_CLASS) VALUES
+  (1, 'ADMIN', 'Mr', 'System', 'Administrator', 'admin', '21232f297a57a5a743894a0e4a801fc3', 'admin@lab.localhost',
+   'ACTIVE', 8),
   -- A user who has not signed on yet: no UserExceptions rows (password analyst).
   (2, 'ANALYST', 'Ms', 'Laboratory', 'Analyst', 'analyst', '05d5c5dfb743a5bd8fd7494fdc9bdb00', 'analyst@localhost',
-   'ACTIVE');
+   'ACTIVE', NULL);
 
 -- Privileges the code checks, all granted to ADMIN except LWEXP_INTERNAL (it hides samples).
 INSERT INTO PRIVS (URVALUE, PRIVDESCR) VALUES
@@ -70,6 +73,8 @@ INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, 
   ('ACTIVITY_NOTIFY_TIME', NULL, 5, NULL, 'IL', 0),
   ('ACTIVITYTIMEOUT', NULL, 30, NULL, 'IL', 0),
   ('WEB_REPORT_PATH', '', NULL, NULL, 'IT', 0),
+  -- the report viewers (033, 044) show their Export link
+  ('SHOWCRYSTALEXPORT', NULL, NULL, -1, 'IB', 0),
   ('ADMINISTRATOR_EMAIL', 'support@localhost', NULL, NULL, 'IT', 0),
   -- SMTP server of the e-mail service (083 EmailServer): the mail receiver of hosts/MailReceiver, no password.
   ('EMAIL_SERVER_NAME', '127.0.0.1', NULL, NULL, 'IT', 0),

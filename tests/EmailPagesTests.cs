@@ -100,7 +100,7 @@ public partial class WebSiteTests
         // SYSMGR ADMINISTRATOR_EMAIL; the user's USERHEAD EMAIL_ADDRESS to reply to.
         string mail = ReceivedMail(subject);
         Assert.Contains("X-RcptTo: support@localhost", mail);
-        Assert.Contains("Reply-To: admin@localhost", mail);
+        Assert.Contains("Reply-To: admin@lab.localhost", mail);
         Assert.Contains("How is a sample logged in?", mail);
     }
 }
