@@ -8,8 +8,8 @@
 //   WebForm_DoPostBackWithOptions submits the form whatever the validation gave, where .NET's submits
 //   only when it passes; and Mono's image buttons ask it to submit as well as submitting the form
 //   themselves, so an image button in an update panel posted back twice (.NET's image buttons leave
-//   the submitting to the image). The script goes first in the page's script block, which Mono
-//   shares with other scripts: it starts with a semicolon.
+//   the submitting to the image). Mono writes the page's script blocks into one script element, so
+//   the script starts with a semicolon.
 // Compiled into hosts/WebHost (WebHost.exe, in the site's bin/) and registered in the site's web.config.
 using System.Web;
 using System.Web.UI;
