@@ -25,13 +25,14 @@ INSERT INTO WorkstationExceptions (WorkstationID, WSExceptionCode, DatabaseName,
 INSERT INTO UserDomain (UserID, DBAccess, ModDateTime) VALUES ('LABCHEMIST', 'LIMSARCH|LIMS', SYSDATE);
 
 USE LIMS;
+-- ADMIN is a full user (USER_CLASS 8): the Home menu shows it every section (001 MenuForUserBasedOnSessionType).
 INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, ENCRYPT_PWD, EMAIL_ADDRESS,
-  CURRENT_STATE) VALUES
+  CURRENT_STATE, USER_CLASS) VALUES
   (1, 'ADMIN', 'Mr', 'System', 'Administrator', 'admin', '21232f297a57a5a743894a0e4a801fc3', 'admin@localhost',
-   'ACTIVE'),
+   'ACTIVE', 8),
   -- A user who has not signed on yet: no UserExceptions rows (password analyst).
   (2, 'ANALYST', 'Ms', 'Laboratory', 'Analyst', 'analyst', '05d5c5dfb743a5bd8fd7494fdc9bdb00', 'analyst@localhost',
-   'ACTIVE');
+   'ACTIVE', NULL);
 
 -- Privileges the code checks, all granted to ADMIN except LWEXP_INTERNAL (it hides samples).
 INSERT INTO PRIVS (URVALUE, PRIVDESCR) VALUES

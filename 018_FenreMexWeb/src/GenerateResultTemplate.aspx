@@ -6,6 +6,52 @@
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="cc1" %>
 <%@ Register Assembly="Infragistics.Web" Namespace="Infragistics.Web.UI.GridControls" TagPrefix="ig" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="head" runat="server">
+    <script type="text/javascript">
+        function SetSize() {
+            setTabCookie("PageName", "GenerateResultTemplate", "", "/");
+            setSizeMain();
+        }
+        // The tabs (samples, analyses, results): the one clicked is shown, and kept in the "SelTab"
+        // cookie that ShowTab reads after a move up or down.
+        function TabsDivClick(name) {
+            var tabs = ['SampleDetails', 'Test', 'Comment'];
+            for (var i = 0; i < tabs.length; i++) {
+                document.getElementById(tabs[i] + 'Div').className = tabs[i] + (tabs[i] == name ? 'Sel' : 'Reg');
+                document.getElementById(tabs[i] + 'ContentDiv').style.display = tabs[i] == name ? '' : 'none';
+            }
+            setTabCookie("SelTab", name + "ContentDiv", "", "/");
+        }
+        function TabsDivHov(name) {
+            var tab = document.getElementById(name + 'Div');
+            if (tab.className != name + 'Sel')
+                tab.className = name + 'Hov';
+        }
+        function TabsDivOut(name) {
+            var tab = document.getElementById(name + 'Div');
+            if (tab.className != name + 'Sel')
+                tab.className = name + 'Reg';
+        }
+        // Select All of a grid: ticked, every row is ticked; cleared by a click, "none" has
+        // ChkHead_CheckedChanged clear every row.
+        function ChkHeadClick(checkBox, hiddenId) {
+            var box = checkBox.type == 'checkbox' ? checkBox : checkBox.getElementsByTagName('input')[0];
+            document.getElementById(hiddenId).value = box.checked ? 'true' : 'none';
+        }
+        // A row's box cleared clears Select All, keeping the other rows' ticks ("false").
+        function GridView_Editing_CellValueChanged(grid, eventArgs) {
+            var all = document.getElementById(grid.get_id().replace('GridView', 'ChkSelectAll'));
+            if (eventArgs.get_cell().get_column().get_key() == 'Select' && !eventArgs.get_newValue() && all.checked) {
+                all.checked = false;
+                document.getElementById(grid.get_id().replace(/([^_]+)GridView$/, 'hdn$1ChkSelectAll')).value = 'false';
+            }
+        }
+        function SetDeleteImageOn(image) { image.src = image.src.replace('_Reg.', '_Hov.'); }
+        function SetDeleteImageOff(image) { image.src = image.src.replace('_Hov.', '_Reg.'); }
+        function SetUPImageOn(image) { image.src = "../images/Btn_Moveup_hove.gif"; }
+        function SetUPImageOff(image) { image.src = "../images/Btn_Moveup.gif"; }
+        function SetDOWNImageOn(image) { image.src = "../images/Btn_Movedow_hove.gif"; }
+        function SetDOWNImageOff(image) { image.src = "../images/Btn_Movedown.gif"; }
+    </script>
 </asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder3" runat="server">
     <asp:UpdatePanel ID="UpdatePanel1" runat="server" UpdateMode="Conditional">

@@ -9,8 +9,9 @@ namespace ASP
     /// The control class of ~/SampleLogin/GenerateTemplate1.ascx, the login template editor that
     /// GenerateLoginTemplate.aspx (016) registers. Its markup is not in the tree: the controls that
     /// SampleLogin_GenerateTemplate1 declares are built in code, the grid with the columns its code
-    /// reads (Select, TableName, FieldName, FieldType, FieldSize, ReadOnly, IsMandatory, UpperCase,
-    /// PickList, Alias) and the pick list and text editors for the last two.
+    /// reads, in the order its DataBind captions them (Select, TableName, FieldName, ReadOnly,
+    /// IsMandatory, UpperCase, Alias, PickList, then FieldType, FieldSize), the pick list and text
+    /// editors for PickList and Alias, and the client functions the control calls (ClientScript).
     /// </summary>
     public class samplelogin_generatetemplate1_ascx : global::SampleLogin_GenerateTemplate1
     {
@@ -22,11 +23,38 @@ namespace ASP
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
+            Controls.Add(new LiteralControl(ClientScript));
             UpdPnl01 = new UpdatePanel();
             UpdPnl01.ID = "UpdPnl01";
             UpdPnl01.ContentTemplate = new CompiledTemplateBuilder(BuildContentTemplate);
             Controls.Add(UpdPnl01);
         }
+
+        // SetPanelSize (registered on every load) fits the page to the window (Scripts/AdjustPageSize.js);
+        // SetDeleteImageOn/Off swap the delete button's image. A box of the grid ticked or cleared
+        // hands "field|ticked" to btnSelect_Click through the hidden fields (Select), or, ticking
+        // Mandatory on a read-only field or Read Only on a mandatory one, shows HiddenFieldMsg1/2 and
+        // has btnValidation_Click clear it again ("column|field").
+        private const string ClientScript = @"<script type=""text/javascript"">
+function SetPanelSize() { setSizeMain(); }
+function SetDeleteImageOn(image) { image.src = image.src.replace('_Reg.', '_Hov.'); }
+function SetDeleteImageOff(image) { image.src = image.src.replace('_Hov.', '_Reg.'); }
+function TemplateGrid_Editing_CellValueChanged(grid, eventArgs) {
+    var cell = eventArgs.get_cell(), row = cell.get_row(), key = cell.get_column().get_key();
+    var id = grid.get_id().replace(/TemplateGrid$/, ''), field = row.get_cellByColumnKey('FieldName').get_value();
+    var other = { IsMandatory: ['ReadOnly', 'HiddenFieldMsg1'], ReadOnly: ['IsMandatory', 'HiddenFieldMsg2'] }[key];
+    if (key == 'Select') {
+        $get(id + 'SelectHiddenField').value = field;
+        $get(id + 'IndexField').value = field + '|' + cell.get_value();
+        $get(id + 'btnSelect').click();
+    }
+    else if (other && cell.get_value() && row.get_cellByColumnKey(other[0]).get_value()) {
+        alert($get(id + other[1]).value);
+        $get(id + 'hiddenValidation').value = key + '|' + field;
+        $get(id + 'btnValidation').click();
+    }
+}
+</script>";
 
         private void BuildContentTemplate(Control container)
         {
@@ -105,13 +133,13 @@ namespace ASP
             grid.Columns.Add(Column(new BoundCheckBoxField(), "Select", ""));
             grid.Columns.Add(Column(new BoundDataField(), "TableName", "Table"));
             grid.Columns.Add(Column(new BoundDataField(), "FieldName", "Field"));
-            grid.Columns.Add(Column(new BoundDataField(), "FieldType", "Type"));
-            grid.Columns.Add(Column(new BoundDataField(), "FieldSize", "Size"));
             grid.Columns.Add(Column(new BoundCheckBoxField(), "ReadOnly", "Read Only"));
             grid.Columns.Add(Column(new BoundCheckBoxField(), "IsMandatory", "Mandatory"));
             grid.Columns.Add(Column(new BoundCheckBoxField(), "UpperCase", "Upper Case"));
-            grid.Columns.Add(Column(new BoundDataField(), "PickList", "Pick List"));
             grid.Columns.Add(Column(new BoundDataField(), "Alias", "Alias"));
+            grid.Columns.Add(Column(new BoundDataField(), "PickList", "Pick List"));
+            grid.Columns.Add(Column(new BoundDataField(), "FieldType", "Type"));
+            grid.Columns.Add(Column(new BoundDataField(), "FieldSize", "Size"));
             PickListProvider = new DropDownProvider();
             PickListProvider.ID = "PickListProvider";
             grid.EditorProviders.Add(PickListProvider);
@@ -128,6 +156,7 @@ namespace ASP
             cellEditing.ColumnSettings.Add(new EditingColumnSetting { ColumnKey = "PickList", EditorID = PickListProvider.ID });
             cellEditing.ColumnSettings.Add(new EditingColumnSetting { ColumnKey = "Alias", EditorID = TxtProvider.ID });
             editing.Behaviors.Add(cellEditing);
+            editing.EditingClientEvents.CellValueChanged = "TemplateGrid_Editing_CellValueChanged";
             grid.Behaviors.Add(editing);
             grid.InitializeRow += TemplateGrid_InitializeRow;
             grid.PageIndexChanged += TemplateGrid_PageIndexChanged;
