@@ -77,11 +77,11 @@ public partial class WebSiteTests
 
         Assert.EndsWith("/LWPages/Home.aspx", browser.Url);
         Assert.Contains("System Administrator", browser.Html);
-        // The sections and pages of DATASTORE CONFIG/WEBMENU that a WEBSESSION user may see.
+        // The sections and pages of DATASTORE CONFIG/WEBMENU that a full user (USER_CLASS 8) may see.
         Assert.Contains("id=\"ExplorerMainTd\"", browser.Html);
         Assert.Contains("id=\"LoginMainTd\"", browser.Html);
         Assert.Contains("<a href=\"../WEBEXPLORER/LWEXPMAIN.ASPX\" class=\"LMMenuItemReg\" title=\"Browse samples\">Browse Data</a>", browser.Html);
-        Assert.DoesNotContain("User MgmtMainTd", browser.Html);
+        Assert.Contains("id=\"User MgmtMainTd\"", browser.Html);
     }
 
     [Fact]

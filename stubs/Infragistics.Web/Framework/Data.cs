@@ -393,11 +393,15 @@ namespace Infragistics.Web.UI.Framework.Data
         }
 
         /// <summary>
-        /// Reads the owner's data source again with the last select's paging.
+        /// Reads the owner's data source again, from the row at startRowIndex (maximumRows of them,
+        /// all when 0); false when there is no source to read.
         /// </summary>
-        internal void SelectAgain()
+        internal bool SelectAgain(int startRowIndex, int maximumRows)
         {
-            this.ExecuteSelect(this.DataAdapter.Records.SelectArguments);
+            if (_owner.DataSource == null)
+                return false;
+            this.ExecuteSelect(new DataSourceSelectArguments(_owner.Sort, startRowIndex, maximumRows));
+            return true;
         }
 
         /// <summary>
@@ -464,9 +468,6 @@ namespace Infragistics.Web.UI.Framework.Data
         private Dictionary<string, List<object>> _uniqueDataValues;
         private bool _tracking;
         private int _recordCount;
-        // A table source's view the records were read from, and its rows as read.
-        private DataView _selected;
-        private DataRow[] _selectedRows;
 
         public DataSourceAdapter(DataSourceObjectView view)
         {
@@ -558,8 +559,6 @@ namespace Infragistics.Web.UI.Framework.Data
                 this.InitSchema((ITypedList)selected);
                 foreach (object row in selected)
                     items.Add(row);
-                _selected = selected;
-                _selectedRows = items.ConvertAll(delegate(object row) { return ((DataRowView)row).Row; }).ToArray();
             }
             else
             {
@@ -581,24 +580,6 @@ namespace Infragistics.Web.UI.Framework.Data
             _records.TotalRecordCount = items.Count;
             _records.SetOriginalEnumerator(items.GetEnumerator());
             this.InitPrimaryKey();
-        }
-
-        /// <summary>
-        /// Whether rows were added to or deleted from the table source since its records were read
-        /// (the grid reads them again before it renders, as it reads its rows at render).
-        /// </summary>
-        internal bool RowsChanged()
-        {
-            if (_selected == null || _restored != null)
-                return false;
-            if (_selected.Count != _selectedRows.Length)
-                return true;
-            for (int i = 0; i < _selectedRows.Length; i++)
-            {
-                if (_selected[i].Row != _selectedRows[i])
-                    return true;
-            }
-            return false;
         }
 
         /// <summary>

@@ -139,6 +139,23 @@ namespace Infragistics.Web.UI.GridControls
             }
         }
 
+        /// <summary>
+        /// Switched off after the binding, the grid's rows are all the source's (the pages switch
+        /// paging off to reach every row); switched on again, the current page's.
+        /// </summary>
+        public override bool Enabled
+        {
+            get { return base.Enabled; }
+            set
+            {
+                bool changed = value != base.Enabled;
+                base.Enabled = value;
+                DataSourceObjectView view = this.Grid == null ? null : this.Grid.GetDataView();
+                if (changed && view != null && view.HasData && view.SelectAgain(value ? this.PageIndex * this.PageSize : 0, value ? this.PageSize : 0))
+                    this.Grid.Rows.Clear();
+            }
+        }
+
         public event PageIndexChangedHandler PageIndexChanged;
 
         private void RequireRebind()

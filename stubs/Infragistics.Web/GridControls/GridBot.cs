@@ -72,21 +72,6 @@ namespace Infragistics.Web.UI.GridControls
             return new AppStyleInfo("WebDataGrid", "ig_dataGrid.css", "igg_", roles);
         }
 
-        /// <summary>
-        /// Rows added to or deleted from a table source after the binding are read before the grid
-        /// renders, as it reads its rows at render.
-        /// </summary>
-        public override void HandlePreRender()
-        {
-            base.HandlePreRender();
-            DataSourceObjectView view = _grid == null ? null : _grid.GetDataView();
-            if (view != null && view.HasData && view.DataAdapter.RowsChanged())
-            {
-                view.SelectAgain();
-                _grid.Rows.Clear();
-            }
-        }
-
         protected override bool DeferLoadPostDataProcessing
         {
             get { return _grid != null && _grid.DeferLoadPostDataProcessing; }
