@@ -85,6 +85,17 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void LoginsAtTheSameMomentAllReachHome()
+    {
+        var logins = new System.Threading.Tasks.Task<Browser>[4];
+        for (int i = 0; i < logins.Length; i++)
+            logins[i] = System.Threading.Tasks.Task.Run(() => LogIn("ADMIN", "admin"));
+
+        foreach (var login in logins)
+            Assert.EndsWith("/LWPages/Home.aspx", login.Result.Url);
+    }
+
+    [Fact]
     public void AboutShowsTheDatabaseVersion()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("LWPages/AboutHelp.aspx");

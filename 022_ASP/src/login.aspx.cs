@@ -25,10 +25,10 @@ public partial class Login1 : System.Web.UI.Page, IRequiresSessionState
 {
     #region Properties
     /// <summary>
-    /// These fields are static, so every session and request shares them. Page_Load overwrites them
-    /// on each request that has no user name in session.
+    /// The database and language lists of this request, which Page_Load fills when no user name is in
+    /// session (shared by all requests, logins at once emptied each other's database list).
     /// </summary>
-    static ArrayList databaseList = new ArrayList(); static DataTable LanguageDataTable = new DataTable();
+    ArrayList databaseList = new ArrayList(); DataTable LanguageDataTable = new DataTable();
     private LWPlatform.WebAuthentication theWebAuthentication;
     protected System.Web.Profile.DefaultProfile Profile 
     {

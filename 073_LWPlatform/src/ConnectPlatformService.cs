@@ -1,6 +1,10 @@
 namespace LWPlatform
 {
     using System;
+    using System.Reflection;
+    using System.Runtime.Remoting;
+    using System.Runtime.Remoting.Messaging;
+    using System.Runtime.Remoting.Proxies;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
     using System.Windows.Forms;
@@ -268,6 +272,17 @@ namespace LWPlatform
         }
 
         /// <summary>
+        /// The process's proxy of a service is handed to every caller while it is open: the site's users
+        /// share it (see OneCallAtATime), rather than each page load opening sessions that the service
+        /// holds a thread for until they time out (under Mono new threads came minutes apart: logins hung).
+        /// </summary>
+        private static bool IsOpen(object proxy)
+        {
+            ICommunicationObject channel = proxy as ICommunicationObject;
+            return channel != null && channel.State == CommunicationState.Opened;
+        }
+
+        /// <summary>
         /// Create Singleton Object for Authentication Service
         /// </summary>
         /// <param name="theAuthenticationProxy">authentication proxy</param>
@@ -278,21 +293,11 @@ namespace LWPlatform
 
             try
             {
-                NetTcpBinding tcp = new NetTcpBinding();
-                tcp.MaxBufferPoolSize = 2147483647;
-                tcp.MaxReceivedMessageSize = 2147483647;
-                tcp.SendTimeout = TimeSpan.FromMinutes(20);
-                tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
-                tcp.Security.Mode = SecurityMode.None;
+                if (!IsOpen(this.authenticationProxy))
+                {
+                    this.authenticationProxy = OneCallAtATime.Wrap<ILWAuthentication>(OpenChannel);
+                }
 
-                this.authenticationProxy = ChannelFactory<ILWAuthentication>.CreateChannel(
-                                                                                      tcp,
-                                                                                      new EndpointAddress(new Uri("net.tcp://"
-                                                                                  + this.theServerName + ":"
-                                                                                  + this.theAuthenticationServicePort
-                                                                                  + "/LWAuthenticationervice"), EndpointIdentity.CreateDnsIdentity("localhost"), new AddressHeader[0]));
-                ((IClientChannel)this.authenticationProxy).Open();
-                ((IClientChannel)this.authenticationProxy).Faulted += new EventHandler(this.AuthenticationProxy_Faulted);
                 theAuthenticationProxy = this.authenticationProxy;
             }
             catch
@@ -302,6 +307,27 @@ namespace LWPlatform
             }
 
             return true;
+
+            // Opens a channel to the service: the first, and one in place of a channel whose connection broke.
+            ILWAuthentication OpenChannel()
+            {
+                NetTcpBinding tcp = new NetTcpBinding();
+                tcp.MaxBufferPoolSize = 2147483647;
+                tcp.MaxReceivedMessageSize = 2147483647;
+                tcp.SendTimeout = TimeSpan.FromMinutes(20);
+                tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
+                tcp.Security.Mode = SecurityMode.None;
+
+                ILWAuthentication proxy = ChannelFactory<ILWAuthentication>.CreateChannel(
+                                                                                      tcp,
+                                                                                      new EndpointAddress(new Uri("net.tcp://"
+                                                                                  + this.theServerName + ":"
+                                                                                  + this.theAuthenticationServicePort
+                                                                                  + "/LWAuthenticationervice"), EndpointIdentity.CreateDnsIdentity("localhost"), new AddressHeader[0]));
+                ((IClientChannel)proxy).Open();
+                ((IClientChannel)proxy).Faulted += new EventHandler(this.AuthenticationProxy_Faulted);
+                return proxy;
+            }
         }
 
         /// <summary>
@@ -315,19 +341,11 @@ namespace LWPlatform
 
             try
             {
-                NetTcpBinding tcp = new NetTcpBinding();
-                tcp.MaxBufferPoolSize = 2147483647;
-                tcp.MaxReceivedMessageSize = 2147483647;
-                tcp.SendTimeout = TimeSpan.FromMinutes(20);
-                tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
-                tcp.Security.Mode = SecurityMode.None;
+                if (!IsOpen(this.sessionProxy))
+                {
+                    this.sessionProxy = OneCallAtATime.Wrap<ILWSession>(OpenChannel);
+                }
 
-                this.sessionProxy = ChannelFactory<ILWSession>.CreateChannel(
-                                                                        tcp,
-                                                                        new EndpointAddress(new Uri("net.tcp://" + this.theServerName
-                                                                        + ":" + this.theSessionServicePort + "/LWSessionService"), EndpointIdentity.CreateDnsIdentity("localhost"), new AddressHeader[0]));
-                ((IClientChannel)this.sessionProxy).Open();
-                ((IClientChannel)this.sessionProxy).Faulted += new EventHandler(this.SessionProxy_Faulted);
                 theSessionProxy = this.sessionProxy;
             }
             catch
@@ -337,6 +355,25 @@ namespace LWPlatform
             }
 
             return true;
+
+            // Opens a channel to the service: the first, and one in place of a channel whose connection broke.
+            ILWSession OpenChannel()
+            {
+                NetTcpBinding tcp = new NetTcpBinding();
+                tcp.MaxBufferPoolSize = 2147483647;
+                tcp.MaxReceivedMessageSize = 2147483647;
+                tcp.SendTimeout = TimeSpan.FromMinutes(20);
+                tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
+                tcp.Security.Mode = SecurityMode.None;
+
+                ILWSession proxy = ChannelFactory<ILWSession>.CreateChannel(
+                                                                        tcp,
+                                                                        new EndpointAddress(new Uri("net.tcp://" + this.theServerName
+                                                                        + ":" + this.theSessionServicePort + "/LWSessionService"), EndpointIdentity.CreateDnsIdentity("localhost"), new AddressHeader[0]));
+                ((IClientChannel)proxy).Open();
+                ((IClientChannel)proxy).Faulted += new EventHandler(this.SessionProxy_Faulted);
+                return proxy;
+            }
         }
 
         /// <summary>
@@ -350,19 +387,11 @@ namespace LWPlatform
 
             try
             {
-                NetTcpBinding tcp = new NetTcpBinding();
-                tcp.MaxBufferPoolSize = 2147483647;
-                tcp.MaxReceivedMessageSize = 2147483647;
-                tcp.SendTimeout = TimeSpan.FromMinutes(20);
-                tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
-                tcp.Security.Mode = SecurityMode.None;
+                if (!IsOpen(this.licenseProxy))
+                {
+                    this.licenseProxy = OneCallAtATime.Wrap<ILWLicense>(OpenChannel);
+                }
 
-                this.licenseProxy = ChannelFactory<ILWLicense>.CreateChannel(
-                                                                        tcp,
-                                                                        new EndpointAddress(new Uri("net.tcp://" + this.theServerName
-                                                                        + ":" + this.theLicenseServicePort + "/LWLicenseService"), EndpointIdentity.CreateDnsIdentity("localhost"), new AddressHeader[0]));
-                ((IClientChannel)this.licenseProxy).Open();
-                ((IClientChannel)this.licenseProxy).Faulted += new System.EventHandler(this.LicenseProxy_Faulted);
                 theLicenseProxy = this.licenseProxy;
             }
             catch
@@ -372,6 +401,25 @@ namespace LWPlatform
             }
 
             return true;
+
+            // Opens a channel to the service: the first, and one in place of a channel whose connection broke.
+            ILWLicense OpenChannel()
+            {
+                NetTcpBinding tcp = new NetTcpBinding();
+                tcp.MaxBufferPoolSize = 2147483647;
+                tcp.MaxReceivedMessageSize = 2147483647;
+                tcp.SendTimeout = TimeSpan.FromMinutes(20);
+                tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
+                tcp.Security.Mode = SecurityMode.None;
+
+                ILWLicense proxy = ChannelFactory<ILWLicense>.CreateChannel(
+                                                                        tcp,
+                                                                        new EndpointAddress(new Uri("net.tcp://" + this.theServerName
+                                                                        + ":" + this.theLicenseServicePort + "/LWLicenseService"), EndpointIdentity.CreateDnsIdentity("localhost"), new AddressHeader[0]));
+                ((IClientChannel)proxy).Open();
+                ((IClientChannel)proxy).Faulted += new System.EventHandler(this.LicenseProxy_Faulted);
+                return proxy;
+            }
         }
 
         /// <summary>
@@ -413,5 +461,74 @@ namespace LWPlatform
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// The channel a service's proxy hands the calls of the process to, one at a time. Under Mono, a
+        /// net.tcp client takes the next message of its session as the reply to its request, and a service
+        /// writes the replies of all its sessions through one encoder, so calls made at once (the site's
+        /// users share the proxies) took each other's replies or replies none could read. A call whose
+        /// connection broke (the service restarted, or closed the session after its receive timeout) is
+        /// made once more on a channel opened in its place, so every holder of the proxy goes on working.
+        /// </summary>
+        private sealed class OneCallAtATime : RealProxy, IRemotingTypeInfo
+        {
+            private static readonly object Calls = new object();
+
+            private readonly Func<object> openChannel;
+
+            private object channel;
+
+            private OneCallAtATime(Func<object> openChannel, Type contract)
+                : base(contract)
+            {
+                this.openChannel = openChannel;
+                this.channel = openChannel();
+            }
+
+            public string TypeName { get; set; }
+
+            public static T Wrap<T>(Func<T> openChannel)
+            {
+                return (T)new OneCallAtATime(() => openChannel(), typeof(T)).GetTransparentProxy();
+            }
+
+            public bool CanCastTo(Type fromType, object o)
+            {
+                return fromType.IsInstanceOfType(this.channel);
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                object[] args = call.Args;
+                lock (Calls)
+                {
+                    for (int attempt = 0; ; attempt++)
+                    {
+                        try
+                        {
+                            return new ReturnMessage(call.MethodBase.Invoke(this.channel, args), args, args.Length, call.LogicalCallContext, call);
+                        }
+                        catch (TargetInvocationException ex)
+                        {
+                            if (attempt > 0 || ex.InnerException is FaultException)
+                            {
+                                return new ReturnMessage(ex.InnerException, call);
+                            }
+
+                            try
+                            {
+                                ((ICommunicationObject)this.channel).Abort();
+                                this.channel = this.openChannel();
+                            }
+                            catch
+                            {
+                                return new ReturnMessage(ex.InnerException, call);
+                            }
+                        }
+                    }
+                }
+            }
+        }
     }
 }
