@@ -100,6 +100,12 @@ public class DataArchiveTests
 
         Assert.Equal(new[] { 1, 1, 1, 1 }, RowsOfSample("LIMS", "AR00001"));
         Assert.Equal(new[] { 1, 1, 1, 1 }, RowsOfSample("LIMSARCH", "AR00001"));
+
+        // Archiving it again finds its archived rows by their tables' keys and writes over them.
+        List<ArchiveProgress> again = Archive("AR00001", lims, archive, ArchiveOption.Copy);
+
+        Assert.Contains(again, progress => progress.SampNo == "AR00001" && progress.TableName == "SAMPLE" && progress.Percentage == 100);
+        Assert.Equal(new[] { 1, 1, 1, 1 }, RowsOfSample("LIMSARCH", "AR00001"));
     }
 
     [Fact]

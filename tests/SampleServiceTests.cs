@@ -1,6 +1,9 @@
+using System.Linq;
 using System.ServiceModel;
+using System.Xml.Linq;
 using LWPlatform;
 using LWSampleServiceContracts;
+using LWSIMCServer;
 using PRILETOR.LWALSContract;
 using PRILETOR.LWServiceDataContracts;
 using Xunit;
@@ -36,5 +39,30 @@ public class SampleServiceTests
             service.DeleteTemplate("Water run");
         }
         Assert.Equal(string.Empty, service.LoadTemplateData("Water run"));
+    }
+
+    [Fact]
+    public void TwoSamplesAreLoggedInAndTheirInformationReadBackWhole()
+    {
+        ILWAuthentication authentication;
+        Assert.True(ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
+        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
+        Assert.True(authentication.AuthenticateUser(ref user));
+        ILWSampleService service = new ChannelFactory<ILWSampleService>("netTcpLWSampleServiceEndPoint").CreateChannel();
+        service.SetLoginDetails(user);
+
+        // The sample XML a client sends: two new samples at LOC1, past the 8,192 characters of a default string quota.
+        SIMC login = new SIMC("ADMIN", "LIMS", "ORACLE", Lims.Connect());
+        login.AddNewSample("LOC1", "SAMPLE_1");
+        login.AddNewSample("LOC1", "SAMPLE_2");
+        string sampleXml = login.SaveAsXML();
+        Assert.True(sampleXml.Length > 8192);
+
+        string[] sampleNumbers = service.LoginSample(sampleXml);
+        string information = service.GetSampleInfo(sampleNumbers);
+
+        Assert.Equal(2, sampleNumbers.Length);
+        Assert.True(information.Length > 8192);
+        Assert.Equal(sampleNumbers, XDocument.Parse(information).Descendants("SAMPLE").Select(sample => (string)sample.Attribute("SAMPNO")));
     }
 }
