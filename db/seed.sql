@@ -1,5 +1,6 @@
 -- Seed rows, written from what the code reads (loaded by db/start after the schemas).
--- Seeded login: user ADMIN, password admin (ENCRYPT_PWD = lowercase hex MD5 of the UTF-8 bytes).
+-- Seeded logins: user ADMIN, password admin, and LABMGR, password labmgr (ENCRYPT_PWD = lowercase hex MD5 of the
+-- UTF-8 bytes).
 
 USE SYSCFG;
 -- 094 BuildConnecionStrings turns the ODBC-style DBIdentification into
@@ -29,8 +30,12 @@ INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, E
   CURRENT_STATE) VALUES
   (1, 'ADMIN', 'Mr', 'System', 'Administrator', 'admin', '21232f297a57a5a743894a0e4a801fc3', 'admin@localhost',
    'ACTIVE');
+-- LABMGR's class 8 (SUPER_WEBSESSION) is the session type whose Home menu has every section (001 SampleDialogueClass).
+INSERT INTO USERHEAD (UNUMBER, INITIALS, TITLE, FIRSTNAME, LASTNAME, PASSWORD, ENCRYPT_PWD, EMAIL_ADDRESS, USER_CLASS,
+  CURRENT_STATE) VALUES
+  (2, 'LABMGR', 'Ms', 'Laboratory', 'Manager', 'labmgr', 'f0e2a5aacedf6869e734fdff3b43f780', 'labmgr@localhost', 8, 'ACTIVE');
 
--- Privileges the code checks, all granted to ADMIN except LWEXP_INTERNAL (it hides samples).
+-- Privileges the code checks, all granted to ADMIN and LABMGR except LWEXP_INTERNAL (it hides samples).
 INSERT INTO PRIVS (URVALUE, PRIVDESCR) VALUES
   ('SAMPLOGIN', 'Log in samples'), ('SAMPMODIFY', 'Modify samples'), ('SAMPVALIDATE', 'Validate samples'),
   ('SAMPLOCKOVERRIDE', 'Override sample locks'), ('RESULTENTER', 'Enter results'),
@@ -45,10 +50,11 @@ INSERT INTO PRIVS (URVALUE, PRIVDESCR) VALUES
   ('SET_EMAIL_SERVER', 'Configure the e-mail server'), ('SEND_MESSAGE', 'Send messages'),
   ('CHANGEPASSWORD', 'Change own password');
 INSERT INTO URESOURCE (UNUMBER, URTYPE, URVALUE, UMODDATE, HSEC)
-  SELECT 1, 'PRIV', URVALUE, SYSDATE, 0 FROM PRIVS WHERE URVALUE <> 'LWEXP_INTERNAL';
--- ADMIN is in the owner group that sees every row (CommonFunctions.BuildOwnerQuery4User).
+  SELECT UNUMBER, 'PRIV', URVALUE, SYSDATE, 0 FROM PRIVS, USERHEAD WHERE URVALUE <> 'LWEXP_INTERNAL';
+-- Both are in the owner group that sees every row (CommonFunctions.BuildOwnerQuery4User).
 INSERT INTO OGROUPS (GROUPNAME) VALUES ('SUPER_OWNER');
-INSERT INTO URESOURCE (UNUMBER, URTYPE, URVALUE, UMODDATE, HSEC) VALUES (1, 'OGRPMEMB', 'SUPER_OWNER', SYSDATE, 0);
+INSERT INTO URESOURCE (UNUMBER, URTYPE, URVALUE, UMODDATE, HSEC) VALUES (1, 'OGRPMEMB', 'SUPER_OWNER', SYSDATE, 0),
+  (2, 'OGRPMEMB', 'SUPER_OWNER', SYSDATE, 0);
 
 INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES
   ('DBVERSION', '6.0.0.0', NULL, NULL, 'IT', 0),
@@ -60,8 +66,10 @@ INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, 
   ('LOGINBATCHID', 'YYMMDDXXX', NULL, NULL, 'IT', 0),
   ('LOGINBATCHNAME', '', NULL, NULL, 'IT', 0),
   ('LOGINBATCHID_MODIFY', NULL, NULL, 0, 'IB', 0),
-  ('ALLOW_PREVIOUS_REASON', NULL, NULL, 1, 'IB', 0),
-  ('ALLOW_CUSTOM_REASON', NULL, NULL, 1, 'IB', 0),
+  -- Reasons for a change (004, 072): -1 is yes; custom reasons typed are kept in REASONMASTER.
+  ('ALLOW_PREVIOUS_REASON', NULL, NULL, -1, 'IB', 0),
+  ('ALLOW_CUSTOM_REASON', NULL, NULL, -1, 'IB', 0),
+  ('SAVE_CUSTOM_REASON', NULL, NULL, -1, 'IB', 0),
   ('SYSTEMTIMEOUT', NULL, 30, NULL, 'IL', 0),
   ('SYSTEMSHUTDOWN', NULL, 0, NULL, 'IL', 0),
   ('ACTIVITY_NOTIFY_TIME', NULL, 5, NULL, 'IL', 0),
@@ -146,10 +154,12 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || ' CritDescription="Sample Status (SSTA)" CritType="UCTEXT" EnterTextValue="NO" NoOfValues="1" CritValues="SAMPLE.SSTATUS in (''I'')"'
    || ' Keyword="" ActFieldName="SAMPLE.SSTATUS"/></SteppedQuery>', SYSDATE, 'ADMIN', 0);
 
--- One location with two analyses (pH with specifications, conductivity), a special price list.
+-- Two locations: LOC1 with two analyses (pH with specifications, conductivity), LOC2 with conductivity; a special
+-- price list.
 INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL,
   DOINV, DOSPEC, DCOPY, REPCOPIES, REPNAME, LSAMPOWNER, LREADOWNER, ADDRESS) VALUES
-  ('LOC1', 'Laboratory tap water', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', '');
+  ('LOC1', 'Laboratory tap water', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', ''),
+  ('LOC2', 'River intake', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', '');
 INSERT INTO ANL_LIST (ACODE, ANAME, AUNIT, ADEPT, APRICE, AMDL, SIGFIGS, SIFORM, CHOLDMINS, RHOLDMINS, DUEOPT,
   ANLOWNER, ANLREADOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, NONREP, NONINV, WORKUNIT, ADDCOMPS, REPALL, DEFAULTRESULT,
   AREF) VALUES
@@ -157,7 +167,8 @@ INSERT INTO ANL_LIST (ACODE, ANAME, AUNIT, ADEPT, APRICE, AMDL, SIGFIGS, SIFORM,
   ('COND', 'Conductivity', 'uS/cm', 'CHEM', 12, '1', 3, '', 1440, 2880, 'C', '', '', '', '', '', 0, 0, 1, 0, 0, '', '');
 INSERT INTO ANALYTES (ACODE, ANLNUM, ANLNAME, ANLABBR, ANLUNIT, ANLMDL, ANLPQL, CASNUMB) VALUES
   ('PH', 1, 'pH', 'PH', 'pH units', '0.1', '0.2', ''), ('COND', 1, 'Conductivity', 'COND', 'uS/cm', '1', '2', '');
-INSERT INTO LOCTESTS (LOCCODE, ACODE, LTESTNUM, CHOLDMINS, RHOLDMINS) VALUES ('LOC1', 'PH', 1, 0, 0), ('LOC1', 'COND', 2, 0, 0);
+INSERT INTO LOCTESTS (LOCCODE, ACODE, LTESTNUM, CHOLDMINS, RHOLDMINS) VALUES ('LOC1', 'PH', 1, 0, 0), ('LOC1', 'COND', 2, 0, 0),
+  ('LOC2', 'COND', 1, 0, 0);
 INSERT INTO SPECIALPRICELIST (PRICELIST_NAME, ACODE, APRICE) VALUES ('SPECIAL', 'PH', 8);
 -- Specifications (109): lower (violated when NUMVALUE1 > result) and upper (violated when NUMVALUE1 < result).
 INSERT INTO SPECMASTER (SPECNAME, SPECTYPE, UIDESCRIPTION, PRIORITY, SEVERITY, VIOLTYPE) VALUES
@@ -275,16 +286,19 @@ INSERT INTO COMMENTS (SAMPNO, ACODE, COMMENTS, HSEC) VALUES ('AR00001', 'PH', 'A
 -- The archive database carries the schema version too, which 081 reads to restore from it.
 INSERT INTO LIMSARCH.SYSMGR (SYSMGROPT, SYSMGRVAL, SYSFIELDTYPE, HSEC) VALUES ('DBVERSION', '6.0.0.0', 'IT', 0);
 
--- Instrument maintenance and calibration (087): calibrations are warned of 7 days ahead, by mail to the
--- recipients below. The balance is due in two days, the pH meter's calibration is overdue, the centrifuge's
--- is a month away.
+-- Instrument maintenance and calibration (087): both are warned of 7 days ahead, by mail to the recipients
+-- below. The balance is due in two days, the pH meter's calibration is overdue, the centrifuge's is a month
+-- away; the centrifuge's maintenance is due in three days.
 INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES
   ('CALIBRATION_WARNING_DAYS', NULL, 7, NULL, 'IL', 0),
-  ('CALIBRATION_NOTIFY_RECIPIENTS', 'lab@example.com', NULL, NULL, 'IT', 0);
+  ('CALIBRATION_NOTIFY_RECIPIENTS', 'lab@example.com', NULL, NULL, 'IT', 0),
+  ('MAINTENANCE_WARNING_DAYS', NULL, 7, NULL, 'IL', 0),
+  ('MAINTENANCE_NOTIFY_RECIPIENTS', 'service@example.com', NULL, NULL, 'IT', 0);
 INSERT INTO INSTLIST (INSTCODE, INSTNAME, INSTSTATUS) VALUES
   ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1'), ('CEN01', 'Centrifuge', '1');
 INSERT INTO IMCINSTCALI (INSTCODE, CALIDATE, COMPLETED) VALUES
   ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0), ('CEN01', CURDATE() + INTERVAL 30 DAY, 0);
+INSERT INTO IMCINSTMAINT (INSTCODE, SCHEDULEDATE, COMPLETED) VALUES ('CEN01', CURDATE() + INTERVAL 3 DAY, 0);
 
 -- Scan daemon (106): scan group RESULTS, saved as ScanGroup XML where ScanGroupLoader reads it (DATASTORE CNF /
 -- SCAN_GROUP / name), loads LWKS_XL_CSV result files dropped in run/scandaemon/in (relative to the checkout, where
@@ -321,9 +335,11 @@ INSERT INTO SAMPLE (SAMPNO, OWNER, SREADOWNER, SSTATUS, CURRENT_STATE, LOCCODE, 
   MODUSER, HSEC, SPRIORITY, NUMBEROFLABELS, PAUSED, DISABLED, OKTOCOLLECT, VALUSER, VALDATE) VALUES
   ('AE00001', '', '', 'V', 'ACTIVE', 'LOC1', 'Laboratory tap water', '', 'ADMIN', SYSDATE - INTERVAL 1 DAY, 'ADMIN', SYSDATE - INTERVAL 1 DAY, 1,
    'Laboratory', 1, 0, 0, 1, 'SPECIAL', 'WATER', 1, 'WATERINFO', SYSDATE, 'ADMIN', 0, 0, 0, 0, 0, 0, 'ADMIN', SYSDATE);
--- AE00002, received with it, is still pending: only users with LWEXP_INTERNAL see it.
-INSERT INTO SAMPLE (SAMPNO, SSTATUS, CURRENT_STATE, LOCCODE, LOCDESCR, LOGUSER, SUBDATE, MODDATE, MODUSER, HSEC) VALUES
-  ('AE00002', 'I', 'ACTIVE', 'LOC1', 'Laboratory tap water', 'ADMIN', SYSDATE - INTERVAL 1 DAY, SYSDATE, 'ADMIN', 0);
+-- AE00002, received with it, is still pending: only users with LWEXP_INTERNAL see it. Its billing and report
+-- settings are numbers the SIMC reads as such (none: "Input string was not in a correct format").
+INSERT INTO SAMPLE (SAMPNO, SSTATUS, CURRENT_STATE, LOCCODE, LOCDESCR, LOGUSER, SUBDATE, MODDATE, MODUSER, HSEC, BILLRATE,
+  DOVAL, DOSPEC, DOINV, REPCOPIES, DCOPY) VALUES
+  ('AE00002', 'I', 'ACTIVE', 'LOC1', 'Laboratory tap water', 'ADMIN', SYSDATE - INTERVAL 1 DAY, SYSDATE, 'ADMIN', 0, 1, 1, 1, 0, 1, 0);
 INSERT INTO SUSERFLDS (SAMPNO, HSEC) VALUES ('AE00001', 0), ('AE00002', 0);
 INSERT INTO ANALYSIS (SAMPNO, ACODE, ADEPT, ASTATUS, QBATCHED, ADUEDATE, APRICE, ANLLIMIT, ANUM, AMODDATE, AMODUSER,
   SIFORM, AOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, AREADOWNER, APRICESET, HSEC, NOOFREPLICATES, AVALUSER, AVALDATE) VALUES

@@ -25,7 +25,7 @@ public class IMCServiceTests
     }
 
     [Fact]
-    public void ScanWarnsOfTheDueCalibrationAndTakesTheOverdueInstrumentOutOfService()
+    public void ScanWarnsOfTheDueCalibrationAndMaintenanceAndTakesTheOverdueInstrumentOutOfService()
     {
         // As seeded: no warning sent yet, both instruments available (the host's own scan at its start may have run).
         foreach (string instrument in new[] { "BAL01", "PHM01", "CEN01" })
@@ -33,6 +33,7 @@ public class IMCServiceTests
             Scalar("UPDATE IMCINSTCALI SET CALIB_EMAIL_WARN_DATETIME = NULL WHERE INSTCODE = ?", instrument);
             Scalar("UPDATE INSTLIST SET INSTSTATUS = '1' WHERE INSTCODE = ?", instrument);
         }
+        Scalar("UPDATE IMCINSTMAINT SET MAINT_EMAIL_WARN_DATETIME = NULL WHERE INSTCODE = ?", "CEN01");
 
         DateTime started = DateTime.UtcNow;
         using (ChannelFactory<ILWIMCService> factory = new ChannelFactory<ILWIMCService>("LWIMCService"))
@@ -51,5 +52,9 @@ public class IMCServiceTests
         Assert.Equal(DBNull.Value, Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "PHM01"));
         Assert.Equal(DBNull.Value, Scalar("SELECT CALIB_EMAIL_WARN_DATETIME FROM IMCINSTCALI WHERE INSTCODE = ?", "CEN01"));
         Assert.Equal("1", Scalar("SELECT INSTSTATUS FROM INSTLIST WHERE INSTCODE = ?", "CEN01"));
+        // The centrifuge's maintenance, due in three days, is warned of to its own recipients.
+        Assert.IsType<DateTime>(Scalar("SELECT MAINT_EMAIL_WARN_DATETIME FROM IMCINSTMAINT WHERE INSTCODE = ?", "CEN01"));
+        Assert.Contains("CEN01 is due for maintenance", Assert.Single(Directory.GetFiles(Path.Combine(SignedOn.Root(), "run", "mail", "new"))
+            .Where(file => File.GetLastWriteTimeUtc(file) >= started).Select(File.ReadAllText), text => text.Contains("X-RcptTo: service@example.com")));
     }
 }

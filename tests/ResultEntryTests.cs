@@ -143,6 +143,8 @@ public partial class WebSiteTests
             EditResultCell(browser, 3, "7.3");
             Assert.Matches("id=\"ctl00_ContentPlaceHolder3_AuditTrailDialogWindow_AuditTrailDialogPopup\" class=\"modalPopup\" style=\"[^\"]*display:block", browser.Html);
             Assert.Contains(">7.26</td>", ResultGrid(browser.Html));
+            // The reasons given before are offered (SYSMGR ALLOW_PREVIOUS_REASON), beside the reason typed.
+            Assert.Contains(">Instrument recalibrated</option>", browser.Html);
 
             ClickImage(browser, ResultAudit + "btnOk", ResultAudit + "txtReason", "Instrument recalibrated");
             Assert.Contains(">7.3</td>", ResultGrid(browser.Html));
@@ -249,6 +251,8 @@ public partial class WebSiteTests
 
             Assert.Equal("0.05 0.02", LimsScalar("SELECT MAX(DECODE(ANALYTE, 'Iron', RESULT)) || ' ' || MAX(DECODE(ANALYTE, 'Copper', RESULT)) FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AN00001", "$METALS"));
             Assert.Equal("First entry", LimsScalar("SELECT MAX(REASON) FROM AUDITTRAIL WHERE OBJECTID = ?", "AN00001|$METALS"));
+            // A reason typed is kept for the next change (SYSMGR SAVE_CUSTOM_REASON).
+            Assert.Equal("First entry", LimsScalar("SELECT REASONDESC FROM REASONMASTER WHERE REASONDESC = ?", "First entry"));
         });
     }
 

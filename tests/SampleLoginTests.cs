@@ -101,8 +101,8 @@ public partial class WebSiteTests
     {
         Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/MultiSampleLogin.aspx")
             .Post("__EVENTTARGET", Content + "TemplateDropDown", Content + "TemplateDropDown", "STANDARD");
-        for (int row = 0; row < 3; row++)
-            browser.Post(Content + "LocCodeTextBox", "LOC1", Content + "button", "");
+        foreach (string location in new[] { "LOC1", "LOC2", "LOC1" })
+            browser.Post(Content + "LocCodeTextBox", location, Content + "button", "");
         // The first row's tests in the popup (MultiAnalysis): PHX2 added to the location's PH and COND.
         string url = browser.Url, html = browser.Html;
         browser.Get("SampleLogin/MultiAnalysis.aspx?LocCode=LOC1&SNo=1").Post("TxtACode", "PHX2", "btnAcode", "").Post("btnOk.x", "5", "btnOk.y", "5");
@@ -115,17 +115,18 @@ public partial class WebSiteTests
         browser.Html = html;
         browser.Post(Content + "LogInButton.x", "5", Content + "LogInButton.y", "5");
 
-        MatchCollection samples = Regex.Matches(browser.Html, @"\\n(\w+) LOC1 ");
+        MatchCollection samples = Regex.Matches(browser.Html, @"\\n(\w+) LOC[12] ");
         Assert.Contains("alert('Samples logged successfully: 3", browser.Html);
         Assert.Equal(3, samples.Count);
         Database database = Lims.Connect();
         DbCommand command = database.GetSqlStringCommand("SELECT COUNT(DISTINCT SAMPLE.LOGBATCH), COUNT(*) FROM SAMPLE, ANALYSIS "
-            + "WHERE ANALYSIS.SAMPNO = SAMPLE.SAMPNO AND SAMPLE.LOCCODE = 'LOC1' AND SAMPLE.SAMPNO IN (?, ?, ?)");
+            + "WHERE ANALYSIS.SAMPNO = SAMPLE.SAMPNO AND SAMPLE.SAMPNO IN (?, ?, ?)");
         foreach (Match sample in samples)
             database.AddInParameter(command, "SAMPNO", DbType.String, sample.Groups[1].Value);
         DataRow counts = database.ExecuteDataSet(command).Tables[0].Rows[0];
         Assert.Equal(1, System.Convert.ToInt32(counts[0]));
-        Assert.Equal(7, System.Convert.ToInt32(counts[1]));
+        // PH, COND and PHX2 at the first LOC1 row, COND at LOC2, PH and COND at the other LOC1 row.
+        Assert.Equal(6, System.Convert.ToInt32(counts[1]));
         DbCommand comment = database.GetSqlStringCommand("SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJTYPE = 'SAMPLE' AND OBJID = ?");
         database.AddInParameter(comment, "OBJID", DbType.String, samples[0].Groups[1].Value);
         Assert.Equal("Taken at the north tap", database.ExecuteScalar(comment));

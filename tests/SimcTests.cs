@@ -57,6 +57,12 @@ public class SimcTests
     }
 
     [Fact]
+    public void PendingSampleThatTheExplorerShowsItsInternalUsersLoads()
+    {
+        Assert.Equal("I", Lims.Load("AE00002").SampGroup.Samps[0].SStatus);
+    }
+
+    [Fact]
     public void WorkflowMovesTheSampleOnlyAlongItsTransitions()
     {
         Database db = Lims.Connect();

@@ -85,6 +85,22 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void UserOfClass8GetsEverySectionOfHomeAndItsPagesOpen()
+    {
+        Browser browser = LogIn("LABMGR", "labmgr");
+        string home = browser.Html;
+
+        foreach (string section in new[] { "LoginMainTd", "ExplorerMainTd", "Results EntryMainTd", "User MgmtMainTd", "Email ConfigMainTd" })
+            Assert.Contains("id=\"" + section + "\"", home);
+        foreach (string page in new[] { "Result Entry", "Change Password", "Configure Server" })
+        {
+            string path = Regex.Match(home, "<a href=\"\\.\\./([^\"]*)\" class=\"LMMenuItemReg\" title=\"[^\"]*\">" + page + "</a>").Groups[1].Value;
+            Assert.NotEqual("", path);
+            Assert.EndsWith("/" + path, browser.Get(path).Url);
+        }
+    }
+
+    [Fact]
     public void LoginsAtTheSameMomentAllReachHome()
     {
         var logins = new System.Threading.Tasks.Task<Browser>[4];
