@@ -6,6 +6,39 @@
     <script type="text/javascript">
         var configGridClientId = '<%= ConfigGridView.ClientID %>';
         var configGridUniqueId = '<%= ConfigGridView.UniqueID %>';
+
+        function SetSize() {
+            setTabCookie("PageName", "LWExpConfig", "", "/");
+            setSizeMain();
+        }
+
+        function SetUPImageOn(object) {
+            object.src = "../images/Btn_Moveup_hove.gif";
+        }
+        function SetUPImageOff(object) {
+            object.src = "../images/Btn_Moveup.gif";
+        }
+        function SetDOWNImageOn(object) {
+            object.src = "../images/Btn_Movedow_hove.gif";
+        }
+        function SetDOWNImageOff(object) {
+            object.src = "../images/Btn_Movedown.gif";
+        }
+
+        // Select All: ticked, the server ticks every field; unticked here, it clears them all ("none").
+        function ChkHeadClick() {
+            var chkHead = document.getElementById('<%= ChkHead.ClientID %>');
+            document.getElementById('<%= hdnSelectAll.ClientID %>').value = chkHead.checked ? "true" : "none";
+        }
+
+        // A field unticked while all were: Select All is unticked and the server keeps the fields ticked ("false").
+        function ConfigGridView_Editing_CellValueChanged(grid, eventArgs) {
+            var chkHead = document.getElementById('<%= ChkHead.ClientID %>');
+            if (eventArgs.get_cell().get_column().get_key() == 'Select' && !eventArgs.get_newValue() && chkHead.checked) {
+                chkHead.checked = false;
+                document.getElementById('<%= hdnSelectAll.ClientID %>').value = "false";
+            }
+        }
     </script>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder3" runat="Server">

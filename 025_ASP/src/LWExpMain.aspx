@@ -16,10 +16,78 @@
             return $find('<%= SampleGridView.ClientID %>');
         }
 
+        function SetSize() {
+            setTabCookie("PageName", "LWExpMain", "", "/");
+            setSizeMain();
+        }
+
         function SampleGridView_Initialize(grid, eventArgs) {
             var splitter = $find('<%= WebSplitterExpRightPen.ClientID %>');
             var panes = splitter.get_panes();
             var paneHeight = panes[0].get_size();
+        }
+
+        // A click on a sample: on one of its icons opens the sample's comments, special information or
+        // objects; elsewhere the server lists the sample's results (HiddenSampNo, btnAsyncPostBackTrigger).
+        function SampleGridView_CellSelect(grid, eventArgs) {
+            var cell = eventArgs.get_item();
+            if (eventArgs.get_type() != 'cell' || eventArgs.get_browserEvent().ctrlKey || eventArgs.get_browserEvent().shiftKey)
+                return;
+            var strSampleNo = cell.get_row().get_dataKey()[0];
+            var query = '?SampNo=' + encodeURIComponent(strSampleNo) + '&Acode=_SAMPLE_';
+            if (OpenIconPopup(cell, query))
+                return;
+            var HiddenSampNo = document.getElementById('<%= HiddenSampNo.ClientID %>');
+            HiddenSampNo.value = strSampleNo;
+            document.getElementById('<%= btnAsyncPostBackTrigger.ClientID %>').click();
+        }
+
+        // The samples chosen, which the Report button reports on (HiddenSampleList).
+        function SampleGridView_RowSelection(grid, eventArgs) {
+            var rows = eventArgs.getSelectedRows();
+            SelectedSampNos = new Array();
+            for (var i = 0; i < rows.get_length(); i++)
+                SelectedSampNos.push(rows.getItem(i).get_dataKey()[0]);
+            document.getElementById('<%= HiddenSampleList.ClientID %>').value = SelectedSampNos.join(',');
+        }
+
+        // A click on a result: the server reads its analysis, analyte and unit (HiddenField1); on one of
+        // its icons it opens the analysis' comments, special information or objects, or its history.
+        function ResultGridView_MouseDown(grid, eventArgs) {
+            var cells = eventArgs.getSelectedCells();
+            if (cells.get_length() == 0)
+                return;
+            var cell = cells.getItem(0);
+            var row = cell.get_row();
+            var aCode = row.get_cellByColumnKey('AnlCode').get_value();
+            var valAnalyte = row.get_cellByColumnKey('Analyte').get_value();
+            var valUnit = row.get_cellByColumnKey('Unit').get_value();
+            var HiddenField1 = document.getElementById('<%= HiddenField1.ClientID %>');
+            HiddenField1.value = aCode + '#,#' + valAnalyte + '#,#' + valUnit;
+            var strSampNo = document.getElementById('<%= HiddenSampNo.ClientID %>').value;
+            if (!OpenIconPopup(cell, '?SampNo=' + encodeURIComponent(strSampNo) + '&Acode=' + encodeURIComponent(aCode))
+                && cell.get_column().get_key() == 'iHistory')
+                document.getElementById('<%= btnHistory.ClientID %>').click();
+        }
+
+        // Opens the popup of an icon cell that shows its icon; false for any other cell.
+        function OpenIconPopup(cell, query) {
+            if (cell.get_element().getElementsByTagName('img').length == 0)
+                return false;
+            switch (cell.get_column().get_key()) {
+                case 'iComments': OpenPopup('LWExpComments.aspx' + query, 300, 540, false, null, false); return true;
+                case 'iSpecInfo': OpenPopup('LWSpecInfo.aspx' + query, 400, 600, false, null, false); return true;
+                case 'iObjects': OpenPopup('LWExpObjects.aspx' + query, 400, 600, false, null, false); return true;
+            }
+            return false;
+        }
+
+        // The sample grid takes the height its pane is given.
+        function DoResize(splitter, eventArgs) {
+            var prev = eventArgs.get_prevPane();
+            if (document.getElementById('<%= SampleGridView.ClientID %>') != null) {
+                document.getElementById('<%= SampleGridView.ClientID %>').style.height = prev.get_size() + 'px';
+            }
         }
     </script>
 </asp:Content>
@@ -43,7 +111,7 @@
                                     <asp:Label ID="LblFromDate" runat="server" Text="From Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="false"
+                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;"
                                         Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonFromDate"
                                             runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                 </td>
@@ -51,7 +119,7 @@
                                     <asp:Label ID="LblToDate" runat="server" Text="To Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="false"
+                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;"
                                         Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonToDate"
                                             runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                     <asp:CustomValidator ID="CustomValidator1" runat="server" Style="padding-right: 1px"

@@ -9,31 +9,36 @@
         var SelectedSampNos = new Array();
 
         function getGrid() {
-            return $find('<%= SampleGridView.ClientID %>
-<%= btnAsyncPostBackTrigger.ClientID %>
-<%= HiddenSampNo.ClientID %>');
-                    HiddenSampNo.value = lSampNo;
-                    var myList = document.getElementById('<%= HiddenSampleList.ClientID %>');
-                    myList.value = lstSampleNo;
-
-<%= strWebReportPath %>
-<%= HiddenSampleList.ClientID %>');
-                                myList.value = lstSampleNo;
-                            }
-
-                            var HiddenSampNo = document.getElementById('<%= HiddenSampNo.ClientID %>');
-                            HiddenSampNo.value = strSampleNo;
-<%= HiddenSampNo.ClientID %>
-<%= HiddenField1.ClientID %>');
-                HiddenField1.value = aCode + '#,#' + valAnalyte + '#,#' + valUnit;
-<%= hdnGroupedColumns.ClientID %>
-<%= SampleGridView.ClientID %>') != null) {
-                document.getElementById('<%= SampleGridView.ClientID %>').style.height = prev.get_size() + 'px';
-            }
-
+            return $find('<%= SampleGridView.ClientID %>');
         }
 
-        function SampleGridView_Initialize(grid, eventArgs) {
+        function SetSize() {
+            setTabCookie("PageName", "LWExpMainSampleView", "", "/");
+            setSizeMain();
+        }
+
+        // A click on one of a sample's icons opens the sample's comments, special information or objects.
+        function SampleGridView_CellSelect(grid, eventArgs) {
+            var cell = eventArgs.get_item();
+            if (eventArgs.get_type() != 'cell' || cell.get_element().getElementsByTagName('img').length == 0)
+                return;
+            var query = '?SampNo=' + encodeURIComponent(cell.get_row().get_dataKey()[0]) + '&Acode=_SAMPLE_';
+            switch (cell.get_column().get_key()) {
+                case 'iComments': OpenPopup('LWExpComments.aspx' + query, 300, 540, false, null, false); break;
+                case 'iSpecInfo': OpenPopup('LWSpecInfo.aspx' + query, 400, 600, false, null, false); break;
+                case 'iObjects': OpenPopup('LWExpObjects.aspx' + query, 400, 600, false, null, false); break;
+            }
+        }
+
+        // The samples chosen, which the Report button reports on (HiddenSampleList).
+        function SampleGridView_RowSelection(grid, eventArgs) {
+            var rows = eventArgs.getSelectedRows();
+            SelectedSampNos = new Array();
+            for (var i = 0; i < rows.get_length(); i++)
+                SelectedSampNos.push(rows.getItem(i).get_dataKey()[0]);
+            var myList = document.getElementById('<%= HiddenSampleList.ClientID %>');
+            myList.value = SelectedSampNos.join(',');
+        }
     </script>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder3" runat="Server">
@@ -56,13 +61,13 @@
                                     <asp:Label ID="LblFromDate" runat="server" Text="From Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="False" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonFromDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
+                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonFromDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                 </td>
                                 <td width="50px" align="left" valign="middle" style="padding-left: 15px" class="auto-style1">
                                     <asp:Label ID="LblToDate" runat="server" Text="To Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="False" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonToDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
+                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonToDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                     <asp:CustomValidator ID="CustomValidator1" runat="server" Style="padding-right: 1px" ErrorMessage="To Date Should be Greater than From Date" ControlToValidate="FromDateTextBox" OnServerValidate="ServerValidation"><span style="cursor:pointer"  title="To Date Should be Greater than From Date" >?</span></asp:CustomValidator>
                                 </td>
                                 <td align="left" valign="middle" class="auto-style1">

@@ -22,6 +22,8 @@ function OpenPopup(url, height, width, modal, postBackButton, postBackOnClose) {
                 button.click();
         }
     });
+    // Above the pages' own positioned parts (the explorer's row of dates has z-index 500).
+    popup.dialog("widget").css("z-index", 1000);
 }
 
 var OpenJQPopup = OpenPopup;
