@@ -378,7 +378,9 @@ UPDATE LOCLIST SET CURRENT_STATE = 'ACTIVE';
 -- Results entry popups: a document attached to the pH analysis of sample AA00001 (010 DocumentObjects, from the
 -- SIMC's LABOBJOBJECTS).
 INSERT INTO LABOBJOBJECTS (OBJID, OBJTYPE, OBJNUMB, OBJDESCR, OBJSPEC, MODDATE, MODUSER, OBJDATA, HSEC) VALUES
-  ('AA00001_|_PH', 'SAMP_ANALYSIS', 1, 'Meter calibration', 'CALIBRATION.TXT', SYSDATE, 'ADMIN', 'pH 4.0 / 7.0 / 10.0 buffers', 0);
+  ('AA00001_|_PH', 'SAMP_ANALYSIS', 1, 'Meter calibration', 'CALIBRATION.TXT', SYSDATE, 'ADMIN', 'pH 4.0 / 7.0 / 10.0 buffers', 0),
+-- and one to the conductivity analysis of sample AE00001, which the explorer lists (its result's objects icon, 028).
+  ('AE00001_|_COND', 'SAMP_ANALYSIS', 1, 'Probe check', 'PROBE.TXT', SYSDATE, 'ADMIN', 'Cell constant 1.00 /cm', 0);
 -- and its special information form (058 SpecInfo): form PHFORM (a heading and the meter used), filled in for it.
 INSERT INTO SIFORMDEF (SINFOFRM, FIELDNUM, SIFLDNAME, FLDPROMPT, FLDTYPE, FLDMAXCHARS, FLDREQUIRED, FLDOTHER, FLDLEFT, FLDTOP,
   CTLLENGTH, FLDFONTNAME, FLDFONTSIZE, FLDFONTCOLOR, TABORDER) VALUES

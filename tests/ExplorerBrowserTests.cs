@@ -34,10 +34,12 @@ public partial class WebSiteTests
                 driver.FindElement(By.XPath("//td[text()='AE00001']")).Click();
                 chromium.WaitFor(() => driver.FindElements(By.XPath("//td[text()='pH']/following-sibling::td[text()='7.4']")).Count > 0);
 
-                // The comment icon of the pH result opens the analysis' comment; the history icon of a
-                // narrative analysis, its text.
+                // The comment icon of the pH result opens the analysis' comment, the objects icon of the
+                // conductivity its objects; the history icon of a narrative analysis, its text.
                 driver.FindElement(By.CssSelector("img[id$='imgResComment']")).Click();
                 Assert.Contains("Measured at 20 C", PopupText(chromium, "Comments for Analysis : PH"));
+                driver.FindElement(By.CssSelector("img[id$='imgResObjects']")).Click();
+                Assert.Contains("PROBE.TXT", PopupText(chromium, "Objects"));
                 driver.FindElement(By.XPath("//td[text()='!NOTE']/preceding-sibling::td[1]/img")).Click();
                 Assert.Contains("Clear, colourless, no odour", PopupText(chromium, "Result for Sample : AE00001 Analysis: !NOTE"));
 
