@@ -1,8 +1,10 @@
 // Stand-in for the outside AjaxControlToolkit (no registry serves it), written from the pages that use it.
 // AutoCompleteExtender: a plain HTML data list under the target text box. After each keystroke (and the
 // completion interval), the current word - the text after the last delimiter - is sent to the page method
-// ServiceMethod as {prefixText, count}, and the strings it returns fill the list. Animations, the list's
-// CSS classes and the client event functions are kept but not used: the browser draws the list.
+// ServiceMethod as {prefixText, count}, and the strings it returns fill the list. An entry picked from the
+// list (the box then holds it whole) is handed to the page's OnClientItemSelected function as
+// (sender: get_element(), eventArgs: get_text(), get_value()). Animations, the list's CSS classes and
+// OnClientPopulated are kept but not used: the browser draws the list.
 using System.Globalization;
 using System.Web.UI;
 
@@ -63,7 +65,10 @@ namespace AjaxControlToolkit
                 (ShowOnlyCurrentWordInCompletionListItem ? "o.label=d[i];" : string.Empty) + "l.appendChild(o);}};";
             string cache = EnableCaching ? "t._c=t._c||{};if(t._c[w]){f(t._c[w]);return;}" : string.Empty;
             string keep = EnableCaching ? "t._c[w]=d;" : string.Empty;
-            AddClientHandler(targetControl, "oninput", "var t=this,p=t.value,s=0;" +
+            string selected = string.IsNullOrEmpty(OnClientItemSelected) ? string.Empty :
+                "var o=document.getElementById(" + JavaScriptString(ListClientID) + ").options;for(var k=0;k<o.length;k++){if(o[k].value===this.value){" +
+                "var e=this,v=e.value;" + OnClientItemSelected + "({get_element:function(){return e;}},{get_text:function(){return v;},get_value:function(){return v;}});return;}}";
+            AddClientHandler(targetControl, "oninput", selected + "var t=this,p=t.value,s=0;" +
                 "for(var j=0;j<p.length;j++){if(" + JavaScriptString(DelimiterCharacters) + ".indexOf(p.charAt(j))>=0)s=j+1;}" +
                 "var h=p.substring(0,s),w=p.substring(s);" + fill +
                 "if(w.length<" + MinimumPrefixLength.ToString(CultureInfo.InvariantCulture) + ")return;" + cache +

@@ -1,7 +1,8 @@
 // Stand-in for the outside AjaxControlToolkit (no registry serves it), written from the pages that use it.
 // CalendarExtender: no calendar is drawn. The popup button asks for the date in a plain prompt that shows
 // the expected format, writes the answer into the target text box (also when the box is disabled or read
-// only) and then calls the page's OnClientDateSelectionChanged function.
+// only: a disabled box is made read only instead, as a disabled field is not posted and the date must
+// reach the server) and then calls the page's OnClientDateSelectionChanged function.
 using System.Globalization;
 using System.Web.UI;
 
@@ -50,7 +51,7 @@ namespace AjaxControlToolkit
             string changed = string.IsNullOrEmpty(OnClientDateSelectionChanged) ? string.Empty : OnClientDateSelectionChanged + "();";
             AddClientHandler(popupButton, "onclick", "var t=document.getElementById(" + JavaScriptString(targetControl.ClientID) + ");" +
                 "var v=prompt(" + JavaScriptString(PromptFormat) + ",t.value);" +
-                "if(v!==null){" + CompleteValueScript + "t.value=v;" + changed + "}return false;");
+                "if(v!==null){" + CompleteValueScript + "if(t.disabled){t.disabled=false;t.readOnly=true;}t.value=v;" + changed + "}return false;");
         }
     }
 }

@@ -19,6 +19,13 @@ namespace ASP
         protected override void FrameworkInitialize()
         {
             base.FrameworkInitialize();
+            // SetFilterSize, which the control's Page_Load calls on every load: the popup stays within
+            // the window and scrolls when the grid of locations is longer.
+            Controls.Add(new LiteralControl("<script type=\"text/javascript\">\r\n" +
+                "function SetFilterSize() {\r\n" +
+                "  var popup = document.querySelector('[id$=\"_filterGridPopup\"]');\r\n" +
+                "  if (popup != null) { popup.style.maxHeight = (document.documentElement.clientHeight - 60) + 'px'; popup.style.overflow = 'auto'; }\r\n" +
+                "}\r\n</script>\r\n"));
             UpdatePanel1 = new UpdatePanel();
             UpdatePanel1.ID = "UpdatePanel1";
             UpdatePanel1.ContentTemplate = new CompiledTemplateBuilder(BuildContentTemplate);

@@ -36,6 +36,39 @@ namespace ASP
             container.Controls.Add(new LiteralControl("<script type=\"text/javascript\">\r\n" +
                 "function SetSizeMultiSampleLogin() { }\r\n" +
                 "function IsEnterKeyFiredOnLocTextBox(e) { return e.keyCode == 13; }\r\n" +
+                // A location picked from the box's list ("CODE | DESCRIPTION"): its code is added as if typed and entered.
+                "function LocCodeItemSelected(sender, eventArgs) {\r\n" +
+                "  sender.get_element().value = eventArgs.get_value().split(' | ')[0];\r\n" +
+                "  document.getElementById('ctl00_ContentPlaceHolder3_button').click();\r\n}\r\n" +
+                // A row's Analysis or Comment cell opens its tests (035) or its comment (038); closing
+                // the popup posts back through btnAnaComment, which marks the row's cells.
+                "function MultiSampleGrid_Click(sender, eventArgs) {\r\n" +
+                "  var cell = eventArgs.get_item();\r\n" +
+                "  if (cell == null || (cell.get_column().get_key() != 'Analysis' && cell.get_column().get_key() != 'Comment')) return;\r\n" +
+                "  var locCode = cell.get_row().get_cellByColumnKey('LocCode').get_value();\r\n" +
+                "  if (locCode == '') { alert($get('ctl00_ContentPlaceHolder3_HiddenFieldLocCodeMsg').value); return; }\r\n" +
+                "  var query = '?LocCode=' + encodeURIComponent(locCode) + '&SNo=' + (cell.get_row().get_index() + 1);\r\n" +
+                "  if (cell.get_column().get_key() == 'Analysis')\r\n" +
+                "    OpenPopup('MultiAnalysis.aspx' + query, 560, 800, true, 'ctl00_ContentPlaceHolder3_btnAnaComment', true);\r\n" +
+                "  else\r\n" +
+                "    OpenPopup('../ResultsEntry/MultiSampleComments.aspx' + query, 260, 420, true, 'ctl00_ContentPlaceHolder3_btnAnaComment', true);\r\n}\r\n" +
+                // The right button on a cell opens the grid's menu. Copy and Delete act on that cell (its
+                // value, column and row into HiddenField1, 2 and 3); Paste, the second item, keeps the
+                // copied cell there and goes into the rows of the selected cells (HiddenField4).
+                "function MultiSampleGrid_MouseDown(sender, eventArgs) {\r\n" +
+                "  var cell = eventArgs.get_item(), e = eventArgs.get_browserEvent();\r\n" +
+                "  if (cell == null || e.button != 2) return;\r\n" +
+                "  var cells = sender.get_behaviors().get_selection().get_selectedCells(), rows = [];\r\n" +
+                "  for (var i = 0; i < cells.get_length(); i++) rows.push(cells.getItem(i).get_row().get_index());\r\n" +
+                "  $get('ctl00_ContentPlaceHolder3_HiddenField4').value = rows.join(',');\r\n" +
+                "  var menu = $find('ctl00_ContentPlaceHolder3_MultiSampleContextMenu');\r\n" +
+                "  menu.get_element().onmousedown = function (m) {\r\n" +
+                "    if ($(m.target).closest('li').index() == 1) return;\r\n" +
+                "    $get('ctl00_ContentPlaceHolder3_HiddenField1').value = cell.get_value();\r\n" +
+                "    $get('ctl00_ContentPlaceHolder3_HiddenField2').value = cell.get_column().get_key();\r\n" +
+                "    $get('ctl00_ContentPlaceHolder3_HiddenField3').value = cell.get_row().get_index();\r\n" +
+                "  };\r\n" +
+                "  menu.showAt(e.pageX, e.pageY);\r\n}\r\n" +
                 "</script>\r\n<table width=\"96%\"><tr><td>"));
             UpdatePanel1 = AddPanel(container, "UpdatePanel1");
             Label1 = Add(UpdatePanel1, new Label(), "Label1");
@@ -49,6 +82,7 @@ namespace ASP
             AutoCompleteEx = Add(UpdatePanel6, new AutoCompleteExtender(), "AutoCompleteEx");
             AutoCompleteEx.TargetControlID = LocCodeTextBox.ID;
             AutoCompleteEx.ServiceMethod = "GetLocationCodeList";
+            AutoCompleteEx.OnClientItemSelected = "LocCodeItemSelected";
             button = Add(UpdatePanel6, new Button(), "button");
             button.Style["display"] = "none";
             button.Click += button_Click;
@@ -61,7 +95,7 @@ namespace ASP
             table2.ID = "table2";
             UpdatePanel12.ContentTemplateContainer.Controls.Add(table2);
             lblLocSelected = Add(UpdatePanel12, new Label(), "lblLocSelected");
-            Text(container, "</td></tr><tr><td>");
+            Text(container, "</td></tr><tr><td><div oncontextmenu=\"return false;\">");
             gridPanel = AddPanel(container, "gridPanel");
             MultiSampleGrid = Add(gridPanel, BuildGrid(), "MultiSampleGrid");
             MultiSampleGrid.InitializeRow += MultiSampleGrid_InitializeRow;
@@ -70,6 +104,7 @@ namespace ASP
             WebDateTimeEdit1 = Add(gridPanel, new WebDateTimeEditor(), "WebDateTimeEdit1");
             WebDateTimeEdit1.Visible = false;
             MultiSampleContextMenu = Add(gridPanel, new WebDataMenu(), "MultiSampleContextMenu");
+            MultiSampleContextMenu.IsContextMenu = true;
             foreach (string[] item in new[] { new[] { "mnu_Copy", "Copy" }, new[] { "mnu_Paste", "Paste" }, new[] { "mnu_Delete", "Delete" } })
             {
                 DataMenuItem menuItem = new DataMenuItem();
@@ -78,7 +113,7 @@ namespace ASP
                 MultiSampleContextMenu.Items.Add(menuItem);
             }
             MultiSampleContextMenu.ItemClick += WebDataMenu_MenuItemClicked;
-            Text(container, "</td></tr><tr><td>");
+            Text(container, "</div></td></tr><tr><td>");
             UpdatePanel8 = AddPanel(container, "UpdatePanel8");
             LblLabel = Add(UpdatePanel8, new Label(), "LblLabel");
             LabelCheckBox = Add(UpdatePanel8, new CheckBox(), "LabelCheckBox");
@@ -106,6 +141,8 @@ namespace ASP
             WebDataGrid grid = new WebDataGrid();
             grid.AutoGenerateColumns = false;
             grid.DataKeyFields = "keyField";
+            grid.ClientEvents.Click = "MultiSampleGrid_Click";
+            grid.ClientEvents.MouseDown = "MultiSampleGrid_MouseDown";
             foreach (string key in new[] { "keyField", "LocCode", "Analysis", "Comment" })
             {
                 BoundDataField column = new BoundDataField();
