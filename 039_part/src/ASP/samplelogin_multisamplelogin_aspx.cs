@@ -11,8 +11,9 @@ namespace ASP
     /// <summary>
     /// The page class of ~/SampleLogin/MultiSampleLogin.aspx (039), whose markup and generated class
     /// are not in the tree: the controls SampleLogin_MultiSampleLogin declares, built in code on the
-    /// master page. The grid starts with the columns the code reads (keyField, LocCode, Analysis,
-    /// Comment) and an editing behavior; the code adds the template's columns to it.
+    /// master page. The grid starts with the columns the code reads (SNo, the hidden row key bound to
+    /// keyField, which a pasted row keeps; LocCode, Analysis, Comment) and an editing behavior; the code
+    /// adds the template's columns to it.
     /// </summary>
     public class samplelogin_multisamplelogin_aspx : global::SampleLogin_MultiSampleLogin, IRequiresSessionState
     {
@@ -143,13 +144,13 @@ namespace ASP
             grid.DataKeyFields = "keyField";
             grid.ClientEvents.Click = "MultiSampleGrid_Click";
             grid.ClientEvents.MouseDown = "MultiSampleGrid_MouseDown";
-            foreach (string key in new[] { "keyField", "LocCode", "Analysis", "Comment" })
+            foreach (string key in new[] { "SNo", "LocCode", "Analysis", "Comment" })
             {
                 BoundDataField column = new BoundDataField();
                 column.Key = key;
-                column.DataFieldName = key;
+                column.DataFieldName = key == "SNo" ? "keyField" : key;
                 column.Header.Text = key == "LocCode" ? "Location Code" : key;
-                column.Hidden = key == "keyField";
+                column.Hidden = key == "SNo";
                 grid.Columns.Add(column);
             }
             datePickerProvider1 = new DatePickerProvider();
