@@ -131,10 +131,12 @@ namespace ASP
             btnAnaComment = Add(UpdatePanel8, new Button(), "btnAnaComment");
             btnAnaComment.Style["display"] = "none";
             btnAnaComment.Click += btnAnaComment_Click;
+            // As on sample login (050), the message and confirmation boxes and the batch window are in
+            // the login button's panel: an asynchronous postback shows them.
+            MessageBox = Add(UpdatePanel8, new usercontrols_messagebox_ascx(), "MessageBox");
+            MsgConfirmationBox = Add(UpdatePanel8, new samplelogin_msgconfirmationbox_ascx(), "MsgConfirmationBox");
+            BatchNumWindow = Add(UpdatePanel8, new samplelogin_batchnumbermodification_ascx(), "BatchNumWindow");
             Text(container, "</td></tr></table>");
-            MessageBox = Add(container, new usercontrols_messagebox_ascx(), "MessageBox");
-            MsgConfirmationBox = Add(container, new samplelogin_msgconfirmationbox_ascx(), "MsgConfirmationBox");
-            BatchNumWindow = Add(container, new samplelogin_batchnumbermodification_ascx(), "BatchNumWindow");
         }
 
         private WebDataGrid BuildGrid()
