@@ -76,7 +76,7 @@ public partial class WebSiteTests
 
         browser.Get("WebExplorer/LWExpNarrativeResult.aspx?Acode=!NOTE&SampNo=AE00001");
         Assert.Contains("Result for Sample : AE00001 Analysis: !NOTE", browser.Html);
-        Assert.Contains(">\r\n\tClear, colourless, no odour</textarea>", browser.Html);
+        Assert.Contains(">\r\nClear, colourless, no odour</textarea>", browser.Html);
     }
 
     [Fact]
