@@ -15,8 +15,8 @@ using Xunit;
 [Collection("LIMS")]
 public class SampleServiceTests
 {
-    [Fact]
-    public void TemplateIsSavedWithItsOwnerAndLoadedByName()
+    /// <summary>The sample service with ADMIN signed in through the authentication service.</summary>
+    private static ILWSampleService SignedIn()
     {
         ILWAuthentication authentication;
         Assert.True(ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
@@ -25,6 +25,13 @@ public class SampleServiceTests
 
         ILWSampleService service = new ChannelFactory<ILWSampleService>("netTcpLWSampleServiceEndPoint").CreateChannel();
         service.SetLoginDetails(user);
+        return service;
+    }
+
+    [Fact]
+    public void TemplateIsSavedWithItsOwnerAndLoadedByName()
+    {
+        ILWSampleService service = SignedIn();
         try
         {
             Assert.False(service.SaveTemplateWithOwner("<Template />", "Water run", "ADMIN"));
@@ -44,12 +51,7 @@ public class SampleServiceTests
     [Fact]
     public void TwoSamplesAreLoggedInAndTheirInformationReadBackWhole()
     {
-        ILWAuthentication authentication;
-        Assert.True(ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
-        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
-        Assert.True(authentication.AuthenticateUser(ref user));
-        ILWSampleService service = new ChannelFactory<ILWSampleService>("netTcpLWSampleServiceEndPoint").CreateChannel();
-        service.SetLoginDetails(user);
+        ILWSampleService service = SignedIn();
 
         // The sample XML a client sends: two new samples at LOC1, past the 8,192 characters of a default string quota.
         SIMC login = new SIMC("ADMIN", "LIMS", "ORACLE", Lims.Connect());
