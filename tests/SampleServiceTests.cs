@@ -1,6 +1,9 @@
+using System.Linq;
 using System.ServiceModel;
+using System.Xml.Linq;
 using LWPlatform;
 using LWSampleServiceContracts;
+using LWSIMCServer;
 using PRILETOR.LWALSContract;
 using PRILETOR.LWServiceDataContracts;
 using Xunit;
@@ -12,8 +15,8 @@ using Xunit;
 [Collection("LIMS")]
 public class SampleServiceTests
 {
-    [Fact]
-    public void TemplateIsSavedWithItsOwnerAndLoadedByName()
+    /// <summary>The sample service with ADMIN signed in through the authentication service.</summary>
+    private static ILWSampleService SignedIn()
     {
         ILWAuthentication authentication;
         Assert.True(ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
@@ -22,6 +25,13 @@ public class SampleServiceTests
 
         ILWSampleService service = new ChannelFactory<ILWSampleService>("netTcpLWSampleServiceEndPoint").CreateChannel();
         service.SetLoginDetails(user);
+        return service;
+    }
+
+    [Fact]
+    public void TemplateIsSavedWithItsOwnerAndLoadedByName()
+    {
+        ILWSampleService service = SignedIn();
         try
         {
             Assert.False(service.SaveTemplateWithOwner("<Template />", "Water run", "ADMIN"));
@@ -36,5 +46,25 @@ public class SampleServiceTests
             service.DeleteTemplate("Water run");
         }
         Assert.Equal(string.Empty, service.LoadTemplateData("Water run"));
+    }
+
+    [Fact]
+    public void TwoSamplesAreLoggedInAndTheirInformationReadBackWhole()
+    {
+        ILWSampleService service = SignedIn();
+
+        // The sample XML a client sends: two new samples at LOC1, past the 8,192 characters of a default string quota.
+        SIMC login = new SIMC("ADMIN", "LIMS", "ORACLE", Lims.Connect());
+        login.AddNewSample("LOC1", "SAMPLE_1");
+        login.AddNewSample("LOC1", "SAMPLE_2");
+        string sampleXml = login.SaveAsXML();
+        Assert.True(sampleXml.Length > 8192);
+
+        string[] sampleNumbers = service.LoginSample(sampleXml);
+        string information = service.GetSampleInfo(sampleNumbers);
+
+        Assert.Equal(2, sampleNumbers.Length);
+        Assert.True(information.Length > 8192);
+        Assert.Equal(sampleNumbers, XDocument.Parse(information).Descendants("SAMPLE").Select(sample => (string)sample.Attribute("SAMPNO")));
     }
 }

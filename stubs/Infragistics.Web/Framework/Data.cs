@@ -393,6 +393,18 @@ namespace Infragistics.Web.UI.Framework.Data
         }
 
         /// <summary>
+        /// Reads the owner's data source again, from the row at startRowIndex (maximumRows of them,
+        /// all when 0); false when there is no source to read.
+        /// </summary>
+        internal bool SelectAgain(int startRowIndex, int maximumRows)
+        {
+            if (_owner.DataSource == null)
+                return false;
+            this.ExecuteSelect(new DataSourceSelectArguments(_owner.Sort, startRowIndex, maximumRows));
+            return true;
+        }
+
+        /// <summary>
         /// Turns the bound object into the enumeration of its items.
         /// </summary>
         internal IEnumerable ReadSource(object source)
