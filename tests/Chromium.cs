@@ -45,10 +45,12 @@ public partial class WebSiteTests
             return chromium;
         }
 
-        /// <summary>Waits until the condition holds (a page's first request compiles it: minutes under Mono).</summary>
+        /// <summary>Waits until the condition holds (a page's first request compiles it: minutes under Mono), on whichever page is drawn.</summary>
         public T WaitFor<T>(Func<T> condition)
         {
-            return new WebDriverWait(Driver, TimeSpan.FromMinutes(5)).Until(driver => condition());
+            var wait = new WebDriverWait(Driver, TimeSpan.FromMinutes(5));
+            wait.IgnoreExceptionTypes(typeof(StaleElementReferenceException)); // the page was drawn again meanwhile
+            return wait.Until(driver => condition());
         }
 
         /// <summary>The script errors of the document (or frame) the driver is in.</summary>

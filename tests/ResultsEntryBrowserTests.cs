@@ -39,9 +39,7 @@ public partial class WebSiteTests
                         return false;
                     }
                 });
-                // The Home menu offers results entry to users of USER_CLASS 8, which the seeded ADMIN is not: a link to it is clicked.
-                ((IJavaScriptExecutor)driver).ExecuteScript("var link = document.createElement('a'); link.id = 'resultEntry'; link.href = '../ResultsEntry/ResultEntry.aspx'; link.textContent = 'Result Entry'; document.body.appendChild(link);");
-                driver.FindElement(By.Id("resultEntry")).Click();
+                OpenMenuPage(chromium, "Results Entry", "../RESULTSENTRY/RESULTENTRY.ASPX");
                 string dialogue = "SampleDialogueForResult1_WebSplitterMain_";
                 chromium.WaitFor(() => shown(dialogue + "ctl01_optEnterSampleNo"));
                 click(dialogue + "ctl01_optEnterSampleNo");
@@ -60,6 +58,7 @@ public partial class WebSiteTests
                 driver.SwitchTo().ActiveElement().SendKeys(Keys.Control + "a");
                 driver.SwitchTo().ActiveElement().SendKeys("7.3" + Keys.Enter);
                 chromium.WaitFor(() => shown("AuditTrailDialogWindow_txtReason"));
+                element("AuditTrailDialogWindow_txtReason").Clear(); // the seeded reason chosen first
                 element("AuditTrailDialogWindow_txtReason").SendKeys("Instrument recalibrated");
                 click("AuditTrailDialogWindow_btnOk");
                 chromium.WaitFor(() => cell("PH").Text == "7.3");
@@ -78,6 +77,7 @@ public partial class WebSiteTests
                 element(detail + "TxtResult").SendKeys("7.4");
                 click(detail + "btnSave");
                 chromium.WaitFor(() => shown(detail + "AuditTrailResultDialogWindow_txtReason"));
+                element(detail + "AuditTrailResultDialogWindow_txtReason").Clear(); // the seeded reason chosen first
                 element(detail + "AuditTrailResultDialogWindow_txtReason").SendKeys("Rechecked");
                 click(detail + "AuditTrailResultDialogWindow_btnOk");
                 chromium.WaitFor(() => cell("PH").Text == "7.4");
