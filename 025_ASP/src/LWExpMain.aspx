@@ -111,7 +111,7 @@
                                     <asp:Label ID="LblFromDate" runat="server" Text="From Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;"
+                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="false"
                                         Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonFromDate"
                                             runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                 </td>
@@ -119,7 +119,7 @@
                                     <asp:Label ID="LblToDate" runat="server" Text="To Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;"
+                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="false"
                                         Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonToDate"
                                             runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                     <asp:CustomValidator ID="CustomValidator1" runat="server" Style="padding-right: 1px"

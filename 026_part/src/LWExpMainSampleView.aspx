@@ -61,13 +61,13 @@
                                     <asp:Label ID="LblFromDate" runat="server" Text="From Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonFromDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
+                                    <asp:TextBox ID="FromDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="False" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonFromDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                 </td>
                                 <td width="50px" align="left" valign="middle" style="padding-left: 15px" class="auto-style1">
                                     <asp:Label ID="LblToDate" runat="server" Text="To Date"></asp:Label>
                                 </td>
                                 <td width="112px" align="left" valign="middle" class="auto-style2">
-                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" onkeydown="return false;" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonToDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
+                                    <asp:TextBox ID="ToDateTextBox" runat="server" CssClass="TextBoxCss" Enabled="False" Width="75px"></asp:TextBox><span class="CalenderCss"><asp:ImageButton ID="ImageButtonToDate" runat="server" Style="cursor: pointer" ToolTip="Click to view Calender" ImageUrl="~/WebExplorer/Images/Calendar.gif" /></span>
                                     <asp:CustomValidator ID="CustomValidator1" runat="server" Style="padding-right: 1px" ErrorMessage="To Date Should be Greater than From Date" ControlToValidate="FromDateTextBox" OnServerValidate="ServerValidation"><span style="cursor:pointer"  title="To Date Should be Greater than From Date" >?</span></asp:CustomValidator>
                                 </td>
                                 <td align="left" valign="middle" class="auto-style1">
