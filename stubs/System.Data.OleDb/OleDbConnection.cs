@@ -13,8 +13,8 @@ namespace System.Data.OleDb
 
         internal MySqlConnection Inner;
 
-        /// <summary>True on a Jet / ACE file (the SYSCFG database), whose SQL writes dates as #...#.</summary>
-        internal bool Jet => IsJet(Value(new DbConnectionStringBuilder { ConnectionString = connectionString }, "Provider"));
+        /// <summary>True, once opened, on a Jet / ACE file (the SYSCFG database), whose SQL writes dates as #...#.</summary>
+        internal bool Jet { get; private set; }
 
         public OleDbConnection()
         {
@@ -44,6 +44,7 @@ namespace System.Data.OleDb
             if (Inner == null)
             {
                 Inner = new MySqlConnection(MapConnectionString(connectionString));
+                Jet = IsJet(Value(new DbConnectionStringBuilder { ConnectionString = connectionString }, "Provider"));
             }
             OleDbException.Run(() => { Inner.Open(); return 0; });
         }
