@@ -53,6 +53,15 @@ public partial class WebSiteTests
             return wait.Until(driver => condition());
         }
 
+        /// <summary>Waits for the page's message box (alert or confirm) and accepts it, giving its text.</summary>
+        public string AcceptedAlertText()
+        {
+            IAlert alert = WaitFor(() => Driver.SwitchTo().Alert()); // NoAlertPresentException is a NotFoundException, which the wait ignores
+            string text = alert.Text;
+            alert.Accept();
+            return text;
+        }
+
         /// <summary>The script errors of the document (or frame) the driver is in.</summary>
         public List<string> ScriptErrors()
         {

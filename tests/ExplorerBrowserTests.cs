@@ -74,9 +74,7 @@ public partial class WebSiteTests
                 chromium.WaitFor(() => driver.FindElement(By.Id("ctl00_ContentPlaceHolder3_SaveAsDialog_TxtTemplateName")).Displayed);
                 driver.FindElement(By.Id("ctl00_ContentPlaceHolder3_SaveAsDialog_TxtTemplateName")).SendKeys("Browsed");
                 driver.FindElement(By.Id("ctl00_ContentPlaceHolder3_SaveAsDialog_OKButton")).Click();
-                IAlert saved = chromium.WaitFor(() => { try { return driver.SwitchTo().Alert(); } catch (NoAlertPresentException) { return null; } });
-                Assert.Equal("Configuration applied to current user successfully", saved.Text);
-                saved.Accept();
+                Assert.Equal("Configuration applied to current user successfully", chromium.AcceptedAlertText());
                 string template = (string)database.ExecuteScalar(CommandType.Text,
                     "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY2 = 'WEBEXPLORER' AND KEY3 = 'BROWSED'");
                 Assert.Contains("<USERFIELDS>\n    <USERFIELD>SAMPLE.LOCCODE</USERFIELD>\n  </USERFIELDS>", template.Replace("\r", ""));

@@ -26,19 +26,6 @@ public partial class WebSiteTests
         page.Click();
     }
 
-    /// <summary>Waits for the page's message box and closes it, giving its text.</summary>
-    private static string AcceptedAlertText(Chromium chromium)
-    {
-        IAlert alert = chromium.WaitFor(() =>
-        {
-            try { return chromium.Driver.SwitchTo().Alert(); }
-            catch (NoAlertPresentException) { return null; }
-        });
-        string text = alert.Text;
-        alert.Accept();
-        return text;
-    }
-
     private static IWebElement WaitForElement(Chromium chromium, string id)
     {
         return chromium.WaitFor(() => chromium.Driver.FindElements(By.Id(id)).Count > 0 ? chromium.Driver.FindElement(By.Id(id)) : null);
@@ -86,7 +73,7 @@ public partial class WebSiteTests
                 driver.FindElement(By.Id(ContentId + "SenderPasswordTextBox")).SendKeys("secret");
                 driver.FindElement(By.Id(ContentId + "ServerPortText")).SendKeys("2525");
                 driver.FindElement(By.Id(ContentId + "OKButton")).Click();
-                Assert.Equal("Server Configuration saved", AcceptedAlertText(chromium));
+                Assert.Equal("Server Configuration saved", chromium.AcceptedAlertText());
                 Assert.Equal("reports@lab.localhost", SysMgrValue("EMAIL_SENDER_ADDR"));
                 Assert.Empty(chromium.ScriptErrors());
 
@@ -98,7 +85,7 @@ public partial class WebSiteTests
                 driver.FindElement(By.Id(ContentId + "SubjectTextBox")).SendKeys(subject);
                 driver.FindElement(By.Id(ContentId + "MessageTextBox")).SendKeys("The results are attached.");
                 driver.FindElement(By.Id(ContentId + "SendMailButton")).Click();
-                Assert.Equal("Message has been sent successfully", AcceptedAlertText(chromium));
+                Assert.Equal("Message has been sent successfully", chromium.AcceptedAlertText());
                 Assert.Empty(chromium.ScriptErrors());
                 string mail = ReceivedMail(subject);
                 Assert.Contains("X-MailFrom: reports@lab.localhost", mail);
@@ -112,7 +99,7 @@ public partial class WebSiteTests
                 WaitForElement(chromium, "SubjectTextBox").SendKeys(question);
                 driver.FindElement(By.Id("MessageTextBox")).SendKeys("How is a sample logged in?");
                 driver.FindElement(By.Id("SendMailButton")).Click();
-                Assert.Equal("Message has been sent successfully", AcceptedAlertText(chromium));
+                Assert.Equal("Message has been sent successfully", chromium.AcceptedAlertText());
                 WaitForElement(chromium, "CancelButton").Click();
                 driver.SwitchTo().DefaultContent();
                 Assert.Empty(driver.FindElements(By.ClassName("ui-dialog")));
@@ -148,7 +135,7 @@ public partial class WebSiteTests
                 driver.FindElement(By.Id(ContentId + "ConfirmNewPasswordTextBox")).SendKeys("secret");
                 driver.FindElement(By.Id(ContentId + "OKButton")).Click();
                 // Posted twice, the second post would find the old password gone ("Password does not match").
-                Assert.Equal("Your password has been changed", AcceptedAlertText(chromium));
+                Assert.Equal("Your password has been changed", chromium.AcceptedAlertText());
                 Database database = Lims.Connect();
                 Assert.Equal("5ebe2294ecd0e0f08eab7690d2a6ee69", database.ExecuteScalar(CommandType.Text, "SELECT ENCRYPT_PWD FROM USERHEAD WHERE INITIALS = 'ADMIN'"));
                 Assert.Empty(chromium.ScriptErrors());

@@ -83,9 +83,7 @@ public partial class WebSiteTests
                 chromium.WaitFor(() => cell("PH").Text == "7.4");
 
                 click("btnSave");
-                IAlert saved = chromium.WaitFor(() => driver.SwitchTo().Alert());
-                Assert.Equal("Record saved successfully", saved.Text);
-                saved.Accept();
+                Assert.Equal("Record saved successfully", chromium.AcceptedAlertText());
                 Assert.Empty(chromium.ScriptErrors());
             }
             Assert.Equal("7.4", LimsScalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AC00001", "PH"));

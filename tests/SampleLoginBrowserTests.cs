@@ -51,21 +51,6 @@ public partial class WebSiteTests
         Assert.Single(chromium.Driver.FindElements(By.XPath("//div[@id='" + grids + "SelectTestGridView']//td[text()='" + test + "']")));
     }
 
-    private static IAlert Alert(Chromium chromium)
-    {
-        return chromium.WaitFor(() =>
-        {
-            try
-            {
-                return chromium.Driver.SwitchTo().Alert();
-            }
-            catch (NoAlertPresentException)
-            {
-                return null;
-            }
-        });
-    }
-
     [Fact]
     public void InChromiumSamplesAreLoggedWithThePickedLocationTheTickedTestTheChosenDateAndTheirComments()
     {
@@ -94,9 +79,8 @@ public partial class WebSiteTests
             driver.FindElement(By.Id("CommentDiv")).Click();
             driver.FindElement(By.Id(ContentId + "CommentTextBox")).SendKeys("Sampled after flushing");
             driver.FindElement(By.Id(ContentId + "LogInButton1")).Click();
-            IAlert message = Alert(chromium);
-            string sampleNumber = Regex.Match(message.Text, @"Sample No : (\w+)").Groups[1].Value;
-            message.Accept();
+            string message = chromium.AcceptedAlertText();
+            string sampleNumber = Regex.Match(message, @"Sample No : (\w+)").Groups[1].Value;
 
             Database database = Lims.Connect();
             DbCommand sample = database.GetSqlStringCommand("SELECT LOCCODE, COLDATE FROM SAMPLE WHERE SAMPNO = ?");
@@ -146,10 +130,9 @@ public partial class WebSiteTests
             Assert.Equal("", cell(2, 1).Text);
 
             driver.FindElement(By.Id(ContentId + "LogInButton")).Click();
-            message = Alert(chromium);
-            string[] samples = Regex.Matches(message.Text, @"\n(\w+) LOC1 ").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
-            Assert.StartsWith("Samples logged successfully: 2", message.Text);
-            message.Accept();
+            message = chromium.AcceptedAlertText();
+            string[] samples = Regex.Matches(message, @"\n(\w+) LOC1 ").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            Assert.StartsWith("Samples logged successfully: 2", message);
             // The first row's sample has the test added and the comment, the other the location's two tests.
             DbCommand tests = database.GetSqlStringCommand("SELECT ANALYSIS.SAMPNO, COUNT(*), MAX(COMMENTTEXT) FROM ANALYSIS LEFT JOIN LABOBJCOMMENTS ON OBJTYPE = 'SAMPLE' "
                 + "AND OBJID = ANALYSIS.SAMPNO WHERE ANALYSIS.SAMPNO IN (?, ?) GROUP BY ANALYSIS.SAMPNO ORDER BY COUNT(*) DESC");

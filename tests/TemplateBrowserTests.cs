@@ -21,14 +21,7 @@ public partial class WebSiteTests
             using (Chromium chromium = Chromium.LogIn("ADMIN", "admin"))
             {
                 IWebDriver driver = chromium.Driver;
-                // Answers the alert (or confirm) the page shows; waits for the asynchronous postback a click started.
-                Func<string> answer = () =>
-                {
-                    IAlert shown = chromium.WaitFor(() => { try { return driver.SwitchTo().Alert(); } catch (NoAlertPresentException) { return null; } });
-                    string text = shown.Text;
-                    shown.Accept();
-                    return text;
-                };
+                // Waits for the asynchronous postback a click started.
                 Action settle = () => chromium.WaitFor(() => (bool)((IJavaScriptExecutor)driver).ExecuteScript("return !Sys.WebForms.PageRequestManager.getInstance().get_isInAsyncPostBack();"));
                 Action<string, string, string> tick = (grid, row, column) => driver.FindElement(By.XPath("//*[@id='" + grid + "']//tr[td[normalize-space()='" + row
                     + "']]/td[count(//*[@id='" + grid + "']//th[@key='" + column + "']/preceding-sibling::th)+1]//input")).Click();
@@ -43,7 +36,7 @@ public partial class WebSiteTests
                 tick(Editor + "TemplateGrid", "SAMPCOL", "IsMandatory");
                 driver.FindElement(By.Id(Editor + "TemplateTextbox")).SendKeys("CHECKED");
                 driver.FindElement(By.Id(Editor + "AddButton")).Click();
-                Assert.Equal("Template saved successfully", answer());
+                Assert.Equal("Template saved successfully", chromium.AcceptedAlertText());
                 settle();
                 Assert.Contains("FieldName=\"SAMPCOL\" Alias=\"\" PickList=\"\" ReadOnly=\"false\" Mandatory=\"true\"", data(LoginTemplates));
 
@@ -58,13 +51,13 @@ public partial class WebSiteTests
                 tick(Editor + "TemplateGrid", "COLDATE", "Select");
                 settle();
                 driver.FindElement(By.Id(Editor + "UpdateButton")).Click();
-                Assert.Equal("Template updated successfully", answer());
+                Assert.Equal("Template updated successfully", chromium.AcceptedAlertText());
                 settle();
                 Assert.Contains("FieldName=\"COLDATE\"", data(LoginTemplates));
                 Assert.Contains("Mandatory=\"true\"", data(LoginTemplates));
                 driver.FindElement(By.Id(Editor + "DeleteButton")).Click();
-                Assert.Equal("Do you want to delete a Sample login template \"CHECKED\" ?", answer());
-                Assert.Equal("Template deleted successfully", answer());
+                Assert.Equal("Do you want to delete a Sample login template \"CHECKED\" ?", chromium.AcceptedAlertText());
+                Assert.Equal("Template deleted successfully", chromium.AcceptedAlertText());
                 settle();
                 Assert.Null(data(LoginTemplates));
                 Assert.Empty(chromium.ScriptErrors());
@@ -76,7 +69,7 @@ public partial class WebSiteTests
                 tick(Page + "ACodeGridView", "PH", "Select");
                 driver.FindElement(By.Id(Page + "TemplateNameTextbox")).SendKeys("QCTEST");
                 driver.FindElement(By.Id(Page + "AddButton")).Click();
-                Assert.Equal("Record saved successfully", answer());
+                Assert.Equal("Record saved successfully", chromium.AcceptedAlertText());
                 settle();
                 Assert.Contains("<TemplateTest TestCode=\"PH\" TestNumb=\"1\" />", data(ResultTemplates));
                 Assert.DoesNotContain("COND", data(ResultTemplates));
@@ -93,12 +86,12 @@ public partial class WebSiteTests
                 chromium.WaitFor(() => (bool)script.ExecuteScript("return window.selectedAll === true;"));
                 Assert.Empty(driver.FindElements(By.CssSelector("#" + Page + "ACodeGridView tbody input:not(:checked)")));
                 driver.FindElement(By.Id(Page + "UpdateButton")).Click();
-                Assert.Equal("Record updated successfully", answer());
+                Assert.Equal("Record updated successfully", chromium.AcceptedAlertText());
                 settle();
                 Assert.Contains("<TemplateTest TestCode=\"COND\"", data(ResultTemplates));
                 driver.FindElement(By.Id(Page + "DeleteButton")).Click();
-                Assert.Equal("Do you want to delete a Result entry template \"QCTEST\" ?", answer());
-                Assert.Equal("Template deleted successfully", answer());
+                Assert.Equal("Do you want to delete a Result entry template \"QCTEST\" ?", chromium.AcceptedAlertText());
+                Assert.Equal("Template deleted successfully", chromium.AcceptedAlertText());
                 settle();
                 Assert.Null(data(ResultTemplates));
                 Assert.Empty(chromium.ScriptErrors());
