@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Text;
@@ -160,6 +161,14 @@ public partial class WebSiteTests
             OpenMenuPage(chromium, "Reports", "../REPORTS/MENURPTVIEWER.ASPX?REPORTNAME=SAMPLESUMMARY.RPT");
             IWebElement viewer = WaitForElement(chromium, ContentId + "CrystalReportViewer1");
             Assert.Equal("SAMPLESUMMARY", viewer.FindElement(By.TagName("h3")).Text);
+            // The report's own query on its data link file's connection: each sample, its location and status.
+            var rows = new List<string>();
+            foreach (DataRow row in Lims.Connect().ExecuteDataSet(CommandType.Text, "SELECT SAMPNO, LOCCODE, LOCDESCR, SSTATUS FROM SAMPLE").Tables[0].Rows)
+                rows.Add("<tr><td>" + string.Join("</td><td>", row.ItemArray) + "</td></tr>");
+            foreach (string seeded in new[] { "AA00001", "AA00002", "AC00001", "AD00001", "AE00001", "AE00002", "AN00001", "AR00001" })
+                Assert.Contains(rows, row => row.StartsWith("<tr><td>" + seeded + "</td><td>LOC1</td>"));
+            string shown = viewer.GetAttribute("innerHTML");
+            Assert.All(rows, row => Assert.Contains(row, shown));
 
             IWebElement refresh = viewer.FindElement(By.CssSelector("input[value='Refresh']"));
             refresh.Click();
@@ -175,6 +184,7 @@ public partial class WebSiteTests
             Assert.Equal("SAMPLESUMMARY.html", export.GetAttribute("download"));
             string file = Encoding.UTF8.GetString(Convert.FromBase64String(export.GetAttribute("href").Substring("data:text/html;base64,".Length)));
             Assert.StartsWith("<html><body><h3>SAMPLESUMMARY</h3>", file);
+            Assert.All(rows, row => Assert.Contains(row, file));
             Assert.Empty(chromium.ScriptErrors());
         }
     }

@@ -1,7 +1,11 @@
 // Stand-in for the outside Crystal Reports engine (a report renderer no registry serves), written from the
-// pages that use it (033, 044): the logon and connection descriptions of a report's tables. The stand-in
-// connects to no database, so SetConnection and SetLogon are accepted and not used.
+// pages that use it (033, 044): the logon and connection descriptions of a report's tables. A report that runs
+// its own query connects as its data link file (.udl) says, with the user and password given to SetLogon;
+// SetConnection is accepted and not used.
+using System;
 using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
 
 namespace CrystalDecisions.Shared
 {
@@ -12,6 +16,10 @@ namespace CrystalDecisions.Shared
 
     public class ConnectionInfo
     {
+        internal const string DataLinkFile = "Microsoft Data Link File";
+
+        private string user;
+        private string password;
         private DbConnectionAttributes attributes = new DbConnectionAttributes();
         private NameValuePairs2 logonProperties = new NameValuePairs2();
 
@@ -31,6 +39,21 @@ namespace CrystalDecisions.Shared
 
         public void SetLogon(string user, string password)
         {
+            this.user = user;
+            this.password = password;
+        }
+
+        /// <summary>The OLE DB connection string of the data link file (its last line), with the logon set.</summary>
+        internal string DataLinkConnectionString()
+        {
+            string[] lines = File.ReadAllLines(Convert.ToString(logonProperties.LookupNameValuePair(DataLinkFile).Value));
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder { ConnectionString = Array.FindLast(lines, line => line.Trim().Length > 0) };
+            if (user != null)
+            {
+                builder["User ID"] = user;
+                builder["Password"] = password;
+            }
+            return builder.ConnectionString;
         }
     }
 

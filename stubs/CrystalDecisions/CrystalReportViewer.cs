@@ -50,7 +50,7 @@ namespace CrystalDecisions.Web
 
         public bool SeparatePages { get; set; }
 
-        /// <summary>The report takes its data only from the data set it was given, so there is nothing to fetch again.</summary>
+        /// <summary>The report shows the data set it was given, or runs its own query each time it is shown: there is nothing to fetch here.</summary>
         public void RefreshReport()
         {
         }

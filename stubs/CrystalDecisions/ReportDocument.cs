@@ -1,10 +1,13 @@
 // Stand-in for the outside Crystal Reports engine (a report renderer no registry serves), written from the
-// pages that use it (033, 044). It reads no report file: Load only checks that the file is there. Every
-// report it loads takes its data from an ADO.NET data set (its one table says so through its database DLL,
-// crdb_adoplus.dll), given with SetDataSource, and it renders each table of that data set as a plain HTML
-// table. Database logons are accepted and not used: nothing connects to a database.
+// pages that use it (033, 044). A report file here is plain text, in lines "Name=Value": "Command" is the
+// report's own query and "Microsoft Data Link File" its data link file (.udl, named from the report's folder);
+// an empty file is a report that takes its data from an ADO.NET data set (its one table says so through its
+// database DLL, crdb_adoplus.dll). The data set given with SetDataSource is shown; without one, the report's
+// query runs each time it is shown, through the OLE DB stand-in, on the connection of its data link file with
+// the logon given to SetLogon. Each table is rendered as a plain HTML table. SetDatabaseLogon is not used.
 using System.Collections.Generic;
 using System.Data;
+using System.Data.OleDb;
 using System.IO;
 using System.Web;
 using CrystalDecisions.Shared;
@@ -15,6 +18,7 @@ namespace CrystalDecisions.CrystalReports.Engine
     {
         private string fileName;
         private DataSet dataSource;
+        private string command;
         private ReportDatabase database = new ReportDatabase();
 
         public ReportDocument()
@@ -41,8 +45,21 @@ namespace CrystalDecisions.CrystalReports.Engine
                 throw new FileNotFoundException("Load report failed.", filename);
             }
             fileName = filename;
+            command = null;
             ConnectionInfo connection = new ConnectionInfo();
-            connection.Attributes.Collection.Add(new NameValuePair2("Database DLL", "crdb_adoplus.dll"));
+            foreach (string line in File.ReadAllLines(filename))
+            {
+                if (line.StartsWith("Command="))
+                {
+                    command = line.Substring("Command=".Length);
+                }
+                else if (line.StartsWith(ConnectionInfo.DataLinkFile + "="))
+                {
+                    string dataLinkFile = Path.Combine(Path.GetDirectoryName(filename), line.Substring(ConnectionInfo.DataLinkFile.Length + 1));
+                    connection.LogonProperties.Add(new NameValuePair2(ConnectionInfo.DataLinkFile, dataLinkFile));
+                }
+            }
+            connection.Attributes.Collection.Add(new NameValuePair2("Database DLL", command == null ? "crdb_adoplus.dll" : "crdb_ado.dll"));
             database = new ReportDatabase();
             database.Tables.Add(new Table(connection));
         }
@@ -82,9 +99,18 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             StringWriter html = new StringWriter();
             html.Write("<h3>" + HttpUtility.HtmlEncode(Name) + "</h3>");
-            if (dataSource != null)
+            DataSet data = dataSource;
+            if (data == null && command != null)
             {
-                foreach (DataTable table in dataSource.Tables)
+                data = new DataSet();
+                using (OleDbConnection connection = new OleDbConnection(database.Tables[0].LogOnInfo.ConnectionInfo.DataLinkConnectionString()))
+                {
+                    new OleDbDataAdapter(command, connection).Fill(data, "Command");
+                }
+            }
+            if (data != null)
+            {
+                foreach (DataTable table in data.Tables)
                 {
                     html.Write("<table border=\"1\" cellspacing=\"0\" cellpadding=\"2\"><caption>" + HttpUtility.HtmlEncode(table.TableName) + "</caption><tr>");
                     foreach (DataColumn column in table.Columns)
