@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Drives the platform's WinForms dialogs as a user would (under Xvfb): their own handlers and
-/// controls, every message box answered with OK.
+/// controls, every message box answered with OK (a file dialog with the file name given).
 /// </summary>
 static class Dialogs
 {
@@ -16,11 +16,11 @@ static class Dialogs
     }
 
     /// <summary>
-    /// Runs a button's click handler.
+    /// Runs a button's click handler; a file dialog it opens takes fileName.
     /// </summary>
-    public static void Click(Form form, string handler)
+    public static void Click(Form form, string handler, string fileName = null)
     {
-        AnsweringOk(() => form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }));
+        AnsweringOk(() => form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }), fileName);
     }
 
     /// <summary>
@@ -37,14 +37,24 @@ static class Dialogs
         });
     }
 
-    private static void AnsweringOk(Action action)
+    private static void AnsweringOk(Action action, string fileName = null)
     {
         System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
         answer.Tick += (sender, e) =>
         {
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.Modal).ToList())
             {
-                box.DialogResult = DialogResult.OK;
+                // Mono's file dialog: its file name is the box that can be typed in.
+                ComboBox name = box.Controls.OfType<ComboBox>().FirstOrDefault(combo => combo.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name != null && fileName != null)
+                {
+                    name.Text = fileName;
+                    ((Button)box.AcceptButton).PerformClick();
+                }
+                else
+                {
+                    box.DialogResult = DialogResult.OK;
+                }
             }
         };
         answer.Start();

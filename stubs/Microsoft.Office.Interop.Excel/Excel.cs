@@ -1,9 +1,11 @@
 // Stand-in for Microsoft Excel's interop assembly. Excel is a host program that cannot run here,
-// so this is no spreadsheet engine: a workbook opens only if its file exists, its cells keep what
-// is written into them, and Calculate evaluates nothing, so a formula cell reads back empty.
-// Nothing is written to disk: Save and SaveAs keep no file (there is no spreadsheet writer here).
-using System.Collections.Generic;
+// so this is no spreadsheet engine: a workbook's cells are those of its .xls file (the Excel 97-2003
+// format), read by Open and written by Save and SaveAs through NPOI; a workbook opens only if its
+// file exists, and Calculate evaluates nothing, so a formula cell reads back empty.
 using System.IO;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.SS.Util;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -53,12 +55,13 @@ namespace Microsoft.Office.Interop.Excel
         {
             if (!File.Exists(filename))
                 throw new FileNotFoundException("The workbook '" + filename + "' could not be found.", filename);
-            return application.ActiveWorkbook = new Workbook();
+            using (FileStream file = File.OpenRead(filename))
+                return application.ActiveWorkbook = new Workbook(new HSSFWorkbook(file), filename);
         }
 
         public Workbook Add(object Template = null)
         {
-            return application.ActiveWorkbook = new Workbook();
+            return application.ActiveWorkbook = new Workbook(new HSSFWorkbook(), null);
         }
     }
 
@@ -74,9 +77,14 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Workbook
     {
-        public Workbook()
+        private readonly HSSFWorkbook book;
+        private string filename;
+
+        internal Workbook(HSSFWorkbook book, string filename)
         {
-            Worksheets = new Sheets();
+            this.book = book;
+            this.filename = filename;
+            Worksheets = new Sheets(book);
         }
 
         public Sheets Worksheets { get; private set; }
@@ -87,80 +95,115 @@ namespace Microsoft.Office.Interop.Excel
 
         public void Save()
         {
+            using (FileStream file = File.Create(filename))
+                book.Write(file);
         }
 
         public void SaveAs(object Filename, object FileFormat, object Password, object WriteResPassword, object ReadOnlyRecommended,
             object CreateBackup, XlSaveAsAccessMode AccessMode, object ConflictResolution, object AddToMru, object TextCodepage,
             object TextVisualLayout, object Local)
         {
+            filename = Filename.ToString();
+            Save();
         }
     }
 
     public class Sheets
     {
-        private readonly Dictionary<object, Worksheet> sheets = new Dictionary<object, Worksheet>();
+        private readonly HSSFWorkbook book;
 
+        internal Sheets(HSSFWorkbook book)
+        {
+            this.book = book;
+        }
+
+        /// <summary>
+        /// The sheet by number (1 = the first); a new workbook gets Sheet1, Sheet2 ... as they are asked for.
+        /// </summary>
         public object this[object index]
         {
             get
             {
-                Worksheet sheet;
-                if (!sheets.TryGetValue(index, out sheet))
-                    sheets[index] = sheet = new Worksheet();
-                return sheet;
+                while (book.NumberOfSheets < System.Convert.ToInt32(index))
+                    book.CreateSheet("Sheet" + (book.NumberOfSheets + 1));
+                return new Worksheet(book.GetSheetAt(System.Convert.ToInt32(index) - 1));
             }
         }
     }
 
     public class Worksheet
     {
-        private readonly Dictionary<string, Range> cells = new Dictionary<string, Range>();
+        private readonly ISheet sheet;
+
+        internal Worksheet(ISheet sheet)
+        {
+            this.sheet = sheet;
+        }
 
         public Range Cells
         {
-            get { return new Range(this); }
+            get { return new Range(sheet, -1, -1); }
         }
 
         public Range get_Range(object cell1, object cell2 = null)
         {
-            string address = cell1.ToString().Replace("$", string.Empty).ToUpperInvariant();
-            Range range;
-            if (!cells.TryGetValue(address, out range))
-                cells[address] = range = new Range();
-            return range;
+            CellReference cell = new CellReference(cell1.ToString());
+            return new Range(sheet, cell.Row, cell.Col);
         }
     }
 
     public class Range
     {
-        private readonly Worksheet sheet;
+        private readonly ISheet sheet;
+        private readonly int row;
+        private readonly int column;
 
-        public Range()
-        {
-        }
-
-        internal Range(Worksheet sheet)
+        internal Range(ISheet sheet, int row, int column)
         {
             this.sheet = sheet;
+            this.row = row;
+            this.column = column;
         }
 
-        public object Value2 { get; set; }
+        /// <summary>
+        /// A number reads as a double, text as a string, a truth value as a bool; an empty or formula
+        /// cell reads as null. Text is written as text, a number as a number.
+        /// </summary>
+        public object Value2
+        {
+            get
+            {
+                ICell cell = sheet.GetRow(row)?.GetCell(column);
+                if (cell == null)
+                    return null;
+                switch (cell.CellType)
+                {
+                    case CellType.Numeric: return cell.NumericCellValue;
+                    case CellType.String: return cell.StringCellValue;
+                    case CellType.Boolean: return cell.BooleanCellValue;
+                    default: return null;
+                }
+            }
+            set
+            {
+                IRow cells = sheet.GetRow(row) ?? sheet.CreateRow(row);
+                ICell cell = cells.GetCell(column) ?? cells.CreateCell(column);
+                if (value == null)
+                    cell.SetCellType(CellType.Blank);
+                else if (value is string)
+                    cell.SetCellValue((string)value);
+                else
+                    cell.SetCellValue(System.Convert.ToDouble(value));
+            }
+        }
 
         /// <summary>
         /// A cell of the sheet's Cells, by row and column number (1 = A); setting it sets the cell's value.
         /// </summary>
         public object this[object RowIndex, object ColumnIndex]
         {
-            get { return sheet.get_Range(Address(RowIndex, ColumnIndex)); }
-            set { sheet.get_Range(Address(RowIndex, ColumnIndex)).Value2 = value; }
-        }
-
-        private static string Address(object row, object column)
-        {
-            string letters = string.Empty;
-            for (int number = System.Convert.ToInt32(column); number > 0; number = (number - 1) / 26)
-                letters = (char)('A' + (number - 1) % 26) + letters;
-            return letters + System.Convert.ToInt32(row);
+            get { return new Range(sheet, System.Convert.ToInt32(RowIndex) - 1, System.Convert.ToInt32(ColumnIndex) - 1); }
+            set { new Range(sheet, System.Convert.ToInt32(RowIndex) - 1, System.Convert.ToInt32(ColumnIndex) - 1).Value2 = value; }
         }
     }
 }

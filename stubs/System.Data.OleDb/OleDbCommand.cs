@@ -1,6 +1,7 @@
 // Stand-in for System.Data.OleDb.OleDbCommand (Mono has no OLE DB): runs its text with the
 // positional ? parameters through MySqlConnector on the connection's MariaDB session, taking the
-// SQL as Oracle and Jet do where MariaDB would refuse or misread it.
+// SQL as Oracle and Jet do where MariaDB would refuse or misread it. On a connection to an Excel
+// file, an insert goes into the file (OleDbExcel); nothing else is taken there.
 using System.Data.Common;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -70,7 +71,7 @@ namespace System.Data.OleDb
 
         protected override DbParameter CreateDbParameter() => new OleDbParameter();
 
-        public override int ExecuteNonQuery() => Run(command => command.ExecuteNonQuery());
+        public override int ExecuteNonQuery() => Connection?.Excel != null ? Connection.Excel.Execute(CommandText, parameters) : Run(command => command.ExecuteNonQuery());
 
         public override object ExecuteScalar() => Run(command => command.ExecuteScalar());
 
@@ -82,6 +83,10 @@ namespace System.Data.OleDb
 
         private T Run<T>(Func<MySqlCommand, T> work)
         {
+            if (Connection?.Excel != null)
+            {
+                throw new NotSupportedException("The OLE DB stand-in's Excel connection takes an INSERT only, not: " + CommandText);
+            }
             MySqlCommand command = new MySqlCommand(Taken(CommandText, Connection?.Jet == true), Connection?.Inner, Transaction?.Inner) { CommandTimeout = CommandTimeout };
             foreach (DbParameter parameter in parameters)
             {

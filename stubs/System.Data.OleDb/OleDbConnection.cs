@@ -1,6 +1,7 @@
 // Stand-in for System.Data.OleDb.OleDbConnection, which Mono does not implement. It maps the OLE DB
 // connection strings the code builds onto databases of the MariaDB server named by the appSettings
-// key "OleDbServer" and hands the work on to MySqlConnector.
+// key "OleDbServer" and hands the work on to MySqlConnector; a Jet connection to an Excel file
+// (Extended Properties "Excel ...") opens the file itself (OleDbExcel, through NPOI).
 using System.Configuration;
 using System.Data.Common;
 using MySqlConnector;
@@ -15,6 +16,9 @@ namespace System.Data.OleDb
 
         /// <summary>True, once opened, on a Jet / ACE file (the SYSCFG database), whose SQL writes dates as #...#.</summary>
         internal bool Jet { get; private set; }
+
+        /// <summary>The open Excel file of a Jet connection whose Extended Properties name Excel.</summary>
+        internal OleDbExcel Excel { get; private set; }
 
         public OleDbConnection()
         {
@@ -37,19 +41,31 @@ namespace System.Data.OleDb
 
         public override string ServerVersion => Inner?.ServerVersion;
 
-        public override ConnectionState State => Inner?.State ?? ConnectionState.Closed;
+        public override ConnectionState State => Excel != null ? ConnectionState.Open : Inner?.State ?? ConnectionState.Closed;
 
         public override void Open()
         {
             if (Inner == null)
             {
+                DbConnectionStringBuilder given = new DbConnectionStringBuilder { ConnectionString = connectionString };
+                Jet = IsJet(Value(given, "Provider"));
+                if (Jet && Value(given, "Extended Properties").StartsWith("Excel", StringComparison.OrdinalIgnoreCase))
+                {
+                    Excel = Excel ?? new OleDbExcel(Value(given, "Data Source"));
+                    return;
+                }
                 Inner = new MySqlConnection(MapConnectionString(connectionString));
-                Jet = IsJet(Value(new DbConnectionStringBuilder { ConnectionString = connectionString }, "Provider"));
             }
             OleDbException.Run(() => { Inner.Open(); return 0; });
         }
 
-        public override void Close() => Inner?.Close();
+        /// <summary>An Excel file is written as it closes.</summary>
+        public override void Close()
+        {
+            Excel?.Close();
+            Excel = null;
+            Inner?.Close();
+        }
 
         public override void ChangeDatabase(string databaseName) => Inner.ChangeDatabase(databaseName);
 
@@ -107,6 +123,7 @@ namespace System.Data.OleDb
         {
             if (disposing)
             {
+                Close();
                 Inner?.Dispose();
             }
             base.Dispose(disposing);

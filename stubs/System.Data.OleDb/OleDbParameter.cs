@@ -25,15 +25,16 @@ namespace System.Data.OleDb
             Value = value;
         }
 
-        /// <summary>MariaDB takes the type from the value that is set later.</summary>
+        /// <summary>MariaDB takes the type from the value that is set later; an Excel file, from the DbType (Integer: Int32).</summary>
         public OleDbParameter(string name, OleDbType dataType)
         {
             ParameterName = name;
+            DbType = dataType == OleDbType.Integer ? DbType.Int32 : DbType.String;
         }
 
         public OleDbParameter(string name, OleDbType dataType, int size)
+            : this(name, dataType)
         {
-            ParameterName = name;
             Size = size;
         }
 
