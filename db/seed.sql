@@ -78,10 +78,11 @@ INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, 
   -- the report viewers (033, 044) show their Export link
   ('SHOWCRYSTALEXPORT', NULL, NULL, -1, 'IB', 0),
   ('ADMINISTRATOR_EMAIL', 'support@localhost', NULL, NULL, 'IT', 0),
-  -- SMTP server of the e-mail service (083 EmailServer): the mail receiver of hosts/MailReceiver, no password.
+  -- SMTP server of the e-mail service (083 EmailServer): the mail receiver of hosts/MailReceiver, no password; a
+  -- sender the server settings page (012) takes back (its address check wants a dot after the @).
   ('EMAIL_SERVER_NAME', '127.0.0.1', NULL, NULL, 'IT', 0),
   ('EMAIL_SERVER_PORT', NULL, 2525, NULL, 'IL', 0),
-  ('EMAIL_SENDER_ADDR', 'lims@localhost', NULL, NULL, 'IT', 0),
+  ('EMAIL_SENDER_ADDR', 'lims@lab.localhost', NULL, NULL, 'IT', 0),
   ('EMAIL_USE_SSL', NULL, NULL, 0, 'IB', 0);
 
 INSERT INTO I18NLANGUAGES (LANGID, LANGNAME, LANGDESCRIPTION) VALUES (0, 'English', 'English');
@@ -157,11 +158,11 @@ INSERT INTO DATASTORE (KEY1, KEY2, KEY3, VERSION, DATA, DATETIME_CREATED, CREATE
    || ' Keyword="" ActFieldName="SAMPLE.SSTATUS"/></SteppedQuery>', SYSDATE, 'ADMIN', 0);
 
 -- Two locations: LOC1 with two analyses (pH with specifications, conductivity), LOC2 with conductivity; a special
--- price list.
+-- price list, billed in full (BILLRATE is a percent).
 INSERT INTO LOCLIST (LOCCODE, DESCR, PROJECT, COMTMASK, PRICELIST, BILLRATE, DUEOPT, CHOLDMINS, RHOLDMINS, DOVAL,
   DOINV, DOSPEC, DCOPY, REPCOPIES, REPNAME, LSAMPOWNER, LREADOWNER, ADDRESS) VALUES
-  ('LOC1', 'Laboratory tap water', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', ''),
-  ('LOC2', 'River intake', 'WATER', '', 'SPECIAL', 1, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', '');
+  ('LOC1', 'Laboratory tap water', 'WATER', '', 'SPECIAL', 100, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', ''),
+  ('LOC2', 'River intake', 'WATER', '', 'SPECIAL', 100, 'C', 0, 0, 1, 0, 1, 0, 1, 'Laboratory', '', '', '');
 INSERT INTO ANL_LIST (ACODE, ANAME, AUNIT, ADEPT, APRICE, AMDL, SIGFIGS, SIFORM, CHOLDMINS, RHOLDMINS, DUEOPT,
   ANLOWNER, ANLREADOWNER, RLT_TYPE, RLT2_TYPE, QUAL_TYPE, NONREP, NONINV, WORKUNIT, ADDCOMPS, REPALL, DEFAULTRESULT,
   AREF) VALUES
@@ -289,17 +290,19 @@ INSERT INTO COMMENTS (SAMPNO, ACODE, COMMENTS, HSEC) VALUES ('AR00001', 'PH', 'A
 INSERT INTO LIMSARCH.SYSMGR (SYSMGROPT, SYSMGRVAL, SYSFIELDTYPE, HSEC) VALUES ('DBVERSION', '6.0.0.0', 'IT', 0);
 
 -- Instrument maintenance and calibration (087): both are warned of 7 days ahead, by mail to the recipients
--- below. The balance is due in two days, the pH meter's calibration is overdue, the centrifuge's is a month
--- away; the centrifuge's maintenance is due in three days.
+-- below. The balances are due in two days (a mail each), the pH meter's calibration is overdue, the centrifuge's
+-- is a month away; the centrifuge's maintenance is due in three days.
 INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL, SYSMGRLVAL, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES
   ('CALIBRATION_WARNING_DAYS', NULL, 7, NULL, 'IL', 0),
   ('CALIBRATION_NOTIFY_RECIPIENTS', 'lab@example.com', NULL, NULL, 'IT', 0),
   ('MAINTENANCE_WARNING_DAYS', NULL, 7, NULL, 'IL', 0),
   ('MAINTENANCE_NOTIFY_RECIPIENTS', 'service@example.com', NULL, NULL, 'IT', 0);
 INSERT INTO INSTLIST (INSTCODE, INSTNAME, INSTSTATUS) VALUES
-  ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1'), ('CEN01', 'Centrifuge', '1');
+  ('BAL01', 'Analytical balance', '1'), ('PHM01', 'pH meter', '1'), ('CEN01', 'Centrifuge', '1'), ('BAL02', 'Balance 2', '1'),
+  ('BAL03', 'Balance 3', '1'), ('BAL04', 'Balance 4', '1'), ('BAL05', 'Balance 5', '1');
 INSERT INTO IMCINSTCALI (INSTCODE, CALIDATE, COMPLETED) VALUES
-  ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0), ('CEN01', CURDATE() + INTERVAL 30 DAY, 0);
+  ('BAL01', CURDATE() + INTERVAL 2 DAY, 0), ('PHM01', CURDATE() - INTERVAL 1 DAY, 0), ('CEN01', CURDATE() + INTERVAL 30 DAY, 0),
+  ('BAL02', CURDATE() + INTERVAL 2 DAY, 0), ('BAL03', CURDATE() + INTERVAL 2 DAY, 0), ('BAL04', CURDATE() + INTERVAL 2 DAY, 0), ('BAL05', CURDATE() + INTERVAL 2 DAY, 0);
 INSERT INTO IMCINSTMAINT (INSTCODE, SCHEDULEDATE, COMPLETED) VALUES ('CEN01', CURDATE() + INTERVAL 3 DAY, 0);
 
 -- Scan daemon (106): scan group RESULTS, saved as ScanGroup XML where ScanGroupLoader reads it (DATASTORE CNF /

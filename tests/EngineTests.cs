@@ -38,7 +38,8 @@ public class PricingEngineTests
     {
         SIMC simc = Lims.Load("AA00001");
         Sample sample = simc.SampGroup.Samps[0];
-        sample.BillRate = 100;
+        // The billing rate sample login gives a sample at its location (LOC1), a percent.
+        sample.BillRate = new Sample(sample.LocCode, sample.SampNo, simc.TheUserInfo, simc.TheConnection).BillRate;
 
         new PricingEngine(simc.TheUserInfo, simc.TheConnection).ComputePricesForSample(sample);
 

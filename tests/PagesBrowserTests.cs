@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using OpenQA.Selenium;
@@ -68,13 +69,14 @@ public partial class WebSiteTests
                 WaitForElement(chromium, ContentId + "OKButton").Click();
                 Assert.True(driver.FindElement(By.Id(ContentId + "RFServerNameValidator")).Displayed);
 
+                // The seeded settings (db/seed.sql) typed back, with a password: the page asks for one.
                 driver.FindElement(By.Id(ContentId + "ServerNameTextBox")).SendKeys("127.0.0.1");
-                driver.FindElement(By.Id(ContentId + "SenderAddressTextBox")).SendKeys("reports@lab.localhost");
+                driver.FindElement(By.Id(ContentId + "SenderAddressTextBox")).SendKeys("lims@lab.localhost");
                 driver.FindElement(By.Id(ContentId + "SenderPasswordTextBox")).SendKeys("secret");
                 driver.FindElement(By.Id(ContentId + "ServerPortText")).SendKeys("2525");
                 driver.FindElement(By.Id(ContentId + "OKButton")).Click();
                 Assert.Equal("Server Configuration saved", chromium.AcceptedAlertText());
-                Assert.Equal("reports@lab.localhost", SysMgrValue("EMAIL_SENDER_ADDR"));
+                Assert.Equal("lims@lab.localhost", SysMgrValue("EMAIL_SENDER_ADDR"));
                 Assert.Empty(chromium.ScriptErrors());
 
                 OpenMenuPage(chromium, "Email Config", "../EMAILCONNECTOR/SENDEMAIL.ASPX");
@@ -88,7 +90,7 @@ public partial class WebSiteTests
                 Assert.Equal("Message has been sent successfully", chromium.AcceptedAlertText());
                 Assert.Empty(chromium.ScriptErrors());
                 string mail = ReceivedMail(subject);
-                Assert.Contains("X-MailFrom: reports@lab.localhost", mail);
+                Assert.Contains("X-MailFrom: lims@lab.localhost", mail);
                 Assert.Contains("X-RcptTo: chemist@lab.localhost", mail);
                 Assert.Contains("filename=results.txt", mail);
                 Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("pH 7.2")), mail);
@@ -176,6 +178,12 @@ public partial class WebSiteTests
             string file = Encoding.UTF8.GetString(Convert.FromBase64String(export.GetAttribute("href").Substring("data:text/html;base64,".Length)));
             Assert.StartsWith("<html><body><h3>SAMPLESUMMARY</h3>", file);
             Assert.Empty(chromium.ScriptErrors());
+
+            // The menu's Help opens the page's topic (Help/Reports.htm) in a window of its own.
+            string reports = driver.CurrentWindowHandle;
+            driver.FindElement(By.LinkText("Help")).Click();
+            driver.SwitchTo().Window(chromium.WaitFor(() => driver.WindowHandles.FirstOrDefault(handle => handle != reports)));
+            Assert.Equal("Reports", chromium.WaitFor(() => driver.FindElement(By.TagName("h1")).Text));
         }
     }
 }
