@@ -217,6 +217,8 @@ public partial class WebSiteTests
 
             Assert.Equal("7.1", LimsScalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
             Assert.Equal("Not detected", LimsScalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "COND"));
+            // Both of its analyses done: the sample is complete.
+            Assert.Equal("C", LimsScalar("SELECT SSTATUS FROM SAMPLE WHERE SAMPNO = ?", "AA00001"));
         });
     }
 

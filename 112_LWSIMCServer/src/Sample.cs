@@ -2830,6 +2830,7 @@ namespace LWSIMCServer
             try
             {
                 theCommand.Append("UPDATE SAMPLE SET OWNER='" + owner.ToUpper(CultureInfo.InvariantCulture) + "',");
+                theCommand.Append("SSTATUS='" + sStatus + "',");
                 theCommand.Append("LOCCODE='" + locCode.ToUpper(CultureInfo.InvariantCulture) + "',");
                 theCommand.Append("LOCDESCR='" + locationDescr + "',");
                 theCommand.Append("LOGBATCH='" + logBatch + "',");
