@@ -65,6 +65,8 @@ public partial class WebSiteTests
                 driver.FindElement(By.Id("Results EntryLMMainLinkName")).Click();
                 driver.FindElement(By.CssSelector("a[href='../RESULTSENTRY/GENERATERESULTTEMPLATE.ASPX']")).Click();
                 const string Page = "ctl00_ContentPlaceHolder3_";
+                // The Samples tab names SAMPLE's columns whole (DISABLED, not ABLED).
+                Assert.NotEmpty(driver.FindElements(By.XPath("//*[@id='" + Page + "SampleGridView']//td[normalize-space()='DISABLED']")));
                 driver.FindElement(By.Id("TestDiv")).Click();
                 tick(Page + "ACodeGridView", "PH", "Select");
                 driver.FindElement(By.Id(Page + "TemplateNameTextbox")).SendKeys("QCTEST");

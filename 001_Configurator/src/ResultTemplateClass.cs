@@ -1405,7 +1405,7 @@ public class ResultTemplateClass
                     displayColumnName = I18N.GetLocalText(11855, "Sample Read Owner");
                     break;
                 default:
-                    displayColumnName = fieldName.Remove(0, 10);//This is needed to remove the SUSERFLDS.
+                    displayColumnName = fieldName.Substring(fieldName.IndexOf('.') + 1);
                     break;
             }
         }
