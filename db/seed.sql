@@ -90,7 +90,7 @@ INSERT INTO I18NLOCALSTRINGS (STRID, LANGID, LOCALTEXT) VALUES
   (9463, 0, 'Select Language');
 
 INSERT INTO REASONMASTER (REASONDESC, USETIMESTAMP, REASONORDER) VALUES
-  ('Data entry error', 0, 1), ('Instrument recalibrated', 0, 2);
+  ('Data entry error', SYSDATE, 1), ('Instrument recalibrated', SYSDATE, 2);
 INSERT INTO PICKLISTS (PLNAME, PLITEMNO, PLITEM, PLDESCR) VALUES
   ('RLTCODES', 0, 'RLTCODES', 'Standard results'), ('RLTCODES', 1, 'ND', 'Not detected');
 

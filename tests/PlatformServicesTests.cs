@@ -65,10 +65,14 @@ public class PlatformServicesTests
         ILWAuthentication authentication = Authentication();
         LWUser user = new LWUser { UserInitials = "ANALYST", Password = "analyst", DatabaseName = "LIMS" };
         Assert.True(authentication.AuthenticateUser(ref user));
+        GenericDatabase syscfg = new GenericDatabase(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=SYSCFG\SYSCFG.DAT", OleDbFactory.Instance);
         try
         {
-            // As the desktop sign-on does once the user is in: the choice is kept in SYSCFG's UserExceptions.
-            authentication.SetSelectedDatabaseAndLanguage("ANALYST", "LIMS", 0);
+            // As the desktop sign-on does once the user is in, with the account's name as typed: the choice is kept in
+            // SYSCFG's UserExceptions under the name upper-cased, and a second choice updates it (Jet compares in any case).
+            authentication.SetSelectedDatabaseAndLanguage("analyst", "LIMS", 3);
+            authentication.SetSelectedDatabaseAndLanguage("analyst", "LIMS", 0);
+            Assert.Equal(2, Convert.ToInt32(syscfg.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM UserExceptions WHERE UserID = 'ANALYST'")));
 
             Assert.Equal("LIMS", authentication.GetLastSelectedDatabaseName("ANALYST"));
             int languageID = -1;
@@ -77,8 +81,7 @@ public class PlatformServicesTests
         }
         finally
         {
-            new GenericDatabase(@"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=SYSCFG\SYSCFG.DAT", OleDbFactory.Instance)
-                .ExecuteNonQuery(CommandType.Text, "DELETE FROM UserExceptions WHERE UserID = 'ANALYST'");
+            syscfg.ExecuteNonQuery(CommandType.Text, "DELETE FROM UserExceptions WHERE UserID = 'ANALYST'");
         }
     }
 

@@ -259,6 +259,7 @@ public partial class WebSiteTests
             Assert.Equal("First entry", LimsScalar("SELECT MAX(REASON) FROM AUDITTRAIL WHERE OBJECTID = ?", "AN00001|$METALS"));
             // A reason typed is kept for the next change (SYSMGR SAVE_CUSTOM_REASON).
             Assert.Equal("First entry", LimsScalar("SELECT REASONDESC FROM REASONMASTER WHERE REASONDESC = ?", "First entry"));
+            Assert.InRange((DateTime)LimsScalar("SELECT USETIMESTAMP FROM REASONMASTER WHERE REASONDESC = ?", "First entry"), DateTime.Now.AddHours(-1), DateTime.Now);
         });
     }
 
