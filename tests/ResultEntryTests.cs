@@ -217,6 +217,8 @@ public partial class WebSiteTests
 
             Assert.Equal("7.1", LimsScalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "PH"));
             Assert.Equal("Not detected", LimsScalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AA00001", "COND"));
+            // Both of its analyses done: the sample is complete.
+            Assert.Equal("C", LimsScalar("SELECT SSTATUS FROM SAMPLE WHERE SAMPNO = ?", "AA00001"));
         });
     }
 
@@ -257,6 +259,7 @@ public partial class WebSiteTests
             Assert.Equal("First entry", LimsScalar("SELECT MAX(REASON) FROM AUDITTRAIL WHERE OBJECTID = ?", "AN00001|$METALS"));
             // A reason typed is kept for the next change (SYSMGR SAVE_CUSTOM_REASON).
             Assert.Equal("First entry", LimsScalar("SELECT REASONDESC FROM REASONMASTER WHERE REASONDESC = ?", "First entry"));
+            Assert.InRange((DateTime)LimsScalar("SELECT USETIMESTAMP FROM REASONMASTER WHERE REASONDESC = ?", "First entry"), DateTime.Now.AddHours(-1), DateTime.Now);
         });
     }
 
