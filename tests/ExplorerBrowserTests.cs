@@ -31,6 +31,9 @@ public partial class WebSiteTests
 
                 // A sample clicked: its results are listed (HiddenSampNo, through the page's asynchronous postback).
                 chromium.WaitFor(() => driver.FindElements(By.XPath("//td[text()='AE00001']")).Count > 0);
+                // Its comment has an icon; AE00002, with neither comment nor object, shows no comment or object icon.
+                Assert.NotEmpty(driver.FindElements(By.XPath("//tr[td[text()='AE00001']]//img[contains(@id, 'imgComment')]")));
+                Assert.Empty(driver.FindElements(By.XPath("//tr[td[text()='AE00002']]//img[contains(@id, 'imgComment') or contains(@id, 'imgObjects')]")));
                 driver.FindElement(By.XPath("//td[text()='AE00001']")).Click();
                 chromium.WaitFor(() => driver.FindElements(By.XPath("//td[text()='pH']/following-sibling::td[text()='7.4']")).Count > 0);
 

@@ -727,10 +727,10 @@ namespace Infragistics.Web.UI.Framework.Data
                 if (rowView != null && rowView.Row.RowState == DataRowState.Detached)
                     return null;
                 if (rowView != null && rowView.Row.Table.Columns.Contains(fieldName))
-                    return ToValue(rowView[fieldName]);
+                    return rowView[fieldName];
                 PropertyDescriptor property = TypeDescriptor.GetProperties(item).Find(fieldName, true);
                 if (property != null)
-                    return ToValue(property.GetValue(item));
+                    return property.GetValue(item);
             }
             Hashtable unbound = _view.UnboundValues;
             if (unbound != null && this.UnboundFields.Find(fieldName, false) != null)
@@ -741,11 +741,6 @@ namespace Infragistics.Web.UI.Framework.Data
                     return value;
             }
             return null;
-        }
-
-        private static object ToValue(object value)
-        {
-            return value == DBNull.Value ? null : value;
         }
 
         public void SetValue(DataRecord record, string fieldName, object value)
