@@ -84,6 +84,21 @@ public partial class WebSiteTests
 
                 click("btnSave");
                 Assert.Equal("Record saved successfully", chromium.AcceptedAlertText());
+
+                // Another sample chosen by its number (the option chosen again empties the list) and entered:
+                // the grid has the template's PH and COND and that sample's own tests, not AC00001's PHX2.
+                click("LblSelection");
+                click(dialogue + "ctl01_optSampleByQuery");
+                chromium.WaitFor(() => !element(dialogue + "ctl01_TxtSampleNo").Enabled);
+                click(dialogue + "ctl01_optEnterSampleNo");
+                chromium.WaitFor(() => element(dialogue + "ctl01_TxtSampleNo").Enabled);
+                element(dialogue + "ctl01_TxtSampleNo").SendKeys("AN00001" + Keys.Enter);
+                chromium.WaitFor(() => driver.FindElements(By.XPath("//td[normalize-space(.)='AN00001']")).Count > 0);
+                click(dialogue + "ctl02_WebSplitterRightPen_ctl01_btnEnterSelection");
+                chromium.WaitFor(() => cell("UserInfo").Text == "AN00001");
+                Assert.Equal(new[] { "UserInfo", "AnlCode", "PH", "COND", "!NOTE", "$METALS" },
+                    element("gridSampleRes").FindElements(By.TagName("th")).Select(heading => heading.Text));
+                Assert.Equal("-Pending-", cell("!NOTE").Text);
                 Assert.Empty(chromium.ScriptErrors());
             }
             Assert.Equal("7.4", LimsScalar("SELECT RESULT FROM RESULT WHERE SAMPNO = ? AND ACODE = ?", "AC00001", "PH"));

@@ -456,6 +456,11 @@ namespace Infragistics.Web.UI.GridControls
             if (field != null)
                 field.GridFieldChanged -= this.ColumnChanged;
             base.OnRemoveComplete(index, value);
+            // The grid binds and draws copies of its columns (its fields), made when it has none: once
+            // one of its columns is taken away, its next binding makes them again.
+            WebDataGrid grid = this.Grid as WebDataGrid;
+            if (grid != null && grid.HasColumns && grid.Columns == this)
+                grid.RequireFieldsClear = DefaultableBoolean.True;
         }
 
         private void ColumnChanged(object sender, EventArgs e)
