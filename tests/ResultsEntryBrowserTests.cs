@@ -94,8 +94,13 @@ public partial class WebSiteTests
                 chromium.WaitFor(() => element(dialogue + "ctl01_TxtSampleNo").Enabled);
                 element(dialogue + "ctl01_TxtSampleNo").SendKeys("AN00001" + Keys.Enter);
                 chromium.WaitFor(() => driver.FindElements(By.XPath("//td[normalize-space(.)='AN00001']")).Count > 0);
+                // A second sample added and unticked again: only the ticked one is entered.
+                element(dialogue + "ctl01_TxtSampleNo").SendKeys("AA00001" + Keys.Enter);
+                chromium.WaitFor(() => driver.FindElements(By.XPath("//td[normalize-space(.)='AA00001']")).Count > 0);
+                driver.FindElement(By.XPath("//tr[td[normalize-space(.)='AA00001']]//input[@type='checkbox']")).Click();
                 click(dialogue + "ctl02_WebSplitterRightPen_ctl01_btnEnterSelection");
                 chromium.WaitFor(() => cell("UserInfo").Text == "AN00001");
+                Assert.Single(element("gridSampleRes").FindElements(By.XPath(".//tbody/tr")));
                 Assert.Equal(new[] { "UserInfo", "AnlCode", "PH", "COND", "!NOTE", "$METALS" },
                     element("gridSampleRes").FindElements(By.TagName("th")).Select(heading => heading.Text));
                 Assert.Equal("-Pending-", cell("!NOTE").Text);

@@ -441,6 +441,10 @@ namespace Infragistics.Web.UI.GridControls
                     foreach (DictionaryEntry entry in updating.Values)
                     {
                         ControlDataField field = this.Grid.Fields.FromKey((string)entry.Key);
+                        // a field with no data field (an unbound or unbound check box field) keeps the
+                        // value in its cell too, which stores it and counts it in the column's checked state
+                        if (field is UnboundField)
+                            row.Items.FindItemByKey(field.Key).Value = entry.Value;
                         BoundDataField bound = field as BoundDataField;
                         string fieldName = bound != null ? bound.DataFieldName : field == null ? null : field.Key;
                         if (fieldName != null && row.DataSourceRecord != null)
