@@ -53,7 +53,7 @@ using System.Web;
                 DictPagePrivs.TryGetValue(RequestedPage, out privilege);
                 if (!string.IsNullOrEmpty(privilege))
                 {
-                    IsUserPreviliged = IsUserPrivileged(privilege, userID);
+                    IsUserPreviliged = IsUserPrivileged(privilege, UserID);
                 }
                 else return true;
             }
@@ -153,8 +153,28 @@ using System.Web;
         /// </summary>
         public int UserID
         {
-            get { return userID; }
-            set { userID = value; }
+            get
+            {
+                HttpContext context = HttpContext.Current;
+                if (context != null && context.Session != null)
+                {
+                    object id = context.Session["ConfigurationSettings.UserID"];
+                    return id == null ? 0 : (int)id;
+                }
+                return userID;
+            }
+            set
+            {
+                HttpContext context = HttpContext.Current;
+                if (context != null && context.Session != null)
+                {
+                    context.Session["ConfigurationSettings.UserID"] = value;
+                }
+                else
+                {
+                    userID = value;
+                }
+            }
         }
 
         /// <summary>
