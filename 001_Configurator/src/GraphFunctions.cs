@@ -15,11 +15,16 @@ using LWPlatform;
 public static class GraphFunctions
 {
     #region Instance Variables
+    [ThreadStatic]
     private static Database theConn = null;
     static string strDabaseName = "";
+    [ThreadStatic]
     static string strDBType = "";
+    [ThreadStatic]
     static string strAnalyteTestName = "";
+    [ThreadStatic]
     static Hashtable htSpectInfo = new Hashtable();
+    [ThreadStatic]
     static int m_iHistoryPoints = 10;
     #endregion
 
@@ -37,7 +42,7 @@ public static class GraphFunctions
 
     public static string AnalyteTestName
     {
-        get { return strAnalyteTestName; }
+        get { return strAnalyteTestName ?? ""; }
         set { strAnalyteTestName = value; }
     }
 
@@ -69,7 +74,7 @@ public static class GraphFunctions
             DataTable dt = null;
             DataSet dtSet = new DataSet();
 
-            // This method also opens and stores the shared static connection that GetHistory and
+            // This method also opens and stores the per-thread static connection that GetHistory and
             // GetTestName use later, so it must run before either of them.
             WebAuthentication authenticateObject = (WebAuthentication)System.Web.HttpContext.Current.Session["authenticateObject"];
             theConn = authenticateObject.CreateDatabase();
@@ -218,7 +223,7 @@ public static class GraphFunctions
                     if (lAnalyte.Length == 0)
                     {
                         // For a method code with no analyte, the display name is kept in the
-                        // static AnalyteTestName, which is shared by all sessions.
+                        // static AnalyteTestName, which is kept per thread.
                         strAnalyteTestName = OTestName(lAcode);
                     }
                     tname = lAcode + " (" + lAnalyte + ")";
@@ -494,7 +499,7 @@ public static class GraphFunctions
                                 break;
                             case "G":
                                 SPECMODE = "G";
-                                if (ACode.Substring(0, 1) == "$")
+                                if (bWhereAnalyte)
                                 {
                                     sOR = "WHERE ((LOCCODE = '&GENERAL') AND (ACODE = " + theConn.BuildParameterName("ACODE") +
                                         ") AND (ANLNAME = " + theConn.BuildParameterName("ANLNAME") + "))";
@@ -506,7 +511,7 @@ public static class GraphFunctions
                                 break;
                             default:
                                 SPECMODE = "C";
-                                if (ACode.Substring(0, 1) == "$")
+                                if (bWhereAnalyte)
                                 {
                                     sOR = "WHERE ((LOCCODE = '&GENERAL') AND (ACODE = " + theConn.BuildParameterName("ACODE") +
                                         ") AND (ANLNAME = " + theConn.BuildParameterName("ANLNAME") + "))";
@@ -525,7 +530,7 @@ public static class GraphFunctions
                             using (DbCommand cmdGeneral = theConn.GetSqlStringCommand(strSQL))
                             {
                                 theConn.AddInParameter(cmdGeneral, "ACODE", DbType.String, ACode);
-                                if (ACode.Substring(0, 1) == "$")
+                                if (bWhereAnalyte)
                                 {
                                     theConn.AddInParameter(cmdGeneral, "ANLNAME", DbType.String, Analyte);
                                 }
@@ -609,8 +614,8 @@ public static class GraphFunctions
 
                     if (dtSpecs != null)
                     {
-                        // The SPECMASTER type map is reloaded into a static Hashtable that all
-                        // sessions share. A SPECNAME missing from it makes the lookup below throw
+                        // The SPECMASTER type map is reloaded into a per-thread static Hashtable.
+                        // A SPECNAME missing from it makes the lookup below throw
                         // a null reference.
                         SetSpecInfo(theConn);
 
@@ -746,7 +751,7 @@ public static class GraphFunctions
     {
         string strSQL = string.Empty;
 
-        htSpectInfo.Clear();
+        htSpectInfo = new Hashtable();
 
         try
         {
@@ -954,6 +959,17 @@ public static class GraphFunctions
                 for (ITMP = DLOC; ITMP <= LTH; ITMP++)
                 {
                     if (TSTR.Substring(ITMP + 1, 1) != "0")
+                        break;
+                    INEED = INEED + 1;
+                }
+            }
+            // A lone leading zero, as in "0.05", and the zeros after the point are not significant.
+            else if (TSTR.IndexOf("0.") == NLOC)
+            {
+                INEED = INEED + 1;
+                for (ITMP = DLOC; ITMP < LTH; ITMP++)
+                {
+                    if (TSTR.Substring(ITMP, 1) != "0")
                         break;
                     INEED = INEED + 1;
                 }
