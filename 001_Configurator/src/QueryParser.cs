@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
+using System.Text.RegularExpressions;
 using System.Web;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 public class QueryParser
@@ -49,7 +50,7 @@ public class QueryParser
 
 			if (schemaTable.Rows.Count > 0)
 			{
-				int iFromInd = inputQuery.IndexOf("FROM");
+				int iFromInd = Regex.Match(inputQuery, @"\bFROM\b").Index;
 				string strParseColValues = inputQuery.Substring("SELECT".Length, iFromInd - "SELECT".Length);
 				strParseColValues = strParseColValues.Trim();
 				char[] delParse = { ',' };
