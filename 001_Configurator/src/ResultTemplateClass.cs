@@ -184,6 +184,10 @@ public class ResultTemplateClass
                 {
                     sbCommand.Append(string.Format(" {0} ORDER BY ACODE ", activeStateQuery));
                 }
+                else
+                {
+                    sbCommand.Append(" 1=1 ORDER BY ACODE ");
+                }
                 ds = theConnection.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(sbCommand.ToString(), DBType));
             }
             return ds;
