@@ -14,7 +14,7 @@ using LWPlatform;
 /// Session state is required because the page reads the user, language, database and privilege data
 /// from it on every request.
 /// </summary>
-public class UserMgmt_ChangePassword : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class UserMgmt_ChangePassword : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected Label LblUserHeader;
     protected Label LblCurrentPassword;
