@@ -247,7 +247,9 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                     // The audit dialog is considered only when the typed text differs from the
                     // stored first result. The comparison uses the trimmed input against the
                     // untrimmed stored value.
-                    if (theAssignedAnl1.Analytes[0].Results[0].Result.ToString() != TxtResult.Text.Trim())
+                    if (theAssignedAnl1.Analytes[0].Results.Count == 0
+                        || theAssignedAnl1.Analytes[0].Results[0].Result == null
+                        || theAssignedAnl1.Analytes[0].Results[0].Result.ToString() != TxtResult.Text.Trim())
                     {
 
 
@@ -257,7 +259,8 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                             // empty result needs a reason. When that setting is off and no result
                             // is stored yet, the save goes ahead without the dialog.
                             if (!Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])
-                                && (theAssignedAnl1.Analytes[0].Results[0].Result == null
+                                && (theAssignedAnl1.Analytes[0].Results.Count == 0
+                                    || theAssignedAnl1.Analytes[0].Results[0].Result == null
                                     || theAssignedAnl1.Analytes[0].Results[0].Result.ToString().Trim().Length == 0))
                             {
                                 //The audit trail does not start from a null value and there is
@@ -275,7 +278,7 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                                 {
                                     ScriptManager.RegisterStartupScript(this, this.GetType(), "Information",
                             "alert('" + UICommonFunctions.GetI18NString(12372, "Results can not be saved. ")
-                            + "' '" + UICommonFunctions.GetI18NString(12391, "Please set Audit Trail reason configuration.") + "');", true);
+                            + " " + UICommonFunctions.GetI18NString(12391, "Please set Audit Trail reason configuration.") + "');", true);
                                     // Return here so that nothing is saved and no dialog is opened
                                     // when reason configuration is missing.
                                     return;
@@ -290,7 +293,8 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                                 // Old and new values are handed over for the audit record. The new
                                 // value is the trimmed box text, the same text that was compared
                                 // above.
-                                AuditTrailResultDialogWindow.OldValue = theAssignedAnl1.Analytes[0].Results[0].Result.ToString();
+                                AuditTrailResultDialogWindow.OldValue = (theAssignedAnl1.Analytes[0].Results.Count > 0 && theAssignedAnl1.Analytes[0].Results[0].Result != null)
+                                    ? theAssignedAnl1.Analytes[0].Results[0].Result.ToString() : string.Empty;
                                 AuditTrailResultDialogWindow.NewValue = TxtResult.Text.Trim();
                                 // Clear the controls before display so that a reason typed for an
                                 // earlier result is not offered again.
@@ -569,9 +573,9 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                             TxtEndDate.Text = theAssignedAnl1.AEDate.ToShortDateString();
                             TxtEndTime.Text = theAssignedAnl1.AEDate.ToShortTimeString();
                         }
-                        // This branch has no results, so Results[0] here relies on the results
-                        // list still returning an item.
-                        if (String.IsNullOrEmpty(theAssignedAnl1.Analytes[0].Results[0].Analyst.ToUpper()))
+                        // This branch has no results, so Results[0] is read only when the results
+                        // list holds an item.
+                        if (theAssignedAnl1.Analytes[0].Results.Count == 0 || String.IsNullOrEmpty(theAssignedAnl1.Analytes[0].Results[0].Analyst.ToUpper()))
                         {//analyst initial is empty then use DD-default
                             if (Session["Detail_Analyst"] != null && Convert.ToString(Session["Detail_Analyst"]).Trim().Length != 0)
                             {
