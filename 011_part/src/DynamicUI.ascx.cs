@@ -667,7 +667,7 @@ public partial class DynamicUI : System.Web.UI.UserControl
 
                             // Check box fields (stored as "True"/"False") have no empty state, so
                             // the required check does not apply to them.
-                            if (template.FieldValue != "True" && template.FieldValue != "False")
+                            if (template.FieldValue != "True" && template.FieldValue != "False" && template.ControlType != "CheckBox")
                             {
                                 if (ControlsTable.FindControl(template.TableName + "@" + template.FieldName).GetType().Name.Equals("TextBox") || template.PickList == "")
                                 {
@@ -695,7 +695,7 @@ public partial class DynamicUI : System.Web.UI.UserControl
                     }
                     int intR;
                     short shortR;
-                    sbyte byteR;
+                    byte byteR;
                     long longR;
                     float floatR;
                     DateTime dateR;
@@ -719,7 +719,7 @@ public partial class DynamicUI : System.Web.UI.UserControl
                             }
                             break;
                         case "System.Byte":
-                            if (!sbyte.TryParse(controlValue, out byteR) && template.Mandatory)
+                            if (!byte.TryParse(controlValue, out byteR) && template.Mandatory)
                             {
                                 return "Please enter valid value for " + alias;
                             }
@@ -752,7 +752,7 @@ public partial class DynamicUI : System.Web.UI.UserControl
                             }
                             break;
                         case "System.DateTime":
-                            if (!DateTime.TryParse(controlValue, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateR) && template.Mandatory)
+                            if (!DateTime.TryParse(controlValue, CultureInfo.CurrentCulture, DateTimeStyles.None, out dateR) && template.Mandatory)
                             {
                                 return "Please enter valid value for " + alias;
                             }
