@@ -107,9 +107,9 @@ public partial class ResultsEntry_ESignatureDoalog : System.Web.UI.UserControl
             // The cast requires this control to sit inside a ResultDisplay whenever ES_ACTION is
             // TESTCHANGE; any other parent throws.
             ResultDisplay objResultDisplay = (ResultDisplay)this.Parent;
-            Panel panelResult = (Panel)Session["panelResult"];
-            CheckBox CheckBoxTest = (CheckBox)Session["CheckBoxTest"];
-            TextBox TextBoxTestId = (TextBox)Session["TextBoxTestId"];
+            Panel panelResult = (Panel)Page.FindControl(((Control)Session["panelResult"]).UniqueID);
+            CheckBox CheckBoxTest = (CheckBox)Page.FindControl(((Control)Session["CheckBoxTest"]).UniqueID);
+            TextBox TextBoxTestId = (TextBox)Page.FindControl(((Control)Session["TextBoxTestId"]).UniqueID);
             CheckBoxTest.Checked = false;
             panelResult.Visible=false;
             TextBoxTestId.Text="";
