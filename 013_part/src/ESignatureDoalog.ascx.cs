@@ -312,6 +312,7 @@ public partial class ResultsEntry_ESignatureDoalog : System.Web.UI.UserControl
         try
         {
             string strUserno = intUserNo.ToString();
+            string strSelected = cmbComments.SelectedValue;
             cmbComments.Items.Clear();
             strSQL = "SELECT REASONDESC FROM REASONMASTER";
 
@@ -326,6 +327,10 @@ public partial class ResultsEntry_ESignatureDoalog : System.Web.UI.UserControl
             if (cmbComments.Items.Count > 0)
             {
                 cmbComments.SelectedIndex = 0;
+                if (cmbComments.Items.FindByValue(strSelected) != null)
+                {
+                    cmbComments.SelectedValue = strSelected;
+                }
             }
         }
         catch (Exception err)
