@@ -210,7 +210,7 @@ namespace LWOPSWeb.WebTop {
                     calendarExtender.CssClass = "ajax__calendar";
                     row.Cells[3].Controls.Add(calendarExtender);
                 }
-                dateTextBox.Enabled = false;
+                dateTextBox.Attributes["readonly"] = "readonly";
                 dateTextBox.Visible = true;
                 calendarButton.Visible = true;
 
@@ -495,7 +495,8 @@ namespace LWOPSWeb.WebTop {
                                         if (Validate(column, numberTextBox.Text)) {
                                             condition.Append(columnDropDown.SelectedValue);
                                             condition.Append(operatorDropDown.SelectedValue);
-                                            condition.Append(numberTextBox.Text);
+                                            bool isFloating = column.DataType == "System.Single" || column.DataType == "System.Double" || column.DataType == "System.Decimal";
+                                            condition.Append(isFloating ? double.Parse(numberTextBox.Text, CultureInfo.CurrentCulture).ToString("R", CultureInfo.InvariantCulture) : numberTextBox.Text);
                                             criteria.Append(condition.ToString() + " " + logicalOperatorDropDown.SelectedValue + " ");
                                         }
                                         break;
