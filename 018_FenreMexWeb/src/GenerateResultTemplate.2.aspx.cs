@@ -337,6 +337,10 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
                 _resultTemplate.sampleTable = GetSampleTable();
                 _resultTemplate.analysisTable = GetAnalysisTable();
                 _resultTemplate.commentTable = GetCommentTable();
+                if (_resultTemplate.commentTable == null)
+                {
+                    return;
+                }
                 _resultTemplate.unSelectedAnalysisTable = this.ACodeTable;
                 _resultTemplate.selectedCommentTable = this.GetSelectedRecordDataTable();
 
@@ -427,6 +431,10 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
                 _resultTemplate.sampleTable = GetSampleTable();
                 _resultTemplate.analysisTable = GetAnalysisTable();
                 _resultTemplate.commentTable = GetCommentTable();
+                if (_resultTemplate.commentTable == null)
+                {
+                    return;
+                }
                 _resultTemplate.unSelectedAnalysisTable = this.ACodeTable;
                 _resultTemplate.selectedCommentTable = this.GetSelectedRecordDataTable();
 
@@ -436,6 +444,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
 
                     TemplateNameDropDownList.DataBind();
                     FillTemplateNameDropDownList();
+                    TemplateNameDropDownList.SelectedValue = _resultTemplate.templateId.ToString();
                     FillSampleGrid(TemplateNameDropDownList.SelectedValue.ToString());
                     FillAnalysisGrid(TemplateNameDropDownList.SelectedValue.ToString());
                     FillCommentGrid(TemplateNameDropDownList.SelectedValue.ToString());
@@ -1093,25 +1102,15 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
 
             dsTemplateGridView = database.ExecuteDataSet(dbCommand);
 
-            if (dsTemplateGridView.Tables[0].Columns.Contains("LIMSMETHODID"))
-            {
-                dsTemplateGridView.Tables[0].Columns.Remove("LIMSMETHODID");
-            }
-
             if (dsTemplateGridView.Tables[0].Columns.Contains("SEQ1"))
             {
                 dsTemplateGridView.Tables[0].Columns.Remove("SEQ1");
             }
 
-            if (dsTemplateGridView.Tables[0].Columns.Contains("LIMSMETHODTESTID"))
-            {
-                dsTemplateGridView.Tables[0].Columns.Remove("LIMSMETHODTESTID");
-            }
-
             for (int i = 0; i < dsTemplateGridView.Tables[0].Rows.Count; i++)
             {
                 dr = dt.NewRow();
-                dr[0] = dsTemplateGridView.Tables[0].Rows[i][1];
+                dr[0] = dsTemplateGridView.Tables[0].Rows[i]["NAME"];
                 dt.Rows.Add(dr);
             }
 
