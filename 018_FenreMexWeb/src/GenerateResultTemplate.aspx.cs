@@ -1383,7 +1383,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         if (e.Field.HeaderChecked == true)
         {
         ViewState["HeaderChecked"] = "true";
-            foreach (GridRecord theGridRow in SampleGridView.Rows)
+            foreach (GridRecord theGridRow in ((WebDataGrid)sender).Rows)
             {
                 if (!displayColumns.Contains(Convert.ToString(((ControlDataItem)theGridRow.Items.FindItemByKey("Name")).Value)))
                 {
@@ -1395,7 +1395,7 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
         else
         {
             ViewState["HeaderChecked"] = "";
-            foreach (GridRecord theGridRow in SampleGridView.Rows)
+            foreach (GridRecord theGridRow in ((WebDataGrid)sender).Rows)
             {
 
                 if (((ControlDataItem)theGridRow.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE"))
