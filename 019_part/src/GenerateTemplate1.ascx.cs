@@ -329,8 +329,8 @@ public class SampleLogin_GenerateTemplate1 : System.Web.UI.UserControl
                 }
                 if (dtData != null)
                 {
-                    // FieldName is set as the primary key so that rows can be found by field name.
-                    dtData.PrimaryKey = new DataColumn[] { dtData.Columns["FieldName"] };
+                    // TableName and FieldName are set as the primary key, as in DataBind.
+                    dtData.PrimaryKey = new DataColumn[] { dtData.Columns["TableName"], dtData.Columns["FieldName"] };
                     TemplateGrid.DataSource = dtData;
                     TemplateGrid.DataBind();
                     TemplateGrid.OptimizeCollectionsState = true;
@@ -373,10 +373,12 @@ public class SampleLogin_GenerateTemplate1 : System.Web.UI.UserControl
             GridTable.Columns.Add("PickList", typeof(String));
             GridTable.Columns.Add("Alias", typeof(String));
             GridTable.Columns.Add(dcSample);
-            // FieldName is the primary key, so a column name appearing in two tables would throw a
-            // constraint error when added.
-            GridTable.PrimaryKey = new DataColumn[] { GridTable.Columns["FieldName"] };
+            // TableName and FieldName together form the primary key, so a column name may appear
+            // in more than one table.
+            GridTable.PrimaryKey = new DataColumn[] { GridTable.Columns["TableName"], GridTable.Columns["FieldName"] };
 
+            // A single list collects the default fields from every scanned table.
+            List<Template> lstDefaultTemplate = new List<Template>();
             // One SELECT * per table is used only to read the schema. The reader is closed right
             // after GetSchemaTable.
             for (int i = 0; i < TableNames.Count; i++)
@@ -415,9 +417,8 @@ public class SampleLogin_GenerateTemplate1 : System.Web.UI.UserControl
                         }
 
                       
-                        // A new list is created for each column, so DefaultTemplateList ends up
-                        // holding only the last matching default field.
-                        List<Template> lstDefaultTemplate = new List<Template>();
+                        // Each matching default field is added to the shared list, which is stored
+                        // as DefaultTemplateList.
                         if (DefaultFields.Contains(dRow["ColumnName"].ToString()))
                         {
                             Template tmpObj = new Template();
@@ -632,7 +633,7 @@ public class SampleLogin_GenerateTemplate1 : System.Web.UI.UserControl
                     {
                         // Rows that the template already defines are deleted here so they are not
                         // duplicated by the inserts below.
-                        DataRow[] drexisting = dt.Select("FieldName ='" + tmpObj.FieldName + "'");
+                        DataRow[] drexisting = dt.Select("TableName = '" + tmpObj.TableName + "' AND FieldName ='" + tmpObj.FieldName + "'");
                         if (drexisting.Length > 0) // also exist in the other array so remove
                         {
                             drexisting[0].Delete();
@@ -1585,8 +1586,8 @@ public class SampleLogin_GenerateTemplate1 : System.Web.UI.UserControl
                         dtFields = dView.ToTable();
                     }
 
-                    DataRow[] drA = dtFields.Select(ColumnKey + " = '" + valueA + "'");
-                    DataRow[] drB = dtFields.Select(ColumnKey + " = '" + valueB + "'");
+                    DataRow[] drA = dtFields.Select("TableName = '" + rowA.Items.FindItemByKey("TableName").Value + "' AND " + ColumnKey + " = '" + valueA + "'");
+                    DataRow[] drB = dtFields.Select("TableName = '" + rowB.Items.FindItemByKey("TableName").Value + "' AND " + ColumnKey + " = '" + valueB + "'");
                     if (drB.Length > 0 && drA.Length > 0)
                     {
                         DataRow newRow = dtFields.NewRow();
