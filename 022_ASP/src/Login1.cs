@@ -182,7 +182,7 @@ public partial class Login1 : System.Web.UI.Page
             DataTable dtInfo = new DataTable();
             dtInfo = clsUserRoles.ProceedLogin(LoginNameTextBox.Text, DdlDataBaseList.SelectedApplication(), UserCredit.AttachPrivilege);
 
-            Session["DataBaseKey"] = ViewState["DataBaseKey"];
+            Session["DataBaseKey"] = DdlDataBaseList.SelectedValue.ToString();
             breakloop = dtInfo.Rows.Count;
             if (breakloop <= 0)
             {
@@ -232,6 +232,7 @@ public partial class Login1 : System.Web.UI.Page
             // Gets the Encrypted  password from table LW_USER_CREDENTIALS and 
             // Store the Encrypted password in variable - DBPassword
             string DBPassword = "";
+            string SimpleTextPassword = Convert.ToString(dtInfo.Rows[0]["PASSWORD"]);
             if (!string.IsNullOrEmpty(dtInfo.Rows[0]["PASSWORD"].ToString()))
             {
                 DBPassword = clsJCAppSecAdapter.Decrypt(dtInfo.Rows[0]["PASSWORD"].ToString());
@@ -268,7 +269,7 @@ public partial class Login1 : System.Web.UI.Page
                         break;
                 }
                 // Misc Authentication Conditions based on Authentication Result
-                ViewState["SimpleTextPassword"] = Convert.ToString(dtInfo.Rows[0]["PASSWORD"]);
+                SimpleTextPassword = Convert.ToString(dtInfo.Rows[0]["PASSWORD"]);
                 //  When Authentication User is Invalid!
                 if (AuthenticationStatus == "USER")
                 {
@@ -355,7 +356,7 @@ public partial class Login1 : System.Web.UI.Page
             }
             // Checking Password!
             clsJCAppSecAdapter objJawaja = new clsJCAppSecAdapter();
-            if ((!objJawaja.ComparePassword(ViewState["SimpleTextPassword"].ToString(), this.PasswordTextBox.Text)) && (AuthenticationStatus != "USER"))
+            if ((!objJawaja.ComparePassword(SimpleTextPassword, this.PasswordTextBox.Text)) && (AuthenticationStatus != "USER"))
             {
                 passcount++;
                 string StrPath = Server.MapPath("Login.aspx");
@@ -559,6 +560,10 @@ public partial class Login1 : System.Web.UI.Page
              * and update the DA cache session table with it */
             objLogin.UpdateDACacheSessionTableWithSessionId(Session["UserID"].ToString(),
                 Session["COEServerProcessIP"].ToString());
+        }
+        catch (ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
