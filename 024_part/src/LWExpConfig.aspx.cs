@@ -1149,6 +1149,14 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
         {
             hdnSelectAll.Value = "true";
             displayColumns.Clear();
+            DataTable allFields = Session["FieldList"] as DataTable;
+            if (allFields != null)
+            {
+                foreach (DataRow dr in allFields.Rows)
+                {
+                    displayColumns.Add(Convert.ToString(dr["Name"]));
+                }
+            }
             foreach (GridRecord rows in ConfigGridView.Rows)
             {
                 ((ControlDataItem)rows.Items.FindItemByKey("Select")).Value = true;
