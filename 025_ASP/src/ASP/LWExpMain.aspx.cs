@@ -391,6 +391,7 @@ namespace ASP
                     if (dtSamples.Rows.Count > 500)
                     {
                         ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "Information", "alert('Your search returned > 500 samples. Limiting your search to less samples will allow the page to load faster.')", true);
+                        Session["dtSamples"] = null;
                         BindResultGrid();
                         return;
                     }
@@ -1314,8 +1315,8 @@ namespace ASP
                     SampleGridView.DataSource = null;
                     ResultGridView.DataSource = null;
                    
-                   theLWWebExbService.StartDate = DateTime.Parse(FromDateTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
-                    theLWWebExbService.EndDate = DateTime.Parse(ToDateTextBox.Text, System.Globalization.CultureInfo.InvariantCulture);
+                   theLWWebExbService.StartDate = DateTime.Parse(FromDateTextBox.Text, System.Globalization.CultureInfo.CurrentCulture);
+                    theLWWebExbService.EndDate = DateTime.Parse(ToDateTextBox.Text, System.Globalization.CultureInfo.CurrentCulture);
 
                    DateTime dtEndDAte = new DateTime(theLWWebExbService.EndDate.Year, theLWWebExbService.EndDate.Month,
                         theLWWebExbService.EndDate.Day, 23, 59, 59);
@@ -1350,8 +1351,8 @@ namespace ASP
                     if (TempDataDoc != null)
                     {
                         // Expand Node saved in XML
-                        string strNodeSelect = theTempData.Attribute("TNODENAME") != null ? Convert.ToString(theTempData.Attribute("TNODENAME")) : "";
-                        if (!String.IsNullOrEmpty(strNodeSelect))
+                        string strNodeSelect = theTempData.Attribute("TNODENAME") != null ? theTempData.Attribute("TNODENAME").Value : "";
+                        if (strNodeSelect.StartsWith("TreeNode:"))
                         {
                             strNodeSelect = strNodeSelect.Substring(9, strNodeSelect.Length - 9);
                             foreach (TreeNode currentTreeNode1 in (MasterTreeView.Nodes))
