@@ -243,7 +243,7 @@ public partial class LWExpMain : LWBasePage
                 break;
 
             case 2:
-                e.Row.CellElements[0].FindControl("imgComment", 0).Style.Value = @"visibility: none";
+                e.Row.CellElements[0].FindControl("imgComment", 0).Style.Value = @"visibility: hidden";
                 break;
         }
 
@@ -261,7 +261,7 @@ public partial class LWExpMain : LWBasePage
                 break;
 
             case 2:
-                e.Row.CellElements[1].FindControl("imgSpecInfo", 1).Style.Value = "visibility: none";
+                e.Row.CellElements[1].FindControl("imgSpecInfo", 1).Style.Value = "visibility: hidden";
                 break;
         }
 
@@ -276,7 +276,7 @@ public partial class LWExpMain : LWBasePage
                 break;
 
             case 2:
-                e.Row.CellElements[2].FindControl("imgObjects", 2).Style.Value = "visibility: none;";
+                e.Row.CellElements[2].FindControl("imgObjects", 2).Style.Value = "visibility: hidden;";
                 break;
         }
 
@@ -288,7 +288,7 @@ public partial class LWExpMain : LWBasePage
                 break;
 
             case 2:
-                e.Row.CellElements[3].FindControl("imgReports", 3).Style.Value = "visibility: none;";
+                e.Row.CellElements[3].FindControl("imgReports", 3).Style.Value = "visibility: hidden;";
                 break;
         }
 
@@ -300,7 +300,7 @@ public partial class LWExpMain : LWBasePage
                 break;
 
             case 2:
-                e.Row.CellElements[4].FindControl("imgHistory", 4).Style.Value = "visibility: none;";
+                e.Row.CellElements[4].FindControl("imgHistory", 4).Style.Value = "visibility: hidden;";
                 break;
         }
 
@@ -308,13 +308,13 @@ public partial class LWExpMain : LWBasePage
         if (e.Row.ParentRow == null) // Check if this row is parent row
         {
             // These checks match on the style text set in the cases above, so the hiding style
-            // must keep the exact text "visibility: none". Only top-level rows whose comment, spec
+            // must keep the exact text "visibility: hidden". Only top-level rows whose comment, spec
             // info and attachment images are all hidden lose their selection text.
-            if (e.Row.CellElements[0].FindControl("imgComment", 0).Style.Value.Contains(@"visibility: none"))
+            if (e.Row.CellElements[0].FindControl("imgComment", 0).Style.Value.Contains(@"visibility: hidden"))
             {
-                if (e.Row.CellElements[1].FindControl("imgSpecInfo", 1).Style.Value.Contains("visibility: none"))
+                if (e.Row.CellElements[1].FindControl("imgSpecInfo", 1).Style.Value.Contains("visibility: hidden"))
                 {
-                    if (e.Row.CellElements[2].FindControl("imgObjects", 2).Style.Value.Contains("visibility: none"))
+                    if (e.Row.CellElements[2].FindControl("imgObjects", 2).Style.Value.Contains("visibility: hidden"))
                     {
                         e.Row.Cells.FromKey("isSelected").Text = string.Empty;
                     }
