@@ -422,11 +422,12 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
             if (dtsample != null)
             {
                 // More than 500 rows stops here without binding; the grid keeps the empty binding
-                // done at the top of this method, and Session["dtSamples"] still holds the
-                // previous result.
+                // done at the top of this method, and Session["dtSamples"] is cleared so the
+                // previous result is not rebound.
                 if (dtsample.Rows.Count > 500)//check for result count.............
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "Information", "alert('Your search returned > 500 samples. Limiting your search to less samples will allow the page to load faster.')", true);
+                    Session["dtSamples"] = null;
                     return;
                 }
 
@@ -1276,11 +1277,10 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
                 MasterTreeView.Nodes.Clear();
                 SampleGridView.DataSource = null;
 
-                // Dates are parsed with the invariant culture here but with the current culture in
-                // Page_Load, so a day-first culture can read the same text differently or throw on
-                // a first visit.
-                theLWWebExbService.StartDate = DateTime.Parse(FromDateTextBox.Text, CultureInfo.InvariantCulture);
-                theLWWebExbService.EndDate = DateTime.Parse(ToDateTextBox.Text, CultureInfo.InvariantCulture);
+                // Dates are parsed with the current culture here, as in Page_Load, matching the
+                // culture the date boxes were formatted with.
+                theLWWebExbService.StartDate = DateTime.Parse(FromDateTextBox.Text, CultureInfo.CurrentCulture);
+                theLWWebExbService.EndDate = DateTime.Parse(ToDateTextBox.Text, CultureInfo.CurrentCulture);
                 DateTime tmpEndDate = new DateTime(theLWWebExbService.EndDate.Year, theLWWebExbService.EndDate.Month, theLWWebExbService.EndDate.Day, 23, 59, 59);
                 theLWWebExbService.EndDate = DateTime.Parse(tmpEndDate.ToString(), CultureInfo.CurrentCulture);
                 //Get field name for particular node index
@@ -1311,13 +1311,10 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
                     MasterTreeView_SelectedNodeChanged(null,null);
                 }
                 //To go to the last accessed tree node.
-                String strNode = LastAccessXEle.Attribute("TNODENAME") != null ? Convert.ToString(LastAccessXEle.Attribute("TNODENAME")) : "";
-                if (!string.IsNullOrEmpty(strNode))
+                String strNode = LastAccessXEle.Attribute("TNODENAME") != null ? LastAccessXEle.Attribute("TNODENAME").Value : "";
+                if (strNode.StartsWith("TreeNode:"))
                 {
-                    // Drops the first 9 characters of the TNODENAME value before matching;
-                    // Convert.ToString on an XAttribute yields name="value", so the prefix length
-                    // depends on the attribute name and its quoting. A value shorter than 9
-                    // characters throws here.
+                    // Drops the "TreeNode:" prefix (9 characters) the value is saved with before matching.
                     strNode = strNode.Substring(9, strNode.Length - 9);
                     // Only root-level nodes are compared, case-insensitively; a saved group below
                     // the roots is never reselected.
