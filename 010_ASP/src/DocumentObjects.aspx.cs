@@ -237,9 +237,9 @@ public partial class ResultsEntry_DocumentObjects : System.Web.UI.Page
             string filepath = ((GridView)ObjetsGridView).Rows[index].Cells[3].Text;
             position = filepath.LastIndexOf(@"\") + 1;
             string selectedFileName = filepath.Substring(position, filepath.Length - position).ToLower();
-            // A file name with no dot gives -1 here, so Substring throws and the exception is
-            // logged by the catch below; no download is sent.
+            // A file name with no dot gives an empty suffix.
             position = selectedFileName.LastIndexOf(".");
+            if (position < 0) position = selectedFileName.Length;
             string suffix = selectedFileName.Substring(position, selectedFileName.Length - position).ToLower();
             // The same "UserInfo" test as Page_Load picks the collection, so the list the index
             // points into matches the one the grid was built from.
@@ -255,7 +255,7 @@ public partial class ResultsEntry_DocumentObjects : System.Web.UI.Page
             Response.Buffer = true;
             // The content type is built from the extension without its dot, so "report.pdf" gives
             // "application/pdf".
-            Response.ContentType = "application/" + suffix.Substring(1, suffix.Length - 1).ToLower();
+            Response.ContentType = suffix.Length > 0 ? "application/" + suffix.Substring(1, suffix.Length - 1).ToLower() : "application/octet-stream";
             Response.AddHeader("content-disposition", "attachment;filename=" + selectedFileName);
             Response.BinaryWrite(data);
             // Response.End aborts the thread with a ThreadAbortException, which the catch below

@@ -400,11 +400,11 @@ public class LWExpObjects : System.Web.UI.Page
             string strOriginalFileSpecification = (string)dsObjectBlob.Tables[0].Rows[0].ItemArray[0];
             // The download name is the text after the last backslash, lower-cased, and the
             // extension runs from the last dot. For example "C:\Docs\Report.PDF" gives
-            // "report.pdf" and ".pdf". A name with no dot gives -1 here, and Substring then
-            // throws.
+            // "report.pdf" and ".pdf". A name with no dot gives an empty extension.
             int a = strOriginalFileSpecification.LastIndexOf(@"\") + 1;
             String strOriginalFileName = strOriginalFileSpecification.Substring(a, (strOriginalFileSpecification.Length - a)).ToLower();
             int b = strOriginalFileName.LastIndexOf(".");
+            if (b < 0) b = strOriginalFileName.Length;
             String strOriginalExtension = strOriginalFileName.Substring(b, (strOriginalFileName.Length - b)).ToLower();
 
             byte[] bytParmData = (byte[])dsObjectBlob.Tables[0].Rows[0].ItemArray[1];
@@ -421,7 +421,7 @@ public class LWExpObjects : System.Web.UI.Page
                 Response.Buffer = true;
                 // The content type is built from the extension alone. For example ".pdf" gives
                 // "application/pdf".
-                Response.ContentType = "application/" + strOriginalExtension.Substring(1, (strOriginalExtension.Length - 1)).ToLower();
+                Response.ContentType = strOriginalExtension.Length > 0 ? "application/" + strOriginalExtension.Substring(1, (strOriginalExtension.Length - 1)).ToLower() : "application/octet-stream";
                 Response.AddHeader("content-disposition", "attachment;filename=" + strOriginalFileName);
                 Response.BinaryWrite(bytFileContent);
                 // Response.End raises ThreadAbortException, which the first catch below swallows
@@ -432,7 +432,7 @@ public class LWExpObjects : System.Web.UI.Page
             {
                 Response.Clear();
                 Response.Buffer = true;
-                Response.ContentType = "application/" + strOriginalExtension.Substring(1, (strOriginalExtension.Length - 1)).ToLower();
+                Response.ContentType = strOriginalExtension.Length > 0 ? "application/" + strOriginalExtension.Substring(1, (strOriginalExtension.Length - 1)).ToLower() : "application/octet-stream";
                 Response.AddHeader("content-disposition", "attachment;filename=" + strOriginalFileName);
                 Response.BinaryWrite(bytParmData);
                 Response.End();
