@@ -411,11 +411,11 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
             if (mtxAvailable == false)
             {
                 //adjust graph texts to include specs if they are outside the 3 sigma limits (but within hard lims or MTX)
-                if (m_UpperLimit > m_MaxVal)
+                if (GraphFunctions.isNumeric(lblUpperLimit.Text, NumberStyles.Number) && m_UpperLimit > m_MaxVal)
                 {
                     m_MaxVal = m_UpperLimit;
                 }
-                if (m_LowerLimit < m_MinVal)
+                if (GraphFunctions.isNumeric(lblLowerLimit.Text, NumberStyles.Number) && m_LowerLimit < m_MinVal)
                 {
                     m_MinVal = m_LowerLimit;
                 }
@@ -685,7 +685,7 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
                 if (i == 0)
                     graphDataColumn.DataType = System.Type.GetType("System.String");
                 else
-                    graphDataColumn.DataType = System.Type.GetType("System.Int32");
+                    graphDataColumn.DataType = System.Type.GetType("System.Double");
 
                 //column name
                 graphDataColumn.ColumnName = strArrLimitsColumnNames[i];
@@ -797,11 +797,11 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
             if (mtxAvailable == false)
             {
                 //adjust graph texts to include specs if they are outside the 3 sigma limits (but within hard lims or MTX)
-                if (m_UpperLimit > m_MaxVal)
+                if (GraphFunctions.isNumeric(lblUpperLimit.Text, NumberStyles.Number) && m_UpperLimit > m_MaxVal)
                 {
                     m_MaxVal = m_UpperLimit;
                 }
-                if (m_LowerLimit < m_MinVal)
+                if (GraphFunctions.isNumeric(lblLowerLimit.Text, NumberStyles.Number) && m_LowerLimit < m_MinVal)
                 {
                     m_MinVal = m_LowerLimit;
                 }
@@ -957,10 +957,10 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
 
         string SORTBY = LWBusinessLayer.I18N.GetLocalText(11874, "Sample Id");
         // The sort column is the localized "Sample Id" caption, so the table column names must use
-        // the same language text. dt is used here before the null check below.
-        dt.DefaultView.Sort = SORTBY + " " + OrderBy;
+        // the same language text.
         if (dt != null)
         {
+            dt.DefaultView.Sort = SORTBY + " " + OrderBy;
             //sets column 2 and colum 3 to user date and time format specified         
             ultraGridResult.Columns[1].FormatValue(dateSeparator);           
             ultraGridResult.Columns[2].FormatValue(timeSepartor);
@@ -997,8 +997,11 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
             blnFilledGrid = true;
         }
 
-        ultraGridResult.DataSource = dt.DefaultView;
-        ultraGridResult.DataBind();
+        if (dt != null)
+        {
+            ultraGridResult.DataSource = dt.DefaultView;
+            ultraGridResult.DataBind();
+        }
         return blnFilledGrid;
     }
 
