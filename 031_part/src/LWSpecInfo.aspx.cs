@@ -69,7 +69,7 @@ public partial class LWSpecInfo : System.Web.UI.Page
 
         try
         {
-            Response.Write("<script language='javascript'> window.showModalDialog.close()</script>");
+            Response.Write("<script language='javascript'> window.close()</script>");
         }
         catch (Exception ex)
         {
