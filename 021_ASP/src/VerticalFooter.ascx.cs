@@ -65,11 +65,18 @@ public partial class UserControls_VerticalFooter : System.Web.UI.UserControl
             WebAuthentication authenticateObject = (WebAuthentication)Session["authenticateObject"];
             if (authenticateObject != null)
             {
-                authenticateObject.DeleteSession(Session["WorkStationId"].ToString(), authenticateObject.DatabaseName);
+                try
+                {
+                    authenticateObject.DeleteSession(Session["WorkStationId"].ToString(), authenticateObject.DatabaseName);
+                }
+                catch (Exception ex)
+                {
+                    LWErrorHandler.LogErrorToDB(ex, LWPlatform.Error.SECURITY_LEVEL.DEBUG.ToString(), LWPlatform.Error.LOG_TYPE.SYSTEM.ToString());
+                }
             }
 
             // The stored session is deleted before Abandon. If that deletion throws, the exception
-            // is logged and Abandon and the redirect do not run.
+            // is logged and Abandon and the redirect still run.
             Session.Abandon();
             Response.Redirect("../Login.aspx");
 

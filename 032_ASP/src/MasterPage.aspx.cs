@@ -120,7 +120,14 @@ public partial class MasterPage_MasterPage : System.Web.UI.MasterPage
             {
                 // The stored session record is removed before Abandon, since Abandon clears
                 // "WorkStationId" and the authentication object this call needs.
-                objAU.DeleteSession(this.Session["WorkStationId"].ToString(), objAU.DatabaseName);
+                try
+                {
+                    objAU.DeleteSession(this.Session["WorkStationId"].ToString(), objAU.DatabaseName);
+                }
+                catch (Exception l_objException)
+                {
+                    LWErrorHandler.LogErrorToDB(l_objException, LWPlatform.Error.SECURITY_LEVEL.HIGH.ToString(), LWPlatform.Error.LOG_TYPE.DBONLY.ToString());
+                }
             }
             this.Session.Abandon();
             this.Response.Redirect("../Login.aspx");
