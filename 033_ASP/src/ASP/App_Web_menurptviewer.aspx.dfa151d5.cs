@@ -461,7 +461,7 @@ namespace ASP {
             #line hidden
             
             #line 1 "..\..\Reports\MenuRptViewer.aspx"
-            __ctrl.EnableViewStateMac = false;
+            __ctrl.EnableViewStateMac = true;
             
             #line default
             #line hidden
