@@ -114,9 +114,16 @@ public class SampleLogin_Reports_MenuRptViewer : System.Web.UI.Page, System.Web.
                 ShowHelp();
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "aaaa", "SetControlSize();", true);
 
-                if (reportQueue.Count > 70)
+                ReportDocument oldReport = null;
+                lock (reportQueue)
                 {
-                    ReportDocument oldReport = (ReportDocument)reportQueue.Dequeue();
+                    if (reportQueue.Count > 70)
+                    {
+                        oldReport = (ReportDocument)reportQueue.Dequeue();
+                    }
+                }
+                if (oldReport != null)
+                {
                     oldReport.Close();
                     oldReport.Dispose();
                     GC.Collect();
@@ -128,7 +135,7 @@ public class SampleLogin_Reports_MenuRptViewer : System.Web.UI.Page, System.Web.
                 if (!IsPostBack)
                 {
                     RptObject = new ReportDocument();
-                    reportQueue.Enqueue(RptObject);
+                    lock (reportQueue) { reportQueue.Enqueue(RptObject); }
                     RptObject.Load(GetReportPath(Convert.ToString(Request.QueryString["ReportName"])));
 
                     for (int index = 0; index < RptObject.DataSourceConnections.Count; index++)
