@@ -1497,10 +1497,10 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
                 // selected test is enumerated, not just the visible page. It is switched back on
                 // once the rows are copied.
                 SelectTestGridView.Behaviors.Paging.Enabled = false;
-                // Clears every row of this sample number across all location codes, not just the
-                // selected one, and then rebuilds only the selected location from the grid. Rows
-                // that other locations held for the same sample are not re-added here.
-                DataRow[] DRDeleted = DTLocAnalysis.Select("SNo = '" + Convert.ToString(ViewState["SNo"]) + "'");
+                // Clears the rows of this sample number for the selected location code only, and
+                // then rebuilds that location from the grid. Rows that other locations hold for
+                // the same sample are kept.
+                DataRow[] DRDeleted = DTLocAnalysis.Select("SNo = '" + Convert.ToString(ViewState["SNo"]) + "' AND LocCode = '" + Convert.ToString(ViewState["SelectedLocCode"]) + "'");
                 if(DRDeleted.Length > 0)
                 {
                     foreach(DataRow DR in DRDeleted)
