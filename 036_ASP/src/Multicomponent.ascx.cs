@@ -292,6 +292,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
             theWebAuthentication = (WebAuthentication)Session["authenticateObject"];
             theConn = theWebAuthentication.CreateDatabase();
             strDataFolderPath = theWebAuthentication.DataPath;
+            strUserInitial = theWebAuthentication.UserInitials.ToString();
 
             strSampleNo = Session["SampNo"].ToString();
             ComponentName = Session["CompName"].ToString();
@@ -484,7 +485,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
             theLWCalc.TheRoundOffDataRepository.LoadRoundOffDataRepository(theConn, theWebAuthentication.DatabaseType);
 
 
-            theSIMC.SampGroup.Samps[0] = theLWCalc.PerformSamplePendingCalcs(theSIMC.SampGroup.Samps[0], theAssignedAnalysis.AnalysisCode);
+            theSIMC.SampGroup.Samps[theSIMC.SampGroup.Samps.IndexOf(theCurrentSample)] = theLWCalc.PerformSamplePendingCalcs(theCurrentSample, theAssignedAnalysis.AnalysisCode);
 
             Session["SIMCOBJ"] = theSIMC;
 
@@ -778,13 +779,13 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
 
             objAnalyte = Convert.ToString(multiCompResultGridView.Rows[rowIndex].Items[0].Value);
 
-            objACode = ComponentName;
-
             WebAuthentication theWebAuthentication = (WebAuthentication)Session["authenticateObject"];
             theConn = theWebAuthentication.CreateDatabase();
 
             strSampleNo = Session["SampNo"].ToString();
             ComponentName = Session["CompName"].ToString();
+
+            objACode = ComponentName;
 
             theSIMC = (SIMC)Session["SIMCOBJ"];
             theCurrentSample = theSIMC.SampGroup.Samps.GetItem(strSampleNo);
@@ -847,8 +848,9 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
                 if (multiCompResultGridView.HasDataSource)
                 {
                     DataTable objslData = multiCompResultGridView.DataSource as DataTable;
-                    objslData.Rows[rowIndex][1] = objViolationType;
-                    objslData.Rows[rowIndex][4] = strViolationValue;
+                    DataRow objEditedRow = objslData.Rows.Find(objAnalyte);
+                    objEditedRow[1] = objViolationType;
+                    objEditedRow[4] = strViolationValue;
                     Session["MCResultDataTable"] = objslData;
                     multiCompResultGridView.DataSource = objslData;
                     multiCompResultGridView.DataBind();
