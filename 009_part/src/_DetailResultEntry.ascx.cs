@@ -1109,8 +1109,7 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
             // The round-off data is loaded after the tables above are in place.
             theSimCalculation_DR.TheRoundOffDataRepository.LoadRoundOffDataRepository(theConn, theSIMC.TheUserInfo.DatabaseType);
 
-            //Simulating for the first sample only at present time.
-            theSIMC.SampGroup.Samps[0] = theSimCalculation_DR.PerformSamplePendingCalcs(theSIMC.SampGroup.Samps[0], theAssignedAnl1.AnalysisCode);
+            theSIMC.SampGroup.Samps[theSIMC.SampGroup.Samps.IndexOf(theCurrentSample)] = theSimCalculation_DR.PerformSamplePendingCalcs(theCurrentSample, theAssignedAnl1.AnalysisCode);
 
             // Put the updated model back into the session and raise ButtonClicked(true) so the
             // host can close the control and refresh.

@@ -430,7 +430,7 @@ public class MultiComponent : System.Web.UI.Page, System.Web.SessionState.IRequi
             mycalculation = new LWCalculationEngine.LWCalculation(theUserInfo, theConn, strDataFolderPath, theUserInfo.UserFolderPath);
 
             //Perform Sample Pending specs
-            theSIMC.SampGroup.Samps[0] = mycalculation.PerformSamplePendingCalcs(theSIMC.SampGroup.Samps[0], theAssignedAnalysis.AnalysisCode);
+            theSIMC.SampGroup.Samps[theSIMC.SampGroup.Samps.IndexOf(theCurrentSample)] = mycalculation.PerformSamplePendingCalcs(theCurrentSample, theAssignedAnalysis.AnalysisCode);
 
             Session["SIMCOBJ"] = theSIMC;
             System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "SaveClickOccur();", true);
@@ -696,8 +696,9 @@ public class MultiComponent : System.Web.UI.Page, System.Web.SessionState.IRequi
                 if (multiCompResultGridView.HasDataSource) {
                     System.Data.DataTable table = (multiCompResultGridView.DataSource as System.Data.DataTable);
 
-                    table.Rows[irow][1] = iViolation;
-                    table.Rows[irow][4] = ViolationValue;
+                    System.Data.DataRow editedRow = table.Rows.Find(analyteName);
+                    editedRow[1] = iViolation;
+                    editedRow[4] = ViolationValue;
 
                     this.Session["MCResultDataTable"] = table;
 
