@@ -439,11 +439,11 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                             }
                             else
                             {
-                                // Each pick list gets its own drop-down provider, with an ID built
-                                // from the pick list name. Two fields sharing one pick list
-                                // therefore produce the same provider ID.
+                                // Each pick list field gets its own drop-down provider, with an ID
+                                // built from the field name, so fields sharing one pick list still
+                                // get distinct provider IDs.
                                 DropDownProvider multiSampleDropdownProvider = new DropDownProvider();
-                                multiSampleDropdownProvider.ID = template.PickList + "PickListProvider";
+                                multiSampleDropdownProvider.ID = template.FieldName + "PickListProvider";
 
                                 EditingColumnSetting theSetting = new EditingColumnSetting();
                                 theSetting.ColumnKey = template.FieldName;
@@ -1250,7 +1250,11 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                                 string vTypename = ("" + aSampleGroup.Samps[0] + "." + pi.PropertyType).ToString();
                                 vTypename = "System." + vTypename.Substring(vTypename.LastIndexOf(".") + 1, vTypename.Length - (vTypename.LastIndexOf(".") + 1)).Trim();
 
-                                if (t.FieldType == "System.DateTime")
+                                if ((t.FieldType == "System.DateTime" || vTypename == "System.Int16" || vTypename == "System.Int32" || vTypename == "System.Int64") && string.IsNullOrEmpty(Convert.ToString(rw[t.FieldName])))
+                                {
+                                    // An empty optional value leaves the sample's default in place.
+                                }
+                                else if (t.FieldType == "System.DateTime")
                                 {
                                     // The date text is parsed with the current culture, and
                                     // ToString on a string ignores the culture argument.
@@ -1386,9 +1390,15 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                     ImpersonationEntry();
                     if (NetworkIO.NetworkSecurity.ImpersonateUser(strDomainName, strDomainUserName, strDomainPassword, NetworkIO.LogonType.INTERACTIVE, NetworkIO.LogonProvider.DEFAULT))
                     {
-                        strPath = WriteDataToBarTenderTextFile(lstSampleLogIn.ToArray());
-                        PrintLabelBartender(strPath);
-                        NetworkIO.NetworkSecurity.UndoImpersonation();
+                        try
+                        {
+                            strPath = WriteDataToBarTenderTextFile(lstSampleLogIn.ToArray());
+                            PrintLabelBartender(strPath);
+                        }
+                        finally
+                        {
+                            NetworkIO.NetworkSecurity.UndoImpersonation();
+                        }
                     }
                 }
 
@@ -1734,7 +1744,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                                             strLabelValue = strLabelValue + Convert.ToString(drAnalysis["ACODE"]) + " ";
                                         }
                                     }
-                                    else
+                                    else if (drANALYSIS.Length > j)
                                     {
                                         strLabelValue = strLabelValue + Convert.ToString(drANALYSIS[j]["ACODE"]) + " ";
                                     }
@@ -1754,7 +1764,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                                             strLabelInfo[colindex] = Convert.ToString(drSampleANALYSIS[0][labelCol.ColumnName]);
                                         }
                                     }
-                                    else
+                                    else if (drANALYSIS.Length > j)
                                     {
                                         DataRow[] drSampleANALYSIS = dsSampleData.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(drSampleInfo["SAMPNO"]) + "' AND ACODE ='" + Convert.ToString(drANALYSIS[j]["ACODE"]) + "'");
                                         if (drSampleANALYSIS.Length > 0)
@@ -2028,6 +2038,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
 
                 rdr = theConnection.ExecuteReader(CommandType.Text, CommonFunctions.GetCommandString(strSQL, AuthenticateObject.DatabaseType));
 
+                using (rdr)
                 while (rdr.Read())
                 {
 
@@ -2535,7 +2546,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                         }
 
                         // For updating all records after the selected record to change their Sno, by subtracting 1, which is the selected Sno
-                        drAnalyses = dtDTLocAnalysis.Select(" SNo > '" + Convert.ToString(iRowIndex + 1) + "'");
+                        drAnalyses = dtDTLocAnalysis.Select(" CONVERT(SNo, 'System.Int32') > " + Convert.ToString(iRowIndex + 1));
                         foreach (DataRow dr in drAnalyses)
                         {
                             dr["SNo"] = Convert.ToString(Convert.ToInt32(dr["SNo"]) - 1);
@@ -2556,7 +2567,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                         }
 
                         // For updating all records after the selected record to change their Sno, by subtracting 1, which is the selected Sno
-                        drAnalComment = dtDTLocAnalComments.Select(" SNo > '" + Convert.ToString(iRowIndex + 1) + "'");
+                        drAnalComment = dtDTLocAnalComments.Select(" CONVERT(SNo, 'System.Int32') > " + Convert.ToString(iRowIndex + 1));
                         foreach (DataRow dr in drAnalComment)
                         {
                             dr["SNo"] = Convert.ToString(Convert.ToInt32(dr["SNo"]) - 1);
@@ -2568,9 +2579,9 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                     if (!string.IsNullOrEmpty(Convert.ToString(MultiSampleGrid.Rows[iRowIndex].Items.FindItemByKey("LocCode").Value)) && Session["LstLocCOde"] != null)
                     {
                         LstLocCOde = Session["LstLocCOde"] as List<string>;
-                        // The session list is indexed like the grid rows, so the removed row's
-                        // code is taken out at the same position.
-                        LstLocCOde.RemoveAt(iRowIndex);
+                        // The session list is ordered by entry, so the removed row's code is
+                        // taken out by value.
+                        LstLocCOde.Remove(Convert.ToString(MultiSampleGrid.Rows[iRowIndex].Items.FindItemByKey("LocCode").Value));
                     }
 
                     DataTable dataTable = MultiSampleGrid.DataSource as DataTable;
@@ -2587,9 +2598,9 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                     ArrangeKeyFields(0);
                     
                     // Tops the grid back up to its fixed size after the removal. With 19 rows
-                    // left, this row gets keyField 20 (Rows.Count + 1).
+                    // left, this row gets keyField 19 (Rows.Count).
                     DataRow emptyRow = dataTable.NewRow();
-                    emptyRow[0] = dataTable.Rows.Count + 1;
+                    emptyRow[0] = dataTable.Rows.Count;
                     dataTable.Rows.Add(emptyRow);
 
 
