@@ -8,7 +8,7 @@ using AjaxControlToolkit;
 using LWBusinessLayer;
 
 /// <summary>
-/// Pop-up listing the result rows held in Session["CHECKSUM"]. Every time the grid is bound, one
+/// Pop-up listing the result rows held in Session["CHECKSUM"]. Every time the pop-up is shown, one
 /// audit entry is written for each listed row.
 /// </summary>
 public class ResultsEntry_ResultCheckSum : System.Web.UI.UserControl
@@ -29,11 +29,12 @@ public class ResultsEntry_ResultCheckSum : System.Web.UI.UserControl
             btnOk.ImageUrl = "../images/" + Convert.ToString(Session["SelLanguage"]).ToUpper() + "/option_ok_hov.gif";
             lblCheckSumMsg.Text = I18N.GetLocalText(0, "Invalid result row(s)");
         }
-        // This runs on every request, postbacks included, while the session table has rows. Paging
-        // or clicking OK therefore binds again and audits the same rows again.
+        // This runs on every request, postbacks included, while the session table has rows, so paging
+        // keeps its data. It only binds; the rows are audited when the pop-up is shown.
         if (Session["CHECKSUM"] != null && ((DataTable)Session["CHECKSUM"]).Rows.Count > 0)
         {
-            BindGrid((DataTable)Session["CHECKSUM"]);
+            ResultCheckSumView.DataSource = (DataTable)Session["CHECKSUM"];
+            ResultCheckSumView.DataBind();
         }
     }
 
