@@ -270,6 +270,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
             {
                 e.Data["LASTSQL"] = strQuery;
             }
+            throw;
         }
     }
 
