@@ -598,7 +598,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                         break;
                     }
                 }
-                if (!pendingFound && theCurrentSample.SStatus == "I" && theCurrentSample.DoVal)
+                if (!pendingFound && theCurrentSample.SStatus == "I")
                 {
                     theCurrentSample.SStatus = "C";
                     if (!theCurrentSample.DoVal)
@@ -624,6 +624,10 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                     {
                         for (int v = 0; v < theCurrentSample.Analyses[z].Analytes.Count; v++)
                         {
+                            if (theCurrentSample.Analyses[z].Analytes[v].Results.Count == 0)
+                            {
+                                continue;
+                            }
                             // MDL and PQL of the first result are passed to the formatter as RMDL
                             // and RPQL reference values.
                             Dictionary<string, string> customRefDictArray = new Dictionary<string, string>();
