@@ -47,7 +47,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                                 // Old values are read only while m is below the old analysis
                                 // count. Beyond that, the entry counts as newly created.
                                 if (m < k) {
-                                    if (theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes.Count < 0) {
+                                    if (theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes.Count <= n || theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[n].Results.Count == 0) {
                                         // New entries with a null old value are logged only when
                                         // Is_Audit_From_Null_Transaction is set in ViewState.
                                         // Otherwise, first-time results leave no audit trace.
@@ -110,8 +110,8 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                         // The secondary fields below belong to the analysis and come from the
                         // first analyte's first result. They are written once per analysis, not
                         // once per analyte, and always go to objAudit, whatever the code prefix.
-                        if (m >= k) {
-                            if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
+                        if (m >= k || theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes.Count == 0 || theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count == 0) {
+                            if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"]) && theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count > 0) {
                                 objAudit.AddToAuditPropertyList("SecondaryResult", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Result2, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                 // Date and time come from the same DateTime. The date entry uses
                                 // the full ToString() and the time entry uses ToShortTimeString(),
