@@ -404,7 +404,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page, IRequiresSessionSt
                     // Columns are matched to ComponentResult properties by case-insensitive name.
                     PropertyInfo propInfo = allPropInfo.Find(delegate(PropertyInfo pi)
                     {
-                        return pi.Name.ToLower().Equals(arrColumns[i].ToLower());
+                        return pi.Name.ToLowerInvariant().Equals(arrColumns[i].ToLowerInvariant());
                     });
 
                     if (propInfo != null)
@@ -446,7 +446,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page, IRequiresSessionSt
                     }
                 }
                 // The table name is upper-cased here with the invariant culture. The column lookup
-                // above used the current culture instead.
+                // above also used the invariant culture.
                 strchecksum = CommonFunctions.GenerateChecksum(columnsInfo, tableName.ToUpperInvariant(), theResult.ChecksumVersion);
             }
 
