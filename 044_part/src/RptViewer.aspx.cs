@@ -116,16 +116,19 @@ public partial class SampleLogin_Reports_RptViewer : System.Web.UI.Page
                     }
                 }
 
-                if (reportQueue.Count > 70)
+                lock (reportQueue)
                 {
-                    ((ReportDocument)reportQueue.Dequeue()).Close();
-                    ((ReportDocument)reportQueue.Dequeue()).Dispose();
-                    GC.Collect();
+                    if (reportQueue.Count > 70)
+                    {
+                        ((ReportDocument)reportQueue.Dequeue()).Close();
+                        ((ReportDocument)reportQueue.Dequeue()).Dispose();
+                        GC.Collect();
+                    }
+
+                    RptObject = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+
+                    reportQueue.Enqueue(RptObject);
                 }
-
-                RptObject = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
-
-                reportQueue.Enqueue(RptObject);
 
                 if (Convert.ToString(Session["ReportType"]) == "Explorer")
                 {
