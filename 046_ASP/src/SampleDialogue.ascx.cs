@@ -86,7 +86,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
                 if (SteppedTreeView.SelectedNode != null)
                 {
-                    btnDeleteQuery.Attributes.Add("onclick", "return confirm('" + UICommonFunctions.GetI18NString(11921, "Do you want to delete a Stepped Query") + " " + (char)34 + SteppedTreeView.SelectedNode.Text.ToString() + (char)34 + " ?')");
+                    btnDeleteQuery.Attributes.Add("onclick", "return confirm('" + UICommonFunctions.GetI18NString(11921, "Do you want to delete a Stepped Query") + " " + (char)34 + HttpUtility.JavaScriptStringEncode(SteppedTreeView.SelectedNode.Text.ToString()) + (char)34 + " ?')");
                 }
 
                 if (Session["DtCriteria"] != null)
@@ -152,7 +152,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
             }
             if (SteppedTreeView.SelectedNode.Parent.Value.ToString() == "Private")
             {
-                strSQL = "Select Data from DATASTORE where Key1='STEPPED_QUERY' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
+                strSQL = "Select Data from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + theWebAuthentication.UserInitials.ToString().ToUpper().Replace("'", "''") + "' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
             }
 
             object objSteppedQueryCriteria = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
@@ -375,7 +375,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
         LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
         try
         {
-            strSQL = "Delete from DATASTORE where Key1='STEPPED_QUERY' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
+            strSQL = "Delete from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + (SteppedTreeView.SelectedNode.Parent.Value.ToString() == "Shared" ? "ALL_USERS" : obj.UserInitials.ToString().ToUpper().Replace("'", "''")) + "' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
             theConn.ExecuteNonQuery(CommandType.Text, CommonFunctions.GetCommandString(strSQL,obj.DatabaseType));
 
             btnViewSelection.ImageUrl = "~/images/" + Convert.ToString(Session["SelLanguage"]).ToUpper() + "/View_Selection_Fad.gif";
@@ -438,7 +438,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
                     Session["TreeNode"] = null;
                     btnDeleteQuery.Enabled = true;
                     btnDeleteQuery.ImageUrl = "~/images/" + Convert.ToString(Session["SelLanguage"]).ToUpper() + "/Delete_query_Reg.gif";
-                    btnDeleteQuery.Attributes.Add("onclick", "return confirm('" + UICommonFunctions.GetI18NString(11921, "Do you want to delete a Stepped Query") + " " + (char)34 + SteppedTreeView.SelectedNode.Text.ToString() + (char)34 + " ?')");
+                    btnDeleteQuery.Attributes.Add("onclick", "return confirm('" + UICommonFunctions.GetI18NString(11921, "Do you want to delete a Stepped Query") + " " + (char)34 + HttpUtility.JavaScriptStringEncode(SteppedTreeView.SelectedNode.Text.ToString()) + (char)34 + " ?')");
                 }
             }
         }
@@ -722,9 +722,9 @@ public partial class SampleDialogue : System.Web.UI.UserControl
                         new XAttribute("SaveToCrossReference", "YES"),
                             from DataRow drTable in dtCriteria.Rows
                             select new XElement("StepQueryCriterion",
-                                new XAttribute("CritCode", drTable["Criteria Code"].ToString()),
-                                new XAttribute("CritTable", drTable["Table Name"].ToString()),
-                                new XAttribute("CritDescription", drTable["Query Criteria"].ToString()),
+                                new XAttribute("CritCode", drTable["Criteria Code"].ToString().Replace("'", "''")),
+                                new XAttribute("CritTable", drTable["Table Name"].ToString().Replace("'", "''")),
+                                new XAttribute("CritDescription", drTable["Query Criteria"].ToString().Replace("'", "''")),
                                 new XAttribute("CritType", drTable["Criteria Type"].ToString()),
                                 (drTable.ItemArray[5].ToString().ToUpper().Trim() == "DATE") ? new XAttribute("SelectSingleDate", "NO") : new XAttribute("EnterTextValue", "NO"),
                                 new XAttribute("NoOfValues", drTable.ItemArray[3].ToString()),
