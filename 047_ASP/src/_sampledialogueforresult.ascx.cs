@@ -120,6 +120,7 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
 
             DataRow[] drResult = dsResult.Tables[0].Select(" Shared='Y'");
             nParent.Text = I18N.GetLocalText(12499,"Shared");
+            nParent.Value = "Shared";
             for (int k = 0; k < drResult.Length; k++)
             {
                 nChild = new TreeNode();
@@ -132,6 +133,7 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
             drResult = dsResult.Tables[0].Select(" Shared='N'");
             nParent = new TreeNode();
             nParent.Text = I18N.GetLocalText(12500,"Private");
+            nParent.Value = "Private";
             for (int k = 0; k < drResult.Length; k++)
             {
                 nChild = new TreeNode();
@@ -391,12 +393,12 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
                                              new XAttribute("SaveToCrossReference", "YES"),
                                              from DataRow drTable in dtCriteria.Rows
                                              select new XElement("StepQueryCriterion",
-                                                 new XAttribute("CritCode", drTable[I18N.GetLocalText(12478, "Criteria Code")].ToString()),
-                                                 new XAttribute("CritTable", drTable[I18N.GetLocalText(12479,"Table Name")].ToString()),
-                                                 new XAttribute("CritDescription", drTable[I18N.GetLocalText(12480,"Query Criteria")].ToString()),
-                                                 new XAttribute("CritType", drTable[I18N.GetLocalText(12483,"Criteria Type")].ToString()),
+                                                 new XAttribute("CritCode", CommonFunctions.FixSingleQuotes4SQL(drTable[I18N.GetLocalText(12478, "Criteria Code")].ToString())),
+                                                 new XAttribute("CritTable", CommonFunctions.FixSingleQuotes4SQL(drTable[I18N.GetLocalText(12479,"Table Name")].ToString())),
+                                                 new XAttribute("CritDescription", CommonFunctions.FixSingleQuotes4SQL(drTable[I18N.GetLocalText(12480,"Query Criteria")].ToString())),
+                                                 new XAttribute("CritType", CommonFunctions.FixSingleQuotes4SQL(drTable[I18N.GetLocalText(12483,"Criteria Type")].ToString())),
                                                  drTable.ItemArray[5].ToString().ToUpper().Trim() == "DATE" ? new XAttribute("SelectSingleDate", "NO") : new XAttribute("EnterTextValue", "NO"),
-                                                 new XAttribute("NoOfValues", drTable.ItemArray[3].ToString()),
+                                                 new XAttribute("NoOfValues", CommonFunctions.FixSingleQuotes4SQL(drTable.ItemArray[3].ToString())),
                                                  new XAttribute("CritValues", CommonFunctions.FixSingleQuotes4SQL(theParseXML.ParseXml(drTable.ItemArray[4].ToString()))),
                                                  new XAttribute("Keyword", CommonFunctions.FixSingleQuotes4SQL(theParseXML.ParseXml(drTable.ItemArray[6].ToString()))),
                                                  new XAttribute("ActFieldName", CommonFunctions.FixSingleQuotes4SQL(theParseXML.ParseXml(drTable.ItemArray[7].ToString()))))
@@ -1325,7 +1327,7 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
             }
             if (SteppedTreeView.SelectedNode.Parent.Value.ToString().Trim() == "Private")
             {
-                strSQL = "Select Data from DATASTORE where Key1='STEPPED_QUERY' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
+                strSQL = "Select Data from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + loginInfo.UserInitials.ToString().ToUpper() + "' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
             }
             object objSteppedData = theConnection.ExecuteScalar(System.Data.CommandType.Text, CommonFunctions.GetCommandString(strSQL, loginInfo.DatabaseType));
             XmlDocument xDoc = new XmlDocument();
