@@ -13,9 +13,9 @@ public partial class Result_UserControls_SelectFields1 : System.Web.UI.UserContr
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Binds only when the grid has no data source at this point in the request. Up/down clicks
+        // Binds only on the first request, not on postbacks. Up/down clicks
         // rebind from the grid's own rows, not from the session.
-        if (ConfigGridView.DataSource == null)
+        if (!IsPostBack)
         {
             BindConfigGridData();
         }
@@ -78,7 +78,7 @@ public partial class Result_UserControls_SelectFields1 : System.Web.UI.UserContr
                 // stops the whole bind.
                 int criteriaNumber = int.Parse(criteriacode);
                 criteriaercode = UltraWebGridActions.DBUtils.GetInt("select max(criteriacode) criteriacode from samplecriteria where criteriacode<1000 and criteriacode =" + criteriaNumber.ToString(CultureInfo.InvariantCulture) + " and Showcaptioncode='03'", clsGlobal.connString);
-                if (criteriaercode != criteriaNumber && criteriaercode > 0)
+                if (criteriaercode == criteriaNumber && criteriaercode > 0)
                 {
                     subcaption = "Criteriacode";   // caption text.
                 }
@@ -122,7 +122,7 @@ public partial class Result_UserControls_SelectFields1 : System.Web.UI.UserContr
                 criteriaercode = int.TryParse(tablecode, out tableNumber)
                     ? UltraWebGridActions.DBUtils.GetInt("select max(criteriacode) criteriacode from samplecriteria where criteriacode<1000 and criteriacode =" + criteriaNumber.ToString(CultureInfo.InvariantCulture) + " and showcaptioncode='08' and tablecode=" + tableNumber.ToString(CultureInfo.InvariantCulture), clsGlobal.connString)
                     : 0;
-                if (criteriaercode != criteriaNumber && criteriaercode > 0)
+                if (criteriaercode == criteriaNumber && criteriaercode > 0)
                 {
                     // The table name comes from sampletable by tablecode. The caption is then the
                     // groupcode description whose value equals this row's Criteriacode.
@@ -145,7 +145,7 @@ public partial class Result_UserControls_SelectFields1 : System.Web.UI.UserContr
                 criteriaercode = int.TryParse(tablecode, out tableNumber)
                     ? UltraWebGridActions.DBUtils.GetInt("select max(criteriacode) criteriacode from samplecriteria where criteriacode<1000 and criteriacode =" + criteriaNumber.ToString(CultureInfo.InvariantCulture) + " and showcaptioncode='09' and tablecode=" + tableNumber.ToString(CultureInfo.InvariantCulture), clsGlobal.connString)
                     : 0;
-                if (criteriaercode != criteriaNumber && criteriaercode > 0)
+                if (criteriaercode == criteriaNumber && criteriaercode > 0)
                 {
                     tableName = UltraWebGridActions.DBUtils.GetString("select tablename from sampletable where tablecode=" + tableNumber.ToString(CultureInfo.InvariantCulture) + " and showcaptioncode='09'", clsGlobal.connString);
                     // The table to read is named by a sampletable row. The caption is that table's
