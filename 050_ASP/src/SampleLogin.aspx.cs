@@ -339,7 +339,7 @@ public partial class SampleLogin : System.Web.UI.Page
                                         strAllAnalysesAssignedToSample += Convert.ToString(dr["ACODE"]) + " ";
                                     }
                                 }
-                                else
+                                else if (drLabelInfo.Length > iLabelCount)
                                 {
                                     strAllAnalysesAssignedToSample += Convert.ToString(drLabelInfo[iLabelCount]["ACODE"]) + " ";
                                 }
@@ -360,7 +360,7 @@ public partial class SampleLogin : System.Web.UI.Page
                                         strRowVals[index] = Convert.ToString(drAllAnalyses[0][columns.ColumnName]);
                                     }
                                 }
-                                else
+                                else if (drLabelInfo.Length > iLabelCount)
                                 {
                                     DataRow[] drAllAnalyses = dsSampleLabelInfo.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(dsltSampleInfoDataRow["SAMPNO"]) + "' AND ACODE ='" + Convert.ToString(drLabelInfo[iLabelCount]["ACODE"]) + "'");
                                     if (drAllAnalyses.Length > 0)
@@ -707,9 +707,15 @@ public partial class SampleLogin : System.Web.UI.Page
                         ImpersonationEntry();
                         if (NetworkSecurity.ImpersonateUser(strDomainName, strDomainUserName, strDomainPassword, LogonType.NewCredentials, LogonProvider.Default) == true)
                         {
-                            barcodeFilePath = WriteDataToBarTenderTextFile(results);
-                            PrintLabelBartender(barcodeFilePath);
-                            NetworkSecurity.UndoImpersonation();
+                            try
+                            {
+                                barcodeFilePath = WriteDataToBarTenderTextFile(results);
+                                PrintLabelBartender(barcodeFilePath);
+                            }
+                            finally
+                            {
+                                NetworkSecurity.UndoImpersonation();
+                            }
                         }
                     }
                     #endregion                       
@@ -1203,7 +1209,7 @@ public partial class SampleLogin : System.Web.UI.Page
             if (theConnection != null)
             {
                 strSQL = "SELECT SYSMGROPT, SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT IN ('BARTENDER_DOMAIN', 'BARTENDER_USERNAME','BARTENDER_PASSWORD')";
-                reader = theConnection.ExecuteReader(CommandType.Text, (CommonFunctions.GetCommandString(strSQL, AuthenticateObject.DatabaseType)));
+                using (reader = theConnection.ExecuteReader(CommandType.Text, (CommonFunctions.GetCommandString(strSQL, AuthenticateObject.DatabaseType))))
                 // Each of the three BARTENDER options fills its own field. A missing row leaves
                 // that field at the value it already had, which is empty on a new page instance.
                 while (reader.Read())
@@ -1941,7 +1947,7 @@ public partial class SampleLogin : System.Web.UI.Page
                             ((DataTable)ViewState["AvailableTest"]).Rows.Clear();
                             // Choosing a location restarts from the full list saved at first load,
                             // then moves that location's default analyses across.
-                            ViewState["AvailableTest"] = ViewState["AvailableAnalysis"];
+                            ViewState["AvailableTest"] = ((DataTable)ViewState["AvailableAnalysis"]).Copy();
                             ((DataTable)ViewState["SelectedTest"]).Rows.Clear();
                             if (Session["logSamps"] != null)
                             {
