@@ -265,7 +265,7 @@ public class SaveQuery : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
                         new XAttribute("ActFieldName", CommonFunctions.FixSingleQuotes4SQL(theParseXML.ParseXml(drTable.ItemArray[7].ToString())))
                                    )
         );
-            strSQL = "UPDATE DATASTORE SET Key1='STEPPED_QUERY',Key2='" + key2 + "',Key3='" + TxtQueryName.Text.ToString().Replace("'", "''") + "',Version='1',Data='" + SteppedQuery.ToString() + "',DateTime_Created=" + CommonFunctions.QueryDateTime(System.DateTime.Now.Date, theWebAuthentication.DatabaseType) + ",Created_By='" + theWebAuthentication.UserInitials.ToString().ToUpper(CultureInfo.InvariantCulture) + "',DateTime_Modified=" + CommonFunctions.QueryDateTime(System.DateTime.Now.Date, theWebAuthentication.DatabaseType) + ",Modified_By='" + theWebAuthentication.UserInitials.ToString().ToUpper(CultureInfo.InvariantCulture) + "',hsec=" + theWebAuthentication.HSec + " WHERE Key1='STEPPED_QUERY'  and Key3='" + TxtQueryName.Text.ToString().Replace("'", "''") + "'";
+            strSQL = "UPDATE DATASTORE SET Key1='STEPPED_QUERY',Key2='" + key2 + "',Key3='" + TxtQueryName.Text.ToString().Replace("'", "''") + "',Version='1',Data='" + SteppedQuery.ToString() + "',DateTime_Created=" + CommonFunctions.QueryDateTime(System.DateTime.Now.Date, theWebAuthentication.DatabaseType) + ",Created_By='" + theWebAuthentication.UserInitials.ToString().ToUpper(CultureInfo.InvariantCulture) + "',DateTime_Modified=" + CommonFunctions.QueryDateTime(System.DateTime.Now.Date, theWebAuthentication.DatabaseType) + ",Modified_By='" + theWebAuthentication.UserInitials.ToString().ToUpper(CultureInfo.InvariantCulture) + "',hsec=" + theWebAuthentication.HSec + " WHERE Key1='STEPPED_QUERY'  and Key2='" + key2 + "' and Key3='" + TxtQueryName.Text.ToString().Replace("'", "''") + "'";
             theConn.ExecuteNonQuery(CommandType.Text, CommonFunctions.GetCommandString(strSQL, theWebAuthentication.DatabaseType));
             this.CreatSaveSteppedQueryDatatable();
             this.FillSaveSteppedQuery();
@@ -357,7 +357,8 @@ public class SaveQuery : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
         try
         {
 
-            strSQL = "Select Key1 from DATASTORE where Key1='STEPPED_QUERY' and Key3='" + TxtQueryName.Text.Trim().Replace("'", "''") + "'";
+            string key2 = optForAll.Checked ? "ALL_USERS" : theWebAuthentication.UserInitials.ToString().ToUpper(CultureInfo.InvariantCulture);
+            strSQL = "Select Key1 from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + key2 + "' and Key3='" + TxtQueryName.Text.Trim().Replace("'", "''") + "'";
             Object objStepped = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL, theWebAuthentication.DatabaseType));
             if (objStepped == null)
             {
@@ -463,7 +464,7 @@ public class SaveQuery : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
             if (!IsDuplicateSteppedQueryName())
             {
                 SaveSteppedQuery();
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12122, "Stepped query") + " " + Convert.ToChar(34) + TxtQueryName.Text.ToString() + Convert.ToChar(34) + " " + UICommonFunctions.GetI18NString(12531, "saved successfully") + "!')", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12122, "Stepped query") + " " + Convert.ToChar(34) + System.Web.HttpUtility.JavaScriptStringEncode(TxtQueryName.Text.ToString()) + Convert.ToChar(34) + " " + UICommonFunctions.GetI18NString(12531, "saved successfully") + "!')", true);
                 TxtQueryName.Text = "";
                 TxtDescription.Text = "";
             }
@@ -472,12 +473,12 @@ public class SaveQuery : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
                 if (TxtQueryName.Text.ToUpper(CultureInfo.InvariantCulture).Trim() == Convert.ToString(Session["SelecetdQuery"]).ToUpper(CultureInfo.InvariantCulture).Trim())
                 {
                     UpdateSteppedQuery();
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(11908, "Stepped query") + " " + Convert.ToChar(34) + TxtQueryName.Text.ToString() + Convert.ToChar(34) + " " + UICommonFunctions.GetI18NString(12534, "updated successfully") + "!')", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(11908, "Stepped query") + " " + Convert.ToChar(34) + System.Web.HttpUtility.JavaScriptStringEncode(TxtQueryName.Text.ToString()) + Convert.ToChar(34) + " " + UICommonFunctions.GetI18NString(12534, "updated successfully") + "!')", true);
                 }
                 else
                 {
                     UpdateSteppedQuery();
-                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(11908, "Stepped query") + " " + Convert.ToChar(34) + TxtQueryName.Text.ToString() + Convert.ToChar(34) + " " + UICommonFunctions.GetI18NString(12535, "overwritten successfully") + "!')", true);
+                    ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(11908, "Stepped query") + " " + Convert.ToChar(34) + System.Web.HttpUtility.JavaScriptStringEncode(TxtQueryName.Text.ToString()) + Convert.ToChar(34) + " " + UICommonFunctions.GetI18NString(12535, "overwritten successfully") + "!')", true);
                 }
                 TxtQueryName.Text = "";
                 TxtDescription.Text = "";
@@ -541,7 +542,7 @@ public class SaveQuery : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
                 }
                 if (TxtQueryName.Text.ToUpper(CultureInfo.InvariantCulture).Trim() != Convert.ToString(Session["SelecetdQuery"]).ToUpper(CultureInfo.InvariantCulture).Trim())
                 {
-                    btnSave.Attributes.Add("onclick", "return confirm('" + UICommonFunctions.GetI18NString(12034, "Do you want to overwrite a stepped query") + " " + Convert.ToChar(34) + TxtQueryName.Text.ToString() + Convert.ToChar(34) + " ?')");
+                    btnSave.Attributes.Add("onclick", "return confirm('" + UICommonFunctions.GetI18NString(12034, "Do you want to overwrite a stepped query") + " " + Convert.ToChar(34) + System.Web.HttpUtility.JavaScriptStringEncode(TxtQueryName.Text.ToString()) + Convert.ToChar(34) + " ?')");
 
                 }
             }
