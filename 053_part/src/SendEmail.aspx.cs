@@ -196,14 +196,20 @@ public partial class EmailConnector_SendEmail : System.Web.UI.Page, IRequiresSes
             {
                 string strfile = string.Empty;
                 string strCompfile = string.Empty;
-                strServerFilePath = MapPath("Attached_Files");
-                strfile = FileUpload1.FileName;
-                strCompfile = strServerFilePath + "\\" + strfile;
+                string strAttachFolder = GetAttachFolder(Session.SessionID);
+                Directory.CreateDirectory(strAttachFolder);
+                strfile = Path.GetFileName(FileUpload1.FileName);
+                strCompfile = Path.Combine(strAttachFolder, strfile);
                 FileUpload1.PostedFile.SaveAs(strCompfile);
                 AttachListBox.Items.Add(FileUpload1.PostedFile.FileName);
                 AttachListBox.Items[AttachListBox.Items.Count - 1].Value = strCompfile;
             }
         }
+    }
+
+    private static string GetAttachFolder(string sessionId)
+    {
+        return Path.Combine(Path.Combine(Path.GetTempPath(), "Attached_Files"), sessionId);
     }
 
     [System.Web.Services.WebMethod]
@@ -217,7 +223,11 @@ public partial class EmailConnector_SendEmail : System.Web.UI.Page, IRequiresSes
             {
                 AuthenticateUser.DeleteSession(System.Web.HttpContext.Current.Session["WorkStationId"].ToString(), AuthenticateUser.DatabaseName);
             }
-            DirectoryInfo downloadedMessageInfo = new DirectoryInfo(strServerFilePath);
+            DirectoryInfo downloadedMessageInfo = new DirectoryInfo(GetAttachFolder(System.Web.HttpContext.Current.Session.SessionID));
+            if (!downloadedMessageInfo.Exists)
+            {
+                return;
+            }
             FileInfo[] downloadedFilesInfo = downloadedMessageInfo.GetFiles("*.*");
             foreach (FileInfo file in downloadedFilesInfo)
             {
