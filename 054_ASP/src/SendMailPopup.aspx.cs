@@ -273,14 +273,14 @@ public partial class EmailConnector_SendMailPopup : System.Web.UI.Page
             String fileName = string.Empty;
             String filePath = string.Empty;
 
-            strServerFilePath = Server.MapPath("../EmailConnector");
-            if (!Directory.Exists(strServerFilePath))
+            String uploadFolder = Path.Combine(Path.Combine(Server.MapPath("~/App_Data/EmailConnector"), Session.SessionID), Guid.NewGuid().ToString("N"));
+            if (!Directory.Exists(uploadFolder))
             {
-               Directory.CreateDirectory(strServerFilePath);
+               Directory.CreateDirectory(uploadFolder);
             }
 
-            fileName = FileUpload1.FileName;
-            filePath = strServerFilePath + "\\" + fileName;
+            fileName = Path.GetFileName(FileUpload1.FileName);
+            filePath = Path.Combine(uploadFolder, fileName);
 
             FileUpload1.PostedFile.SaveAs(filePath);
             AttachListBox.Items.Add(FileUpload1.PostedFile.FileName);
@@ -298,11 +298,15 @@ public partial class EmailConnector_SendMailPopup : System.Web.UI.Page
             theWebAuthentication.DeleteSession(HttpContext.Current.Session["WorkStationId"].ToString(), theWebAuthentication.DatabaseName);
 
 
-         DirectoryInfo downloadedMessageInfo = new DirectoryInfo(strServerFilePath);
-         foreach (FileInfo file in downloadedMessageInfo.GetFiles("*.*"))
+         DirectoryInfo downloadedMessageInfo = new DirectoryInfo(Path.Combine(HttpContext.Current.Server.MapPath("~/App_Data/EmailConnector"), HttpContext.Current.Session.SessionID));
+         if (downloadedMessageInfo.Exists)
          {
-            string fullName = file.FullName;
-            File.Delete(fullName);
+            foreach (FileInfo file in downloadedMessageInfo.GetFiles("*.*", SearchOption.AllDirectories))
+            {
+               string fullName = file.FullName;
+               File.Delete(fullName);
+            }
+            downloadedMessageInfo.Delete(true);
          }
       }
       catch (Exception ex)
