@@ -51,6 +51,7 @@ public class SessionMessageBox : UserControl
         try
         {
             lblMessage.Text = strMessage;
+            OkButton.Visible = true;
             MultiSampleGrid.DataSource = null;
             MultiSampleGrid.DataBind();
             MultiSampleGrid.Visible = false;
@@ -69,6 +70,7 @@ public class SessionMessageBox : UserControl
         {
             // A confirm message hides the OK button. This overload leaves the grid and the popup
             // width as they already are.
+            OkButton.Visible = true;
             if (messageType == MessageType.ConfirmMessage)
             {
                 OkButton.Visible = false;
@@ -91,6 +93,7 @@ public class SessionMessageBox : UserControl
         try
         {
             lblMessage.Text = strMessage;
+            OkButton.Visible = true;
             MultiSampleGrid.DataSource = theSampleLogIn;
             MultiSampleGrid.DataBind();
             MultiSampleGrid.Visible = true;
