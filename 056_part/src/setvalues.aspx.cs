@@ -134,7 +134,7 @@ public partial class SampleDialog_SetValues : System.Web.UI.Page
 
                         if (string.IsNullOrEmpty(strAllCriteria))
                         {
-                            strAllCriteria = strOwnerShipCriteria;
+                            strAllCriteria = string.IsNullOrEmpty(strOwnerShipCriteria) ? "" : " AND " + strOwnerShipCriteria;
                         }
                         else
                         {
@@ -439,21 +439,21 @@ public partial class SampleDialog_SetValues : System.Web.UI.Page
                 //sample date to be shown only for the ones of later than 1st jan 1900 1:0 .0 am
                 strSQL = " Select Min(" + FieldName + ") as DateValue from " + strRegularTableName + FieldName + " is not null and " + FieldName + " >= Convert(datetime,'01/01/1900 00:00:00') " + strAllCriteria;
                 Object MinDate = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
-                TxtFromDateTextBox.Text = Convert.ToDateTime(MinDate).ToShortDateString() + " " + Convert.ToDateTime(MinDate).ToShortTimeString();
+                TxtFromDateTextBox.Text = (MinDate == DBNull.Value) ? "" : Convert.ToDateTime(MinDate).ToShortDateString() + " " + Convert.ToDateTime(MinDate).ToShortTimeString();
 
                 strSQL = " Select Max(" + FieldName + ")  as DateValue from " + strRegularTableName + FieldName + " is not null and " + FieldName + " >= Convert(datetime,'01/01/1900 00:00:00') " + strAllCriteria;
                 Object MaxDate = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
-                TxtEndDateTextBox.Text = Convert.ToDateTime(MaxDate).ToShortDateString() + " " + Convert.ToDateTime(MaxDate).ToShortTimeString();
+                TxtEndDateTextBox.Text = (MaxDate == DBNull.Value) ? "" : Convert.ToDateTime(MaxDate).ToShortDateString() + " " + Convert.ToDateTime(MaxDate).ToShortTimeString();
             }
             else
             {
                 strSQL = " Select Min(" + FieldName + ") as DateValue from " + strRegularTableName + FieldName + " is not null and " + FieldName + " >= to_date('01/01/1900 00:00:00','mm/dd/yyyy:hh24:mi:ss') " + strAllCriteria;
                 Object MinDate = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
-                TxtFromDateTextBox.Text = Convert.ToDateTime(MinDate).ToShortDateString() + " " + Convert.ToDateTime(MinDate).ToShortTimeString();
+                TxtFromDateTextBox.Text = (MinDate == DBNull.Value) ? "" : Convert.ToDateTime(MinDate).ToShortDateString() + " " + Convert.ToDateTime(MinDate).ToShortTimeString();
 
                 strSQL = " Select Max(" + FieldName + ") as DateValue from " + strRegularTableName + FieldName + " is not null and " + FieldName + " >= to_date('01/01/1900 00:00:00','mm/dd/yyyy:hh24:mi:ss') " + strAllCriteria;
                 Object MaxDate = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
-                TxtEndDateTextBox.Text = Convert.ToDateTime(MaxDate).ToShortDateString() + " " + Convert.ToDateTime(MaxDate).ToShortTimeString();
+                TxtEndDateTextBox.Text = (MaxDate == DBNull.Value) ? "" : Convert.ToDateTime(MaxDate).ToShortDateString() + " " + Convert.ToDateTime(MaxDate).ToShortTimeString();
             }
 
         }
@@ -1147,7 +1147,7 @@ public partial class SampleDialog_SetValues : System.Web.UI.Page
                                         StatusPanel.Visible = false;
 
                                         DatePanel.Visible = true;
-                                        GetDateValues(Convert.ToInt32(Session["CriteriaSQL"]) - 1, DtCriteria.Rows[Convert.ToInt32(Session["CriteriaSQL"])].ItemArray[7].ToString());
+                                        GetDateValues(Convert.ToInt32(Session["CriteriaSQL"]), DtCriteria.Rows[Convert.ToInt32(Session["CriteriaSQL"])].ItemArray[7].ToString());
                                     }
                                     else
                                     {
