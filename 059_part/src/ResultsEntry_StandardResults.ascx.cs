@@ -158,6 +158,7 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
             theUserInfo = theSIMC.TheUserInfo;
 
             webauthenticate = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+            strUserInitial = webauthenticate.UserInitials.ToString();
             theConnection = webauthenticate.CreateDatabase();
             theCurrentSample = theSIMC.SampGroup.Samps.GetItem(strSampleNo);
             specs = new LWSIMCServer.ResultSpecs(theUserInfo, theConnection);
