@@ -246,6 +246,7 @@ public partial class UserControls_VerticalHeader : System.Web.UI.UserControl
                         // match the session, so a page name reused under another section stays
                         // unselected.
                         if (Session["PageName"] != null
+                            && Session["MainMenu"] != null
                             && childRow["ACTMENUNAME"].ToString().Trim().ToUpper() == Session["PageName"].ToString().Trim().ToUpper()
                             && actMenuName.Trim().ToUpper() == Session["MainMenu"].ToString().Trim().ToUpper())
                         {
