@@ -223,8 +223,8 @@ namespace ExplorerBusiness
                             displayColumns.Add(name);
                         }
 
-                        var xeSampleGroup = xeRoot.Descendants("SampleGroup").First();
-                        retSampleGroup = xeSampleGroup.Value.ToString();
+                        var xeSampleGroup = xeRoot.Descendants("SampleGroup").FirstOrDefault();
+                        retSampleGroup = xeSampleGroup != null ? xeSampleGroup.Value.ToString() : string.Empty;
                     }
                 }
             }
@@ -276,7 +276,7 @@ namespace ExplorerBusiness
                         {
                             theSql = "UPDATE DATASTORE SET KEY3='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "', DATA ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "', DATETIME_MODIFIED = " +
                                     LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now,databaseType)+ ", MODIFIED_BY = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(UserName.ToUpper()) +
-                                    "', hSec = " + hSec + " WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WINEXPLORER' AND KEY3='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
+                                    "', hSec = " + hSec + " WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WINEXPLORER'";
                             theConn.ExecuteNonQuery(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
                             blnIsDone = true;
                         }
