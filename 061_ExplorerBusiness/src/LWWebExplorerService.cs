@@ -133,13 +133,15 @@ namespace ExplorerBusiness
                 // following lines rely on.
                 theLWExpConfigurator.GetConfigSettings(UserName, UserNo);
                 // The date range is written to the fields, not the properties, because the
-                // selector does not exist yet; it is not passed on to the selector here.
+                // selector does not exist yet; it is passed on once the selector is created.
                 endDate = System.DateTime.Now;
                 // Looks back NoOfDays from now; for example NoOfDays = 30 and a current time of
                 // noon on the 31st gives a start at noon on the 1st, with time of day kept.
                 startDate = endDate.AddDays(Convert.ToDouble(theLWExpConfigurator.NoOfDays) * (-1));
                 theLWExpDataSelector = new LWExpDataSelector(UserNo, databaseType, theConn);
                 theLWExpDataSelector.TheConn = theConn;
+                theLWExpDataSelector.StartDate = startDate;
+                theLWExpDataSelector.EndDate = endDate;
                 theLWExpDataSelector.DisplayColumns = theLWExpConfigurator.DisplayColumns;
                 // Both this service and the selector hold the same list reference, so changes to
                 // the list through DisplayColumns are seen by the selector too, but assigning a
@@ -322,8 +324,7 @@ namespace ExplorerBusiness
 
 
         /// <summary>
-        /// Returns the Table behind the filtered result, so the whole underlying table comes back,
-        /// not only the filtered rows.
+        /// Returns a new table holding only the rows of the filtered result.
         /// </summary>
         public DataTable GetFilteredSampleDataTable(string sampStatus, string sampCriteria, string sampCriteriaValue)
         {
@@ -331,7 +332,7 @@ namespace ExplorerBusiness
             try
             {
                 filterredDataTable = theLWExpDataSelector.GetFilteredDataTable(sampStatus, sampCriteria, 
-                    sampCriteriaValue).Table;
+                    sampCriteriaValue).ToTable();
             }
             catch
             {
