@@ -153,14 +153,16 @@ namespace ExplorerBusiness
                 theLWExpConfigurator.HSec = hSec;
                 theLWExpConfigurator.DatabaseType = databaseType;
                 theLWExpConfigurator.GetConfigSettings_Windows(userID);
-                // Set on the fields, not the properties, so the selector does not get this initial
-                // range here.
+                // Set on the fields, not the properties, because the selector does not exist yet;
+                // it is passed on once the selector is created.
                 endDate = System.DateTime.Now;
                 // For example NoOfDays = 7 gives a range from this moment seven days ago up to
                 // now.
                 startDate = endDate.AddDays(Convert.ToDouble(theLWExpConfigurator.NoOfDays) * (-1));
                 theLWExpDataSelector = new LWExpDataSelector(userID, databaseType, theConn);
                 theLWExpDataSelector.TheConn = theConn;
+                theLWExpDataSelector.StartDate = startDate;
+                theLWExpDataSelector.EndDate = endDate;
                 theLWExpDataSelector.DisplayColumns = theLWExpConfigurator.DisplayColumns;
                 // Shares the configurator's list reference with the selector rather than a copy.
                 displayColumns = theLWExpConfigurator.DisplayColumns;
@@ -357,8 +359,7 @@ namespace ExplorerBusiness
 
 
         /// <summary>
-        /// Returns the Table behind the filtered result, which holds all its rows, not only the
-        /// filtered ones.
+        /// Returns a new table holding only the rows of the filtered result.
         /// </summary>
         public DataTable GetFilteredSampleDataTable(string sampStatus, string sampCriteria, string sampCriteriaValue)
         {
@@ -366,7 +367,7 @@ namespace ExplorerBusiness
             try
             {
                 filterredDataTable = theLWExpDataSelector.GetFilteredDataTable(sampStatus, sampCriteria,
-                    sampCriteriaValue).Table;
+                    sampCriteriaValue).ToTable();
             }
             catch
             {
