@@ -72,9 +72,9 @@ namespace UserSelector
                 {
                     // The header text itself holds the toggle state. "Check All" means the next
                     // click ticks every row.
-                    if (UserDataGridView.Columns[e.ColumnIndex].HeaderText == "Check All")
+                    if (UserDataGridView.Columns[e.ColumnIndex].HeaderText == I18N.GetLocalText(11560, "Check All"))
                     {
-                        UserDataGridView.Columns[e.ColumnIndex].HeaderText = "Uncheck All";
+                        UserDataGridView.Columns[e.ColumnIndex].HeaderText = I18N.GetLocalText(0, "Uncheck All");
                         foreach (DataGridViewRow row in UserDataGridView.Rows)
                         {
                             row.Cells[e.ColumnIndex].Value = true;
@@ -82,7 +82,7 @@ namespace UserSelector
                     }
                     else
                     {
-                        UserDataGridView.Columns[e.ColumnIndex].HeaderText = "Check All";
+                        UserDataGridView.Columns[e.ColumnIndex].HeaderText = I18N.GetLocalText(11560, "Check All");
                         foreach (DataGridViewRow row in UserDataGridView.Rows)
                         {
                             row.Cells[e.ColumnIndex].Value = false;
