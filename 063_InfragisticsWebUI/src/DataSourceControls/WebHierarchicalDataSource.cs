@@ -574,17 +574,22 @@ namespace Infragistics.Web.UI.DataSourceControls
                 return;
             }
 
-            // Children are removed before the target, so deeper views go first. Count is re-read
-            // on every pass because the recursive calls remove relations from this same
-            // collection.
+            // Children are removed before the target, so deeper views go first. The child
+            // relations are collected first because the recursive calls remove relations from
+            // this same collection.
+            List<DataRelation> childRelations = new List<DataRelation>();
             for (int i = 0; i < _dataRelations.Count; i++)
             {
                 DataRelation dr = _dataRelations[i];
                 if (dr.ParentDataViewID == targetDataViewID
                     && dr.ParentDataViewID != parentDataViewID)
                 {
-                    RemoveDataViewSubTree(dr.ChildDataViewID, dr.ParentDataViewID);
+                    childRelations.Add(dr);
                 }
+            }
+            foreach (DataRelation dr in childRelations)
+            {
+                RemoveDataViewSubTree(dr.ChildDataViewID, dr.ParentDataViewID);
             }
 
             // Null when parentDataViewID has no relation to the target, for example on a top-level
