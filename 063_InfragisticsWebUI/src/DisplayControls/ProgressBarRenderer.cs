@@ -247,7 +247,9 @@ namespace Infragistics.Web.UI.DisplayControls
                 else
                 {
                     //pixels need to be converted to percent
-                    double snapPercent = (100d * snapValue.Value) / _progressBar.Height.Value;
+                    // Measured along the fill; an unset size renders as the 100px default.
+                    System.Web.UI.WebControls.Unit length = _progressBar.Orientation == System.Web.UI.WebControls.Orientation.Horizontal ? _progressBar.Width : _progressBar.Height;
+                    double snapPercent = (100d * snapValue.Value) / (length.IsEmpty ? 100d : length.Value);
                     percentageOfFillExposed = (int)(percentage / snapPercent) * snapPercent;
                 }
             }
