@@ -407,8 +407,8 @@ namespace Infragistics.Web.UI.EditorControls
 
         /// <summary>
         /// Text format is comma-separated year,month,day triples. For a range the first two triples
-        /// are min and max, e.g. "x,2020,1,5,2020,1,9" with range=true. The leading "x" is in
-        /// pieces[0], so the triples there do not line up.
+        /// are min and max, e.g. "x,2020,1,5,2020,1,9" with range=true. A leading "x" in
+        /// pieces[0] is skipped, so the triples start after it.
         /// </summary>
         internal void SetValue(string prop, bool range)
         {
@@ -416,6 +416,7 @@ namespace Infragistics.Web.UI.EditorControls
                 return;
 
             string[] pieces = prop.Split(',');
+            int offset = pieces[0] == "x" ? 1 : 0;
 
             // Note: Empty is a valid structure so one could
             // be set if the range wasn't a valid range.
@@ -428,8 +429,9 @@ namespace Infragistics.Web.UI.EditorControls
             // that GetValue returns.
             if (prop.Length > 2)
             {
-                for (int i = 0; i < pieces.Length; i += 3)
+                for (int i = offset; i + 2 < pieces.Length; i += 3)
                 {
+                    int at = i - offset;
                     int year = pieces[i].Length > 0 ? int.Parse(
                         pieces[i], CultureInfo.InvariantCulture) : 0;
                     int month = pieces[i + 1].Length > 0 ? int.Parse(
@@ -443,13 +445,13 @@ namespace Infragistics.Web.UI.EditorControls
                     {
                         DateTime date = new DateTime(year, month, day);
 
-                        // With range=true, i is only ever 0 or 3 inside this block, so those two
+                        // With range=true, at is only ever 0 or 3 inside this block, so those two
                         // triples are min and max.
-                        if (range && i < 4)
+                        if (range && at < 4)
                         {
-                            if (i == 0)
+                            if (at == 0)
                                 rangeMin = date;
-                            else if (i == 3)
+                            else if (at == 3)
                                 rangeMax = date;
                         }
                         else
