@@ -38,13 +38,13 @@ namespace Infragistics.Web.UI.EditorControls
 				dataLength += fileDataLength;
 				// With one clip, the buffer is exactly that clip's length. For example, two
 				// 1044-byte clips give dataLength 2000.
-				outLength += ( audioFiles.Count == 1 ) ? file.Length : length;
+				outLength = dataLength + 44;
 			}
 
 			byte[] outFile = new byte[ outLength ];
 			// The stream wraps a fixed array and cannot grow, so any write past outLength throws.
 			System.IO.MemoryStream outMs = new System.IO.MemoryStream( outFile );
-			this.GenerateHeader( outMs, outLength, dataLength );
+			this.GenerateHeader( outMs, outLength - 8, dataLength );
 
 			foreach ( byte[] file in audioFiles )
 			{
