@@ -462,7 +462,7 @@ namespace Infragistics.Web.UI.EditorControls
 		{
 			DoMask(null);
 
-			return GetTxt(MaskDataMode.RawTextWithRequiredPromptsAndLiterals, PadChar, this.txt);
+			return GetTxt(MaskDataMode.AllText, PadChar, this.txt);
 		}
 
 		// called each time the control is created, to process the incomming view state 
