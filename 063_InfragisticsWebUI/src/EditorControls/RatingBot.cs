@@ -233,9 +233,9 @@ namespace Infragistics.Web.UI.EditorControls
 				// create and add the event information to the event list
 				this.EventList.Add(new System.Web.UI.Pair("value", new RatingRatedEventArgs(rating, oldRating)));
 
-				// Keeps the old value until the Rated event runs, so handlers see old and new
-				// values through the event args.
-				this._webRating.Value = oldRating;
+				// Stores the new value; handlers still see old and new values through the event
+				// args.
+				this._webRating.Value = rating;
 			}
 		}
 		#endregion //LoadAdditionalClientState
