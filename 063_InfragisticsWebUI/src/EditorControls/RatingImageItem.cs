@@ -48,11 +48,11 @@ namespace Infragistics.Web.UI.EditorControls
 					int index = this.Index; 
 					if (Double.IsNaN(this.Value))
 					{
-						// The start is the previous item's stored Value, not its calculated one,
-						// so it may be NaN when two unset items are adjacent.
+						// The start is the previous item's calculated value, so adjacent unset
+						// items build on one another.
 						double beginningValue = index == 0 ? 
 							((WebRating)_ownerCollection.Owner).MinimumValue : 
-							_ownerCollection[index - 1].Value;
+							_ownerCollection[index - 1].CalculatedValue;
 
 						double maximumValue = Double.NaN;
 						double indexOfMaximum = -1;
