@@ -228,13 +228,19 @@ namespace Infragistics.Web.UI.EditorControls
 		[LocalizedDescription("LD_C_P_Value")]
 		public string Value
 		{
+            // Kept in the session when there is one, so the answer never reaches the client.
             get
             {
-                return RunBot.GetValue("igc_value", String.Empty);
+                System.Web.SessionState.HttpSessionState session = this.GetCaptchaSession();
+                return session != null ? session["igc_value_" + this.UniqueID] as string ?? String.Empty : RunBot.GetValue("igc_value", String.Empty);
             }
             set 
             { 
-                RunBot.SetValue( "igc_value", value); 
+                System.Web.SessionState.HttpSessionState session = this.GetCaptchaSession();
+                if ( session != null )
+                    session["igc_value_" + this.UniqueID] = value;
+                else
+                    RunBot.SetValue( "igc_value", value); 
             }
 		}
 
@@ -1020,7 +1026,7 @@ namespace Infragistics.Web.UI.EditorControls
 
             if ( this.ProtectionMode == ProtectionMode.Captcha )
 			{
-				if ( this.Value.Equals( this.PreviousValue ) && this.Page.IsPostBack )
+				if ( ( this.Value.Length == 0 || this.Value.Equals( this.PreviousValue ) ) && this.Page.IsPostBack )
 				{
 					this.IsValid = false;
 					return;
@@ -1055,6 +1061,12 @@ namespace Infragistics.Web.UI.EditorControls
 				int nSecondsSubmit = this.CurrentFormSubmissionTimeoutSeconds;
 
 				if ( this.FormSubmissionTimeoutGuid == string.Empty ) return;
+
+				if ( this.Page.GetType().Name != "IGPage" && !(this.Page.Session[this.FormSubmissionTimeoutGuid] is long) )
+				{
+					this.IsValid = false;
+					return;
+				}
 
 				long ticks = (this.Page.GetType().Name == "IGPage") ? 0 : (long)this.Page.Session[this.FormSubmissionTimeoutGuid];
 				long val = DateTime.Now.Ticks - ticks;
@@ -1097,6 +1109,9 @@ namespace Infragistics.Web.UI.EditorControls
 			{
 				this._controlState = (object[])savedState;
 
+				if ( this.GetCaptchaSession() != null )
+					return;
+
 				this.Value = (string)this._controlState[0];
 				this.PreviousValue = (string)this._controlState[1];
 			}
@@ -1109,9 +1124,18 @@ namespace Infragistics.Web.UI.EditorControls
 		protected override object SaveControlState ( )
 		{
 			_controlState = new object[2];
+			if ( this.GetCaptchaSession() != null )
+				return this._controlState;
 			this._controlState[0] = this.Value;
 			this._controlState[1] = this.PreviousValue;
 			return this._controlState;
+		}
+
+		private System.Web.SessionState.HttpSessionState GetCaptchaSession()
+		{
+			if ( this.Page == null || this.Page.GetType().Name == "IGPage" || HttpContext.Current == null )
+				return null;
+			return HttpContext.Current.Session;
 		}
 
 		#endregion
