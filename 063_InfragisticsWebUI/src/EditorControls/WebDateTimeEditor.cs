@@ -1071,7 +1071,7 @@ namespace Infragistics.Web.UI.EditorControls
 						int nn = c - 21;
 						while(nn-- > 3) n *= 10;
 						while(nn++ < 2) n /= 10;
-						b.Append(n);
+						b.Append(n.ToString().PadLeft(c - 21, '0'));
 						while(c-- > 24) b.Append('0');
 						n = -1;
 					}
@@ -1247,6 +1247,8 @@ namespace Infragistics.Web.UI.EditorControls
 						break;
 				}
 			}
+			else if(d > 28 && d > DateTime.DaysInMonth(y, m))
+				return DateTime.MinValue;
 			// Out-of-range time parts become zero instead of invalidating the date.
 			if(h < 0 || h > 23)
 				h = 0;
