@@ -2446,10 +2446,10 @@ namespace Infragistics.Web.UI.EditorControls
                 ValueLabel.Location >= ValueLabelLocation.OutsideLeftOrTop)
                 _twoValueLabels = true;
             // With one thumb, or with one label per thumb, {1} is removed from the format so that
-            // no second value appears in a single label. This starts again from ValueLabel.Format,
-            // so any '|' in it is kept in this case.
+            // no second value appears in a single label. When ValueLabel.Format holds {0}, this
+            // starts again from it, so any '|' in it is kept in this case.
             if (!enableSecondaryValue || _twoValueLabels)
-                _valueLabelFormatString = ValueLabel.Format.Replace("{1}", "");
+                _valueLabelFormatString = (ValueLabel.Format.Replace("|", "").IndexOf("{0}") < 0 ? _valueLabelFormatString : ValueLabel.Format).Replace("{1}", "");
 
             // This call must come after _range is set above, because the date and time format
             // codes are picked by the size of the range.
