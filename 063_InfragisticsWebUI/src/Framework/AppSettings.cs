@@ -838,6 +838,7 @@ namespace Infragistics.Web.UI.Framework {
                 if (httpResponse.StatusCode != HttpStatusCode.Found && httpResponse.StatusCode != HttpStatusCode.OK) {
                     availability = DefaultableBoolean.False;
                 }
+                httpResponse.Close();
             }
             catch (ProtocolViolationException) {
                 //send false, unless we are trying to debug
