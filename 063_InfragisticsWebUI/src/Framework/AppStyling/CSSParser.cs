@@ -163,7 +163,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling {
                 client.Credentials = CredentialCache.DefaultCredentials;
                 Stream stream = null;
 
-                if (!cssStyleSheetName.StartsWith("http://")) {
+                if (!cssStyleSheetName.StartsWith("http://") && !cssStyleSheetName.StartsWith("https://")) {
                     if (!cssStyleSheetName.StartsWith("/")) {
                         cssStyleSheetName = "/" + cssStyleSheetName;
                     }
