@@ -172,6 +172,10 @@ namespace Infragistics.Web.UI.Framework.AppStyling
                     {
                         projInfo = new ProjectItem(null, null, null);
                     }
+                    else
+                    {
+                        projInfo.Active = false;
+                    }
                 }
             }
         }
