@@ -56,6 +56,7 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         private string _imgDirectory;
 
         private static ArrayList pageControls;
+        private static readonly object pageControlsLock = new object();
 
         public StyleBot(Control control, IProvideAppStyling iProvideAppStyling)
         {
@@ -898,19 +899,35 @@ namespace Infragistics.Web.UI.Framework.AppStyling
             if (pageControls == null || control.Page == null)
                 return null;
 
-            foreach (Control pageControl in pageControls)
+            lock (pageControlsLock)
             {
-                if (pageControl.Page == control.Page)
-                    return pageControl as IProvideAppStyling;
+                foreach (Control pageControl in pageControls)
+                {
+                    if (pageControl.Page == control.Page)
+                        return pageControl as IProvideAppStyling;
+                }
             }
             return null;
         }
 
         public void RegisterPageControl(WebControl control)
         {
-            if (pageControls == null)
-                pageControls = new ArrayList();
-            pageControls.Add(control);
+            lock (pageControlsLock)
+            {
+                if (pageControls == null)
+                    pageControls = new ArrayList();
+                pageControls.Add(control);
+            }
+            control.Unload += new EventHandler(OnPageControlUnload);
+        }
+
+        private static void OnPageControlUnload(object sender, EventArgs e)
+        {
+            ((Control)sender).Unload -= new EventHandler(OnPageControlUnload);
+            lock (pageControlsLock)
+            {
+                pageControls.Remove(sender);
+            }
         }
 
         internal string GetCssClassAttribute(string cssClass, int appStylingIndex)
