@@ -117,7 +117,7 @@ namespace Infragistics.Web.UI.Framework
 						comrpessionUsed = COMPRESSION_GZIP;
 					}
 
-					if ( !contentType.StartsWith( CONTENT_TYPE_JSON ) && !string.IsNullOrEmpty( comrpessionUsed ) )
+					if ( !string.IsNullOrEmpty( comrpessionUsed ) )
 					{
 						response.AddHeader( CONTENT_ENCODING, comrpessionUsed );
 						app.Context.Trace.Write( string.Format( "[{0}] Compression used: {1}", MODULE_NAME, comrpessionUsed ) );
