@@ -191,6 +191,8 @@ namespace Infragistics.Web.UI.Framework.Data
             if (((IStateManager)this).IsTrackingViewState)
                 ((IStateManager)rec).TrackViewState();
             InnerList.Add(rec);
+            if (enumerator is List<DataRecord>.Enumerator)
+                SetOriginalEnumerator(InnerList.GetEnumerator());
             return rec;
         }
 
@@ -201,7 +203,11 @@ namespace Infragistics.Web.UI.Framework.Data
         {
             int index = InnerKeyIndex(key);
             if (index >= 0)
+            {
                 InnerList.RemoveAt(index);
+                if (enumerator is List<DataRecord>.Enumerator)
+                    SetOriginalEnumerator(InnerList.GetEnumerator());
+            }
         }
 
         /// <summary>
