@@ -491,6 +491,7 @@ namespace Infragistics.Web.UI.Framework.Data
 				this.DataSourceObjectInternal.EnableDataSummarization = this.EnableDataSummarization;
 				this.DataSourceObjectInternal.RequireSortableCollection = this.RequireSortableCollection;
 				this.DataSourceObjectInternal.RequireFilterableCollection = this.RequireFilterableCollection;
+				this.DataSourceObjectInternal.CustomBinding = this.CustomBinding;
 				this.DataSourceObjectInternal.UnboundValues = this.UnboundValues;
 				this.DataSourceObjectInternal.UnboundFields = this.UnboundFields;
                 this.DataSourceObjectInternal.DataSource =  ( dataSourceControl == null ) ? this.DataSource : dataSourceControl;
