@@ -193,7 +193,7 @@ namespace Infragistics.Web.UI.Framework.Data
                 IHierarchyData hierarchyData = hEnumerable.GetHierarchyData(dataItem);
                 // The binding is chosen and PreBind run again only when the type changes from the
                 // previous item; consecutive items of one type share it.
-                if (dataType != hierarchyData.Type)
+                if (dataBinding == null || dataType != hierarchyData.Type)
                 {
                     dataBinding = SelectBinding(hEnumerable, dataItem, level);
                     dataBinding.PreBind(TypeDescriptor.GetProperties(dataItem));
