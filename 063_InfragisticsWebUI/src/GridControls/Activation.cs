@@ -1161,7 +1161,7 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			if (groupedRow != null && !groupedRow.Expanded)
 				return true;
-            return groupedRow.HasChildGroupRows && IsRowHiddenByGroupedRecord(groupedRow.ChildGroupRows.GetGroupedRow(row), row);
+            return groupedRow != null && groupedRow.HasChildGroupRows && IsRowHiddenByGroupedRecord(groupedRow.ChildGroupRows.GetGroupedRow(row), row);
 		}		
 
 		#region Save\Load Settings
