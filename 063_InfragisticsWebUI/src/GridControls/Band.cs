@@ -1330,6 +1330,8 @@ namespace Infragistics.Web.UI.GridControls
 					((IStateManager)_behaviors).TrackViewState();
 				if (_groupingSettings != null)
 					((IStateManager)_groupingSettings).TrackViewState();
+				if (_autoPostBackFlags != null)
+					((IStateManager)_autoPostBackFlags).TrackViewState();
 			}
 		}
 
