@@ -40,7 +40,7 @@ namespace Infragistics.Web.UI.GridControls
                     band.ReInitializeBehaviorButtons();
 
                     //copy to subbands, required when bands from another grid are added
-                    if (band.HasBands && band.Bands.ControlMain == null)
+                    if (band.HasBands && band.Bands.ControlMain != value)
                         band.Bands.ControlMain = value;
                 }                
             }
@@ -83,8 +83,12 @@ namespace Infragistics.Web.UI.GridControls
         /// <param name="band">The band to insert.</param>
         public void Insert(int index, Band band)
 		{
-			// Unlike Add, Insert does not mark the collection dirty.
+			// Like Add, Insert marks the collection dirty when tracking view state.
 			base.InternalInsert(index, band);
+			if (((IStateManager) this).IsTrackingViewState)
+			{
+				this.SetDirty();
+			}
 		}
 
 		/// <summary>
