@@ -209,10 +209,13 @@ namespace Infragistics.Web.UI.GridControls
                 if (Grid != null )
                 {
                     Infragistics.Web.UI.Framework.Data.DataFieldCollection coll = Grid.GetDataView().DataAdapter.Schema;
-                    // The schema is initialised when missing, but coll still holds the earlier
-                    // null, so the lookup below only runs when a schema already existed.
+                    // The schema is initialised when missing, and coll is read again afterwards
+                    // so the lookup below uses the new schema.
                     if (coll == null)
+                    {
                         Grid.GetDataView().DataAdapter.InitSchema(new DataSourceSelectArguments());
+                        coll = Grid.GetDataView().DataAdapter.Schema;
+                    }
 
                         if (coll != null)
                         {
