@@ -125,7 +125,7 @@ namespace Infragistics.Web.UI.GridControls
             Page page = null;
             string containerGridId = null;
 
-            if (!String.IsNullOrEmpty(this.EditorID))
+            if (!String.IsNullOrEmpty(this.EditorID) && (this.Editor == null || _editor is ISupportEmbeddableEditors))
             {
                 this.WriteClientOnlyProperty("eid", this.EditorID);
 
