@@ -303,7 +303,7 @@ namespace Infragistics.Web.UI.GridControls
 
                 // When there are still no fields after binding, the key is looked up as a column
                 // instead.
-                ControlDataField field = this.Grid.Fields.Count > 0 ? this.Grid.Fields.FromKey(this.ColumnKey) : this.Grid.FindColumn(this.ColumnKey);
+                ControlDataField field = this.Grid == null ? null : (this.Grid.Fields.Count > 0 ? this.Grid.Fields.FromKey(this.ColumnKey) : this.Grid.FindColumn(this.ColumnKey));
 
                 // Defaults to the column key. Exact type checks are used, so a subclass of these
                 // field types keeps the column key as the name.
@@ -334,7 +334,7 @@ namespace Infragistics.Web.UI.GridControls
                 }
                 else
                 {
-                    return this.Condition.GetFilterRuleString(dfName, this.Grid.Behaviors.Filtering.FilterType == FilteringType.ExcelStyleFilter);
+                    return this.Condition.GetFilterRuleString(dfName, this.Grid != null && this.Grid.Behaviors.Filtering.FilterType == FilteringType.ExcelStyleFilter);
                 }
             }
             // With no condition, an empty string is returned; callers get no filter, not null.
