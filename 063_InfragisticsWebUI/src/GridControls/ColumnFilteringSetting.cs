@@ -271,13 +271,13 @@ namespace Infragistics.Web.UI.GridControls
 			this.WriteClientOnlyProperty("cfuvc", this.UniqueValueCasing);
 			this.WriteClientOnlyProperty("fnvs", this.NullValueText);
                 
-			// The image settings are sent only when the grid renders on the client. Each value
-			// goes through the style bot's ResolveImageUrl before it is written.
+			// The image settings are sent only when the grid renders on the client. Each image
+			// URL goes through the style bot's ResolveImageUrl before it is written.
 			if (this.Grid != null && this.Grid.EnableClientRendering)
 			{
 				this.WriteClientOnlyProperty("aftImg", this.Grid.RunBot.StyleBot.ResolveImageUrl(this.AfterFilterAppliedImageUrl));
 				this.WriteClientOnlyProperty("befImg", this.Grid.RunBot.StyleBot.ResolveImageUrl(this.BeforeFilterAppliedImageUrl));
-				this.WriteClientOnlyProperty("befAlt", this.Grid.RunBot.StyleBot.ResolveImageUrl(this.BeforeFilterAppliedAltText));
+				this.WriteClientOnlyProperty("befAlt", this.BeforeFilterAppliedAltText);
 			}
 
 			// The base properties are written after the filtering ones.
