@@ -2180,6 +2180,11 @@ namespace Infragistics.Web.UI.GridControls
             }
             o.WriteEndElement();
 
+            if (type == "Header")
+            {
+                Grid.BehaviorEvents.OnBeforeHeaderRowXslRender(o);
+            }
+
             List<string> markers = new List<string>(new string[] { "mkr", "columnHeaderRow" });
             if (Grid.HasHeaderLayout && type == "Header")
             {
