@@ -165,8 +165,8 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			get
 			{
-				// The pair captures DataKey and Index as they are on first access and is never
-				// rebuilt, even after ResetProperties.
+				// The pair captures DataKey and Index as they are on first access and is only
+				// rebuilt after ResetProperties.
 				if ( null == this._idPair )
 					this._idPair = new IDPair(this.DataKey, this.Index );
 
@@ -304,6 +304,7 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			this.SetIndex(-1);
 			this._dataRecord = null;
+			this._idPair = null;
 			this.ViewState.Clear();
 
 			if (this.HasItems)
