@@ -5,6 +5,7 @@ namespace Infragistics.Web.UI.GridControls
 	{
 		private object _exportValue;
 		private object _oldExportValue;
+		private bool _exportValueChanged;
 
 		public DocumentSummaryCellExportingEventArgs(ControlDataField column, Summary summary, object exportValue, Infragistics.Documents.Reports.Report.Grid.IGridCell cellElement)
 			: base(column, summary, cellElement)
@@ -29,15 +30,16 @@ namespace Infragistics.Web.UI.GridControls
                 {
                     this._oldExportValue = this._exportValue;
                     this._exportValue = value;
+                    this._exportValueChanged = true;
                 }
             }
         }
 
 		protected internal bool HasExportValueChanged
 		{
-			// Reports a change only when the replaced value was non-null, so replacing an initial
-			// null value still reads as unchanged.
-			get { return this._oldExportValue != null; }
+			// Reports a change whenever the setter replaced the value, including an initial
+			// null value.
+			get { return this._exportValueChanged; }
 		}
 		#endregion
 	}
