@@ -1601,13 +1601,13 @@ namespace Infragistics.Web.UI.GridControls
                     switch (columnType)
                     {
                         case "number":
-                            // This parses with the current culture, while checkbox values are
+                            // This parses with the invariant culture, as checkbox values are
                             // added with the invariant culture in
                             // UpdateColumnFilterConditionFromClientData. A mismatch between the
-                            // two means the delete finds no matching filter.
+                            // two would mean the delete finds no matching filter.
                             double? value2 = filterData["val"] == null ? (double?)null : double.Parse(filterData["val"].ToString(),
                                           System.Globalization.NumberStyles.Any,
-                                          System.Globalization.CultureInfo.CurrentCulture.NumberFormat);
+                                          System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
                             DeleteNumericColumnFilter(columnKey, value2);
                             break;
                         case "date":
