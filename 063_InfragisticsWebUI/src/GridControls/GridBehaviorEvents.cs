@@ -476,21 +476,16 @@ namespace Infragistics.Web.UI.GridControls
 			// The walk below consumes a copy so the stored table keeps every entry for the next
 			// add or remove.
 			Dictionary<int, BeforeRecordItemsXslRenderHandler> copy = new Dictionary<int, BeforeRecordItemsXslRenderHandler>(this._beforeRecordXslRenderHandlers);
-			// Keys are visited as 0, 1, 2, and so on, and each one is removed from the copy
-			// whether it was present or not. The loop ends once the copy is empty. With priorities
-			// {5, 0, 2}, the handlers are subscribed in the order 0, 2, 5 and the loop runs six
-			// times, so its cost follows the largest priority, not the number of handlers.
-			int key = 0;
-			while (copy.Count > 0)
+			// Keys are visited in ascending order, negative ones included. With priorities
+			// {5, 0, 2}, the handlers are subscribed in the order 0, 2, 5, and the cost follows
+			// the number of handlers, not the size of the priorities.
+			List<int> keys = new List<int>(copy.Keys);
+			keys.Sort();
+			foreach (int key in keys)
 			{
 				// Gaps between priorities are passed over; only keys present in the table
 				// subscribe a handler.
-				if (copy.ContainsKey(key))
-				{
-					this.BeforeRecordItemsXslRender += copy[key];
-				}
-				copy.Remove(key);
-				key++;
+				this.BeforeRecordItemsXslRender += copy[key];
 			}
 		}
 		/// <summary>
