@@ -930,11 +930,11 @@ namespace Infragistics.Web.UI.GridControls
 					{
 						// If there are fewer entries than enabled children, loading stops and the
 						// remaining children keep their current state.
-						if ( objects.Length <= startIndex )
+						if ( objects.Length <= newPos + startIndex )
 						{
 							break;
 						}
-						( (IClientState)c.Behaviors[iClientState] ).LoadClientState( objects[startIndex] as object[] );
+						( (IClientState)c.Behaviors[iClientState] ).LoadClientState( objects[newPos + startIndex] as object[] );
 						startIndex++;
 					}
 				}
