@@ -791,9 +791,11 @@ namespace Infragistics.Web.UI.GridControls
 		/// </summary>
 		protected override object SaveViewState()
 		{
-			// An empty width is not written, so on load Width keeps whatever it already holds.
+			// An empty width clears any earlier entry, so on load Width keeps whatever it already holds.
 			if (!this.Width.IsEmpty)
 				this.ViewState[WidthProp] = this.Width;
+			else if (this.ViewState[WidthProp] != null)
+				this.ViewState[WidthProp] = null;
 
 			return base.SaveViewState();
 		}
