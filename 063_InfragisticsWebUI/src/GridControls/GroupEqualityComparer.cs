@@ -81,9 +81,9 @@ namespace Infragistics.Web.UI.GridControls
             if ( null == obj )
                 return 0;
 
-            // The hash ignores the typed Equals. Values that a derived comparer treats as equal
-            // but whose hashes differ are not put in one group by hash-based lookups.
-            return obj.GetHashCode();
+            // The typed Equals alone decides equality, so every value shares one hash and
+            // hash-based lookups fall back to Equals to form the groups.
+            return 0;
         }
 
         #endregion
