@@ -202,7 +202,7 @@ namespace Infragistics.Web.UI.GridControls
 				{
 					wdg = band as WebHierarchicalDataGrid;
 				}
-				else 
+				else if (band != null)
 				{
 					// A band that is not the main grid is assumed to be a Band; any other IBand
 					// would throw an invalid cast here.
