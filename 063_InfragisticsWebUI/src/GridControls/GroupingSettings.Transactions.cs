@@ -150,7 +150,8 @@ namespace Infragistics.Web.UI.GridControls
 						{
 							GroupedColumn nonGCItem = band.GroupingSettings.GroupedColumns[index];
 							band.GroupingSettings.GroupedColumns.Remove(gc);
-							index = band.GroupingSettings.GroupedColumns.IndexOf(nonGCItem);
+							if (nonGCItem != gc)
+								index = band.GroupingSettings.GroupedColumns.IndexOf(nonGCItem);
 							band.GroupingSettings.GroupedColumns.Insert(index, gc);
 						}
 						this.ResetGridViewForGrouping(whdg);
