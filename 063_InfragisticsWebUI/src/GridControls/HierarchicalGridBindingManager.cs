@@ -126,16 +126,17 @@ namespace Infragistics.Web.UI.GridControls
 					// RemoveEmptyEntries means "A," counts as one island, not two.
 					rowIslands = type.Split( new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries );
 					singleIslandData = new List<IHierarchyData>();
+					string islandName = rowIslands.Length == 1 ? rowIslands[0] : type;
 					if( rowIslands.Length > 1 )
 					{
 						foreach( string s in rowIslands)
 							if( !rowIslandsData.ContainsKey( s ) )
 								rowIslandsData.Add( s, new List<IHierarchyData>() );
 					}
-					else if ( !rowIslandsData.ContainsKey( type ) )
-						rowIslandsData.Add( type, singleIslandData );
+					else if ( !rowIslandsData.ContainsKey( islandName ) )
+						rowIslandsData.Add( islandName, singleIslandData );
 					else
-						singleIslandData = rowIslandsData[type];
+						singleIslandData = rowIslandsData[islandName];
 				}
 				if( rowIslands.Length > 1 )
 				{
