@@ -402,7 +402,7 @@ namespace Infragistics.Web.UI.GridControls
                     object[] prop = (object[])kvp.Value;
                     // Each transaction entry is [columnKey, propertyIndex, value], so only the
                     // single property that changed is applied.
-                    ColumnResizeSetting group = this._columnResizeSettings[(string)prop[0]];
+                    ColumnResizeSetting group = this.ColumnSettings[(string)prop[0]];
                     if (group == null)
                     {
                         group = new ColumnResizeSetting();

@@ -553,7 +553,7 @@ namespace Infragistics.Web.UI.GridControls
                     object[] value = (object[])pair.Value;
                     // Each transaction entry is an array of the setting id, a property position
                     // and the value to load into that position.
-                    ColumnMoveSetting setting = this._ColumnMoveSettings[(string)value[0]] as ColumnMoveSetting;
+                    ColumnMoveSetting setting = this.ColumnSettings[(string)value[0]] as ColumnMoveSetting;
 
                     if (setting == null)
                     {
