@@ -170,7 +170,7 @@ namespace Infragistics.Web.UI.GridControls
 		{
 			if (caseSensitive)
 			{
-				return GetFilterRuleString(columnKey);
+				return GetFilterRuleStringLQ(columnKey);
 			}
 
 			return GetFilterRuleStringLQ(columnKey);
