@@ -246,12 +246,11 @@ namespace Infragistics.Web.UI.GridControls
                         return null;
                     }
 
-                    // A -1 slot fails the bounds test below and throws when used as an ArrayList
-                    // index.
+                    // A -1 slot marks a gap with no item and returns null below.
                     int test = (int)this.MappedIndices[_currentIndex];
                     // see if the mapped value points to an existing index.
                     // if not, it means that the item has been hidden and should not be displayed
-                    if (test >= _itemsArrayList.Count)
+                    if (test < 0 || test >= _itemsArrayList.Count)
                     {
                         return null;
                     }
