@@ -142,6 +142,7 @@ namespace Infragistics.Web.UI.GridControls
     {
         private object exportValue;
         private object oldExportValue;
+        private bool exportValueChanged;
 
 
         [Obsolete]
@@ -177,6 +178,7 @@ namespace Infragistics.Web.UI.GridControls
                 {
                     this.oldExportValue = this.exportValue;
                     this.exportValue = value;
+                    this.exportValueChanged = true;
                 }
             }
         }
@@ -186,9 +188,9 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         protected internal bool HasExportValueChanged
         {
-            // The change is reported only when the previous value was non-null, so replacing a
-            // null export value is not seen as a change.
-            get { return oldExportValue != null; }
+            // Reports a change whenever the setter replaced the value, including an initial
+            // null value.
+            get { return exportValueChanged; }
         }
     }
     #endregion
@@ -271,6 +273,7 @@ namespace Infragistics.Web.UI.GridControls
     {
         private object _exportValue;
         private object _oldExportValue;
+        private bool _exportValueChanged;
 
 
         public DocumentGridRecordItemExportingEventArgs(GridRecordItem gridCell, object exportValue, IGridCell cellElement)
@@ -297,6 +300,7 @@ namespace Infragistics.Web.UI.GridControls
                 {
                     this._oldExportValue = this._exportValue;
                     this._exportValue = value;
+                    this._exportValueChanged = true;
                 }
             }
         }
@@ -306,9 +310,9 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         protected internal bool HasExportValueChanged
         {
-            // The change is reported only when the previous value was non-null, so replacing a
-            // null export value is not seen as a change.
-            get { return _oldExportValue != null; }
+            // Reports a change whenever the setter replaced the value, including an initial
+            // null value.
+            get { return _exportValueChanged; }
         }
     }
 
@@ -400,6 +404,7 @@ namespace Infragistics.Web.UI.GridControls
     {
         private object _exportValue;
         private object _oldExportValue;
+        private bool _exportValueChanged;
         private IGridCell cellElement;
 
 
@@ -431,6 +436,7 @@ namespace Infragistics.Web.UI.GridControls
                 {
                     this._oldExportValue = this._exportValue;
                     this._exportValue = value;
+                    this._exportValueChanged = true;
                 }
             }
         }
@@ -440,9 +446,9 @@ namespace Infragistics.Web.UI.GridControls
         /// </summary>
         protected internal bool HasExportValueChanged
         {
-            // The change is reported only when the previous value was non-null, so replacing a
-            // null export value is not seen as a change.
-            get { return _oldExportValue != null; }
+            // Reports a change whenever the setter replaced the value, including an initial
+            // null value.
+            get { return _exportValueChanged; }
         }
     }
 
@@ -728,7 +734,7 @@ namespace Infragistics.Web.UI.GridControls
             if (args.Cancel)
                 return;
 
-            this.ConfigureFlatSection(grid, report, section);
+            section = this.ConfigureFlatSection(grid, report, section);
 
             this.OnExported(new DocumentExportedEventArgs(report));
 
@@ -738,9 +744,8 @@ namespace Infragistics.Web.UI.GridControls
             {
                 // download the document
                 MemoryStream ms = new MemoryStream();
-                // This uses section.Parent, so a null section passed in reaches this point and
-                // fails, even though ConfigureFlatSection added a replacement section to the
-                // report.
+                // This uses section.Parent of the section that ConfigureFlatSection returned,
+                // which is a new section added to the report when a null section was passed in.
                 section.Parent.Publish(ms, GetReportFileFormat(this.Format));
 
                 this.DownloadDocument(ms.ToArray());
@@ -785,7 +790,7 @@ namespace Infragistics.Web.UI.GridControls
             if (args.Cancel)
                 return;
 
-            this.ConfigureHierarchicalSection(grid, report, section);
+            section = this.ConfigureHierarchicalSection(grid, report, section);
 
             this.OnExported(new DocumentExportedEventArgs(report));
 
@@ -846,13 +851,13 @@ namespace Infragistics.Web.UI.GridControls
             {
                 if (control is WebDataGrid)
                 {
-                    ConfigureFlatSection(
+                    section = ConfigureFlatSection(
                         control as WebDataGrid,report, section);
                 }
 
                 if (control is WebHierarchicalDataGrid)
                 {
-                    ConfigureHierarchicalSection(
+                    section = ConfigureHierarchicalSection(
                         control as WebHierarchicalDataGrid, report, section);
                 }
             }
@@ -1175,7 +1180,7 @@ namespace Infragistics.Web.UI.GridControls
                     // Relative widths count only when the owning grid (or, with no grid, the band)
                     // has a pixel width; otherwise a percentage column adds nothing to the total.
                     // Both the column value and the container width are truncated to whole pixels
-                    // before multiplying, so 25% of a 800px grid adds 25 * 800 = 20000, not 200.
+                    // before multiplying, so 25% of a 800px grid adds 25 * 800 / 100 = 200.
                     if ((((FieldCollection)Columns).Grid != null ? !((FieldCollection)Columns).Grid.Width.IsEmpty && ((FieldCollection)Columns).Grid.Width.Type == UnitType.Pixel : !Columns.Band.Width.IsEmpty && Columns.Band.Width.Type == UnitType.Pixel) )
                     {
                         if (!(column.WidthResolved.IsEmpty))
@@ -1183,7 +1188,7 @@ namespace Infragistics.Web.UI.GridControls
                             if ((column.WidthResolved.Type == UnitType.Percentage))
                             {
                             
-                                    totalWidth += (Int32)column.WidthResolved.Value * ((((FieldCollection)Columns).Grid != null )? (Int32)((FieldCollection)Columns).Grid.Width.Value : (Int32)Columns.Band.Width.Value);
+                                    totalWidth += (Int32)column.WidthResolved.Value * ((((FieldCollection)Columns).Grid != null )? (Int32)((FieldCollection)Columns).Grid.Width.Value : (Int32)Columns.Band.Width.Value) / 100f;
                                 
                             }
                         }
