@@ -124,7 +124,7 @@ namespace Infragistics.Documents.Reports
                     while (!passedEnd)
                     {
                         c = css[i];
-                        nextChar = css[i + 1];
+                        nextChar = (i + 1 < css.Length) ? css[i + 1] : ' ';
 
                         if (c == ';' || (c == '\r' && nextChar == '\n'))
                         {
@@ -212,10 +212,10 @@ namespace Infragistics.Documents.Reports
                         temp = GetNextLex(ref lex);
 
 
-                        // A value ends at ";" or a line break. Each part is added with a leading
+                        // A value ends at ";", "}" or a line break. Each part is added with a leading
                         // space, so "1px solid" becomes " 1px solid". A "!important" token only
                         // sets the flag.
-                        while (temp != null && temp.Type != LexType.SemiColon && temp.Type != LexType.NewLine)
+                        while (temp != null && temp.Type != LexType.SemiColon && temp.Type != LexType.NewLine && temp.Type != LexType.RParen)
                         {
                             if (temp.Type == LexType.Important)
                             {
@@ -236,9 +236,12 @@ namespace Infragistics.Documents.Reports
                 }
 
 
-                // This skips the ";" or NewLine that ended the value. A "}" reached here ends the
-                // loop.
-                temp = GetNextLex(ref lex);
+                // This skips the ";" or NewLine that ended the value. A "}" that ended the value is
+                // kept, and a "}" reached here ends the loop.
+                if (temp == null || temp.Type != LexType.RParen)
+                {
+                    temp = GetNextLex(ref lex);
+                }
             }
 
             return results;
@@ -525,8 +528,8 @@ namespace Infragistics.Documents.Reports
 
                 if (currentLex != null)
                 {
-                    // One rule can name several classes separated by commas, and all of them share
-                    // the same attribute list object.
+                    // One rule can name several classes separated by commas, and each of them gets
+                    // its own copy of the attribute list.
                     string[] names = className.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     ArrayList attributes = ParseCssAttributes(ref lex);
                     foreach (string name in names)
@@ -545,7 +548,7 @@ namespace Infragistics.Documents.Reports
                         else
                         {
                             // remember the prefix comments so that we can output comments if the css is exported
-                            System.Web.UI.Triplet temp = new System.Web.UI.Triplet(new System.Web.UI.Pair(styleClassNames.Count, tempClassName), attributes, new System.Web.UI.Pair(comments, atBlock));
+                            System.Web.UI.Triplet temp = new System.Web.UI.Triplet(new System.Web.UI.Pair(styleClassNames.Count, tempClassName), new ArrayList(attributes), new System.Web.UI.Pair(comments, atBlock));
 
                             styleClassNames[className] = temp;
                         }
