@@ -143,8 +143,12 @@ namespace Infragistics.Documents.Reports
 			{
 				// In the shorthand, each token is tried in turn as a URL, a position, an
 				// attachment, a repeat and then a colour. The first type that matches wins, and
-				// only the overall important flag is set.
+				// an important shorthand marks every part important.
 				overallImportant = attribute.Important;
+				if (overallImportant)
+				{
+					attachmentImportant = colorImportant = imageImportant = positionsImportant = repeatImportant = true;
+				}
 
 				string[] temp = tempValue.Split(new char[] { ' ' });
 
@@ -157,7 +161,7 @@ namespace Infragistics.Documents.Reports
 						// the enum and colour attempts.
 						if (temp2.IndexOf("url") > -1)
 						{
-							image = temp2.ToLower().Replace("url(", "").Replace(")", "").Replace(";", "");
+							image = str.Replace(" ", "").Replace("url(", "").Replace(")", "").Replace(";", "");
 							while (image.StartsWith(" "))
 							{
 								image = image.Remove(0, 1);
@@ -195,9 +199,13 @@ namespace Infragistics.Documents.Reports
 										}
 										catch
 										{
-											// This fallback uses the whole shorthand value, not
-											// the single token.
-											this.color = Color.FromName(tempValue);
+											// This fallback uses the single token and keeps the
+											// current colour unless the name is known.
+											Color namedColor = Color.FromName(temp2);
+											if (namedColor.IsKnownColor)
+											{
+												this.color = namedColor;
+											}
 										}
 									}
 								}
@@ -239,7 +247,7 @@ namespace Infragistics.Documents.Reports
 				}
 
 				results.Append("\tbackground:" +
-					ColorTranslator.ToHtml(this.color) + tempImageString + "; " +
+					ColorTranslator.ToHtml(this.color) + tempImageString + " " +
 					this.repeat.ToString().Replace("_", "-") + " " + this.attachment.ToString() + " ");
 
 
