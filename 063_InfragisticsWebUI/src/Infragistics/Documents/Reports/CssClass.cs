@@ -1026,7 +1026,7 @@ namespace Infragistics.Documents.Reports
                 // Keys are looked up in lower case with a leading dot, so only class selectors can
                 // match, and an entry stored under another case is never found.
                 string key = "." + s.ToLower();
-                if (this.ContainsKey(key))
+                if (this.ContainsKey(key) && !sortedClasses.ContainsKey(this[key].Index))
                 {
                     sortedClasses.Add(this[key].Index, key);
                 }
@@ -1165,7 +1165,7 @@ namespace Infragistics.Documents.Reports
                 System.Net.WebClient webClient = new System.Net.WebClient();
                 webClient.Credentials = System.Net.CredentialCache.DefaultCredentials;
                 System.IO.Stream filestream = null;
-                if (!cssStyleSheetName.StartsWith("http://"))
+                if (!cssStyleSheetName.StartsWith("http://") && !cssStyleSheetName.StartsWith("https://"))
                 {
                     if (!cssStyleSheetName.StartsWith("/"))
                     {
@@ -1258,7 +1258,7 @@ namespace Infragistics.Documents.Reports
                             if (!string.IsNullOrEmpty(pathOnly))
                             {
                                 string pathForAdd = pathOnly;
-                                if (!pathOnly.StartsWith("http") && System.Web.HttpContext.Current != null)
+                                if (!pathOnly.StartsWith("http") && !System.IO.Directory.Exists(pathOnly) && System.Web.HttpContext.Current != null)
                                     pathForAdd = System.Web.HttpContext.Current.Server.MapPath(pathOnly);
                                 if (!stylesheetPath.Contains(pathForAdd))
                                     stylesheetPath.Add(pathForAdd);
