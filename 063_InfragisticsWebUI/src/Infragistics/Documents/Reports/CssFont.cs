@@ -308,6 +308,8 @@ namespace Infragistics.Documents.Reports
             if (o is Enum)
             {
                 ret = Enum.Parse(o.GetType(), val.Replace( "-", "_" ), true);
+                if (!Enum.IsDefined(o.GetType(), ret))
+                    throw new FormatException(val);
             }
             else if (o is Unit)
             {
@@ -393,9 +395,9 @@ namespace Infragistics.Documents.Reports
                     if (pd != null)
                     {
                         pd.SetValue(this, ResolveValueFromType(pd.GetValue(this), val));
-                        PropertyDescriptor important = System.ComponentModel.TypeDescriptor.GetProperties(this)[prop2 + "Important"];
+                        System.Reflection.PropertyInfo important = GetType().GetProperty(prop2 + "Important", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                         if (important != null)
-                            important.SetValue(this, attribute.Important);
+                            important.SetValue(this, attribute.Important, null);
                     }
                 }
                 catch
