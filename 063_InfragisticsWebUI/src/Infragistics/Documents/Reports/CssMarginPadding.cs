@@ -98,9 +98,13 @@ namespace Infragistics.Documents.Reports
                 if (pd != null)
                 {
                     pd.SetValue(this, Unit.Parse(val));
-                    pd = System.ComponentModel.TypeDescriptor.GetProperties(this)[prop2 + "Important"];
-                    if (pd != null)
-                        pd.SetValue(this, attribute.Value);
+                    switch (prop2)
+                    {
+                        case "Top": topImportant = attribute.Important; break;
+                        case "Right": rightImportant = attribute.Important; break;
+                        case "Bottom": bottomImportant = attribute.Important; break;
+                        case "Left": leftImportant = attribute.Important; break;
+                    }
                 }
             }
             else
@@ -123,6 +127,10 @@ namespace Infragistics.Documents.Reports
                         count++;
                     }
                 }
+                if (count == 2)
+                    bottom = top;
+                if (count == 2 || count == 3)
+                    left = right;
                 // A single value such as "5px" is copied from top to all four sides.
                 if (count == 1)
                 {
