@@ -62,10 +62,10 @@ namespace Infragistics.Documents.Reports
                         }
                         else
                         {
-                            // Example: a 40pt cell and a 10pt image give 20 % 5 = 0, so there is
-                            // no shift. A 30pt cell gives 15 % 5 = 0. A 34pt cell gives 17 % 5 =
-                            // 2, so the offset is -2.
-                            brush.OffsetY = cellCenterPoint % centerPoint * -1;
+                            // Example: a 40pt cell and a 10pt image give (20 - 5) % 10 = 5, so the
+                            // offset is 5. A 30pt cell gives 10 % 10 = 0. A 34pt cell gives 12 %
+                            // 10 = 2, so the offset is 2.
+                            brush.OffsetY = (cellCenterPoint - centerPoint) % h;
                         }
                     }
                 }
@@ -114,6 +114,7 @@ namespace Infragistics.Documents.Reports
         Dictionary<System.Drawing.Color, global::Infragistics.Documents.Reports.Graphics.Color> colors = new Dictionary<System.Drawing.Color, global::Infragistics.Documents.Reports.Graphics.Color>();
 
         Dictionary<int, System.Drawing.Font> systemFonts = new Dictionary<int, System.Drawing.Font>();
+        Dictionary<string, string> fontFiles = new Dictionary<string, string>();
 
         StyleSheet stylesheet;
         System.Drawing.Text.PrivateFontCollection fontCollection;
@@ -129,9 +130,8 @@ namespace Infragistics.Documents.Reports
         public global::Infragistics.Documents.Reports.Graphics.Font GetFont(CssFont cssFont, TextDecoration textDecoration)
         {
             // The key is only a hash, so two different CssFonts with the same hash share one Font.
-            // TextDecoration is not part of the key, so the first decoration requested for a given
-            // font is the one kept.
-            int key = cssFont.GetHashCode();
+            // TextDecoration is part of the key, so each decoration of a font gets its own Font.
+            int key = unchecked(cssFont.GetHashCode() * 31 + (int)textDecoration);
             if (fonts.ContainsKey(key)) return fonts[key];
 
             // attempt to get the custom TTF font
@@ -172,9 +172,8 @@ namespace Infragistics.Documents.Reports
         }
 
         /// <summary>
-        /// The files are listed on every call, but the collection is loaded only once. The match
-        /// maps a family index to a file index, which relies on each file adding exactly one family
-        /// in the same order.
+        /// The files are listed on every call, but the collection is loaded only once. Each family
+        /// is mapped to the first file that provides it when the collection is loaded.
         /// </summary>
         private string GetFontFilename(string fontName)
         {
@@ -188,13 +187,21 @@ namespace Infragistics.Documents.Reports
                 foreach (System.IO.FileInfo file in allTTFs)
                 {
                     fontCollection.AddFontFile(file.FullName);
+                    using (System.Drawing.Text.PrivateFontCollection single = new System.Drawing.Text.PrivateFontCollection())
+                    {
+                        single.AddFontFile(file.FullName);
+                        foreach (System.Drawing.FontFamily family in single.Families)
+                        {
+                            if (!fontFiles.ContainsKey(family.Name)) fontFiles.Add(family.Name, file.FullName);
+                        }
+                    }
                 }
             }
 
             for (int i = 0; i < fontCollection.Families.Length; i++)
             {
-                if (fontCollection.Families[i].Name == fontName)
-                    return allTTFs[i].FullName;
+                if (fontCollection.Families[i].Name == fontName && fontFiles.ContainsKey(fontName))
+                    return fontFiles[fontName];
             }
 
             // fall though, because its just not there
