@@ -63,7 +63,7 @@ namespace Infragistics.Web.UI.LayoutControls
 
 			// when setting up the singleton control on the client, it looks for an
 			// object with the specified name (usually the client id of this control)
-			descriptor.Name = this.Control.ID;
+			descriptor.Name = this.Control.ClientID;
 
 			// it should be an instance of a class with this name
 			descriptor.Type = "Infragistics.Web.UI.WebDialogWindow";
