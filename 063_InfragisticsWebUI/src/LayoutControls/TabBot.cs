@@ -103,6 +103,7 @@ namespace Infragistics.Web.UI.LayoutControls
 						// runs later, from RaisePostDataChangedEvent.
 						EventList.Add(new Pair("TabItemAdded", new TabItemEventArgs(ti)));
 						tabs.Add(ti);
+						((IClientState)ti).LoadClientProperties(kvp.Value as object[]);
 					}
 				}
 			}
