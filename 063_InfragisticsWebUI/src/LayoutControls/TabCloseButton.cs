@@ -315,7 +315,8 @@ namespace Infragistics.Web.UI.LayoutControls
             {
                 return;
             }
-            // Each index maps to the key "TCB" + i. Index 6 is skipped in favour of the
+            // Each index maps to the key "TCB" + i, except index 7, which maps to ToolTipID.
+            // Index 6 is skipped in favour of the
             // ImageAltText property, because its value defaults to "[Default]" rather than an
             // empty string.
             for (int i = 0; i < TabCloseButton.NumberOfProps; i++)
@@ -333,9 +334,9 @@ namespace Infragistics.Web.UI.LayoutControls
                 {
                     // Only non-empty keys are written, which avoids needless SetSubValue calls on
                     // values that are already empty.
-                    if (this.GetValue("TCB" + i.ToString()).Length > 0)
+                    if (this.GetValue(7 == i ? TabCloseButton.ToolTipID : "TCB" + i.ToString()).Length > 0)
                     {
-                        this.SetValue("TCB" + i.ToString(), "");
+                        this.SetValue(7 == i ? TabCloseButton.ToolTipID : "TCB" + i.ToString(), "");
                     }
                 }
             }
@@ -370,7 +371,7 @@ namespace Infragistics.Web.UI.LayoutControls
                             return false;
                         }
                     }
-                    else if (this.GetValue("TCB" + i.ToString()).Length > 0)
+                    else if (this.GetValue(7 == i ? TabCloseButton.ToolTipID : "TCB" + i.ToString()).Length > 0)
                     {
                         return false;
                     }
