@@ -183,12 +183,12 @@ namespace Infragistics.Web.UI.ListControls
 
 			if (this._textDescriptor != null)
 			{
-				item.Text = this._textDescriptor.GetValue(value).ToString();
+				item.Text = Convert.ToString(this._textDescriptor.GetValue(value));
 			}
 
 			if (this._valueDescriptor != null)
 			{
-				item.Value = this._valueDescriptor.GetValue(value).ToString();
+				item.Value = Convert.ToString(this._valueDescriptor.GetValue(value));
 			}
 			else if (this._valueDescriptor == null && this._textDescriptor != null)
 			{
