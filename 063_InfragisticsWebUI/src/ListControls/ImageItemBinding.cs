@@ -120,7 +120,7 @@ namespace Infragistics.Web.UI.ListControls
 			{
 				// A null or empty URL from the data leaves the item's current ImageUrl in place.
 				// Hover URL and alt text are copied even when they are empty.
-				string s = (string)this._imageUrlDescriptor.GetValue(value);
+				string s = Convert.ToString(this._imageUrlDescriptor.GetValue(value));
 				if (!String.IsNullOrEmpty(s))
 				{
 					item.ImageUrl = s;
@@ -128,11 +128,11 @@ namespace Infragistics.Web.UI.ListControls
 			}
 			if (this._hoverUrlDescriptor != null)
 			{
-				item.HoverImageUrl = (string)this._hoverUrlDescriptor.GetValue(value);
+				item.HoverImageUrl = Convert.ToString(this._hoverUrlDescriptor.GetValue(value));
 			}
 			if (this._altTextDescriptor != null)
 			{
-				item.AltText = (string)this._altTextDescriptor.GetValue(value);
+				item.AltText = Convert.ToString(this._altTextDescriptor.GetValue(value));
 			}
         }
 	}

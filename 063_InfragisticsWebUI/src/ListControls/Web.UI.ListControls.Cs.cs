@@ -475,18 +475,18 @@ namespace Infragistics.Web.UI.ListControls
         /// <param name="value">The individual data item.</param>
         protected override void BindValue(IDataObject webObject, object value)
         {
-            // Each value is cast to string, so a bound field of any other non-null type throws
-            // here.
+            // Each value is converted to string, so null and database null values become empty
+            // strings.
             ListItem item = (ListItem)webObject;
 
             if (this._targetDescriptor != null)
-                item.Target = (string)this._targetDescriptor.GetValue(value);
+                item.Target = Convert.ToString(this._targetDescriptor.GetValue(value));
 
             if (this._toolTipDescriptor != null)
-                item.ToolTip = (string)this._toolTipDescriptor.GetValue(value);
+                item.ToolTip = Convert.ToString(this._toolTipDescriptor.GetValue(value));
 
             if (this._keyDescriptor != null)
-                item.Key = (string)this._keyDescriptor.GetValue(value);
+                item.Key = Convert.ToString(this._keyDescriptor.GetValue(value));
 
             if (this._navigateUrlDescriptors != null)
             {
