@@ -35,7 +35,21 @@ namespace Infragistics.Web.UI.NavigationControls
         public ExplorerBarGroup this[int index]
         {
             get { return (ExplorerBarGroup)base[index]; }
-            set { base[index] = value; }
+            set
+            {
+                // Rebuild the tree tail so the new group's node takes the old one's position.
+                this.Owner.InternalTree.Nodes.Remove(this._list[index].TreeNode);
+                for (int i = this._list.Count - 1; i > index; i--)
+                {
+                    this.Owner.InternalTree.Nodes.Remove(this._list[i].TreeNode);
+                }
+                this.Owner.InternalTree.Nodes.Add(value.TreeNode);
+                for (int i = index + 1; i < this._list.Count; i++)
+                {
+                    this.Owner.InternalTree.Nodes.Add(this._list[i].TreeNode);
+                }
+                base[index] = value;
+            }
         }
 
         public void Add(ExplorerBarGroup item)
