@@ -379,12 +379,11 @@ namespace Infragistics.Web.UI.NavigationControls
         private const int CancelBrowserEventOverrideID = ItemSelectingID + 1;
         #endregion IDs
         /// <summary>
-        /// Gives 13 - 3 = 10, one fewer than the 11 event names, since it subtracts first and last
-        /// IDs.
+        /// Gives 13 - 3 + 1 = 11, matching the 11 event names.
         /// </summary>
-        private const int NumberOfPropertiesLocal = CancelBrowserEventOverrideID - KeyDownID;
+        private const int NumberOfPropertiesLocal = CancelBrowserEventOverrideID - KeyDownID + 1;
         /// <summary>
-        /// Adds the 3 base slots back: 10 + 3 = 13, which a subclass would use as its own starting
+        /// Adds the 3 base slots back: 11 + 3 = 14, which a subclass would use as its own starting
         /// ID.
         /// </summary>
         protected const int NumberOfProperties = NumberOfPropertiesLocal + 3;
