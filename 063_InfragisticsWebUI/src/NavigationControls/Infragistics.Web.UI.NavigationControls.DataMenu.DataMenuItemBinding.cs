@@ -68,9 +68,8 @@ namespace Infragistics.Web.UI.NavigationControls
             DataMenuItem item = (DataMenuItem)webObject;
             if (_imageUrlDescriptor != null)
             {
-                // ToString throws if the field value is null, so a row with no image URL fails
-                // here.
-                item.ImageUrl = _imageUrlDescriptor.GetValue( value ).ToString();
+                // A null field value yields an empty image URL.
+                item.ImageUrl = Convert.ToString( _imageUrlDescriptor.GetValue( value ) );
             }
             // The image URL is set before the base binding runs, so the base binding can overwrite
             // it.
