@@ -187,8 +187,8 @@ namespace Infragistics.Web.UI.NavigationControls
         public void Remove(DataMenuItem item)
         {
             // The menu selection is cleared first so SelectedItem never points at an item no
-            // longer in the collection. DataMenu must be non-null here or this throws.
-            if ( DataMenu.SelectedItem == item )
+            // longer in the collection. This step is skipped when DataMenu is null.
+            if ( DataMenu != null && DataMenu.SelectedItem == item )
             {
                 DataMenu.SelectedItem = null;
             }
