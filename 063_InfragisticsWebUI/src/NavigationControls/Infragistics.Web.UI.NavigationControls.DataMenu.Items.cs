@@ -175,10 +175,9 @@ namespace Infragistics.Web.UI.NavigationControls
                     // previous one.
                     Menu.SelectedItem = this;
                 }
-                else
+                else if (Menu.SelectedItem == this)
                 {
-                    // Deselecting any item clears the menu's selection, even if another item was
-                    // the selected one.
+                    // Deselecting the item that is the menu's selection clears that selection.
                     Menu.ClearSelectedItem();
                 }
             }
