@@ -17,6 +17,8 @@ namespace Infragistics.Web.UI
         /// </summary>
         private static List<string> referencesList;
 
+        private static readonly object referencesListLock = new object();
+
         #endregion Members
 
         #region Methods
@@ -53,8 +55,10 @@ namespace Infragistics.Web.UI
         {
             get 
             {
-                // Created lazily. There is no lock, so two threads reaching this point together
-                // could each fill the list or interleave their Add calls.
+                lock (ScriptManagerHelper.referencesListLock)
+                {
+                // Created lazily. The lock ensures that only one thread creates and fills the list
+                // at a time.
                 if (ScriptManagerHelper.referencesList == null)
                 {
                     ScriptManagerHelper.referencesList = new List<string>();
@@ -86,6 +90,7 @@ namespace Infragistics.Web.UI
                 }
                 
                 return ScriptManagerHelper.referencesList;
+                }
             }
         }
 
