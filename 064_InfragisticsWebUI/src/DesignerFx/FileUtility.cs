@@ -111,8 +111,8 @@ namespace Infragistics.Web.UI.DesignerFx
 			try
 			{
 				FileInfo info = new FileInfo(file);
-				info.Attributes -= FileAttributes.ReadOnly;
-				info.Attributes -= FileAttributes.Archive;
+				info.Attributes &= ~FileAttributes.ReadOnly;
+				info.Attributes &= ~FileAttributes.Archive;
 				info.Attributes = FileAttributes.Normal;
 			}
 			catch (Exception)
