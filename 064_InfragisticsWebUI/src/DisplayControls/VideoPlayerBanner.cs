@@ -287,15 +287,15 @@ namespace Infragistics.Web.UI.DisplayControls
 
             string retVal = "{";
             
-            // String values are placed between single quotes as they stand, so a quote inside
-            // ImageUrl, Link or Css ends the literal early in the emitted text.
+            // String values are script-encoded and placed between single quotes, so a quote inside
+            // ImageUrl, Link or Css stays part of the literal in the emitted text.
             if (!string.IsNullOrEmpty(this.ImageUrl))
             {
-                retVal += "imageUrl:'" + this.ImageUrl + "',";
+                retVal += "imageUrl:'" + HttpUtility.JavaScriptStringEncode(this.ImageUrl) + "',";
             }
-            // Times is split on the pipe character, and each piece goes into the array without
+            // Times is split on the pipe character, and each numeric piece goes into the array without
             // quotes. For example "30|45" gives times:[30,45]. A piece holding a colon or a dash,
-            // such as "00:29:45", is written as it is, with nothing around it.
+            // such as "00:29:45", is written as a quoted string.
             if (this.Times != string.Empty)
             {
                 string timesOption = "times:[";
@@ -310,7 +310,11 @@ namespace Infragistics.Web.UI.DisplayControls
                     if (i != 0)
                         timesOption += ",";
 
-                    timesOption += times[i];
+                    double seconds;
+                    if (double.TryParse(times[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                        timesOption += times[i];
+                    else
+                        timesOption += "'" + HttpUtility.JavaScriptStringEncode(times[i]) + "'";
                 }
 
                 timesOption += "],";
@@ -331,7 +335,7 @@ namespace Infragistics.Web.UI.DisplayControls
             
             if (!String.IsNullOrEmpty(this.Link))
             {
-                retVal += "link:'" + this.Link + "',";
+                retVal += "link:'" + HttpUtility.JavaScriptStringEncode(this.Link) + "',";
             }
             // Unit.ToString gives text such as "300px" or "50%", so width and height go out as
             // quoted strings.
@@ -345,7 +349,7 @@ namespace Infragistics.Web.UI.DisplayControls
             }
             if (!string.IsNullOrEmpty(this.Css))
             {
-                retVal += "css:'" + this.Css + "',";
+                retVal += "css:'" + HttpUtility.JavaScriptStringEncode(this.Css) + "',";
             }
 
             // Every entry ends with a comma, and the last one is cut off before the closing brace.
