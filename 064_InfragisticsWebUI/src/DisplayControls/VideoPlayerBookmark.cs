@@ -101,9 +101,9 @@ namespace Infragistics.Web.UI.DisplayControls
             {
                 return String.Empty;
             }
-            // Title is placed between single quotes as it stands. Time is a whole number of
+            // Title is encoded as script text and placed between single quotes. Time is a whole number of
             // seconds, for example {time:90,title:'Intro',disabled:false}.
-            return "{" + "time:" + this.Time + ",title:'" + this.Title + "'," + "disabled:" + this.Disabled.ToString().ToLower() + "}";
+            return "{" + "time:" + this.Time + ",title:'" + HttpUtility.JavaScriptStringEncode(this.Title) + "'," + "disabled:" + this.Disabled.ToString().ToLower() + "}";
         }
 
         /// <summary>
