@@ -280,6 +280,7 @@ namespace Infragistics.Web.UI.DisplayControls
 		/// </summary>
 		protected override void TrackViewState()
 		{
+			base.TrackViewState();
 			if (_linkedCommercialsCollection != null)
 			{
 				((IStateManager)_linkedCommercialsCollection).TrackViewState();
