@@ -21,6 +21,7 @@ namespace Infragistics.Web.UI.DisplayControls
 		/// </summary>
 		/// <param name="owner">The owner of this collection</param>
 		public VideoPlayerSourceCollection(WebVideoPlayer owner)
+			: base(owner)
 		{
 		}
 		#endregion ///Constructors
