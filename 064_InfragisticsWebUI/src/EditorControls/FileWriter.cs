@@ -188,6 +188,9 @@ namespace Infragistics.Web.UI.EditorControls
             catch (Exception ex)
             {
                 Trace.TraceError("Could not rename file from temporary to original filename. Thrown exception: {0}", ex.Message);
+
+                SetError(FileError.InternalExceptionFileWriting);
+                return;
             }
 
             this.DeleteFile(this._fullTemporaryFileName);
