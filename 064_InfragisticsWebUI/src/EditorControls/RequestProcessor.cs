@@ -590,7 +590,7 @@ namespace Infragistics.Web.UI.EditorControls
 
             foreach (string line in lines)
             {
-                string[] rawPairs = line.Split(';');
+                string[] rawPairs = Regex.Split(line, ";(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
                 for (int i = 0; i < rawPairs.Length; ++i)
                 {
                     string[] pair;
@@ -600,7 +600,7 @@ namespace Infragistics.Web.UI.EditorControls
                     }
                     else
                     {
-                        pair = rawPairs[i].Split('=');
+                        pair = rawPairs[i].Split(new char[] { '=' }, 2);
                     }
 
                     if (pair.Length == 2)
