@@ -214,7 +214,7 @@ namespace Infragistics.Web.UI.EditorControls
 
                             if (!string.IsNullOrEmpty(rp.ServerMessage))
                             {
-                                response = string.Format(response, "<serverMessage>" + rp.ServerMessage + "</serverMessage>");
+                                response = string.Format(response, "<serverMessage>" + System.Security.SecurityElement.Escape(rp.ServerMessage).Replace("{", "{{").Replace("}", "}}") + "</serverMessage>");
                             }
 
                             // This clears any placeholder left over, giving "<root></root>" when
