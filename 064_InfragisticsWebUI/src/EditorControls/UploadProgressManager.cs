@@ -42,8 +42,7 @@ namespace Infragistics.Web.UI.EditorControls
 
         /// <summary>
         /// Each of these four maps a control id to its one registered handler. They are plain
-        /// Dictionary instances with no locking, so handlers are expected to be added and removed
-        /// by the hosting page rather than by concurrent upload requests.
+        /// Dictionary instances, so every read and write of them is made while holding syncRoot.
         /// </summary>
         private System.Collections.Generic.Dictionary<string, EventHandler<UploadStartingEventArgs>> _dictEventHandlersStartingUpload = new Dictionary<string, EventHandler<UploadStartingEventArgs>>();
         private System.Collections.Generic.Dictionary<string, EventHandler<UploadFinishingEventArgs>> _dictEventHandlersFinishingUpload = new Dictionary<string, EventHandler<UploadFinishingEventArgs>>();
@@ -157,12 +156,17 @@ namespace Infragistics.Web.UI.EditorControls
         {
             get
             {
-                // There is no lock around this check-then-create, although a syncRoot field is
-                // declared. Two requests arriving at the same moment can each run the constructor,
-                // and the later assignment wins.
+                // The check is repeated under syncRoot so that only one request runs the
+                // constructor when several arrive at the same moment.
                 if ((instance == null))
                 {
-                    instance = new UploadProgressManager();
+                    lock (syncRoot)
+                    {
+                        if (instance == null)
+                        {
+                            instance = new UploadProgressManager();
+                        }
+                    }
                 }
                 return instance;
             }
@@ -745,28 +749,37 @@ namespace Infragistics.Web.UI.EditorControls
         {
             // Any handler already registered for the control is dropped first, because
             // Dictionary.Add throws on a duplicate key. Only one handler per control id is kept.
-            RemoveStartingUploadEventHandler(controlId, eventHandler);
-            _dictEventHandlersStartingUpload.Add(controlId, eventHandler);
+            lock (syncRoot)
+            {
+                RemoveStartingUploadEventHandler(controlId, eventHandler);
+                _dictEventHandlersStartingUpload.Add(controlId, eventHandler);
+            }
         }
 
         public void RemoveStartingUploadEventHandler(string controlId, EventHandler<UploadStartingEventArgs> eventHandler)
         {
-            if(_dictEventHandlersStartingUpload.ContainsKey(controlId))
+            lock (syncRoot)
             {
+                if(_dictEventHandlersStartingUpload.ContainsKey(controlId))
+                {
 
-                // Removing the key right after the subtraction discards the whole entry, even if
-                // other delegates were combined into it.
-                _dictEventHandlersStartingUpload[controlId] -= eventHandler;
-                _dictEventHandlersStartingUpload.Remove(controlId);
+                    // Removing the key right after the subtraction discards the whole entry, even if
+                    // other delegates were combined into it.
+                    _dictEventHandlersStartingUpload[controlId] -= eventHandler;
+                    _dictEventHandlersStartingUpload.Remove(controlId);
+                }
             }
 
         }
 
         private EventHandler<UploadStartingEventArgs> GetStartingUploadEventHandler(string controlId)
         {
-            if (_dictEventHandlersStartingUpload.ContainsKey(controlId))
+            lock (syncRoot)
             {
-                return _dictEventHandlersStartingUpload[controlId];
+                if (_dictEventHandlersStartingUpload.ContainsKey(controlId))
+                {
+                    return _dictEventHandlersStartingUpload[controlId];
+                }
             }
 
             return null;
@@ -774,25 +787,34 @@ namespace Infragistics.Web.UI.EditorControls
 
         public void AddFinishingUploadEventHandler(string controlId, EventHandler<UploadFinishingEventArgs> eventHandler)
         {
-            RemoveFinishingUploadEventHandler(controlId, eventHandler);
-            _dictEventHandlersFinishingUpload.Add(controlId, eventHandler);
+            lock (syncRoot)
+            {
+                RemoveFinishingUploadEventHandler(controlId, eventHandler);
+                _dictEventHandlersFinishingUpload.Add(controlId, eventHandler);
+            }
         }
 
         public void RemoveFinishingUploadEventHandler(string controlId, EventHandler<UploadFinishingEventArgs> eventHandler)
         {
-            if (_dictEventHandlersFinishingUpload.ContainsKey(controlId))
+            lock (syncRoot)
             {
-                _dictEventHandlersFinishingUpload[controlId] -= eventHandler;
-                _dictEventHandlersFinishingUpload.Remove(controlId);
+                if (_dictEventHandlersFinishingUpload.ContainsKey(controlId))
+                {
+                    _dictEventHandlersFinishingUpload[controlId] -= eventHandler;
+                    _dictEventHandlersFinishingUpload.Remove(controlId);
 
+                }
             }
         }
 
         private EventHandler<UploadFinishingEventArgs> GetFinishingUploadEventHandler(string controlId)
         {
-            if (_dictEventHandlersFinishingUpload.ContainsKey(controlId))
+            lock (syncRoot)
             {
-                return _dictEventHandlersFinishingUpload[controlId];
+                if (_dictEventHandlersFinishingUpload.ContainsKey(controlId))
+                {
+                    return _dictEventHandlersFinishingUpload[controlId];
+                }
             }
 
             return null;
@@ -800,24 +822,33 @@ namespace Infragistics.Web.UI.EditorControls
 
         public void AddFileUploadingEventHandler(string controlId, EventHandler<FileUploadingEventArgs> eventHandler)
         {
-            RemoveFileUploadingEventHandler(controlId, eventHandler);
-            _dictEventHandlersFileUploading.Add(controlId, eventHandler);
+            lock (syncRoot)
+            {
+                RemoveFileUploadingEventHandler(controlId, eventHandler);
+                _dictEventHandlersFileUploading.Add(controlId, eventHandler);
+            }
         }
 
         public void RemoveFileUploadingEventHandler(string controlId, EventHandler<FileUploadingEventArgs> eventHandler)
         {
-            if (_dictEventHandlersFileUploading.ContainsKey(controlId))
+            lock (syncRoot)
             {
-                _dictEventHandlersFileUploading[controlId] -= eventHandler;
-                _dictEventHandlersFileUploading.Remove(controlId);
+                if (_dictEventHandlersFileUploading.ContainsKey(controlId))
+                {
+                    _dictEventHandlersFileUploading[controlId] -= eventHandler;
+                    _dictEventHandlersFileUploading.Remove(controlId);
+                }
             }
         }
 
         private EventHandler<FileUploadingEventArgs> GetFileUploadingEventHandler(string controlId)
         {
-            if (_dictEventHandlersFileUploading.ContainsKey(controlId))
+            lock (syncRoot)
             {
-                return _dictEventHandlersFileUploading[controlId];
+                if (_dictEventHandlersFileUploading.ContainsKey(controlId))
+                {
+                    return _dictEventHandlersFileUploading[controlId];
+                }
             }
 
             return null;
@@ -825,24 +856,33 @@ namespace Infragistics.Web.UI.EditorControls
 
         public void AddFinishedUploadEventHandler(string controlId, EventHandler<UploadFinishedEventArgs> eventHandler)
         {
-            RemoveFinishedUploadEventHandler(controlId, eventHandler);
-            _dictEventHandlersFinishedUpload.Add(controlId, eventHandler);
+            lock (syncRoot)
+            {
+                RemoveFinishedUploadEventHandler(controlId, eventHandler);
+                _dictEventHandlersFinishedUpload.Add(controlId, eventHandler);
+            }
         }
 
         public void RemoveFinishedUploadEventHandler(string controlId, EventHandler<UploadFinishedEventArgs> eventHandler)
         {
-            if (_dictEventHandlersFinishedUpload.ContainsKey(controlId))
+            lock (syncRoot)
             {
-                _dictEventHandlersFinishedUpload[controlId] -= eventHandler;
-                _dictEventHandlersFinishedUpload.Remove(controlId);
+                if (_dictEventHandlersFinishedUpload.ContainsKey(controlId))
+                {
+                    _dictEventHandlersFinishedUpload[controlId] -= eventHandler;
+                    _dictEventHandlersFinishedUpload.Remove(controlId);
+                }
             }
         }
 
         private EventHandler<UploadFinishedEventArgs> GetFinishedUploadEventHandler(string controlId)
         {
-            if (_dictEventHandlersFinishedUpload.ContainsKey(controlId))
+            lock (syncRoot)
             {
-                return _dictEventHandlersFinishedUpload[controlId];
+                if (_dictEventHandlersFinishedUpload.ContainsKey(controlId))
+                {
+                    return _dictEventHandlersFinishedUpload[controlId];
+                }
             }
 
             return null;
@@ -866,7 +906,7 @@ namespace Infragistics.Web.UI.EditorControls
         }
 
         /// <summary>
-        /// This is declared but never locked on by the code shown.
+        /// Guards creation of the shared instance and access to the handler dictionaries.
         /// </summary>
         private static object syncRoot = new Object();
         #endregion Private Vars
