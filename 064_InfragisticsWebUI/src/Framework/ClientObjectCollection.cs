@@ -142,6 +142,7 @@ namespace Infragistics.Web.UI.Framework
 			    //make sure the item track viewstate for save/
 			    ((IStateManager)item).TrackViewState();
 			    item.SetDirty();
+			    this._saveAll = true;
 			}
 		}
 
@@ -293,7 +294,15 @@ namespace Infragistics.Web.UI.Framework
 			}
 			set
 			{
+				value.OwnerCollection = this;
+				value.Control = this.Control;
 				this._list[ index ] = value;
+				if ( this._isTrackingViewState )
+				{
+					((IStateManager)value).TrackViewState();
+					value.SetDirty();
+					this._saveAll = true;
+				}
 			}
 		}
 		#endregion // ICollection and IList Members
@@ -412,11 +421,8 @@ namespace Infragistics.Web.UI.Framework
 					types.Add( obj.GetType() );
 					objects.Add( ( (IStateManager)obj ).SaveViewState() );
 				}
-				// An empty collection saves null, so a later load leaves the list as it is.
-				if ( types.Count > 0 )
-				{
-					return new Pair( types, objects );
-				}
+				// An empty collection still saves a Pair, so a later load empties the list.
+				return new Pair( types, objects );
 			}
 			else
 			{
