@@ -28,6 +28,7 @@ namespace Infragistics.Web.UI.jQuery.DesignerFx
 			// Each of the three nested keys must exist; if any is missing, false is returned and
 			// the current setting is left untouched.
 			RegistryKey keyParent = Registry.ClassesRoot.OpenSubKey(settingsRegPath);
+			if (keyParent == null) keyParent = Registry.CurrentUser.OpenSubKey(settingsRegPath);
 			if (keyParent == null) return false;
 			RegistryKey keyParent2 = keyParent.OpenSubKey("Version16.1");
 			if (keyParent2 == null) return false;
@@ -52,7 +53,7 @@ namespace Infragistics.Web.UI.jQuery.DesignerFx
 		public bool Save()
 		{
 			// Opens the key under ClassesRoot for writing. If that fails, it creates the key under
-			// CurrentUser instead, so the saved value may land where Load does not read.
+			// CurrentUser instead, which Load also reads when the ClassesRoot key is missing.
 			RegistryKey keyParent1 = Registry.ClassesRoot.OpenSubKey(settingsRegPath, true);
 			if (keyParent1 == null)
 			{
