@@ -217,11 +217,11 @@ namespace Infragistics.WebUI.Misc
 			{
 				// These four region keys never get the per-control prefixed class outside design
 				// mode, so only their default and generic names are used.
-				if (!IsDesignMode &&	// always output the web safe name at design time 
-					!regionKey.Equals("hdrxpnd")  &&
+				if (IsDesignMode ||	// always output the web safe name at design time 
+					(!regionKey.Equals("hdrxpnd")  &&
 					!regionKey.Equals("hdrclps") &&
 					!regionKey.Equals("hdrhovr")  &&
-					!regionKey.Equals("pnl")) 
+					!regionKey.Equals("pnl"))) 
 					classNames.Append(" " + GetWebSafeUniqueID() + crm.Name);
 
 				// The style's own CssClass is appended last so a user-supplied class can override
