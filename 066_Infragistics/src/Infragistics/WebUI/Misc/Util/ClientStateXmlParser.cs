@@ -89,7 +89,7 @@ namespace Infragistics.WebUI.Misc.Util
                     PropertyDescriptor pd = TypeDescriptor.GetProperties(currentObj).Find(nodeChild.Name, ignoreCase);
                     if (pd != null)
                     {
-                        ProcessXmlData(control, nodeChild, pd.GetValue(currentObj));
+                        ProcessXmlData(control, nodeChild, pd.GetValue(currentObj), ignoreCase);
                     }
                 }
             }
