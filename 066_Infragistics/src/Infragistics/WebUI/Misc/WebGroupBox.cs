@@ -538,7 +538,7 @@ namespace Infragistics.WebUI.Misc
 		/// </summary>
 		void IProvideAppStyling.DesignRefresh(bool enableAppStyling, string styleSetName, string styleSetPath)
 		{
-			agent.HandleDesignRefresh(enableAppStyling, styleSetName, styleSetPath);
+			WebAgent.HandleDesignRefresh(enableAppStyling, styleSetName, styleSetPath);
 		}
 		
 		/// <summary>

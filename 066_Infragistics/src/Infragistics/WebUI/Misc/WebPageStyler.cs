@@ -168,9 +168,8 @@ namespace Infragistics.WebUI.Misc
         string IProvideAppStyling.StylePrefix { get { return string.Empty; } set { } }
         void IProvideAppStyling.DesignRefresh(bool enableAppStyling, string styleSetName, string styleSetPath)
 		{
-			// Uses the field directly, so this needs the agent to exist already; WebAgent creates
-			// it lazily but this call does not.
-			this.agent.HandleDesignRefresh(enableAppStyling, styleSetName, styleSetPath);
+			// Goes through WebAgent, which creates the agent lazily if it does not exist yet.
+			this.WebAgent.HandleDesignRefresh(enableAppStyling, styleSetName, styleSetPath);
 		}
 
 		string IProvideAppStyling.ResolveImageUrl(string url)
