@@ -39,7 +39,7 @@ namespace Infragistics.UltraChart.Render.Flash
 			this.Set(FT.UI8, 0x83);
 
 			//URL Length
-			this.Set(FT.UI16, url.Length);
+			this.Set(FT.UI16, url.Length + 1 + 0 + 1);
 			
 			FlashString flashString =  new FlashString();
 			//URL
