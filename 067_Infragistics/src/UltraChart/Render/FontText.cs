@@ -29,6 +29,7 @@ namespace Infragistics.UltraChart.Render
 			if ( rgb.IndexOf( "0x" ) == 0 ) 
 			{
 				rgb = rgb.Substring( 2 );
+				c = ColorTranslator.FromHtml( "#" + rgb ) ;
 			}
 			
 			DrawInstruction xx = (DrawInstruction) d.Clone() ;
