@@ -155,6 +155,7 @@ namespace Infragistics.UltraChart.Render
 			float maxX = 200 ;
 			float maxY = 0 ;
 			ArrayList splitIndexes = new ArrayList() ;
+			splitIndexes.Add( 0 ) ;
 			int i = 0 ;
 			for ( ; i < ar.Count ; i++ ) 
 			{
@@ -196,7 +197,7 @@ namespace Infragistics.UltraChart.Render
 						// processed next.
 						i -- ;
 					}
-					maxY = 0 ;
+					maxY = broken != null ? - x1.GetSize( g ).Width : 0 ;
 				}
 			}
 			int start = 0 ;
@@ -297,8 +298,7 @@ namespace Infragistics.UltraChart.Render
 
 
 
-			g.DrawRectangle( Pens.Blue, x, y, totalDx, 400 ) ;
-			g.DrawRectangle( Pens.Red, x, y + minDy, totalDx, totalDy ) ;
+
 
 			for ( i = 0 ; i < splitIndexes.Count ; i ++ ) 
 			{
@@ -324,7 +324,6 @@ namespace Infragistics.UltraChart.Render
 					{
 						g.DrawString( dii.S, dii.F, dii.B, xx, yy ) ;
 						SizeF siz =  g.MeasureString( dii.S, dii.F ) ;
-						g.DrawRectangle( Pens.Magenta, xx,yy, (int) siz.Width, (int) siz.Height ) ;
 						xx += (int) siz.Width ;
 					}
 				}
