@@ -694,9 +694,10 @@ namespace Infragistics.WebUI.UltraWebChart
                     Rectangle gridLayerBounds;
                     Rectangle titleLayerBounds;
 
-                    // Composite charts use the whole control area for both rectangles. This makes
-                    // client drawing cover the full element rather than just the grid layer.
-                    if ( this.ChartType == Styles.ChartType.Composite )
+                    // Composite charts and rounded-corner charts use the whole control area for
+                    // both rectangles. This makes client drawing cover the full element rather
+                    // than just the grid layer.
+                    if ( this.ChartType == Styles.ChartType.Composite || this.Border.CornerRadius != 0 )
                     {
                         titleLayerBounds = new Rectangle( 0, 0, this.WidthInPix, this.HeightInPix );
 
