@@ -70,13 +70,13 @@ namespace Infragistics.WebUI.UltraWebChart {
 			}
 			set
 			{
-                // A null value creates a new appearance, but that is then replaced by the null
-                // assigned on the next line.
+                // A null value creates a new appearance in place of storing the null.
                 if (value == null)
                 {
                     this.webEventAppearance = new WebEventAppearance();
                 }
-                webEventAppearance = value;
+                else
+                    webEventAppearance = value;
 			}
 		}
 
