@@ -594,7 +594,7 @@ namespace Infragistics.WebUI.UltraWebChart
 		/// </summary>
 		protected bool ShouldSerializeHeight()
 		{
-			return (Unit)HeightInPix != Unit.Pixel(DefaultConstants.D_ChartSize.Height);
+			return Height != Unit.Pixel(DefaultConstants.D_ChartSize.Height);
 		}
 		/// <summary>
 		/// Resets the Height property.
