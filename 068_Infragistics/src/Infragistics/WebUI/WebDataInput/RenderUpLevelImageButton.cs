@@ -157,9 +157,8 @@ namespace Infragistics.WebUI.WebDataInput
 				}
 				else if (BackColor.Equals(Color.Transparent))
 				{
-					// A transparent back color makes the border color SystemColors.Control as
-					// well.
-					c = BackColor = SystemColors.Control;
+					// A transparent back color is blended as SystemColors.Control.
+					BackColor = SystemColors.Control;
 				}
 
 				roundedBorderColor = c;
