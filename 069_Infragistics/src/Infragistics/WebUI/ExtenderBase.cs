@@ -245,7 +245,10 @@ namespace Infragistics.WebUI
                     HttpRequest request = page.IsPostBack ? page.Request : null;
                     if (request != null)
                     {
-                        return request.Form[this.StateID];
+                        // The hidden field is posted under its unique name, which carries the same
+                        // naming container prefix as this extender.
+                        string uniqueID = this.UniqueID;
+                        return request.Form[uniqueID.Substring(0, uniqueID.LastIndexOf(this.IdSeparator) + 1) + this.StateID];
                     }
                 }
                 catch (Exception)
