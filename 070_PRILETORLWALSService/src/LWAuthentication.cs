@@ -381,6 +381,13 @@ namespace PRILETOR.LWALSService
 
             return true;
         }
+
+        private static string EscapeLdapFilterValue(string value)
+        {
+            if (value == null)
+                return string.Empty;
+            return value.Replace("\\", "\\5c").Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29").Replace("\0", "\\00");
+        }
         #endregion
 
         #region ILWAuthentication Members
@@ -755,8 +762,7 @@ namespace PRILETOR.LWALSService
 
                             if (result != null && insideAD == true)
                             {
-                                AuthenticateUserWithoutPassword(ref theLWUser);
-                                return true;
+                                return AuthenticateUserWithoutPassword(ref theLWUser);
                             }
                             else
                             { return false; }
@@ -792,7 +798,7 @@ namespace PRILETOR.LWALSService
                         using (DirectorySearcher searcher = new DirectorySearcher(user))
                         {
                             searcher.SearchRoot = user;
-                            searcher.Filter = string.Format(CultureInfo.InvariantCulture, "(samAccountName={0})", strLDAPUserID);
+                            searcher.Filter = string.Format(CultureInfo.InvariantCulture, "(samAccountName={0})", EscapeLdapFilterValue(strLDAPUserID));
                             searcher.SearchScope = SearchScope.Subtree;
                             SearchResult result = searcher.FindOne();
 
@@ -826,8 +832,7 @@ namespace PRILETOR.LWALSService
 
                             if (result != null && insideAD == true)
                             {
-                                AuthenticateUserWithoutPassword(ref theLWUser);
-                                return true;
+                                return AuthenticateUserWithoutPassword(ref theLWUser);
                             }
                             else
                             { return false; }

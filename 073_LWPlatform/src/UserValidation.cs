@@ -169,8 +169,7 @@ namespace LWPlatform
                     {
                         if (objAuth.AuthenticateWorkstationUser(theLWUser.LDAPUserID, theLWUser.Password))
                         {
-                            theAuthenticationProxy.AuthenticateUserWithoutPassword(ref theLWUser);
-                            retValue = true;
+                            retValue = theAuthenticationProxy.AuthenticateUserWithoutPassword(ref theLWUser);
                         }
                     }
                 }

@@ -395,8 +395,7 @@ namespace LWPlatform
                             if (authObj.AuthenticateWorkstationUser(theLWUser.LDAPUserID, theLWUser.Password))
                             {
                                 // Stores and updates theLWUser object with the information retrieved from database without authenticating password
-                                this.theAuthenticationProxy.AuthenticateUserWithoutPassword(ref theLWUser);
-                                valid = true;
+                                valid = this.theAuthenticationProxy.AuthenticateUserWithoutPassword(ref theLWUser);
                             }
                         }
                     }
