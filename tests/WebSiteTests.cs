@@ -96,6 +96,16 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void AnotherUsersLoginLeavesThePagesOfTheFirstUserOpen()
+    {
+        Browser browser = LogIn("ADMIN", "admin");
+        // ANALYST has no privileges, the result template page needs RLTTEMPLATESETUP.
+        Assert.EndsWith("/LWPages/Home.aspx", LogIn("ANALYST", "analyst").Url);
+
+        Assert.EndsWith("/ResultsEntry/GenerateResultTemplate.aspx", browser.Get("ResultsEntry/GenerateResultTemplate.aspx").Url);
+    }
+
+    [Fact]
     public void AboutShowsTheDatabaseVersionAndTheBuild()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("LWPages/AboutHelp.aspx");
