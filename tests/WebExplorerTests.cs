@@ -151,6 +151,23 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void AnObjectWhoseFileNameHasNoExtensionIsDownloadedToo()
+    {
+        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        database.ExecuteNonQuery(CommandType.Text, "UPDATE LABOBJOBJECTS SET OBJSPEC = 'CALIBRATION' WHERE OBJID = 'AA00001_|_PH' AND OBJNUMB = 1");
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpObjects.aspx?SampNo=AA00001&acode=PH");
+            browser.Post("__EVENTTARGET", "ObjetsGridView", "__EVENTARGUMENT", "SHOWOBJECTS$0");
+            Assert.StartsWith("pH 4.0 / 7.0 / 10.0 buffers", browser.Html);
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "UPDATE LABOBJOBJECTS SET OBJSPEC = 'CALIBRATION.TXT' WHERE OBJID = 'AA00001_|_PH' AND OBJNUMB = 1");
+        }
+    }
+
+    [Fact]
     public void SpecialInformationShowsTheFieldsOfTheSampleForm()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWSpecInfo.aspx?SampNo=AE00001&acode=_SAMPLE_");
