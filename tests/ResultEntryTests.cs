@@ -223,6 +223,23 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void SampleWithoutValidationIsValidatedOnceAllItsResultsAreIn()
+    {
+        RestoringSample("AA00001", () =>
+        {
+            Database database = Lims.Connect();
+            database.ExecuteNonQuery(LimsCommand(database, "UPDATE SAMPLE SET DOVAL = 0 WHERE SAMPNO = ?", new object[] { "AA00001" }));
+            Browser browser = ResultMenu(EditResultCell(EnterSample("AA00001"), 3, "7.1"), "AA00001", 1, 5);
+            string[] selected = GridClientState(browser.Html, "ctl00_ContentPlaceHolder3_StandardResultsWindow_StdRltsGridView_clientState", 0, "6", new object[] { GridRow(0, 0) });
+            ClickImage(browser, Content + "StandardResultsWindow$btnSave", selected);
+            Assert.Contains(RecordSaved, ClickImage(browser, Content + "btnSave").Html);
+
+            // DOVAL 0 and a report name (REPNAME): validated, waiting for its report.
+            Assert.Equal("V", LimsScalar("SELECT SSTATUS FROM SAMPLE WHERE SAMPNO = ?", "AA00001"));
+        });
+    }
+
+    [Fact]
     public void NarrativeResultIsSaved()
     {
         RestoringSample("AN00001", () =>
