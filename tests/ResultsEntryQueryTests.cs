@@ -52,6 +52,21 @@ public class ResultsEntryQueryTests
     }
 
     [Fact]
+    public void PrivateQueryNamedAsASharedOneIsSavedAndDeletedOnItsOwn()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+        browser.Get("ResultsEntry/UserControls/SaveQuery.aspx").Post("TxtQueryName", "Pending samples", "TxtDescription", "Mine",
+            "SaveQuery", "optForMe", "btnSave.x", "5", "btnSave.y", "5");
+        Assert.Contains("alert('Stepped query \"Pending samples\" saved successfully!')", browser.Html);
+
+        // Deleting the private copy leaves the shared query in place.
+        browser.Get("ResultsEntry/QueryConfiguration.aspx").Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|1_0");
+        browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.x", "3", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.y", "3");
+        Assert.Contains(">Pending samples</a>", browser.Html);
+    }
+
+    [Fact]
     public void ConfigureAddsTheTickedSampleFieldToTheQueryCriteria()
     {
         WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
