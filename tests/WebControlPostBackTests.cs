@@ -46,6 +46,13 @@ namespace LWWeb.Tests
         }
 
         [Fact]
+        public void DayPastTheEndOfTheMonthLeavesTheEditorEmpty()
+        {
+            object value = AspNetHost.Run(typeof(PostBackScenarios), "TypeDate", "31/02/2024");
+            Assert.Equal(DateTime.MinValue, value);
+        }
+
+        [Fact]
         public void SplitterDeclaredInMarkupRendersItsPanes()
         {
             string html = (string)AspNetHost.Run(typeof(PostBackScenarios), "RenderLayoutPage");
