@@ -202,6 +202,29 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void OptionsAreReadFromATemplateSavedWithoutASampleGroup()
+    {
+        // ADMIN's template as the column configuration writes it without a sample group (024).
+        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        object seeded = database.ExecuteScalar(CommandType.Text, "SELECT URDATA FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'");
+        DbCommand command = database.GetSqlStringCommand("UPDATE URESOURCE SET URDATA = ? WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'");
+        database.AddInParameter(command, "URDATA", DbType.String, "<WEBEXPLORER_CONFIGURATION><OPTIONS><NOOFDAYS>14</NOOFDAYS>"
+            + "<FULLDATEFORMAT>false</FULLDATEFORMAT><NONREPANALYSIS>false</NONREPANALYSIS></OPTIONS>"
+            + "<USERFIELDS><USERFIELD>SAMPLE.SAMPCOL</USERFIELD></USERFIELDS></WEBEXPLORER_CONFIGURATION>");
+        database.ExecuteNonQuery(command);
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpOptions.aspx");
+            Assert.Contains("value=\"14\" maxlength=\"3\" name=\"ctl00$ContentPlaceHolder3$NoOfDaysTextBox\"", browser.Html);
+        }
+        finally
+        {
+            command.Parameters[0].Value = seeded;
+            database.ExecuteNonQuery(command);
+        }
+    }
+
+    [Fact]
     public void ColumnConfigurationAndSampleGroupAreSavedAsATemplateAndAppliedToTheUser()
     {
         var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
