@@ -151,6 +151,23 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void AnObjectWhoseFileNameHasNoExtensionIsDownloadedToo()
+    {
+        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        database.ExecuteNonQuery(CommandType.Text, "UPDATE LABOBJOBJECTS SET OBJSPEC = 'CALIBRATION' WHERE OBJID = 'AA00001_|_PH' AND OBJNUMB = 1");
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpObjects.aspx?SampNo=AA00001&acode=PH");
+            browser.Post("__EVENTTARGET", "ObjetsGridView", "__EVENTARGUMENT", "SHOWOBJECTS$0");
+            Assert.StartsWith("pH 4.0 / 7.0 / 10.0 buffers", browser.Html);
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "UPDATE LABOBJOBJECTS SET OBJSPEC = 'CALIBRATION.TXT' WHERE OBJID = 'AA00001_|_PH' AND OBJNUMB = 1");
+        }
+    }
+
+    [Fact]
     public void SpecialInformationShowsTheFieldsOfTheSampleForm()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWSpecInfo.aspx?SampNo=AE00001&acode=_SAMPLE_");
@@ -181,6 +198,29 @@ public partial class WebSiteTests
             // The seeded options back: 30 days, dates only.
             browser.Get("WebExplorer/LWExpOptions.aspx").Post(Content + "NoOfDaysTextBox", "30", Content + "RS", "DateOnlyRadioButton",
                 Content + "OKButton1.x", "5", Content + "OKButton1.y", "5");
+        }
+    }
+
+    [Fact]
+    public void OptionsAreReadFromATemplateSavedWithoutASampleGroup()
+    {
+        // ADMIN's template as the column configuration writes it without a sample group (024).
+        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        object seeded = database.ExecuteScalar(CommandType.Text, "SELECT URDATA FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'");
+        DbCommand command = database.GetSqlStringCommand("UPDATE URESOURCE SET URDATA = ? WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'");
+        database.AddInParameter(command, "URDATA", DbType.String, "<WEBEXPLORER_CONFIGURATION><OPTIONS><NOOFDAYS>14</NOOFDAYS>"
+            + "<FULLDATEFORMAT>false</FULLDATEFORMAT><NONREPANALYSIS>false</NONREPANALYSIS></OPTIONS>"
+            + "<USERFIELDS><USERFIELD>SAMPLE.SAMPCOL</USERFIELD></USERFIELDS></WEBEXPLORER_CONFIGURATION>");
+        database.ExecuteNonQuery(command);
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpOptions.aspx");
+            Assert.Contains("value=\"14\" maxlength=\"3\" name=\"ctl00$ContentPlaceHolder3$NoOfDaysTextBox\"", browser.Html);
+        }
+        finally
+        {
+            command.Parameters[0].Value = seeded;
+            database.ExecuteNonQuery(command);
         }
     }
 
