@@ -168,11 +168,7 @@ namespace Infragistics.Web.UI.GridControls
 		/// <returns>A string representing the filtering condition</returns>
 		public override string GetFilterRuleStringLQ(string columnKey, bool caseSensitive)
 		{
-			if (caseSensitive)
-			{
-				return GetFilterRuleStringLQ(columnKey);
-			}
-
+			// The LINQ form has no case-insensitive variant, so both cases use it.
 			return GetFilterRuleStringLQ(columnKey);
 		}
 

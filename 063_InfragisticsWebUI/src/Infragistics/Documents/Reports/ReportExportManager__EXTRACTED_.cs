@@ -198,11 +198,8 @@ namespace Infragistics.Documents.Reports
                 }
             }
 
-            for (int i = 0; i < fontCollection.Families.Length; i++)
-            {
-                if (fontCollection.Families[i].Name == fontName && fontFiles.ContainsKey(fontName))
-                    return fontFiles[fontName];
-            }
+            if (fontFiles.ContainsKey(fontName))
+                return fontFiles[fontName];
 
             // fall though, because its just not there
             return null;
