@@ -153,7 +153,7 @@ public partial class WebSiteTests
     [Fact]
     public void AnObjectWhoseFileNameHasNoExtensionIsDownloadedToo()
     {
-        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        Database database = Lims.Connect();
         database.ExecuteNonQuery(CommandType.Text, "UPDATE LABOBJOBJECTS SET OBJSPEC = 'CALIBRATION' WHERE OBJID = 'AA00001_|_PH' AND OBJNUMB = 1");
         try
         {
@@ -205,7 +205,7 @@ public partial class WebSiteTests
     public void OptionsAreReadFromATemplateSavedWithoutASampleGroup()
     {
         // ADMIN's template as the column configuration writes it without a sample group (024).
-        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        Database database = Lims.Connect();
         object seeded = database.ExecuteScalar(CommandType.Text, "SELECT URDATA FROM URESOURCE WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'");
         DbCommand command = database.GetSqlStringCommand("UPDATE URESOURCE SET URDATA = ? WHERE UNUMBER = 1 AND URTYPE = 'WBEXPTMP'");
         database.AddInParameter(command, "URDATA", DbType.String, "<WEBEXPLORER_CONFIGURATION><OPTIONS><NOOFDAYS>14</NOOFDAYS>"
