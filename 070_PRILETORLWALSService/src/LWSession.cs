@@ -170,6 +170,7 @@ namespace PRILETOR.LWALSService
             try
             {
                 List<Session> ss = new List<Session>();
+                lock (sessionLock)
                 foreach (var item in this.sessionList)
                 {
                     if (GetDiffBetweenActiveNotifyDateTimeAndCurrentDateTime(item.WorkstationID, item.DatabaseName) > item.ActivityNotifyTimeInterval)
@@ -186,6 +187,7 @@ namespace PRILETOR.LWALSService
                         DeleteSession(item.WorkstationID, item.DatabaseName, item.SessionType);
                         licenseProxy.DeleteSiteSession(item.WorkstationID, item.DatabaseName, item.SessionType, item.UserId, item.SiteName);
                     }
+                    lock (sessionLock)
                     if (sessionList.Count == 0 && sessionProcessList.Count == 0)
                     {
                         licenseProxy.DeleteAllSiteSession();
@@ -488,6 +490,11 @@ namespace PRILETOR.LWALSService
             }
         }
 
+        private LWWorkstationException FindWorkstationException(LWUser theLWUser, string code)
+        {
+            return theLWWorkstationExceptionList.FirstOrDefault(w => w.WorkstationID.Equals(theLWUser.WorkstationID, StringComparison.OrdinalIgnoreCase) && w.DatabaseName.Equals(theLWUser.DatabaseName, StringComparison.OrdinalIgnoreCase) && w.WSExceptionCode == code);
+        }
+
         private void SetUserInformation(LWUser theLWUser)
         {
             // local variables
@@ -513,7 +520,7 @@ namespace PRILETOR.LWALSService
 
                     if (wsException != null)
                     {
-                        if (wsException.WSExceptionCode == "DataPath")
+                        if ((wsException = FindWorkstationException(theLWUser, "DataPath")) != null)
                         {
                             theLWUser.DataPath = wsException.WSRegistryValue;
                         }
@@ -525,7 +532,7 @@ namespace PRILETOR.LWALSService
                             }
                         }
 
-                        if (wsException.WSExceptionCode == "ExePath")
+                        if ((wsException = FindWorkstationException(theLWUser, "ExePath")) != null)
                         {
                             theLWUser.ExePath = wsException.WSRegistryValue;
                         }
@@ -537,7 +544,7 @@ namespace PRILETOR.LWALSService
                             }
                         }
 
-                        if (wsException.WSExceptionCode == "UserPath")
+                        if ((wsException = FindWorkstationException(theLWUser, "UserPath")) != null)
                         {
                             strUserPath = wsException.WSRegistryValue;
                         }
@@ -549,7 +556,7 @@ namespace PRILETOR.LWALSService
                             }
                         }
 
-                        if (wsException.WSExceptionCode == "TempPath")
+                        if ((wsException = FindWorkstationException(theLWUser, "TempPath")) != null)
                         {
                             strTemp = wsException.WSRegistryValue;
                         }
@@ -561,7 +568,7 @@ namespace PRILETOR.LWALSService
                             }
                         }
 
-                        if (wsException.WSExceptionCode == "SQCPath")
+                        if ((wsException = FindWorkstationException(theLWUser, "SQCPath")) != null)
                         {
                             theLWUser.SQCPath = wsException.WSRegistryValue;
                         }
@@ -693,6 +700,7 @@ namespace PRILETOR.LWALSService
         {
             int ActivityNotifyTimeIntervalInMins = 0;
             Session theSession = null;
+            lock (sessionLock)
             try
             {
                 OpenDateTime = ConvertUTCDateTimeToLocal(OpenDateTime);
@@ -756,6 +764,7 @@ namespace PRILETOR.LWALSService
             DateTime ProcessStartTime, int IsLoggedIn, string databaseName)
         {
             SessionProcess theSessionProcess = null;
+            lock (sessionLock)
             try
             {
                 ProcessStartTime = ConvertUTCDateTimeToLocal(ProcessStartTime);
@@ -799,6 +808,7 @@ namespace PRILETOR.LWALSService
         public bool IsWorkstationSessionRunning(string WorkStationID)
         {
             Session theSession = null;
+            lock (sessionLock)
             try
             {
                 theSession = sessionList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.IsActive.Equals(1));
@@ -821,6 +831,7 @@ namespace PRILETOR.LWALSService
         public bool IsAnyApplicationSessionRunningOnWorkstation(string WorkStationID)
         {
             SessionProcess theSessionProcess = null;
+            lock (sessionLock)
             try
             {
                 theSessionProcess = sessionProcessList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.IsActive.Equals(1));
@@ -844,6 +855,7 @@ namespace PRILETOR.LWALSService
             System.DateTime ProcessStartTime, string databaseName)
         {
             SessionProcess theSessionProcess = null;
+            lock (sessionLock)
             try
             {
                 ProcessStartTime = ConvertUTCDateTimeToLocal(ProcessStartTime);
@@ -873,6 +885,7 @@ namespace PRILETOR.LWALSService
         public bool IsApplicationSessionAllreadyStarted(string WorkStationID, string strApplicationName, string databaseName)
         {
             SessionProcess theSessionProcess = null;
+            lock (sessionLock)
             try
             {
                 if (string.IsNullOrEmpty(WorkStationID) || string.IsNullOrEmpty(strApplicationName) || string.IsNullOrEmpty(databaseName))
@@ -917,6 +930,7 @@ namespace PRILETOR.LWALSService
         {
             Session theSession = null;
 
+            lock (sessionLock)
             try
             {
                 ActivityNotifyDateTime = ConvertUTCDateTimeToLocal(ActivityNotifyDateTime);
@@ -939,6 +953,7 @@ namespace PRILETOR.LWALSService
         {
             DateTime ActivityNotifyDateTime = new DateTime();
             Session theSession = null;
+            lock (sessionLock)
             try
             {
                 theSession = sessionList.FirstOrDefault(s =>s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -961,6 +976,7 @@ namespace PRILETOR.LWALSService
         {
             Session theSession = null;
 
+            lock (sessionLock)
             try
             {
                 ActivityNotifyDateTime = ConvertUTCDateTimeToLocal(ActivityNotifyDateTime);
@@ -983,6 +999,7 @@ namespace PRILETOR.LWALSService
         {
             Session theSession = null;
 
+            lock (sessionLock)
             try
             {
                 theSession = sessionList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -1002,6 +1019,7 @@ namespace PRILETOR.LWALSService
         {
             List<int> itemsInList = new List<int>();
 
+            lock (sessionLock)
             try
             {
 
@@ -1052,6 +1070,7 @@ namespace PRILETOR.LWALSService
         {
             SessionProcess theSessionProcess = null;
 
+            lock (sessionLock)
             try
             {
                 theSessionProcess = sessionProcessList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.ApplicationName.Equals(ApplicationName, StringComparison.OrdinalIgnoreCase)
@@ -1077,6 +1096,7 @@ namespace PRILETOR.LWALSService
         {
             SessionProcess theSessionProcess = null;
 
+            lock (sessionLock)
             try
             {
                 ProcessStartTime = ConvertUTCDateTimeToLocal(ProcessStartTime);
@@ -1122,6 +1142,7 @@ namespace PRILETOR.LWALSService
         public bool IsSessionRunning(string WorkStationID, ref LWUser theLWUser)
         {
             Session theSession = null;
+            lock (sessionLock)
             try
             {
                 theSession = sessionList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase));
@@ -1152,6 +1173,7 @@ namespace PRILETOR.LWALSService
         public void UpdateSystemTimeOut(string WorkStationID, string databaseName, bool value)
         {
             SystemTimeOut theSystemTimeOut = null;
+            lock (sessionLock)
             try
             {
                 theSystemTimeOut = systemTimeOutList.FirstOrDefault(s =>s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -1180,6 +1202,7 @@ namespace PRILETOR.LWALSService
         {
             SystemTimeOut theTime = null;
 
+            lock (sessionLock)
             try
             {
                 theTime = systemTimeOutList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -1200,6 +1223,7 @@ namespace PRILETOR.LWALSService
         public void UpdateLastActivityTime(string WorkStationID, string databaseName)
         {
             SystemActivityTime theActivityTime = null;
+            lock (sessionLock)
             try
             {
                 theActivityTime = systemActivityTimeList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -1230,6 +1254,7 @@ namespace PRILETOR.LWALSService
             int TimeSpent = 0;
             SystemActivityTime theActivityTime = null;
 
+            lock (sessionLock)
             try
             {
                 theActivityTime = systemActivityTimeList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -1254,6 +1279,7 @@ namespace PRILETOR.LWALSService
         {
             int NoOfInstancesRunning = 0;
 
+            lock (sessionLock)
             try
             {
                 var sessionProcesses = sessionProcessList.Where(s => s.ApplicationName.Equals(strApplicationName, StringComparison.OrdinalIgnoreCase));
@@ -1273,6 +1299,7 @@ namespace PRILETOR.LWALSService
         {
             int NoOfInstancesRunning = 0;
 
+            lock (sessionLock)
             try
             {
                 var sessionProcesses = sessionProcessList.Where(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase));
@@ -1292,6 +1319,7 @@ namespace PRILETOR.LWALSService
         {
             DataSet theSessionProcessDataSet = null;
             DataRow theRow;
+            lock (sessionLock)
             try
             {
                 using (DataTable theSessionProcessTable = new DataTable("SESSIONPROCESSES"))
@@ -1339,6 +1367,7 @@ namespace PRILETOR.LWALSService
             DataColumn[] keys;
             DataColumn dataColumn;
             DataRow dataRow;
+            lock (sessionLock)
             try
             {
                 using (var theSessionTable = new DataTable("SESSIONS"))
@@ -1407,6 +1436,7 @@ namespace PRILETOR.LWALSService
             DataColumn[] keys;
             DataColumn dataColumn;
             DataRow dataRow;
+            lock (sessionLock)
             try
             {
                 using (var theSessionProcessTable = new DataTable("SESSIONPROCESSES"))
@@ -1473,6 +1503,7 @@ namespace PRILETOR.LWALSService
             List<int> itemsInList = new List<int>();
 
             string userInitial = string.Empty;
+            lock (sessionLock)
             try
             {
                 var sessionProcesses = sessionProcessList.Where(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -1527,6 +1558,7 @@ namespace PRILETOR.LWALSService
         public DataTable GetSessionTableForWorkstation(string workstationID)
         {
             DataTable sessionDataTable = null;
+            lock (sessionLock)
             try
             {
                 using (DataTable theSessionTable = new DataTable("SESSIONS"))
@@ -1618,6 +1650,7 @@ namespace PRILETOR.LWALSService
         public DataTable GetSessionProcessTableForWorkstation(string workstationID)
         {
             DataTable sessionProcessDataTable = null;
+            lock (sessionLock)
             try
             {
                 using (DataTable theSessionProcessTable = new DataTable("SESSIONPROCESSES"))
@@ -1687,6 +1720,7 @@ namespace PRILETOR.LWALSService
 
         public bool IsSessionPurge(string WorkStationID, string databaseName)
         {
+            lock (sessionLock)
             try
             {
                 var sppEntrySession = purgeSessionList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase)); 
@@ -1717,6 +1751,7 @@ namespace PRILETOR.LWALSService
 
         public bool DeletePurgeSession(string WorkStationID, string databaseName)
         {
+            lock (sessionLock)
             try
             {
                 var theSession = sessionList.FirstOrDefault(s => s.WorkstationID.Equals(WorkStationID, StringComparison.OrdinalIgnoreCase) && s.DatabaseName.Equals(databaseName, StringComparison.OrdinalIgnoreCase));
@@ -1751,6 +1786,7 @@ namespace PRILETOR.LWALSService
         private List<LWRegistry> registryList;
         private ILWLicense licenseProxy;
         private List<Session> purgeSessionList;
+        private readonly object sessionLock = new object();
         #endregion
         #region Internal Members
         internal string ControlFilePath
