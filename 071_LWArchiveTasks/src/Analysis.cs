@@ -133,7 +133,7 @@ namespace LWArchiveTasks
 
                                     else
                                     {
-                                        prm.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(drAnalysis[col]));
+                                        prm.Value = Convert.ToString(drAnalysis[col]);
                                     }
                                     addCmd.Parameters.Add(prm);
                                 }
@@ -251,9 +251,14 @@ namespace LWArchiveTasks
                                             prm.Value = drAnalysis[col];
                                         }
 
+                                        else if (col.DataType.FullName.Equals("System.Decimal") && String.IsNullOrEmpty(Convert.ToString(drAnalysis[col])))
+                                        {
+                                            prm.Value = "0.0";
+                                        }
+
                                         else
                                         {
-                                            prm.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(drAnalysis[col]));
+                                            prm.Value = Convert.ToString(drAnalysis[col]);
                                         }
                                         updateCmd.Parameters.Add(prm);
                                     }
