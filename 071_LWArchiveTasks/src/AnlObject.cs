@@ -142,7 +142,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        theInsertCommandParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(objectRecord[theDataColumn]));
+                                        theInsertCommandParameter.Value = objectRecord[theDataColumn];
                                     }
 
                                     theInsertCommand.Parameters.Add(theInsertCommandParameter);
@@ -258,15 +258,7 @@ namespace LWArchiveTasks
                                     foreach (DataColumn theDataColumn in ds.Tables["ANLOBJECT"].Columns)
                                     {
                                         var theUpdateCommandParameter = new OleDbParameter("@" + theDataColumn.ColumnName, theDataColumn.DataType);
-
-                                        if (theDataColumn.DataType.FullName.Equals("System.DateTime"))
-                                        {
-                                            theUpdateCommandParameter.Value = objectRecord[theDataColumn];
-                                        }
-                                        else
-                                        {
-                                            theUpdateCommandParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(objectRecord[theDataColumn]));
-                                        }
+                                        theUpdateCommandParameter.Value = objectRecord[theDataColumn];
 
                                         theUpdateCommand.Parameters.Add(theUpdateCommandParameter);
                                     }
