@@ -148,7 +148,7 @@ namespace LWArchiveTasks
                                         }
                                         else
                                         {
-                                            param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(ro[dc]));
+                                            param.Value = Convert.ToString(ro[dc]);
                                         }
                                         strCommand.Parameters.Add(param);
                                     }
@@ -217,7 +217,18 @@ namespace LWArchiveTasks
                     {
                         if (!dc.ColumnName.ToUpperInvariant().Equals("KEYCOUNTER"))
                         {
-                            strSQL.Append(dc.ColumnName + "=?,");
+                            if (dc.ColumnName.ToUpperInvariant().Equals("DBMS_LOB.SUBSTR(OLDLONGTEXT)"))
+                            {
+                                strSQL.Append("OLDLONGTEXT=?,");
+                            }
+                            else if (dc.ColumnName.ToUpperInvariant().Equals("DBMS_LOB.SUBSTR(NEWLONGTEXT)"))
+                            {
+                                strSQL.Append("NEWLONGTEXT=?,");
+                            }
+                            else
+                            {
+                                strSQL.Append(dc.ColumnName + "=?,");
+                            }
                         }
                     }
                     strSQL.Remove(strSQL.Length - 1, 1);
@@ -264,9 +275,13 @@ namespace LWArchiveTasks
                                             {
                                                 param.Value = ro[dc];
                                             }
+                                            else if (dc.DataType.FullName.Equals("System.Decimal"))
+                                            {
+                                                param.Value = ro[dc];
+                                            }
                                             else
                                             {
-                                                param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(ro[dc]));
+                                                param.Value = Convert.ToString(ro[dc]);
                                             }
                                             cmd.Parameters.Add(param);
                                         }
