@@ -86,7 +86,7 @@ namespace LWArchiveTasks
                                     param.Value = "0.0";
                                 }
                                 else
-                                    param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(theRow[column]));
+                                    param.Value = Convert.ToString(theRow[column]);
                                 cmd.Parameters.Add(param);                                
                             }
                             cmd.CommandType = CommandType.Text;
@@ -156,8 +156,12 @@ namespace LWArchiveTasks
                                 {
                                     param.Value = theRow[column];
                                 }
+                                else if (column.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(theRow[column])))
+                                {
+                                    param.Value = "0.0";
+                                }
                                 else
-                                    param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(theRow[column]));
+                                    param.Value = Convert.ToString(theRow[column]);
                                 cmd.Parameters.Add(param);
                             }
                             cmd.CommandType = CommandType.Text;
