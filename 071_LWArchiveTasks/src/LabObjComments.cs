@@ -127,7 +127,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        myParm.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dRow[myDataColumn]));
+                                        myParm.Value = Convert.ToString(dRow[myDataColumn]);
                                     }
 
                                     theInsertCommand.Parameters.Add(myParm);
@@ -168,7 +168,7 @@ namespace LWArchiveTasks
                             {
                                 //Check if the record exists. If so, delete it,so the record can be overwritten.
                                 criteria.Length = 0;
-                                criteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + (sampNo ?? String.Empty).Replace("'", "''") + "_|_%') AND COMMENTNUMB = '" + Convert.ToString(dRow["COMMENTNUMB"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
+                                criteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID = '" + Convert.ToString(dRow["OBJID"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND COMMENTNUMB = '" + Convert.ToString(dRow["COMMENTNUMB"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                                 if (IsRecordExist(destConn, destTrans, criteria.ToString()) == true)
                                 {
                                     DeleteSpecificRecord(destConn, destTrans, criteria.ToString());
@@ -182,9 +182,13 @@ namespace LWArchiveTasks
                                     {
                                         myParm.Value = dRow[myDataColumn];
                                     }
+                                    else if (myDataColumn.DataType.FullName.Equals("System.Decimal") && String.IsNullOrEmpty(Convert.ToString(dRow[myDataColumn])))
+                                    {
+                                        myParm.Value = "0.0";
+                                    }
                                     else
                                     {
-                                        myParm.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dRow[myDataColumn]));
+                                        myParm.Value = Convert.ToString(dRow[myDataColumn]);
                                     }
                                     theInsertCommand.Parameters.Add(myParm);
                                 }
@@ -298,9 +302,13 @@ namespace LWArchiveTasks
                                         {
                                             myParm.Value = dRow[myDataColumn];
                                         }
+                                        else if (myDataColumn.DataType.FullName.Equals("System.Decimal") && String.IsNullOrEmpty(Convert.ToString(dRow[myDataColumn])))
+                                        {
+                                            myParm.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            myParm.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dRow[myDataColumn]));
+                                            myParm.Value = Convert.ToString(dRow[myDataColumn]);
                                         }
                                         theUpdateCommand.Parameters.Add(myParm);
                                     }
@@ -345,14 +353,7 @@ namespace LWArchiveTasks
 
                                 foreach (string _col in tbPrimaryKeys.Columns)
                                 {
-                                    if (_col.ToUpperInvariant().Equals("OBJID"))
-                                    {
-                                        criteria.Append(" " + _col + "= '" + CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dRow[_col], CultureInfo.InvariantCulture)) + "_|_%' AND");
-                                    }
-                                    else
-                                    {
-                                        criteria.Append(" " + _col + "= '" + CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dRow[_col], CultureInfo.InvariantCulture)) + "' AND");
-                                    }
+                                    criteria.Append(" " + _col + "= '" + CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dRow[_col], CultureInfo.InvariantCulture)) + "' AND");
                                 }
 
                                 criteria.Remove(criteria.Length - 3, 3);
@@ -380,9 +381,13 @@ namespace LWArchiveTasks
                                         {
                                             myParm.Value = dRow[myDataColumn];
                                         }
+                                        else if (myDataColumn.DataType.FullName.Equals("System.Decimal") && String.IsNullOrEmpty(Convert.ToString(dRow[myDataColumn])))
+                                        {
+                                            myParm.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            myParm.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dRow[myDataColumn]));
+                                            myParm.Value = Convert.ToString(dRow[myDataColumn]);
                                         }
                                         theUpdateCommand.Parameters.Add(myParm);
                                     }
