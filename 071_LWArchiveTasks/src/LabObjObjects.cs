@@ -148,7 +148,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[MyCol]));
+                                        param.Value = Convert.ToString(row[MyCol]);
                                     }
                                     cmd.Parameters.Add(param);
                                 }
@@ -187,7 +187,7 @@ namespace LWArchiveTasks
 
                                 //Check Insertion
                                 selectStr.Length = 0;
-                                selectStr.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + EscapeSqlValue(sampNo) + "_|_%') AND OBJNUMB = '" + EscapeSqlValue(Convert.ToString(row["OBJNUMB"], CultureInfo.InvariantCulture)) + "'");
+                                selectStr.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID = '" + EscapeSqlValue(Convert.ToString(row["OBJID"], CultureInfo.InvariantCulture)) + "' AND OBJNUMB = '" + EscapeSqlValue(Convert.ToString(row["OBJNUMB"], CultureInfo.InvariantCulture)) + "'");
                                 if (IsRecordExist(destConn, destTrans, selectStr.ToString()))
                                 {
                                     DeleteSpecificRecord(destConn, destTrans, selectStr.ToString());
@@ -199,9 +199,13 @@ namespace LWArchiveTasks
                                     {
                                         param.Value = row[MyCol];
                                     }
+                                    else if (MyCol.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(row[MyCol])))
+                                    {
+                                        param.Value = "0.0";
+                                    }
                                     else
                                     {
-                                        param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[MyCol]));
+                                        param.Value = Convert.ToString(row[MyCol]);
                                     }
                                     cmd.Parameters.Add(param);
                                 }
@@ -301,9 +305,13 @@ namespace LWArchiveTasks
                                         {
                                             param.Value = row[MyCol];
                                         }
+                                        else if (MyCol.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(row[MyCol])))
+                                        {
+                                            param.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[MyCol]));
+                                            param.Value = Convert.ToString(row[MyCol]);
                                         }
                                         cmd.Parameters.Add(param);
                                     }
@@ -341,7 +349,7 @@ namespace LWArchiveTasks
                             using (OleDbCommand cmd = new OleDbCommand())
                             {
                                 selectStr.Length = 0;
-                                selectStr.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + EscapeSqlValue(sampNo) + "_|_%') AND OBJNUMB = '" + EscapeSqlValue(Convert.ToString(row["OBJNUMB"], CultureInfo.InvariantCulture)) + "'");
+                                selectStr.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID = '" + EscapeSqlValue(Convert.ToString(row["OBJID"], CultureInfo.InvariantCulture)) + "' AND OBJNUMB = '" + EscapeSqlValue(Convert.ToString(row["OBJNUMB"], CultureInfo.InvariantCulture)) + "'");
                                 cmd.CommandText = sqlScript.ToString() + " WHERE " + selectStr.ToString();
                                 //Avoid to overwriting newest records
                                 if (!string.IsNullOrWhiteSpace(Convert.ToString(row["MODDATE"], CultureInfo.InvariantCulture)))
@@ -361,9 +369,13 @@ namespace LWArchiveTasks
                                         {
                                             param.Value = row[MyCol];
                                         }
+                                        else if (MyCol.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(row[MyCol])))
+                                        {
+                                            param.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            param.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[MyCol]));
+                                            param.Value = Convert.ToString(row[MyCol]);
                                         }
                                         cmd.Parameters.Add(param);
                                     }
