@@ -172,7 +172,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        objectParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[column]));
+                                        objectParameter.Value = Convert.ToString(row[column]);
                                     }
                                     command.Parameters.Add(objectParameter);
                                 }
@@ -196,8 +196,7 @@ namespace LWArchiveTasks
                     }
 
                     // In this DataTable filter the underscores and pipe are literal, so the OBJID
-                    // must start with sampNo followed by "_|_". In the SQL criteria below, each
-                    // underscore is instead a single-character wildcard.
+                    // must start with sampNo followed by "_|_".
                     rows = ds.Tables["LABOBJSPECINFO"].Select("OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + EscapeQuotes(sampNo) + "_|_%')");
                     // Counters restart so the analysis rows' progress is computed over their own
                     // total.
@@ -211,11 +210,10 @@ namespace LWArchiveTasks
                             using (OleDbCommand command = new OleDbCommand(sbSQL.ToString(), destConn))
                             {
                                 sbCriteria.Length = 0;
-                                // The criteria matches the sample's analysis pattern plus
-                                // SIFLDNAME and FORMNO, not this row's own OBJID. The existence
-                                // check and delete therefore cover every analysis row of the
-                                // sample that shares those two values.
-                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + EscapeQuotes(sampNo) + "_|_%') AND SIFLDNAME = '" +
+                                // The criteria matches this row's own OBJID plus SIFLDNAME and
+                                // FORMNO. The existence check and delete therefore cover only
+                                // the destination copy of this analysis row.
+                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID = '" + EscapeQuotes(Convert.ToString(row["OBJID"], System.Globalization.CultureInfo.InvariantCulture)) + "' AND SIFLDNAME = '" +
                                     EscapeQuotes(Convert.ToString(row["SIFLDNAME"], System.Globalization.CultureInfo.InvariantCulture)) +
                                     "' AND FORMNO = '" + EscapeQuotes(Convert.ToString(row["FORMNO"], System.Globalization.CultureInfo.InvariantCulture)) + "'");
 
@@ -231,9 +229,14 @@ namespace LWArchiveTasks
                                     {
                                         objectParameter.Value = row[column];
                                     }
+                                    else if (column.DataType.FullName.Equals("System.Decimal") && 
+                                        string.IsNullOrEmpty(CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[column]))))
+                                    {
+                                        objectParameter.Value = "0.0";
+                                    }
                                     else
                                     {
-                                        objectParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[column]));
+                                        objectParameter.Value = Convert.ToString(row[column]);
                                     }
                                     command.Parameters.Add(objectParameter);
                                 }
@@ -357,9 +360,13 @@ namespace LWArchiveTasks
                                         {
                                             objectParameter.Value = row[column];
                                         }
+                                        else if (column.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(row[column])))
+                                        {
+                                            objectParameter.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            objectParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[column]));
+                                            objectParameter.Value = Convert.ToString(row[column]);
                                         }
                                         command.Parameters.Add(objectParameter);
                                     }
@@ -394,7 +401,7 @@ namespace LWArchiveTasks
                             {
                                 
                                 sbCriteria.Length = 0;
-                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + EscapeQuotes(sampNo) + "_|_%') AND SIFLDNAME = '" +
+                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID = '" + EscapeQuotes(Convert.ToString(row["OBJID"], System.Globalization.CultureInfo.InvariantCulture)) + "' AND SIFLDNAME = '" +
                                     EscapeQuotes(Convert.ToString(row["SIFLDNAME"], System.Globalization.CultureInfo.InvariantCulture)) +
                                     "' AND FORMNO = '" + EscapeQuotes(Convert.ToString(row["FORMNO"], System.Globalization.CultureInfo.InvariantCulture)) + "'");
                                 // As above, the MODDATE condition appended next is not part of
@@ -423,9 +430,13 @@ namespace LWArchiveTasks
                                         {
                                             objectParameter.Value = row[column];
                                         }
+                                        else if (column.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(row[column])))
+                                        {
+                                            objectParameter.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            objectParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[column]));
+                                            objectParameter.Value = Convert.ToString(row[column]);
                                         }
                                         command.Parameters.Add(objectParameter);
                                     }
