@@ -96,7 +96,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        par.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(drSample[dcColName]));
+                                        par.Value = Convert.ToString(drSample[dcColName]);
                                     }
 
                                     cmd.Parameters.Add(par);
@@ -196,9 +196,13 @@ namespace LWArchiveTasks
                                         {
                                             par.Value = drSamp[dcColName];
                                         }
+                                        else if (dcColName.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(drSamp[dcColName])))
+                                        {
+                                            par.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            par.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(drSamp[dcColName]));
+                                            par.Value = Convert.ToString(drSamp[dcColName]);
                                         }
 
                                         cmd.Parameters.Add(par);
