@@ -106,7 +106,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        p.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[col]));
+                                        p.Value = (dr[col] == DBNull.Value && col.DataType != typeof(string)) ? (object)DBNull.Value : Convert.ToString(dr[col]);
                                     }
 
                                     insCmd.Parameters.Add(p);
@@ -186,7 +186,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        p.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[col]));
+                                        p.Value = (dr[col] == DBNull.Value && col.DataType != typeof(string)) ? (object)DBNull.Value : Convert.ToString(dr[col]);
                                     }
                                     updCmd.Parameters.Add(p);
                                 }
