@@ -59,20 +59,20 @@ namespace LWArchiveTasks
                 {
                     //Build SQL
                     cmdText.Append("INSERT INTO ANALYSIS (");
-                    foreach (DataColumn col in ds.Tables["ANALSYIS"].Columns)
+                    foreach (DataColumn col in ds.Tables["ANALYSIS"].Columns)
                     {
                         cmdText.Append(col.ColumnName + ",");
                     }
                     cmdText.Remove(cmdText.Length - 1, 1);
                     cmdText.Append(") VALUES (");
-                    foreach (DataColumn col in ds.Tables["ANALSYIS"].Columns)
+                    foreach (DataColumn col in ds.Tables["ANALYSIS"].Columns)
                     {
                         cmdText.Append("?,");
                     }
                     cmdText.Remove(cmdText.Length - 1, 1);
                     cmdText.Append(")");
 
-                    DataRow[] rows = ds.Tables["ANALSYIS"].Select("SAMPNO = '" + sampNo + "'");
+                    DataRow[] rows = ds.Tables["ANALYSIS"].Select("SAMPNO = '" + sampNo + "'");
                     int rowIndex = 0;
                     int totalRows = 0;
                     int percent = 0;
@@ -85,7 +85,7 @@ namespace LWArchiveTasks
                             using (OleDbCommand insCmd = new OleDbCommand(cmdText.ToString(), destConn))
                             {
                                 #region foreach
-                                foreach (DataColumn col in ds.Tables["ANALSYIS"].Columns)
+                                foreach (DataColumn col in ds.Tables["ANALYSIS"].Columns)
                                 {
                                     OleDbParameter p = new OleDbParameter("@" + col.ColumnName, col.DataType);
                                     if (col.DataType.FullName.Equals("System.DateTime"))
@@ -105,7 +105,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        p.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[col]));
+                                        p.Value = Convert.ToString(dr[col]);
                                     }
 
                                     insCmd.Parameters.Add(p);
@@ -148,7 +148,7 @@ namespace LWArchiveTasks
             StringBuilder cmdText = new StringBuilder();
             try
             {
-                cmdText.Append("DELETE FROM ANALSYIS WHERE SAMPNO = ? ");
+                cmdText.Append("DELETE FROM ANALYSIS WHERE SAMPNO = ? ");
                 using (OleDbCommand cmd = new OleDbCommand(cmdText.ToString(), sourceConn))
                 {
                     cmd.Parameters.Add(new OleDbParameter { Value = sampNo });
