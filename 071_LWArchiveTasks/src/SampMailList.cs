@@ -124,7 +124,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        myParameter.Value = LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dcColumn]));
+                                        myParameter.Value = Convert.ToString(dr[dcColumn]);
                                     }
 
                                     cmdInsert.Parameters.Add(myParameter);
@@ -237,7 +237,7 @@ namespace LWArchiveTasks
                                         }                                        
                                         else
                                         {                                        
-                                            myParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dc]));
+                                            myParameter.Value = dc.DataType.FullName.Equals("System.Decimal") && String.IsNullOrEmpty(Convert.ToString(dr[dc])) ? "0.0" : Convert.ToString(dr[dc]);
                                         }
                                         cmdUpdate.Parameters.Add(myParameter);
                                      }
