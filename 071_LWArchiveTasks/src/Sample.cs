@@ -118,7 +118,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {                                    
-                                        myParameter.Value = LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dcColumn]));
+                                        myParameter.Value = dr[dcColumn];
                                     }
 
                                     cmdInsert.Parameters.Add(myParameter);
@@ -209,7 +209,7 @@ namespace LWArchiveTasks
                                         }                                        
                                         else
                                         {                                        
-                                            myParameter.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dc]));
+                                            myParameter.Value = dr[dc];
                                         }
                                         cmdUpdate.Parameters.Add(myParameter);                                        
                                      }
