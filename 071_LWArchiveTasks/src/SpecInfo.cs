@@ -124,7 +124,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        colParam.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[col]));
+                                        colParam.Value = Convert.ToString(row[col]);
                                     }
                                     insertCmd.Parameters.Add(colParam);
                                 }
@@ -231,7 +231,7 @@ namespace LWArchiveTasks
                                         }
                                         else
                                         {
-                                            colParam.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[col]));
+                                            colParam.Value = col.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(row[col])) ? "0.0" : Convert.ToString(row[col]);
                                         }
                                         theCommand.Parameters.Add(colParam);
                                     }
@@ -552,7 +552,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        colParam.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[col]));
+                                        colParam.Value = Convert.ToString(row[col]);
                                     }
                                     insertCmd.Parameters.Add(colParam);
                                 }
@@ -649,7 +649,7 @@ namespace LWArchiveTasks
                                     }
                                     else
                                     {
-                                        colParam.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(row[col]));
+                                        colParam.Value = col.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(row[col])) ? "0.0" : Convert.ToString(row[col]);
                                     }
                                     theCommand.Parameters.Add(colParam);
                                 }
