@@ -546,9 +546,17 @@ namespace LWPlatform
 
             // End the Async operation.
             bool isCancelled;
+            Exception fetchError = null;
             // The callback runs on the worker thread. EndInvoke rethrows any exception raised by
-            // the fetcher here and returns the fetcher's isCancelled value.
-            delg.EndInvoke(out isCancelled, ar);
+            // the fetcher here; it is caught and reported on the UI thread.
+            try
+            {
+                delg.EndInvoke(out isCancelled, ar);
+            }
+            catch (Exception ex)
+            {
+                fetchError = ex;
+            }
 
             var lockTaken = false;
 
@@ -571,6 +579,15 @@ namespace LWPlatform
             // end the asynchronous operation.
             asyncOp.PostOperationCompleted(state =>
             {
+                if (fetchError != null)
+                {
+                    progressBar1.Visible = false;
+                    progressBar1.Style = ProgressBarStyle.Blocks;
+                    lblProgressMessage.Text = string.Empty;
+                    MessageBox.Show(this, fetchError.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+
                 RunAuditTrailRecordFetcherCompleted();
             }, null);
         }
@@ -624,6 +641,12 @@ namespace LWPlatform
             lblProgressMessage.Text = string.Empty;
             Update();
 
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
             for (var i = 0; i < auditRecordGridView.Rows.Count; i++)
             {
                 auditRecordGridView.Rows[i].Cells[1].Style.BackColor = Color.Red;
@@ -645,14 +668,14 @@ namespace LWPlatform
         {
             progressBar1.Value = e.ProgressPercentage;
 
-            var theInvalidRecord = e.UserState as DataRow;
+            var theInvalidRecord = e.UserState as object[];
 
             if (theInvalidRecord != null)
             {
                 auditRecordGridView.SuspendLayout();
 
-                // The row is created on the worker thread but added here on the UI thread, because
-                // ProgressChanged is raised on the thread that started the worker.
+                // The values are copied on the worker thread but the row is added here on the UI
+                // thread, because ProgressChanged is raised on the thread that started the worker.
                 dtInvalidChecksum.Rows.Add(theInvalidRecord);
 
                 // Passing true to ResumeLayout performs the pending layout right away.
@@ -678,13 +701,13 @@ namespace LWPlatform
                 // version.
                 var newChecksum = GenerateChecksum(dtOriginal, i, currentChecksumVersion, true);
 
-                DataRow theInvalidRecord = null;
+                object[] theInvalidRecord = null;
 
                 // The comparison ignores case, so the same hex digits in different case still
                 // count as valid.
                 if (!originalChecksum.Equals(newChecksum, StringComparison.OrdinalIgnoreCase))
                 {
-                    theInvalidRecord = dtInvalidChecksum.NewRow();
+                    theInvalidRecord = new object[dtOriginal.Columns.Count];
 
                     // Values are copied by column index. The SELECT column list in viewBtn_Click
                     // must keep the same order as PrepareDataTableStructure, or values land under
@@ -888,6 +911,14 @@ namespace LWPlatform
                     }
                 }
 
+                lock (syncLock)
+                {
+                    if (isTaskRunning)
+                    {
+                        throw new InvalidOperationException("process is busy");
+                    }
+                }
+
                 theAuditRecordsDS = new DataSet();
 
                 cmdString.Length = 0;
@@ -980,8 +1011,8 @@ namespace LWPlatform
             var endDay = Convert.ToDateTime(eDay.ToShortDateString());
 
             // The criteria are built as follows. With a start operator and AND, the range is
-            // BETWEEN start and end. With a start operator alone, it compares against the start
-            // date. With no start operator, it is CHANGEDATETIME <= end date plus one day,
+            // BETWEEN start and end (plus one day on Oracle). With a start operator alone, it compares against the start
+            // date. With no start operator, it is CHANGEDATETIME <= end date (plus one day on Oracle),
             // whatever the end box holds. Database types other than SQLSERVER and ORACLE leave
             // Criteria empty, so every row is fetched.
             if (!string.IsNullOrEmpty(cmb5thCriteria.Text))
@@ -1001,7 +1032,7 @@ namespace LWPlatform
                     else if (LogonInfo.DatabaseType.ToUpperInvariant() == "ORACLE")
                     {
                         if (!string.IsNullOrEmpty(cmb5thAndOr.Text))
-                            whereString5 = "(CHANGEDATETIME BETWEEN " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + cmb5thAndOr.Text + LogonInfo.QueryDateTime(endDay, LogonInfo.DatabaseType) + ")";
+                            whereString5 = "(CHANGEDATETIME BETWEEN " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + cmb5thAndOr.Text + LogonInfo.QueryDateTime(endDay.AddDays(1), LogonInfo.DatabaseType) + ")";
                         else
                             whereString5 = "(CHANGEDATETIME " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
                     }
@@ -1019,9 +1050,9 @@ namespace LWPlatform
             }
             else
             {
-                // For an end date of the 14th, this compares against the 15th at midnight.
+                // For an end date of the 14th, SQL Server compares dates up to the 14th and Oracle compares against the 15th at midnight.
                 if (LogonInfo.DatabaseType.ToUpperInvariant() == "SQLSERVER")
-                    whereString6 = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) <= " + LogonInfo.QueryDateTime(endDay.AddDays(1), LogonInfo.DatabaseType) + ")";
+                    whereString6 = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) <= " + LogonInfo.QueryDateTime(endDay, LogonInfo.DatabaseType) + ")";
                 else if (LogonInfo.DatabaseType.ToUpperInvariant() == "ORACLE")
                     whereString6 = "(CHANGEDATETIME <= " + LogonInfo.QueryDateTime(endDay.AddDays(1), LogonInfo.DatabaseType) + ")";
 
