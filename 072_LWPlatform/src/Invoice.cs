@@ -23,7 +23,6 @@ namespace LWPlatform
             }
             set
             {
-                m_sInvoiceDescription = 10;
                 Hashtable oAuditValue = new Hashtable();
                 oAuditValue.Add("InvoiceDescription", value);
 
