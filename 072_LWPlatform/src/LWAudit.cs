@@ -152,6 +152,7 @@ namespace LWPlatform
                     switch (sPropertyDataType)
                     {
                         case "CHAR":
+                        case "BYTE":
                         case "STRING":
                             strSQL = "Insert Into AUDITTRAIL (OBJECTTYPE,OBJECTID,PROPERTYNAME, USERID, CHANGEDATETIME,PROPERTYDATATYPE,OLDVALUETEXT,NEWVALUETEXT,REASON,AUDITTYPE, AdditionalInformation, AUDITCHECKSUM, CHECKSUMVERSION) Values ('" + FixSingleQuotes4SQL(sObjectType) + "','" + FixSingleQuotes4SQL(sObjectID) + "','" + FixSingleQuotes4SQL(sPropertyName) + "','" + FixSingleQuotes4SQL(sUsrID) + "'," + LWAuthenticateUtility.QueryDateTime(DateTime.Now, LogonInfo.DatabaseType) + ",'" + sPropertyDataType + "',?,?,'" + FixSingleQuotes4SQL(sReason) + "','" + FixSingleQuotes4SQL(sAuditType) + "','" + FixSingleQuotes4SQL(sAddionalInfo) + "','" + FixSingleQuotes4SQL(newChecksum) + "','" + currentChecksumVersion + "')";
                             break;
@@ -160,6 +161,10 @@ namespace LWPlatform
                         case "INT":
                         case "INT16":
                         case "INT32":
+                        case "INTEGER":
+                        case "DOUBLE":
+                        case "LONG":
+                        case "SINGLE":
                         case "INT64":
                             strSQL = "Insert Into AUDITTRAIL (OBJECTTYPE,OBJECTID, PROPERTYNAME, USERID, CHANGEDATETIME,PROPERTYDATATYPE,OLDVALUENUMBER,NEWVALUENUMBER,REASON,AUDITTYPE,AdditionalInformation, AUDITCHECKSUM, CHECKSUMVERSION) Values ('" + FixSingleQuotes4SQL(sObjectType) + "','" + FixSingleQuotes4SQL(sObjectID) + "','" + FixSingleQuotes4SQL(sPropertyName) + "','" + FixSingleQuotes4SQL(sUsrID) + "'," + LWAuthenticateUtility.QueryDateTime(DateTime.Now, LogonInfo.DatabaseType) + ",'" + sPropertyDataType + "',?,?,'" + FixSingleQuotes4SQL(sReason) + "','" + FixSingleQuotes4SQL(sAuditType) + "','" + FixSingleQuotes4SQL(sAddionalInfo) + "','" + FixSingleQuotes4SQL(newChecksum) + "','" + currentChecksumVersion + "')";
                             break;
@@ -325,6 +330,7 @@ namespace LWPlatform
                     {
                         case "CHAR":
                             case "BYTE":
+                            default:
                         case "STRING":
                             strSQL = "Insert Into AUDITTRAIL (OBJECTTYPE,OBJECTID,PROPERTYNAME, USERID, CHANGEDATETIME,PROPERTYDATATYPE,OLDVALUETEXT,NEWVALUETEXT,REASON,AUDITTYPE,AdditionalInformation, AUDITCHECKSUM, CHECKSUMVERSION) Values ('" + FixSingleQuotes4SQL(sObjectType) + "','" + FixSingleQuotes4SQL(sObjectID) + "','" + FixSingleQuotes4SQL(sPropertyName) + "','" + FixSingleQuotes4SQL(sUsrID) + "'," + LWAuthenticateUtility.QueryDateTime(DateTime.Now, LogonInfo.DatabaseType) + ",'" + sPropertyDataType + "',?,?,'" + FixSingleQuotes4SQL(sReason) + "','" + FixSingleQuotes4SQL(sAuditType) + "','" + FixSingleQuotes4SQL(sAddionalInfo) + "','" + FixSingleQuotes4SQL(newChecksum) + "','" + currentChecksumVersion + "')";
                             dbType = DbType.String;
@@ -340,7 +346,7 @@ namespace LWPlatform
                         case "SINGLE":
                         case "INT64":
                             strSQL = "Insert Into AUDITTRAIL (OBJECTTYPE,OBJECTID, PROPERTYNAME, USERID, CHANGEDATETIME,PROPERTYDATATYPE,OLDVALUENUMBER,NEWVALUENUMBER,REASON,AUDITTYPE,AdditionalInformation, AUDITCHECKSUM, CHECKSUMVERSION) Values ('" + FixSingleQuotes4SQL(sObjectType) + "','" + FixSingleQuotes4SQL(sObjectID) + "','" + FixSingleQuotes4SQL(sPropertyName) + "','" + FixSingleQuotes4SQL(sUsrID) + "'," + LWAuthenticateUtility.QueryDateTime(DateTime.Now, LogonInfo.DatabaseType) + ",'" + sPropertyDataType + "',?,?,'" + FixSingleQuotes4SQL(sReason) + "','" + FixSingleQuotes4SQL(sAuditType) + "','" + FixSingleQuotes4SQL(sAddionalInfo) + "','" + FixSingleQuotes4SQL(newChecksum) + "','" + currentChecksumVersion + "')";
-                            dbType = DbType.Int64;
+                            dbType = DbType.Decimal;
                             break;
                         case "DATE":
                         case "DATETIME":
