@@ -222,9 +222,13 @@ namespace LWPlatform
 
                 if (LogonInfo.IsUserValidated)
                 {
-                    this.DialogResult = DialogResult.OK;
                     SetSelectedDatabaseAndLanguage();
-                    AddSession();
+                    if (!AddSession())
+                    {
+                        this.Cursor = Cursors.Default;
+                        return;
+                    }
+                    this.DialogResult = DialogResult.OK;
                     LWErrorHandler.WriteErrorFromFileToDB(AppDomain.CurrentDomain.BaseDirectory);  
                     Localize.LocalizeConn(LogonInfo.SelectedLanguageID);
                 }
@@ -713,7 +717,7 @@ namespace LWPlatform
                                 objValue = theLWRegistry.AuthenticationSingleSignOn;
                             }
                             
-                            bSingleSignOn = Convert.ToBoolean(objValue.ToString());
+                            bSingleSignOn = objValue != null && Convert.ToBoolean(objValue.ToString());
                         }
                         else if (objValue.ToString() == "1")
                         {
