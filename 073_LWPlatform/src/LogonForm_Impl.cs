@@ -610,11 +610,11 @@ namespace LWPlatform
             }
             catch (FaultException fex)
             {
-                // After a successful reconnect the check is retried recursively, but the retry's
-                // result is discarded and this call returns false.
+                // After a successful reconnect the check is retried recursively and the retry's
+                // result is returned.
                 if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                 {
-                    ISUserLoggedOn();
+                    return ISUserLoggedOn();
                 }
                 else
                 {
@@ -626,7 +626,7 @@ namespace LWPlatform
             {
                 if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                 {
-                    ISUserLoggedOn();
+                    return ISUserLoggedOn();
                 }
                 else
                 {
@@ -638,7 +638,7 @@ namespace LWPlatform
             {
                 if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                 {
-                    ISUserLoggedOn();
+                    return ISUserLoggedOn();
                 }
                 else
                 {
