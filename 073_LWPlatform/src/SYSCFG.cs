@@ -33,7 +33,7 @@ namespace LWPlatform
                     int pos = strTempPath.LastIndexOf("\\");
                     strTempPath = strTempPath.Substring(0, pos);
                 }
-                strTempPath += "\\SYSCFG\\SYSCFG.DAT";
+                strTempPath += "\\System\\SYSCFG\\SYSCFG.DAT";
                 if (File.Exists(strTempPath))
                 {
                     strSYSCFG = strTempPath;
