@@ -431,7 +431,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.IsUserValid(Username, Password, Databasename);
+                    valid = this.IsUserValid(Username, Password, Databasename);
                 }
                 else
                 {
@@ -442,7 +442,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.IsUserValid(Username, Password, Databasename);
+                    valid = this.IsUserValid(Username, Password, Databasename);
                 }
                 else
                 {
@@ -453,7 +453,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.IsUserValid(Username, Password, Databasename);
+                    valid = this.IsUserValid(Username, Password, Databasename);
                 }
                 else
                 {
@@ -464,7 +464,7 @@ namespace LWPlatform
             {
                 LWErrorHandler.LogErrorToFile(ex, Error.SECURITY_LEVEL.CRITICAL.ToString(), Error.LOG_TYPE.ERROR.ToString());
             }
-            // Every handled error ends in false unless valid was already set before the failure.
+            // Every handled error ends in false unless valid was already set before the failure or the retry after a reconnect succeeds.
             return valid;
         }
 
@@ -523,7 +523,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.GetDatabaseList();
+                    DBList = this.GetDatabaseList();
                 }
                 else
                 {
@@ -534,7 +534,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.GetDatabaseList();
+                    DBList = this.GetDatabaseList();
                 }
                 else
                 {
@@ -545,7 +545,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.GetDatabaseList();
+                    DBList = this.GetDatabaseList();
                 }
                 else
                 {
@@ -610,7 +610,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.GetLanguageList(); 
+                    LanguageList = this.GetLanguageList();
                 }
                 else
                 {
@@ -621,7 +621,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.GetLanguageList(); 
+                    LanguageList = this.GetLanguageList();
                 }
                 else
                 {
@@ -632,7 +632,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedAuthenticationServiceIfFaulted(this.theAuthenticationProxy))
                 {
-                    this.GetLanguageList(); 
+                    LanguageList = this.GetLanguageList();
                 }
                 else
                 {
@@ -757,7 +757,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.GetSessionTimeoutTime(Database);
+                    return this.GetSessionTimeoutTime(Database);
                 }
                 else
                 {
@@ -768,7 +768,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.GetSessionTimeoutTime(Database);
+                    return this.GetSessionTimeoutTime(Database);
                 }
                 else
                 {
@@ -779,7 +779,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.GetSessionTimeoutTime(Database);
+                    return this.GetSessionTimeoutTime(Database);
                 }
                 else
                 {
@@ -878,7 +878,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.CreateDatabase(strConnectionString);
+                    database = this.CreateDatabase(strConnectionString);
                 }
                 else
                 {
@@ -889,7 +889,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.CreateDatabase(strConnectionString);
+                    database = this.CreateDatabase(strConnectionString);
                 }
                 else
                 {
@@ -900,7 +900,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.CreateDatabase(strConnectionString);
+                    database = this.CreateDatabase(strConnectionString);
                 }
                 else
                 {
@@ -951,7 +951,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.CreateDatabase();
+                    database = this.CreateDatabase();
                 }
                 else
                 {
@@ -962,7 +962,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.CreateDatabase();
+                    database = this.CreateDatabase();
                 }
                 else
                 {
@@ -973,7 +973,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.CreateDatabase();
+                    database = this.CreateDatabase();
                 }
                 else
                 {
@@ -1014,7 +1014,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.GetConnectionString(strDatabaseName);
+                    connectionString = this.GetConnectionString(strDatabaseName);
                 }
                 else
                 {
@@ -1025,7 +1025,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.GetConnectionString(strDatabaseName);
+                    connectionString = this.GetConnectionString(strDatabaseName);
                 }
                 else
                 {
@@ -1036,7 +1036,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.GetConnectionString(strDatabaseName);
+                    connectionString = this.GetConnectionString(strDatabaseName);
                 }
                 else
                 {
@@ -1194,7 +1194,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.IsSessionReleased(DatabaseName);
+                    isRelease = this.IsSessionReleased(DatabaseName);
                 }
                 else
                 {
@@ -1205,7 +1205,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.IsSessionReleased(DatabaseName);
+                    isRelease = this.IsSessionReleased(DatabaseName);
                 }
                 else
                 {
@@ -1216,7 +1216,7 @@ namespace LWPlatform
             {
                 if (ConnectPlatformService.CreateInstance().ReConnectedSessionServiceIfFaulted(this.theSessionProxy))
                 {
-                    this.IsSessionReleased(DatabaseName);
+                    isRelease = this.IsSessionReleased(DatabaseName);
                 }
                 else
                 {
