@@ -242,9 +242,9 @@ namespace LWBatchNumberGenerator
                 intPosition = this.strOldNumFormat.IndexOf('X');
                 if (intPosition >= 0)
                 {
-                    // With no stored ID the counter is "0", which every generator treats as a
-                    // restart.
-                    if (this.strOldBatchNum.Length == 0)
+                    // With no stored ID, or one too short to reach the first X, the counter is "0",
+                    // which every generator treats as a restart.
+                    if (this.strOldBatchNum.Length <= intPosition)
                     {
                         this.strOldNum = "0";
                     }
