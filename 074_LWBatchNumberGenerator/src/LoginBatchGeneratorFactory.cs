@@ -112,7 +112,7 @@ namespace LWBatchNumberGenerator
             {
                 strSQL = "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT = 'LOGINBATCHID_MODIFY'";
                 object obj = theConnection.ExecuteScalar(CommandType.Text, strSQL);
-                if (obj != null)
+                if (obj != null && obj != DBNull.Value)
                 {
                     // Only a stored -1 counts as true; any other number gives false. A null result
                     // leaves the flag false.
