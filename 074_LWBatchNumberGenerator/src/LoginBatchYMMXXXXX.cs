@@ -18,9 +18,9 @@ namespace LWBatchNumberGenerator
         {
             this.StrNumFormat = "YMMXXXXX";
 
-            // The prefix is found by removing the counter text from the stored ID; if those digits
-            // also occur in the prefix, the comparison fails and the counter restarts.
-            if (System.DateTime.Now.ToString("yy").Substring(1, 1) + System.DateTime.Now.ToString("MM") != StrOldBatchNum.Replace(StrOldNum, ""))
+            // The stored ID must be the current prefix followed by the counter text; otherwise
+            // the counter restarts.
+            if (System.DateTime.Now.ToString("yy").Substring(1, 1) + System.DateTime.Now.ToString("MM") + StrOldNum != StrOldBatchNum)
             {
                 StrOldNum = "00000";
             }
