@@ -356,8 +356,9 @@ namespace LWBusinessLayer
                 object Formats_Late = this.btApp_Late.GetType().InvokeMember("Formats", BindingFlags.GetProperty, null, this.btApp_Late, null);
 
                 bool isShowPrintDialog = false;
+                strPrinterName = printerName ?? string.Empty;
                 // When the dialog is requested, the printer setting is not checked, and the name
-                // passed to Open is the one found on an earlier call, or empty.
+                // passed to Open is the printerName argument, or empty.
                 if (this.IsShowBartenderPrintDialog)
                 {
                     isShowPrintDialog = true;
@@ -442,6 +443,8 @@ namespace LWBusinessLayer
                     openParams = new object[] { false, false };
                 }
 
+                odocFormats.GetType().InvokeMember("IdenticalCopiesOfLabel", BindingFlags.SetProperty, null, odocFormats, new object[] { identicalCopies });
+                odocFormats.GetType().InvokeMember("NumberSerializedLabels", BindingFlags.SetProperty, null, odocFormats, new object[] { serializedCopies });
                 odocFormats.GetType().InvokeMember("PrintOut", BindingFlags.InvokeMethod, null, odocFormats, openParams);
 
                 return 0;
@@ -513,7 +516,7 @@ namespace LWBusinessLayer
                                         case "1 per Sample":
                                             // All analyses of the sample are kept, but only one
                                             // label row is printed.
-                                            DrSampAnalysis = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                                            DrSampAnalysis = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                                             IRowCounter = 1;
                                             blnIsDept = false;
                                             break;
@@ -521,13 +524,13 @@ namespace LWBusinessLayer
                                         case "1 per Department":
                                             // Distinct SAMPNO and ADEPT pairs, so a sample with
                                             // analyses in two departments gets two rows.
-                                            DrSampAnalysis = DsBarTender.Tables["ANALYSIS"].DefaultView.ToTable(true, new string[] { "SAMPNO", "ADEPT" }).Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                                            DrSampAnalysis = DsBarTender.Tables["ANALYSIS"].DefaultView.ToTable(true, new string[] { "SAMPNO", "ADEPT" }).Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                                             IRowCounter = DrSampAnalysis.Length;
                                             blnIsDept = true;
                                             break;
 
                                         case "1 per ACODE":
-                                            DrSampAnalysis = DsBarTender.Tables["ANALYSIS"].DefaultView.ToTable(true, new string[] { "SAMPNO", "ACODE" }).Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                                            DrSampAnalysis = DsBarTender.Tables["ANALYSIS"].DefaultView.ToTable(true, new string[] { "SAMPNO", "ACODE" }).Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                                             IRowCounter = DrSampAnalysis.Length;
                                             blnIsDept = false;
                                             break;
@@ -539,12 +542,12 @@ namespace LWBusinessLayer
                                         // with ZN and CU both mapped to bottle B1, give the bottle
                                         // codes B1 and @X and so two rows.
                                         case "1 per BottleType":
-                                            DataRow[] drArry = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND ACODE LIKE '@%'");
+                                            DataRow[] drArry = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND ACODE LIKE '@%'");
                                             if (drArry.Length > 0)
                                             {
                                                 foreach (DataRow dr in drArry)
                                                 {
-                                                    DataRow[] drBottleCode = DsBarTender.Tables["BOTTLELIST"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND BOTTLECODE = '" + dr["ACODE"] + "'");
+                                                    DataRow[] drBottleCode = DsBarTender.Tables["BOTTLELIST"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND BOTTLECODE = '" + dr["ACODE"] + "'");
                                                     if (drBottleCode.Length <= 0)
                                                     {
                                                         DataRow newBottleRow = DsBarTender.Tables["BOTTLELIST"].NewRow();
@@ -557,7 +560,7 @@ namespace LWBusinessLayer
 
                                             // Distinct bottle codes in BOTTLELIST order, which
                                             // follows ANALYSIS.ANUM from the query.
-                                            DrSampAnalysis = DsBarTender.Tables["BOTTLELIST"].DefaultView.ToTable(true, new string[] { "SAMPNO", "BOTTLECODE" }).Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                                            DrSampAnalysis = DsBarTender.Tables["BOTTLELIST"].DefaultView.ToTable(true, new string[] { "SAMPNO", "BOTTLECODE" }).Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                                             IRowCounter = DrSampAnalysis.Length;
                                             blnIsDept = false;
                                             break;
@@ -610,16 +613,13 @@ namespace LWBusinessLayer
                                 // Department rows list every analysis code of this sample in the
                                 // row's department, joined by spaces. For example, ZN and CU give
                                 // "ZN CU".
-                                foreach (DataRow dr1 in DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND ADEPT ='" + Convert.ToString(DrSampAnalysis[j]["ADEPT"], CultureInfo.InvariantCulture) + "'"))
+                                foreach (DataRow dr1 in DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND ADEPT ='" + Convert.ToString(DrSampAnalysis[j]["ADEPT"], CultureInfo.InvariantCulture) + "'"))
                                 {
                                     strAnalysis = strAnalysis + (Convert.ToString(dr1["ACODE"], CultureInfo.InvariantCulture)) + " ";
-                                    strBarTenderLine[valueCount] = strAnalysis.TrimEnd(ChSeperator);
-                                    if (dc.ColumnName.ToUpperInvariant() == "ANALYSES")
-                                    {
-                                        theStreamWriter.Write("\"" + strBarTenderLine[valueCount] + "\",");
-                                    }
-                                    valueCount++;
                                 }
+                                strBarTenderLine[valueCount] = dc.ColumnName.ToUpperInvariant() == "ANALYSES" ? strAnalysis.TrimEnd(ChSeperator) : string.Empty;
+                                theStreamWriter.Write("\"" + strBarTenderLine[valueCount] + "\",");
+                                valueCount++;
                             }
                             else if (!labelFormat.Equals("1 per BottleType"))
                             {
@@ -671,6 +671,11 @@ namespace LWBusinessLayer
                                         valueCount++;
                                     }
                                 }
+                                else
+                                {
+                                    theStreamWriter.Write("\"\",");
+                                    valueCount++;
+                                }
                             }
                             else if (labelFormat.Equals("1 per BottleType"))
                             {
@@ -681,7 +686,7 @@ namespace LWBusinessLayer
                                     // For a bottle row, the codes are the analyses mapped to that
                                     // bottle code. A bottle added from an '@' analysis has no
                                     // ACODE of its own, which gives an empty code.
-                                    DataRow[] dr = DsBarTender.Tables["BOTTLELIST"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND BOTTLECODE ='" + Convert.ToString(DrSampAnalysis[j]["BOTTLECODE"], CultureInfo.InvariantCulture) + "'");
+                                    DataRow[] dr = DsBarTender.Tables["BOTTLELIST"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND BOTTLECODE ='" + Convert.ToString(DrSampAnalysis[j]["BOTTLECODE"], CultureInfo.InvariantCulture) + "'");
                                     for (int i = 0; i <= dr.Length - 1; i++)
                                     {
                                         strAnalysis = Convert.ToString(dr[i]["ACODE"], CultureInfo.InvariantCulture);
@@ -788,7 +793,7 @@ namespace LWBusinessLayer
                             // with the code at row j. Bottle rows leave it empty.
                             if (blnIsDept)
                             {
-                                DataRow[] dr2 = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND ADEPT ='" + Convert.ToString(DrSampAnalysis[j]["ADEPT"], CultureInfo.InvariantCulture) + "'");
+                                DataRow[] dr2 = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND ADEPT ='" + Convert.ToString(DrSampAnalysis[j]["ADEPT"], CultureInfo.InvariantCulture) + "'");
                                 if (dr2.Length > 0)
                                 {
                                     strBarTenderLine[valueCount] = Convert.ToString(dr2[0][dc.ColumnName], CultureInfo.InvariantCulture);
@@ -798,7 +803,7 @@ namespace LWBusinessLayer
                             {
                                 if (DsBarTender.Tables["ANALYSIS"].Rows.Count > 0 && DrSampAnalysis.Length > 0)
                                 {
-                                    DataRow[] dr2 = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND ACODE ='" + Convert.ToString(DrSampAnalysis[j]["ACODE"], CultureInfo.InvariantCulture) + "'");
+                                    DataRow[] dr2 = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND ACODE ='" + Convert.ToString(DrSampAnalysis[j]["ACODE"], CultureInfo.InvariantCulture) + "'");
                                     if (dr2.Length > 0)
                                     {
                                         strBarTenderLine[valueCount] = Convert.ToString(dr2[0][dc.ColumnName], CultureInfo.InvariantCulture);
@@ -816,7 +821,7 @@ namespace LWBusinessLayer
                             // Schedule values come from the first schedule row of the sample, and
                             // PSID is written from PSSAMPLEID. A sample without a schedule gets an
                             // empty field.
-                            DataRow[] dr2 = DsBarTender.Tables["PSSCHEDULE"].Select("PSSAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                            DataRow[] dr2 = DsBarTender.Tables["PSSCHEDULE"].Select("PSSAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                             if (dr2.Length > 0)
                             {
                                 if (dc.ColumnName.ToUpperInvariant() == "PSID")
@@ -855,7 +860,7 @@ namespace LWBusinessLayer
                         {
                             // With several user-field rows for a sample, the last one's value is
                             // written. With none, the field is empty.
-                            DataRow[] dr1 = DsBarTender.Tables["SUSERFLDS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                            DataRow[] dr1 = DsBarTender.Tables["SUSERFLDS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                             foreach (DataRow dr2 in dr1)
                             {
                                 strBarTenderLine[valueCount] = Convert.ToString(dr2[dc.ColumnName], CultureInfo.InvariantCulture);
