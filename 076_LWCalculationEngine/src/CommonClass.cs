@@ -322,13 +322,13 @@ namespace LWCalculationEngine
             decimal result = new decimal(0);
             try
             {
-                if (inputDecimal.ToString().Contains("."))
+                if (inputDecimal.ToString(CultureInfo.InvariantCulture).Contains("."))
                 {
-                    if (inputDecimal.ToString().StartsWith("0."))
+                    if (inputDecimal.ToString(CultureInfo.InvariantCulture).StartsWith("0."))
                     {
                         string tmpRes = string.Empty;
                         int resCnt = 0;
-                        tmpRes = inputDecimal.ToString().Substring(2);
+                        tmpRes = inputDecimal.ToString(CultureInfo.InvariantCulture).Substring(2);
                         for (int i = 0; i < tmpRes.Length; i++)
                         {
                             if (tmpRes[i].ToString() != "0")
@@ -378,9 +378,9 @@ namespace LWCalculationEngine
 
                             string strWhole = part1.ToString();
 
-                            if (decimalposition > 0)
+                            if (decimalposition >= 0)
                             {
-                                for (int i = 0; i < decimalposition; i++)
+                                for (int i = 0; i <= decimalposition; i++)
                                     strWhole += "0";
                             }
 
@@ -749,10 +749,10 @@ namespace LWCalculationEngine
         /// <param name="strText">The sql query</param>
         /// <param name="strFind">Find string</param>
         /// <param name="strReplace">Replace string</param>
-        /// <returns>The string with all occurrences replaced</returns>
+        /// <returns>The string with all occurrences outside quoted literals replaced</returns>
         private string Replace(string strText, string strFind, string strReplace)
         {
-            int i = strText.IndexOf(strFind);
+            int i = IndexOfUnquoted(strText, strFind);
             String strResult = "";
             try
             {
@@ -760,7 +760,7 @@ namespace LWCalculationEngine
                 {
                     strResult = strResult + strText.Substring(0, i) + strReplace;
                     strText = strText.Substring(i + strFind.Length);
-                    i = strText.IndexOf(strFind);
+                    i = IndexOfUnquoted(strText, strFind);
                 }
 
                 if (strText.Length > 0)
@@ -784,6 +784,25 @@ namespace LWCalculationEngine
         private static string EscapeSqlValue(string value)
         {
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Finds the first occurrence of a string that lies outside single-quoted literals
+        /// </summary>
+        /// <param name="strText">The sql query</param>
+        /// <param name="strFind">Find string</param>
+        /// <returns>The index of the occurrence, or -1 if none</returns>
+        private static int IndexOfUnquoted(string strText, string strFind)
+        {
+            bool inQuote = false;
+            for (int i = 0; i < strText.Length; i++)
+            {
+                if (strText[i] == '\'')
+                    inQuote = !inQuote;
+                else if (!inQuote && string.CompareOrdinal(strText, i, strFind, 0, strFind.Length) == 0)
+                    return i;
+            }
+            return -1;
         }
 
         /// <summary>
@@ -907,13 +926,16 @@ namespace LWCalculationEngine
                     ds = new DataSet();
                     ds.Tables.Add(dT.DefaultView.ToTable(true, "XLCALCCODE"));
                 }
-                foreach (DataRow drXlCalc in ds.Tables[0].Rows)
+                if (ds != null)
                 {
-                    countVal = GetTriggerCount(drXlCalc["XLCALCCODE"].ToString());
-                    slXlCalcCode.Add(drXlCalc["XLCALCCODE"].ToString(), countVal);
-                    countInt.Add(countVal);
+                    foreach (DataRow drXlCalc in ds.Tables[0].Rows)
+                    {
+                        countVal = GetTriggerCount(drXlCalc["XLCALCCODE"].ToString());
+                        slXlCalcCode.Add(drXlCalc["XLCALCCODE"].ToString(), countVal);
+                        countInt.Add(countVal);
+                    }
+                    strAns = slXlCalcCode.GetKey(slXlCalcCode.IndexOfValue(countInt.Max())).ToString();
                 }
-                strAns = slXlCalcCode.GetKey(slXlCalcCode.IndexOfValue(countInt.Max())).ToString();
             }
             catch (Exception eX)
             {
