@@ -423,6 +423,7 @@ namespace LWCalculationEngine
                                         AnalyticalTestCatalog.Add(drACode["XLCALCCODE"].ToString());
 
                                         List<string> ListOfTriggerAnalysisCodes = theCommonClass.GetTriggerAnalysisAnalyteListForExcel(drACode["XLCALCCODE"].ToString());
+                                        triggerAnalysisValue.Clear();
                                         // If SourceID values for all the trigger analysis exists. True or false.
 
                                         if (IsTargetAnalysisHasAssignAllTriggerResult(SIMCSample, ListOfTriggerAnalysisCodes, analysis, analyteIndex, resultIndex, "EXCELCALC", ref triggerAnalysisValue, drACode["XLCALCCODE"].ToString()))
@@ -432,6 +433,7 @@ namespace LWCalculationEngine
                                                 strXLCalcCode = drACode["XLCALCCODE"].ToString();
                                                 triggerAnalysis = ListOfTriggerAnalysisCodes;
                                                 tmpAnalysisValue = triggerAnalysisValue.DeepCopy();
+                                                tmp_XLCalcAnalytes.Clear();
 
                                                 foreach (XLCalcAnalyte analyte in XLCalcAnalytes)
                                                 {
@@ -624,6 +626,7 @@ namespace LWCalculationEngine
             bool blnCalcSuccess = false;
             int resultIndex = 0;
             bool blnSetAnalysisStatus = false;
+            bool blnXLInputsWritten = false;
             try
             {
                 if (analysis.IsXLCalcTarget)
@@ -689,12 +692,13 @@ namespace LWCalculationEngine
                                 && IsTargetAnalysisHasAssignAllTriggerResult(SIMCSample, triggerAnalysis, analysis, analyteDitem, resultIndex, "EXCELCALC", ref triggerAnalysisValue, strCurrentRunAnalyteCode))
                             {
                                 // Inputs and sample header values are written into the workbook
-                                // only once, for the first analyte. Later analytes only read their
-                                // own output cells from the same workbook.
-                                if (analyteDitem == 0)
+                                // only once, for the first analyte that passes the checks. Later
+                                // analytes only read their own output cells from the same workbook.
+                                if (!blnXLInputsWritten)
                                 {
                                     objExcelCalculation.SetValuesToExcel(analysis.AnalysisCode, triggerAnalysisValue, analysis.Analytes[analyteDitem].AnalyteName, XLCalcAnalytes, "EXCELCALC", strCurrentRunAnalyteCode);
                                     objExcelCalculation.SetSampleHeaderValuesToExcel(SIMCSample, strCurrentRunAnalyteCode);
+                                    blnXLInputsWritten = true;
                                 }
 
                                 //reading back from excel
