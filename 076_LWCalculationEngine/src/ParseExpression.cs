@@ -307,7 +307,7 @@ namespace LWCalculationEngine
                             // check. Letters and "v" masks fall through and are allowed.
                             if (strData[iCnt4] != '(' && !Char.IsDigit(strData[iCnt4]))
                             {
-                                if (strData[iCnt4] == '+' || strData[iCnt4] == '-')
+                                if (strData[iCnt4] == '+' || strData[iCnt4] == '-' || strData[iCnt4] == '*' || strData[iCnt4] == '/' || strData[iCnt4] == '^')
                                 {
                                     if ((strData.Length - 1) < iCnt4)
                                     {
@@ -417,14 +417,13 @@ namespace LWCalculationEngine
 
                                             try
                                             {
-                                                // Substring(valCnt, 3) throws when fewer than three
-                                                // chars remain after the inner "(".
-                                                string phrase = strInner.Substring(valCnt, 3);
-                                                string target = phrase.Remove(2);
+                                                // Takes up to three chars after the inner "(".
+                                                string phrase = strInner.Substring(valCnt, Math.Min(3, strInner.Length - valCnt));
+                                                string target = phrase.Length > 2 ? phrase.Remove(2) : phrase;
 
                                                 if (strInner[valCnt] != '1' && phrase != "EXP" && phrase != "LOG" && phrase != "LOG10" && target != "LN" && target != "INT" && target != "ABS" && target != "SQR" && target != "SQRT" && target != "SIN" && target != "COS" && target != "TAN" && target != "ATN")
                                                 {
-                                                    if (decimal.TryParse(strInner, out tmpData) == false)
+                                                    if (decimal.TryParse(strInner.Substring(valCnt), out tmpData) == false)
                                                     {
                                                         throw new Exception("Invalid characters in expression");
                                                     }
