@@ -115,14 +115,14 @@ namespace LWPlatform
                                 switch (inValues[valueIndex, 1].ToString().ToUpperInvariant())
                                 {
                                     case "NUMBER":
-                                        if (decimal.TryParse(Convert.ToString(inValues[valueIndex, 2], CultureInfo.InvariantCulture), out numberToken))
+                                        if (decimal.TryParse(Convert.ToString(inValues[valueIndex, 2], CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out numberToken))
                                         {
                                             sbToken.Append(numberToken.ToString(CultureInfo.InvariantCulture));
                                         }
                                         break;
 
                                     case "DATETIME":
-                                        if (DateTime.TryParse(Convert.ToString(inValues[valueIndex, 2], CultureInfo.InvariantCulture), out datetimeToken))
+                                        if (DateTime.TryParse(Convert.ToString(inValues[valueIndex, 2], CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out datetimeToken))
                                         {
                                             sbToken.Append(datetimeToken.ToString(CultureInfo.InvariantCulture));
                                         }
