@@ -1153,10 +1153,11 @@ namespace LWPlatform
                 else // For wrapper esign
                 {
                     DataSet dsSet = new DataSet();
-                    Conn.Open();
+                    bool wasClosed = Conn.State == ConnectionState.Closed;
+                    if (wasClosed) Conn.Open();
                     OleDbDataAdapter odbDataAdapter = new OleDbDataAdapter(strQuery, Conn);
                     odbDataAdapter.Fill(dsSet);
-                    Conn.Close();
+                    if (wasClosed) Conn.Close();
                     // A missing SYSMGR row leaves the result at 0.
                     if (dsSet.Tables[0].Rows.Count > 0)
                     {
