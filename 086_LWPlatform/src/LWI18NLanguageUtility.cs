@@ -285,13 +285,13 @@ namespace LWPlatform
                 {
                     dbConn.Open();
                     dbTran = dbConn.BeginTransaction();
-                    // Strings are removed by the selected ID and the language row by its name.
+                    // Strings and the language row are both removed by the selected ID.
                     // Both deletes run in one transaction, so a failure in either rolls back both.
                     strQuery = "Delete from I18NLocalStrings where LangID =" + cmbDefaultLang.SelectedValue.ToString();
                     db.ExecuteNonQuery(dbTran, CommandType.Text, strQuery);
-                    strQuery = "Delete from I18NLanguages where LangName=?";
+                    strQuery = "Delete from I18NLanguages where LangID=?";
                     DbCommand deleteCommand = db.GetSqlStringCommand(strQuery);
-                    deleteCommand.Parameters.Add(new OleDbParameter("LangName", cmbDefaultLang.Text.Trim()));
+                    deleteCommand.Parameters.Add(new OleDbParameter("LangID", cmbDefaultLang.SelectedValue.ToString()));
                     db.ExecuteNonQuery(deleteCommand, dbTran);
                     dbTran.Commit();
                     MessageBox.Show(Localize.GetLocalText(0, "Successfully Deleted"), Localize.GetLocalText(0, "I18N"));
@@ -417,6 +417,7 @@ namespace LWPlatform
             String strDatabase = LogonInfo.DatabaseType.ToString().ToUpper().Trim();
             this.dsDBInfo = null;
             StringBuilder cmdText = new StringBuilder();
+            bool succeeded = false;
             try
             {
                 UTILITYMODE mode = (UTILITYMODE)Enum.Parse(typeof(UTILITYMODE), this.FormMode);
@@ -436,6 +437,7 @@ namespace LWPlatform
                         // EditLocalText column to fill in.
                         cmdText.Append(string.Format("select StrID,LocalText,'' as EditLocalText from I18NLocalStrings where LangID ='{0}' Order by StrID", cmbDefaultLang.SelectedValue.ToString()));
                         SelectRecords(cmdText);
+                        succeeded = true;
                         break;
                     case UTILITYMODE.EXISTINGLANGUAGE:
                         this.Cursor = Cursors.WaitCursor;
@@ -452,6 +454,7 @@ namespace LWPlatform
                         // translation.
                         cmdText.Append(string.Format("select StrID,LocalText,LocalText as EditLocalText from I18NLocalStrings where LangID ='{0}' Order by StrID", cmbDefaultLang.SelectedValue.ToString()));
                         SelectRecords(cmdText);
+                        succeeded = true;
                         break;
                     case UTILITYMODE.EDITLANGUAGE:
                         this.Cursor = Cursors.WaitCursor;
@@ -476,6 +479,7 @@ namespace LWPlatform
                         cmdText.Append(" I18NLOCALSTRINGS.LANGID= " + Count.ToString() + ")");
                         cmdText.Append(" ORDER BY STRID ");
                         SelectRecords(cmdText);
+                        succeeded = true;
                         break;
                     case UTILITYMODE.EXPORTLANGUAGE:
                         String strFile = "";
@@ -534,16 +538,23 @@ namespace LWPlatform
             finally
             {
                 // Callers read LangID and LangName after the form hides. For new, copied and
-                // edited languages the form hides here; export and import hide from their
+                // edited languages the form hides here once the rows are loaded; export and import hide from their
                 // completion handlers.
-                this.langID = Count;
-                this.langName = txtLangName.Text;
-                if ((UTILITYMODE)Enum.Parse(typeof(UTILITYMODE), this.FormMode) == UTILITYMODE.NEWLANGUAGE ||
+                bool hidesHere = (UTILITYMODE)Enum.Parse(typeof(UTILITYMODE), this.FormMode) == UTILITYMODE.NEWLANGUAGE ||
                     (UTILITYMODE)Enum.Parse(typeof(UTILITYMODE), this.FormMode) == UTILITYMODE.EXISTINGLANGUAGE ||
-                    (UTILITYMODE)Enum.Parse(typeof(UTILITYMODE), this.FormMode) == UTILITYMODE.EDITLANGUAGE)
+                    (UTILITYMODE)Enum.Parse(typeof(UTILITYMODE), this.FormMode) == UTILITYMODE.EDITLANGUAGE;
+                if (succeeded || !hidesHere)
+                {
+                    this.langID = Count;
+                    this.langName = txtLangName.Text;
+                }
+                if (hidesHere)
                 {
                     this.Cursor = Cursors.Default;
-                    this.Hide();
+                    if (succeeded)
+                    {
+                        this.Hide();
+                    }
                 }
             }
         }
@@ -557,6 +568,15 @@ namespace LWPlatform
                 MessageBox.Show(Localize.GetLocalText(0, "Import Completed"), Localize.GetLocalText(0, "I18N"),
                            MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.Hide();
+            }
+            else
+            {
+                this.Cursor = Cursors.Default;
+                if (e.Error != null)
+                {
+                    LWErrorHandler.LogErrorToDB(e.Error, Error.SECURITY_LEVEL.PUBLIC.ToString(), Error.LOG_TYPE.DATABASE_USER.ToString());
+                    MessageBox.Show(Localize.GetLocalText(0, "Error in import"), Localize.GetLocalText(0, "I18N"));
+                }
             }
         }
 
@@ -595,7 +615,7 @@ namespace LWPlatform
                 DbCommand command = db.GetSqlStringCommand(cmdText.ToString());
                 command.Parameters.Add(new OleDbParameter("StrID", OleDbType.Integer));
                 command.Parameters.Add(new OleDbParameter("LangID", OleDbType.Integer));
-                command.Parameters.Add(new OleDbParameter("LocalText", OleDbType.LongVarWChar, 50));
+                command.Parameters.Add(new OleDbParameter("LocalText", OleDbType.LongVarWChar));
                 command.Connection = dbConn;
                 command.Transaction = dbTran;
 
@@ -619,7 +639,7 @@ namespace LWPlatform
                 {
                     strID = Convert.ToInt64(oSheet.get_Range("A" + startRow.ToString(), "A" + startRow.ToString()).Value2.ToString());
                     strLocal = oSheet.get_Range("C" + startRow.ToString(), "C" + startRow.ToString()).Value2 != null ? oSheet.get_Range("C" + startRow.ToString(), "C" + startRow.ToString()).Value2.ToString() : "";
-                    strtemp = strLocal.Replace("'", "''");
+                    strtemp = strLocal;
 
                     // Rows with ID 0 or an empty translation are skipped, so strings left
                     // untranslated get no row for the new language.
@@ -639,6 +659,7 @@ namespace LWPlatform
                 // quit and release
                 oXL.ActiveWorkbook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing);
                 oXL.Quit();
+                oXL = null;
             }
             catch
             {
@@ -647,7 +668,7 @@ namespace LWPlatform
                     dbTran.Rollback();
                 }
                 // The exception is rethrown so the worker reports it through RunWorkerCompleted's
-                // Error. In that case the completion handler shows no message and the form stays
+                // Error. In that case the completion handler reports the error and the form stays
                 // open.
                 throw;
             }
@@ -658,6 +679,17 @@ namespace LWPlatform
                     if (dbConn.State == ConnectionState.Open)
                     {
                         dbConn.Close();
+                    }
+                }
+                if (oXL != null)
+                {
+                    try
+                    {
+                        oXL.Workbooks.Close();
+                        oXL.Quit();
+                    }
+                    catch
+                    {
                     }
                 }
                 oSheet = null;
@@ -674,6 +706,15 @@ namespace LWPlatform
                 MessageBox.Show(Localize.GetLocalText(0, "Export Completed"), Localize.GetLocalText(0, "I18N"),
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.Hide();
+            }
+            else
+            {
+                this.Cursor = Cursors.Default;
+                if (e.Error != null)
+                {
+                    LWErrorHandler.LogErrorToDB(e.Error, Error.SECURITY_LEVEL.PUBLIC.ToString(), Error.LOG_TYPE.DATABASE_USER.ToString());
+                    MessageBox.Show(Localize.GetLocalText(0, "Error in export"), Localize.GetLocalText(0, "I18N"));
+                }
             }
         }
 
@@ -707,6 +748,7 @@ namespace LWPlatform
                 System.Type.Missing, System.Type.Missing, System.Type.Missing);
                 oXL.ActiveWorkbook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing);
                 oXL.Quit();
+                oXL = null;
 
                 //For export
                 String strExcelConn = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFile + ";Extended Properties=\"Excel 8.0;HDR=YES;\"";
@@ -724,7 +766,7 @@ namespace LWPlatform
                             // Sheet1 is the default sheet of the workbook saved above.
                             command.CommandText = "INSERT INTO [Sheet1$] ([String ID], [Export Language]) VALUES(?,?)";
                             command.Parameters.Add(new OleDbParameter("StrID", OleDbType.Integer));
-                            command.Parameters.Add(new OleDbParameter("LocalText", OleDbType.LongVarWChar, 50));
+                            command.Parameters.Add(new OleDbParameter("LocalText", OleDbType.LongVarWChar));
 
                             using (IDataReader dr = db.ExecuteReader(CommandType.Text, strQuery))
                             {
@@ -734,7 +776,7 @@ namespace LWPlatform
                                     while (dr.Read())
                                     {
                                         langstring = dr["LocalText"].ToString();
-                                        strtemp = langstring.Replace("'", "''");
+                                        strtemp = langstring;
                                         command.Parameters[0].Value = dr["StrID"].ToString();
                                         command.Parameters[1].Value = strtemp;
                                         command.ExecuteNonQuery();
@@ -774,12 +816,25 @@ namespace LWPlatform
 
                 oXL.ActiveWorkbook.Save();
                 oXL.Quit();
+                oXL = null;
             }
             catch {
                 throw;
             }
             finally
             {
+                if (oXL != null)
+                {
+                    try
+                    {
+                        oXL.DisplayAlerts = false;
+                        oXL.Workbooks.Close();
+                        oXL.Quit();
+                    }
+                    catch
+                    {
+                    }
+                }
                 oSheet = null;
                 oXL = null;
             }
@@ -875,7 +930,7 @@ namespace LWPlatform
                 command.Connection = dbConn;
                 command.Parameters.Add(new OleDbParameter("StrID", OleDbType.Integer));
                 command.Parameters.Add(new OleDbParameter("LangID", OleDbType.Integer));
-                command.Parameters.Add(new OleDbParameter("LocalText", OleDbType.LongVarWChar, 50));
+                command.Parameters.Add(new OleDbParameter("LocalText", OleDbType.LongVarWChar));
 
                 cmdText.Length = 0;
                 cmdText.Append("DELETE FROM I18NLocalStrings WHERE LangID=" + LangID);

@@ -63,6 +63,11 @@ namespace Microsoft.Office.Interop.Excel
         {
             return application.ActiveWorkbook = new Workbook(new HSSFWorkbook(), null);
         }
+
+        public void Close()
+        {
+            application.ActiveWorkbook = null;
+        }
     }
 
     public enum XlFileFormat
