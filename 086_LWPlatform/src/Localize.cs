@@ -237,9 +237,9 @@ namespace LWPlatform
                 {
                     if (dsLocal != null && dsLocal.Tables.Count > 0)
                     {
-                        // Rows of the language and of its edit language (ID + 1000) both match
-                        // here. The text of the first matching row is used.
-                        dr = dsLocal.Tables[0].Select("(LangID=" + (LanguageID + 1000) + " OR LangID=" + LanguageID + ") AND StrID=" + ID);
+                        // A row of the edit language (ID + 1000) is taken first. Only when none
+                        // exists is the base language's row used.
+                        dr = dsLocal.Tables[0].Select("LangID=" + (LanguageID + 1000) + " AND StrID=" + ID);
                         if (dr.Count() == 0)
                         {
                             dr = dsLocal.Tables[0].Select("LangID=" + LanguageID + " AND StrID=" + ID);
@@ -491,7 +491,7 @@ namespace LWPlatform
                     }
                     else
                     {
-                        LWErrorHandler.LogErrorToFile(GetLocalText(0, "LWI18NRES.XML file not exixts"), Error.SECURITY_LEVEL.Critical.ToString(), Error.LOG_TYPE.Firewall.ToString(), "LWPlatformService", Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, "LWSessionManagement.cs", "GetLocalStringID");
+                        LWErrorHandler.LogErrorToFile("LWI18NRES.XML file not exixts", Error.SECURITY_LEVEL.Critical.ToString(), Error.LOG_TYPE.Firewall.ToString(), "LWPlatformService", Assembly.GetExecutingAssembly().FullName, Assembly.GetExecutingAssembly().FullName, "LWSessionManagement.cs", "GetLocalStringID");
                     }
 
                 }
