@@ -402,7 +402,7 @@ namespace LWIMCService
             System.Text.RegularExpressions.Regex emailRegex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
             if (!string.IsNullOrEmpty(mailList))
             {
-                string[] emailIds = mailList.Split(',');
+                string[] emailIds = mailList.Split(',').Select(s => s.Trim()).ToArray();
                 if (emailIds.Length > 0)
                 {
                     foreach (string eId in emailIds)
