@@ -301,17 +301,17 @@ namespace LWPlatform
                     txtColumn.HeaderText = lstItem.ToString();
 
                     // Check the grid contain the column
-                    if (!dgvSites.Columns.Contains(txtColumn))
+                    if (!dgvSites.Columns.Contains(txtColumn.Name))
                     {
                         // Add the grid column to Datagridview at specified position
                         dgvSites.Columns.Insert(iCounter + 1, txtColumn);
+                    }
 
-                        // iterate to add value to grid
-                        for (int iSites = 0; iSites < dtMode.Rows.Count; iSites++)
-                        {
-                            // Load zero as value
-                            dgvSites.Rows[iSites].Cells[iCounter + 1].Value = 0;
-                        }
+                    // iterate to add value to grid
+                    for (int iSites = 0; iSites < dtMode.Rows.Count; iSites++)
+                    {
+                        // Load zero as value
+                        dgvSites.Rows[iSites].Cells[txtColumn.Name].Value = 0;
                     }
 
                     // parse the xml and get the specified nodes to bind the grid
@@ -321,7 +321,7 @@ namespace LWPlatform
                     // Query the document via LINQ to get the inner license information
                     var Names =
                         from node1 in doc.Descendants("USERSITES").Descendants("USERSITE")
-                        where node1.Attribute("NAME").Value.Equals(lstItem.ToString())
+                        where node1.Attribute("NAME").Value.Equals(txtColumn.Name.ToUpper())
                         select node1;
 
                     // foreach loop to assign values from xml to grid
@@ -340,7 +340,7 @@ namespace LWPlatform
                             // Counts are matched by position. The nth USERCLASS of a site fills
                             // mode row n, so USERCLASS order in the stored XML must follow
                             // SESSIONTYPE order.
-                            dgvSites.Rows[iUserClassCounter].Cells[lstItem.ToString()].Value = xOrd.Attribute("COUNT").Value;
+                            dgvSites.Rows[iUserClassCounter].Cells[txtColumn.Name].Value = xOrd.Attribute("COUNT").Value;
                             iUserClassCounter += 1;
                         }
                     }
@@ -523,6 +523,9 @@ namespace LWPlatform
 
                         // insert number data into the grid using datasource
                         ((DataGridViewComboBoxCell)dgvUsers.Rows[intDgIndex].Cells[6]).DataSource = lstSessionType;
+
+                        // keep the stored class for values with no display name
+                        dgvUsers.Rows[intDgIndex].Cells[6].Tag = dr["USER_CLASS"];
 
                         // load session type
                         switch (Convert.ToInt32(dr["USER_CLASS"]))
@@ -790,7 +793,7 @@ namespace LWPlatform
                         UGROUP = string.IsNullOrEmpty(dgvUsers.Rows[rowIndex].Cells[4].Value.ToString()) ?
                                                    string.Empty : dgvUsers.Rows[rowIndex].Cells[4].Value.ToString(),
                         USER_SITE = dgvUsers.Rows[rowIndex].Cells[5].Value == null ? "FLOATING" : dgvUsers.Rows[rowIndex].Cells[5].Value.ToString(),
-                        USER_CLASS = dgvUsers.Rows[rowIndex].Cells[6].Value == null ? "8" : dgvUsers.Rows[rowIndex].Cells[6].Value.ToString()
+                        USER_CLASS = dgvUsers.Rows[rowIndex].Cells[6].Value == null ? Convert.ToString(dgvUsers.Rows[rowIndex].Cells[6].Tag) : dgvUsers.Rows[rowIndex].Cells[6].Value.ToString()
                     });
                 }
 
@@ -831,10 +834,11 @@ namespace LWPlatform
                         // Automation value is 16
                         strgetUserClass = "16";
                         break;
-                    // Any text outside the four display names, including "8", maps to Full (8).
+                    // A numeric class outside the four display names is kept; any other text maps to Full (8).
                     default:
                         // default to full on wrong value nothing but incase
-                        strgetUserClass = "8";
+                        int iUserClass;
+                        strgetUserClass = Int32.TryParse(UserClass, out iUserClass) ? iUserClass.ToString() : "8";
                         break;
                 }
             }
@@ -896,24 +900,24 @@ namespace LWPlatform
                     switch (dgvColumn.Name.Trim())
                     {
                         case "Sites":
-                            // Only Name changes here; HeaderText, which the user sees, keeps its
+                            // Only HeaderText, which the user sees, changes here; Name keeps its
                             // designer text.
-                            dgvColumn.Name = Localize.GetLocalText(0, "Site");
+                            dgvColumn.HeaderText = Localize.GetLocalText(0, "Site");
                             break;
                         case "Floating":
-                            dgvColumn.Name = Localize.GetLocalText(0, "Floating");
+                            dgvColumn.HeaderText = Localize.GetLocalText(0, "Floating");
                             break;
                         case "Total":
-                            dgvColumn.Name = Localize.GetLocalText(0, "Total");
+                            dgvColumn.HeaderText = Localize.GetLocalText(0, "Total");
                             break;
                         case "Name":
-                            dgvColumn.Name = Localize.GetLocalText(0, "Name");
+                            dgvColumn.HeaderText = Localize.GetLocalText(0, "Name");
                             break;
                         case "Site":
-                            dgvColumn.Name = Localize.GetLocalText(0, "Site");
+                            dgvColumn.HeaderText = Localize.GetLocalText(0, "Site");
                             break;
                         case "User Role":
-                            dgvColumn.Name = Localize.GetLocalText(0, "User Class");
+                            dgvColumn.HeaderText = Localize.GetLocalText(0, "User Class");
                             break;
                     }
                 }
@@ -1194,8 +1198,8 @@ namespace LWPlatform
                     dtMode = new DataTable("Mode");
 
                     LoadI18NStringsForGUI();
-                    // This runs before PopulateData, so every name-based column lookup while
-                    // filling the grids sees the localised Name values.
+                    // This runs before PopulateData and localises the column headers; column
+                    // Names keep their designer values for lookups.
                     LoadI18NStringsForGrid(dgvSites);
                     LoadI18NStringsForGrid(dgvUsers);
 
