@@ -31,7 +31,9 @@ namespace LWPlatform
         #endregion
 		#region Members
 
+		[ThreadStatic]
 		private static System.Data.OleDb.OleDbConnection Conn;
+		[ThreadStatic]
 		private static System.Data.OleDb.OleDbCommand Cmd;
 
 		#endregion
@@ -979,7 +981,7 @@ namespace LWPlatform
 			DateTime currDateTime;
 
 			currDateTime = DateTime.Now;
-			Criteria.Add("Status","Serviced");
+			Criteria.Add("Status",STATUS.SERVICED.ToString());
 
 			try
 			{
