@@ -12,6 +12,7 @@ namespace LWNextGenerationIISO
     static class AppSpec
     {
         private static string strSysConfigFilePath = "";
+        private static string strStartupFolder = "";
 
         public static string SysConfigFilePath
         {
@@ -45,6 +46,7 @@ namespace LWNextGenerationIISO
                 
                 if (File.Exists(FilePath))
                 {
+                    strStartupFolder = Startupfile;
                     string server = "";
                     XmlDocument doc = new XmlDocument();
                     doc.Load(FilePath);                    
@@ -77,11 +79,11 @@ namespace LWNextGenerationIISO
         /// </summary>
         public static bool WriteToAppSpec(string FilePath)
         {
-            string Path = "";
+            string Path = strStartupFolder;
             try
             {
-                // Path starts empty, so the file looked up is "\ApplicationSpec.xml" relative to
-                // the current drive root.
+                // Path starts from the folder ReadAppSpec loaded the spec from, so the same
+                // "ApplicationSpec.xml" is looked up and saved.
                 Path += "\\ApplicationSpec.xml";
                 if (File.Exists(Path))
                 {
