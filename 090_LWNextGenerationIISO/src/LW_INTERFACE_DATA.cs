@@ -229,7 +229,12 @@ namespace LWNextGenerationIISO
             {
                 LWNextGenerationIISOException objCurrException =  exception.CurrentLWException(ex, "", "");       exception.AddException(objCurrException);
             }
-            // If building the element threw, nodeObj is null and this line throws.
+            // If building the element threw, nodeObj is null and an element holding only the
+            // recorded exceptions is returned.
+            if (nodeObj == null)
+            {
+                nodeObj = new XElement("LW_INTERFACE_DATA", exception.CreateXML());
+            }
             return nodeObj.ToString();
         }
 
