@@ -5,7 +5,7 @@ namespace LWNGIISIMCGenerator
 {
     /// <summary>
     /// This is the entry point that checks parameters before XML generation. Each overload returns
-    /// true only after the generator has run, and every parameter problem is written to the
+    /// the generator's own result, and every parameter problem is written to the
     /// database log instead of being thrown. The second and third overloads reuse a session that is
     /// already signed in rather than logging in again.
     /// </summary>
@@ -64,10 +64,9 @@ namespace LWNGIISIMCGenerator
                                     //Check if Outfile directory 
                                     if (System.IO.Directory.Exists(new System.IO.FileInfo(args1.Outfile).DirectoryName))
                                     {
-                                        simc.CreateXML();
-                                        // In this overload, success means CreateXML returned
-                                        // without throwing. Its own return value is ignored.
-                                        rtn = true;
+                                        rtn = simc.CreateXML();
+                                        // In this branch, the result comes from the generator
+                                        // itself, so a reported failure returns false.
                                     }
                                     else
                                     {
@@ -114,8 +113,7 @@ namespace LWNGIISIMCGenerator
                                 //Check if Outfile directory 
                                 if (System.IO.Directory.Exists(new System.IO.FileInfo(args1.Outfile).DirectoryName))
                                 {
-                                    simc.CreateXML();
-                                    rtn = true;
+                                    rtn = simc.CreateXML();
                                 }
                                 else
                                 {
@@ -201,10 +199,9 @@ namespace LWNGIISIMCGenerator
                                     //Check if Outfile directory 
                                     if (System.IO.Directory.Exists(new System.IO.FileInfo(args1.Outfile).DirectoryName))
                                     {
-                                        simc.CreateXML();
-                                        // Success means CreateXML did not throw. Its return value
-                                        // is ignored here.
-                                        rtn = true;
+                                        rtn = simc.CreateXML();
+                                        // The result comes from the generator itself, so a
+                                        // reported failure returns false.
                                     }
                                     else
                                     {
@@ -246,8 +243,7 @@ namespace LWNGIISIMCGenerator
                                 //Check if Outfile directory 
                                 if (System.IO.Directory.Exists(new System.IO.FileInfo(args1.Outfile).DirectoryName))
                                 {
-                                    simc.CreateXML();
-                                    rtn = true;
+                                    rtn = simc.CreateXML();
                                 }
                                 else
                                 {
@@ -275,9 +271,8 @@ namespace LWNGIISIMCGenerator
         }
 
         /// <summary>
-        /// This is the same as the previous overload, but it also publishes the option-code table,
-        /// and it returns the generator's own result and forwards the ScanDaemon flag in INSTRUMENT
-        /// mode.
+        /// This is the same as the previous overload, but it also publishes the option-code table
+        /// and forwards the ScanDaemon flag in INSTRUMENT mode.
         /// </summary>
         public bool CreateXML(string[] args, PRILETOR.LWServiceDataContracts.LWUser theLWUser, System.Data.DataTable optionCodeList)
         {
@@ -331,9 +326,9 @@ namespace LWNGIISIMCGenerator
                                         // other two overloads leave the generator's flag at
                                         // whatever it defaults to.
                                         simc.CallingFromScanDaemon = this.callingFromScanDaemon;
-                                        // Unlike the first two overloads, the result comes from
-                                        // the generator itself, so a generation that reports
-                                        // failure without throwing returns false here.
+                                        // The result comes from the generator itself, so a
+                                        // generation that reports failure without throwing
+                                        // returns false here.
                                         rtn = simc.CreateXML();
                                     }
                                     else
