@@ -408,6 +408,7 @@ namespace LWNGIISIMCGenerator
             catch (Exception ex)
             {
                 LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString());
+                issuccess = false;
             }
             finally
             {
@@ -907,20 +908,19 @@ namespace LWNGIISIMCGenerator
                                             pr6MappedFieldList.Add(Convert.ToString(theDataRow["name"]));
                                         }
                                     }
-
-                                    // The analyst columns are added so "SCANDAEMON" can be filled
-                                    // in later.
-                                    if (CallingFromScanDaemon)
-                                    {
-                                        if (!pr6MappedFieldList.Contains(PR6Field.AANALYST.ToString()))
-                                            pr6MappedFieldList.Add(PR6Field.AANALYST.ToString());
-                                        if (Convert.ToString(dsNGIIConfig.Tables["NGIIConfiguration"].Rows[0]["Type"]).ToUpperInvariant().Equals("MULTICOMPONENT"))
-                                        {
-                                            if (!pr6MappedFieldList.Contains(PR6Field.RANALYST.ToString()))
-                                                pr6MappedFieldList.Add(PR6Field.RANALYST.ToString());
-                                        }
-                                    }
                                 }
+                            }
+                        }
+
+                        // The analyst columns are added so "SCANDAEMON" can be filled in later.
+                        if (CallingFromScanDaemon)
+                        {
+                            if (!pr6MappedFieldList.Contains(PR6Field.AANALYST.ToString()))
+                                pr6MappedFieldList.Add(PR6Field.AANALYST.ToString());
+                            if (Convert.ToString(dsNGIIConfig.Tables["NGIIConfiguration"].Rows[0]["Type"]).ToUpperInvariant().Equals("MULTICOMPONENT"))
+                            {
+                                if (!pr6MappedFieldList.Contains(PR6Field.RANALYST.ToString()))
+                                    pr6MappedFieldList.Add(PR6Field.RANALYST.ToString());
                             }
                         }
 
@@ -1256,7 +1256,7 @@ namespace LWNGIISIMCGenerator
                 }
 
                 // Identifies duplicate data
-                if (!addReplicateOnReRun)
+                if (!addReplicateOnReRun && theParameters.TheOutputFileType.Equals(Parameters.OutputFileType.PR6))
                 {
                     if (!pr6FileDataTable.Columns.Contains(PR6Field.REPNO.ToString()))
                     {
@@ -2922,7 +2922,12 @@ namespace LWNGIISIMCGenerator
                                         samp.SampleUserFields.Add(new UserField(theSIMC.TheConnection));
                                     }
                                     UserField theUserFld = samp.SampleUserFields[0];
-                                    MapUserField(ref theUserFld, strDetail1, strParamValue);
+                                    DataRow[] drParamValue = dsTempNGIIXML.Tables["LW_PARAMETER"].Select(strCondition + " AND name = '" + CommonFunctions.FixSingleQuotes4SQL(strParamName) + "'");
+                                    if (drParamValue.Length > 0)
+                                    {
+                                        strParamValue = Convert.ToString(drParamValue[0]["LW_PARAMETER_Text"]);
+                                    }
+                                    MapUserField(ref theUserFld, strDetail2, strParamValue);
                                     break;
                                 default:
                                     break;
@@ -3716,12 +3721,14 @@ namespace LWNGIISIMCGenerator
                                     }
 
                                     // Renames the column so the chooser shows the mapped field
-                                    // name. The rename persists for later samples, so a second
-                                    // dialog finds no "MappedFieldValue" column.
+                                    // name. The name is restored and the rows cleared afterwards,
+                                    // so the next dialog starts again from "MappedFieldValue".
                                     dtSample.Columns["MappedFieldValue"].ColumnName = strSampleFieldMappedToID;
                                     SampleList theSampleList = new SampleList(dtSample);
                                     theSampleList.ShowDialog();
                                     strSampleNo = Parameters.SampleNo;
+                                    dtSample.Columns[strSampleFieldMappedToID].ColumnName = "MappedFieldValue";
+                                    dtSample.Rows.Clear();
 
                                 }
                             }
