@@ -102,8 +102,8 @@ namespace LWNGIISIMCGenerator
                     // Row 0 is the header, so sample rows start at 1. Each sample block is one
                     // sample row followed by one row per extra result field. With two extra
                     // fields, samples sit at rows 1, 4 and 7, and their field rows at 2–3 and 5–6.
-                    // This stride holds only when every sample had at least one analyte result,
-                    // because field rows are added only then.
+                    // Field rows are added only when a sample has at least one analyte result, so
+                    // they are recognised by the shade of their first cell rather than counted.
                     while (i < dgvNGIIXML.Rows.Count)
                     {
                         strSampleNo = Convert.ToString(dgvNGIIXML.Rows[i].Cells[1].Value);
@@ -137,7 +137,10 @@ namespace LWNGIISIMCGenerator
 
                         i++;
                         // Skip the sample row and its field rows to reach the next sample row.
-                        i += lstResultField.Count;
+                        while (i < dgvNGIIXML.Rows.Count && dgvNGIIXML.Rows[i].Cells[0].Style.BackColor == Color.LightSlateGray)
+                        {
+                            i++;
+                        }
                     }
                 }
 
@@ -187,21 +190,17 @@ namespace LWNGIISIMCGenerator
                 if (rbCollapse.Checked && dgvNGIIXML.Rows.Count > 0 && lstResultField.Count > 0)
                 {
                     int i = 1;
-                    // Collapse hides the field rows of each sample block, moving one block (1 +
-                    // field count rows) at a time.
+                    // Collapse hides the field rows of each sample block; as in btnOk_Click they
+                    // are recognised by the shade of their first cell, since a sample without
+                    // analyte results has none.
                     while (i < dgvNGIIXML.Rows.Count)
                     {
-                        for (int j = 1; j <= lstResultField.Count; j++)
-                        {
-                            // The last block may be cut short by the end of the grid, so indexes
-                            // past the last row are skipped.
-                            if ((i + j) < dgvNGIIXML.Rows.Count)
-                            {
-                                dgvNGIIXML.Rows[(i + j)].Visible = false;
-                            }
-                        }
                         i++;
-                        i += lstResultField.Count;
+                        while (i < dgvNGIIXML.Rows.Count && dgvNGIIXML.Rows[i].Cells[0].Style.BackColor == Color.LightSlateGray)
+                        {
+                            dgvNGIIXML.Rows[i].Visible = false;
+                            i++;
+                        }
                     }
                 }
             }
