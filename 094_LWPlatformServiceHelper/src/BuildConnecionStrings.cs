@@ -147,11 +147,11 @@ namespace LWPlatformServiceHelper
                                         sProvider = strConString.Substring(iStartProvider + "Provider=".Length, strConString.Length - (iStartProvider + "Provider=".Length));
 
                                         // If no semicolon follows the provider value,
-                                        // iCheckSplitter is -1 and Substring throws; the catch
-                                        // block then logs the error and returns null.
+                                        // iCheckSplitter is -1 and the provider value runs to
+                                        // the end of the string.
                                         int iCheckSplitter = sProvider.IndexOf(";", System.StringComparison.OrdinalIgnoreCase);
 
-                                        sProvider1 = sProvider.Substring(0, iCheckSplitter).Trim();
+                                        sProvider1 = sProvider.Substring(0, iCheckSplitter >= 0 ? iCheckSplitter : sProvider.Length).Trim();
 
                                         // A provider value containing MICROSOFT, such as
                                         // "Microsoft ODBC for Oracle", maps to MSDAORA; any other
@@ -296,7 +296,7 @@ namespace LWPlatformServiceHelper
 
                                         int iCheckSplitter = sProvider.IndexOf(";", System.StringComparison.OrdinalIgnoreCase);
 
-                                        sProvider1 = sProvider.Substring(0, iCheckSplitter).Trim();
+                                        sProvider1 = sProvider.Substring(0, iCheckSplitter >= 0 ? iCheckSplitter : sProvider.Length).Trim();
 
                                         if (sProvider1.ToUpper().Contains("MICROSOFT"))
                                         {
