@@ -167,14 +167,13 @@ namespace LWPlatformServiceHelper
                 if (nodeToFindRuntimetag == null)
                 {
                     XmlElement runTime = doc1.CreateElement("runtime");
-                    XmlElement xBuildRuntime = doc1.CreateElement("assemblyBinding");
+                    XmlElement xBuildRuntime = doc1.CreateElement("assemblyBinding", "urn:schemas-microsoft-com:asm.v1");
                     XmlAttribute xRuntimeAttribute1 = doc1.CreateAttribute("xmlns");
                     // The assemblyBinding element needs this namespace for the runtime to read it;
-                    // it is set here as an ordinary xmlns attribute on an element created without
-                    // a namespace.
+                    // the element is created in that namespace and the xmlns attribute matches it.
                     xRuntimeAttribute1.Value = "urn:schemas-microsoft-com:asm.v1";
                     xBuildRuntime.SetAttributeNode(xRuntimeAttribute1);
-                    XmlElement xBuildprobingpath = doc1.CreateElement("probing");
+                    XmlElement xBuildprobingpath = doc1.CreateElement("probing", "urn:schemas-microsoft-com:asm.v1");
                     XmlAttribute xbuildProbingAttribute = doc1.CreateAttribute("privatePath");
                     // The probing paths are subfolders of the application base, searched in the
                     // order bin, Release, System.
