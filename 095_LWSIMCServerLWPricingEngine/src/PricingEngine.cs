@@ -275,7 +275,7 @@ namespace LWSIMCServer.LWPricingEngine
                         LOCCODE = theSample.LocCode;
                         
                         // When SamplePriceIsSet is true, the analyses keep their prices and
-                        // contribute nothing, so SamplePrice is written as 0.
+                        // contribute nothing, and the set SamplePrice is kept.
                         if (theSample.SamplePriceIsSet == false)
                         {
                             APRICE = GetAnalysisPrice(ACODE, theSample);
@@ -293,11 +293,12 @@ namespace LWSIMCServer.LWPricingEngine
 
                     BillRate = theSample.BillRate;
 
-                    // The summed, already scaled analysis prices are scaled by the rate once more.
-                    // At rate 80, analyses of 160 and 40 give a SamplePrice of 160.
-                    SamplePrice = SamplePrice * BillRate / 100;
-
-                    theSample.SamplePrice = SamplePrice;
+                    // The summed analysis prices already include the rate.
+                    // At rate 80, analyses of 160 and 40 give a SamplePrice of 200.
+                    if (theSample.SamplePriceIsSet == false)
+                    {
+                        theSample.SamplePrice = SamplePrice;
+                    }
                 }
             }
             catch (Exception ex)
@@ -358,8 +359,6 @@ namespace LWSIMCServer.LWPricingEngine
                 }
 
                 BillRate = theSample.BillRate;
-
-                SamplePrice = SamplePrice * BillRate / 100;
 
                 theSample.SamplePrice = SamplePrice;
                 
