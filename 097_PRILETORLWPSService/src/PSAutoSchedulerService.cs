@@ -33,6 +33,7 @@ namespace PRILETOR.LWPSService
         private PSServiceData thePSServiceData;
         private bool isImmediateScheduleExecution = false;
         private Timer theImmediateScheduleExecutorTimer;
+        private readonly object processTimeLock = new object();
 
         private PSAudit thePSAudit;
 
@@ -298,18 +299,28 @@ namespace PRILETOR.LWPSService
         /// <param name="securityToken"></param>
         public void ImmediateScheduleExecution(PSServiceSecurityToken securityToken)
         {
+            lock (processTimeLock)
+            {
             try
             {
                 thePSSampleLogger.LoginBatchID = string.Empty;
                 theScheduleExecutorTimer.Stop();
                 isImmediateScheduleExecution = true;
                 ProcessTime();
-                isImmediateScheduleExecution = false;
-                theScheduleExecutorTimer.Start();
             }
             catch (Exception LWException)
             {
                 LogErrorToDB(LWException);
+                LWError theLWError = LWError.GetLWError(LWException);
+                theLWError.UserID = PSServiceHelper.Instance().TheLWUser.UserID;
+                theLWError.UserName = PSServiceHelper.Instance().TheLWUser.UserInitials;
+                throw new FaultException<LWError>(theLWError);
+            }
+            finally
+            {
+                isImmediateScheduleExecution = false;
+                theScheduleExecutorTimer.Start();
+            }
             }
         }
         private void LogErrorToDB(Exception ex)
@@ -324,6 +335,8 @@ namespace PRILETOR.LWPSService
         }
         private void ProcessTime()
         {
+            lock (processTimeLock)
+            {
             try
             {
                 theScheduleExecutorTimer.Interval = 2000;
@@ -370,6 +383,7 @@ namespace PRILETOR.LWPSService
             catch
             {
                 throw;
+            }
             }
         }
 
