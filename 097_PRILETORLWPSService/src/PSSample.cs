@@ -209,7 +209,7 @@ namespace PRILETOR.LWPSService
             try
             {
                 cmdString.Length = 0;
-                cmdString.Append("SELECT PSID FROM PSSCHEDULE WHERE PSID = " + PSSampleID);
+                cmdString.Append("SELECT PSSAMPLEID FROM PSSCHEDULE WHERE PSSAMPLEID = " + PSSampleID);
                 var result = PSServiceHelper.Instance().TheConnection.ExecuteScalar(CommandType.Text, cmdString.ToString());
                 if (result != DBNull.Value && !string.IsNullOrEmpty(Convert.ToString(result)))
                 {
