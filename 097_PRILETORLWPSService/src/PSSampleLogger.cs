@@ -1479,7 +1479,7 @@ namespace PRILETOR.LWPSService
             {
                 if (pContainerAlg.ToUpper().Equals("ABC"))
                 {
-                    strContainerID = pSampNo + "-" + strAlphabets.Substring(pInt, 1);
+                    strContainerID = pSampNo + "-" + strAlphabets.Substring(pInt - 1, 1);
                 }
                 else if (pContainerAlg.ToUpper().Equals("123"))
                 {
@@ -1512,7 +1512,7 @@ namespace PRILETOR.LWPSService
             {
                 cmdString.Length = 0;
                 cmdString.Append("INSERT INTO CONTAINER_HEADER(CONT_NO, SAMPNO, PSSAMPLEID, CONT_TYPE, CONT_DESC, CONT_PRESERVE, CONT_ID, CONT_LOCATION) ");
-                cmdString.Append(" VALUES(" + pContNo + ",'" + SqlQuote(pSampNo) + "',0,'" + SqlQuote(ContType) + "','" + SqlQuote(ContDesc) + "','','" + SqlQuote(ContID) + "','Created')");
+                cmdString.Append(" VALUES(" + pContNo + ",'" + SqlQuote(pSampNo) + "'," + pPSSampleID + ",'" + SqlQuote(ContType) + "','" + SqlQuote(ContDesc) + "','','" + SqlQuote(ContID) + "','" + SqlQuote(ContLocation) + "')");
                 PSServiceHelper.Instance().TheConnection.ExecuteNonQuery(CommandType.Text, cmdString.ToString());
             }
             catch
