@@ -97,6 +97,10 @@ namespace PRILETOR.LWPSService
             {
                 throw;
             }
+            finally
+            {
+                TaskScheduleQueue.Instance().TheScheduleInExecution = null;
+            }
         }
 
         #endregion

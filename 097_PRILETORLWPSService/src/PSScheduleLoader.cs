@@ -758,9 +758,8 @@ namespace PRILETOR.LWPSService
 
             try
             {
-                // With an empty queue, the running schedule is not checked either, so a schedule
-                // still executing can be queued again.
-                if (TaskScheduleQueue.Instance().PSTaskScheduleQueue.Count > 0)
+                // The running schedule is checked even when the queue is empty.
+                if (TaskScheduleQueue.Instance().PSTaskScheduleQueue.Count > 0 || TaskScheduleQueue.Instance().TheScheduleInExecution != null)
                 {
                     PSSchedule psScheduleQueued = TaskScheduleQueue.Instance().PSTaskScheduleQueue.FirstOrDefault(p => p.Name.Equals(psSchedule.Name) && p.IntervalType.Equals(psSchedule.IntervalType) && p.Time.Equals(psSchedule.Time));
                     if (psScheduleQueued != null)
@@ -1581,12 +1580,10 @@ namespace PRILETOR.LWPSService
                         for (; timeToProcess < this.pStartTime; timeToProcess = timeToProcess.AddHours(Convert.ToInt32(psSchedule.Interval))) ;
                     }
 
-                    // With no start time configured, the stepped value is dropped and the raw
-                    // anchor time is returned. That value usually falls before pStartTime and is
-                    // then filtered out by the window check in LoadSchedules.
+                    // With no start time configured, the stepped value is returned as it is.
                     if (psSchedule.StartTime.Equals(minDateTime))
                     {
-                        timeToProcess = psSchedule.Time;
+                        // No daily window applies, so the stepped time is kept.
                     }
                     else
                     {
@@ -1756,12 +1753,13 @@ namespace PRILETOR.LWPSService
                 if (psUdateTime != DBNull.Value && !string.IsNullOrEmpty(Convert.ToString(psUdateTime)))
                 {
                     // If the stored value is missing or cannot be parsed, the method returns the
-                    // current time, or the default that TryParse leaves. A failed parse therefore
-                    // starts from "now" or from DateTime.MinValue.
+                    // current time. A failed parse therefore starts from "now".
                     if (DateTime.TryParse(Convert.ToString(psUdateTime, System.Globalization.CultureInfo.CurrentCulture), System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out psupdatetime))
                     {
                         return psupdatetime;
                     }
+
+                    psupdatetime = DateTime.Now;
                 }
             }
             catch
