@@ -91,9 +91,8 @@ namespace PRILETOR.LWPSService
         }
 
         /// <summary>
-        /// Lazily builds the single shared helper with double-checked locking, so the constructor
-        /// runs at most once per process. If it throws, no instance is stored and the next call
-        /// tries again.
+        /// Lazily builds the single shared helper with double-checked locking. If the constructor
+        /// throws or sign-in fails, no instance is stored and the next call tries again.
         /// </summary>
         public static PSServiceHelper Instance()
         {
@@ -107,7 +106,12 @@ namespace PRILETOR.LWPSService
                         // construction while this one waited.
                         if (thePSServiceHelper == null)
                         {
-                            thePSServiceHelper = new PSServiceHelper();
+                            PSServiceHelper myPSServiceHelper = new PSServiceHelper();
+                            if (myPSServiceHelper.theConnection == null)
+                            {
+                                return myPSServiceHelper;
+                            }
+                            thePSServiceHelper = myPSServiceHelper;
                         }
                        
                     }
