@@ -106,7 +106,7 @@ namespace PRILETOR.LWPSServiceConfiguration
             // txtPlatformServerPath
             // 
             this.txtPlatformServerPath.Location = new System.Drawing.Point(167, 164);
-            this.txtPlatformServerPath.MaxLength = 16;
+            this.txtPlatformServerPath.MaxLength = 32767;
             this.txtPlatformServerPath.Name = "txtPlatformServerPath";
             this.txtPlatformServerPath.Size = new System.Drawing.Size(214, 21);
             this.txtPlatformServerPath.TabIndex = 3;
