@@ -290,7 +290,7 @@ namespace LWRemoteService {
             try
             {
                 sessionFactory = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
 
 
                 // Login details are taken from the row AddSessionToLWCurrentInfo stored. If there
@@ -368,7 +368,7 @@ namespace LWRemoteService {
                 }
 
                 licenseFactory = new ChannelFactory<ILWLicense>(licenseServiceEndPoint);
-                licenseProxy = licenseFactory.CreateChannel();
+                ILWLicense licenseProxy = licenseFactory.CreateChannel();
                 licenseProxy.AddSiteDetails(WorkStationID, databaseName, strSessionType, userID, strSite);
             }
             catch (FaultException<LWError> lwException)
@@ -416,7 +416,7 @@ namespace LWRemoteService {
                 try
                 {
                     licenseFactory = new ChannelFactory<ILWLicense>(licenseServiceEndPoint);
-                    licenseProxy = licenseFactory.CreateChannel();
+                    ILWLicense licenseProxy = licenseFactory.CreateChannel();
                     retCount = licenseProxy.GetSiteSessionAllocatedCount(WorkStationID, databaseName, strSessionType, strSite);
                 }
                 catch (FaultException<LWError> lwException)
@@ -475,7 +475,7 @@ namespace LWRemoteService {
                 }
 
                 licenseFactory = new ChannelFactory<ILWLicense>(licenseServiceEndPoint);
-                licenseProxy = licenseFactory.CreateChannel();
+                ILWLicense licenseProxy = licenseFactory.CreateChannel();
                 licenseProxy.DeleteSiteSession(WorkStationID, databaseName, strSessionType, userID, strSite);
             }
             catch (FaultException<LWError> lwException)
@@ -523,7 +523,7 @@ namespace LWRemoteService {
             try
             {
                 licenseFactory = new ChannelFactory<ILWLicense>(licenseServiceEndPoint);
-                licenseProxy = licenseFactory.CreateChannel();
+                ILWLicense licenseProxy = licenseFactory.CreateChannel();
 
                 // This assigns the shared static dtSiteInfo, so concurrent callers overwrite each
                 // other's table.
@@ -611,8 +611,8 @@ namespace LWRemoteService {
             try
             {
                 sessionFactory = new ChannelFactory<ILWSession>(LWSessionManagement.sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
-                sessionProxy.UpdateSession(WorkStationID.ToUpper(), ActivityNotifyDateTime,strSessionType.ToUpper()); 
+                ILWSession sessionChannel = sessionFactory.CreateChannel();
+                sessionChannel.UpdateSession(WorkStationID.ToUpper(), ActivityNotifyDateTime,strSessionType.ToUpper()); 
             }
             catch (FaultException<LWError> lwException)
             {
@@ -655,7 +655,7 @@ namespace LWRemoteService {
             try
             {
                 sessionFactory = new ChannelFactory<ILWSession>(LWSessionManagement.sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
 
                 return sessionProxy.IsAnyApplicationSessionRunningOnWorkstation(WorkStationID.ToUpper());
             }
@@ -702,9 +702,9 @@ namespace LWRemoteService {
                 //Perform a pre-check before any insert/update and remove dangling application sessions
                 LWSessionManagement.RemoveDanglingSession();
                 sessionFactory = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
 
-                return LWSessionManagement.sessionProxy.IsApplicationSessionAllreadyStarted(WorkStationID.ToUpper(), strApplicationName.ToUpper(), databaseName.ToUpper());
+                return sessionProxy.IsApplicationSessionAllreadyStarted(WorkStationID.ToUpper(), strApplicationName.ToUpper(), databaseName.ToUpper());
             }
             catch (FaultException<LWError> lwException)
             {
@@ -752,7 +752,7 @@ namespace LWRemoteService {
                 // A channel is opened here, but the check only reads the table from
                 // GetSessionsTableForWorkstation.
                 sessionFactory = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
                 object[] keyString = { WorkStationID.ToUpper(), strApplicationName.ToUpper(), databaseName.ToUpper() };
                 dtSessionProcess = GetSessionsTableForWorkstation(WorkStationID);
                 // Contains is checked before Find, so a missing key returns false instead of a
@@ -818,9 +818,9 @@ namespace LWRemoteService {
             try
             {
                 sessionFactory = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
 
-                NoOfApplicationIsRunningInTheWorkstation = LWSessionManagement.sessionProxy.GetNoOfApplicationRunningOnWorkstation(WorkStationID.ToUpper());
+                NoOfApplicationIsRunningInTheWorkstation = sessionProxy.GetNoOfApplicationRunningOnWorkstation(WorkStationID.ToUpper());
             }
             catch (FaultException<LWError> lwException)
             {
@@ -915,7 +915,7 @@ namespace LWRemoteService {
             try
             {
                 sessionFactory = new ChannelFactory<ILWSession>(LWSessionManagement.sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
 
                 sessionProxy.AddApplicationSession(WorkStationID.ToUpper(), strApplicationName.ToUpper(), ProcessName.ToUpper(), ProcessStartTime, IsLoggedIn, databaseName.ToUpper());
             }
@@ -960,7 +960,7 @@ namespace LWRemoteService {
             try
             {
                 sessionFactory = new ChannelFactory<ILWSession>(LWSessionManagement.sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
 
                 return sessionProxy.DeleteApplicationSessionByProcess(WorkStationID.ToUpper(), ApplicationName.ToUpper(), ProcessName.ToUpper(), ProcessStartTime, databaseName.ToUpper());
             }
@@ -1007,9 +1007,9 @@ namespace LWRemoteService {
             try
             {
                 sessionFactory = new ChannelFactory<ILWSession>(LWSessionManagement.sessionServiceEndPoint);
-                LWSessionManagement.sessionProxy = sessionFactory.CreateChannel();
+                ILWSession sessionProxy = sessionFactory.CreateChannel();
 
-                return LWSessionManagement.sessionProxy.DeleteApplicationSession(WorkStationID.ToUpper(), ApplicationName.ToUpper(), databaseName.ToUpper());
+                return sessionProxy.DeleteApplicationSession(WorkStationID.ToUpper(), ApplicationName.ToUpper(), databaseName.ToUpper());
             }
             catch (FaultException<LWError> lwException)
             {
