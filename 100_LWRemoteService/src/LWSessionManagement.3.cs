@@ -25,7 +25,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(LWSessionManagement.sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
                 // The session service is called first. If it throws, the local LWCurrentInfo row,
                 // the activity time and the timeout record are all left in place, because the
                 // catch blocks only log the error.
@@ -107,9 +107,9 @@ namespace LWRemoteService
             {
                 licenseServiceHttpClient = new ChannelFactory<ILWLicense>(LWSessionManagement.licenseServiceEndPoint);
 
-                licenseProxy = licenseServiceHttpClient.CreateChannel();
+                ILWLicense licenseProxy = licenseServiceHttpClient.CreateChannel();
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(LWSessionManagement.sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
                 // This overload passes the session type, whereas the two-argument overload passes
                 // an empty string.
                 sessionProxy.DeleteSession(WorkStationID.ToUpper(), databaseName.ToUpper(), strSessionType.ToUpper());
@@ -256,7 +256,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 // Any failure is logged and reported as false, the same as "not running".
                 return sessionProxy.IsWorkstationSessionRunning(WorkStationID.ToUpper());
@@ -350,7 +350,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 sesssionProcessDataset = sessionProxy.GetSessionProcessDataset(WorkStationID.ToUpper(), databaseName.ToUpper());
             }
@@ -510,7 +510,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 // The count is worked out by the session service; 0 also stands for a failed call.
                 NoApp = sessionProxy.GetNoOfApplicationRunningOnWorkstation(WorkStationID.ToUpper());
@@ -713,7 +713,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 // This overload counts across all databases through the session service, while the
                 // overload above counts only the given database from the local process table.
@@ -763,7 +763,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 iRetVal = sessionProxy.GetTotalNoOfLicenseAllocated();
             }
@@ -816,7 +816,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 ActiveNotifyTime = sessionProxy.GetActiveNotifyTime(WorkStationID.ToUpper(), databaseName.ToUpper());
             }
@@ -865,7 +865,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 sessionProxy.UpdateActiveNotifyTime(WorkStationID.ToUpper(), ActivityNotifyDateTime, databaseName.ToUpper());
             }
@@ -983,7 +983,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
 
                 ActiveNotifyTime = sessionProxy.GetActiveNotifyTime(WorkStationID.ToUpper(), databaseName.ToUpper());
             }
@@ -1064,7 +1064,7 @@ namespace LWRemoteService
             try
             {
                 sessionServiceHttpClient = new ChannelFactory<ILWSession>(sessionServiceEndPoint);
-                sessionProxy = sessionServiceHttpClient.CreateChannel();
+                ILWSession sessionProxy = sessionServiceHttpClient.CreateChannel();
                 // This method follows the same steps and order as the public two-argument
                 // DeleteSession.
                 sessionProxy.DeleteSession(WorkStationID.ToUpper(), databaseName.ToUpper(), string.Empty);
