@@ -873,7 +873,7 @@ namespace LWRemoteService
                     if (objValue == null)
                     {
                         sqlToExecute = "INSERT INTO " + "UserDomain" + "(UserID,DBAccess,ModDateTime)" +
-                            " VALUES('" + (strUserName ?? string.Empty).Replace("'", "''") + "','ALL','" + DateTime.Now + "')";
+                            " VALUES('" + (strUserName ?? string.Empty).Replace("'", "''") + "','ALL'," + LWAuthenticateUtility.QueryDateTime(DateTime.Now, "MSAccess") + ")";
                         db.ExecuteNonQuery(CommandType.Text, sqlToExecute);
                         sqlToExecute = "SELECT DBAccess FROM " + "UserDomain" + " WHERE UserID='" + (strUserName ?? string.Empty).Replace("'", "''") + "'";
                         objValue = db.ExecuteScalar(CommandType.Text, sqlToExecute);
