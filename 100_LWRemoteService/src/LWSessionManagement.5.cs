@@ -310,7 +310,7 @@ namespace LWRemoteService
             {
                 LWPlatform.LWErrorHandler.LogErrorToFile(ex_GRFR, Convert.ToString(LWPlatform.Error.SECURITY_LEVEL.LOW), Convert.ToString(LWPlatform.Error.LOG_TYPE.INFO) + "|GetRegInfo");
             }
-            return dsResult.Tables[0];
+            return dsResult.Tables.Count > 0 ? dsResult.Tables[0] : new DataTable();
         }
         #region Public Functions
 
