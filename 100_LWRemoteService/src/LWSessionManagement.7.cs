@@ -321,9 +321,16 @@ namespace LWRemoteService
 							// live queue.
 							if (dbLW.ExecuteNonQuery(cmdInsert) > 0)
 							{
-								// The delete skips locked rows, so a locked message ends up both
-								// archived and still queued.
-								DeleteMessage(strDatabase ,intMsgNumber.ToString());
+								// The delete skips locked rows; when the live row is not removed,
+								// the archived copy is removed again so the message stays only queued.
+								if (DeleteMessage(strDatabase ,intMsgNumber.ToString()) != 1)
+								{
+									using (DbCommand cmdUndo = dbLW.GetSqlStringCommand("DELETE FROM OLDMESSAGEQUEUE WHERE MsgNumber = " + dbLW.BuildParameterName("MsgNumber")))
+									{
+										dbLW.AddInParameter(cmdUndo, "MsgNumber", DbType.Int32, intMsgNumber);
+										dbLW.ExecuteNonQuery(cmdUndo);
+									}
+								}
 							}
 						}
 					}
