@@ -43,6 +43,7 @@ namespace LWPlatform
         {
             theSessionProxy = LogonInfo.TheSessionProxy;
             theAuthenticationProxy = LogonInfo.TheAuthenticationProxy;
+            theConnectPlatformService = ConnectPlatformService.CreateInstance();
         }
 
 
@@ -66,7 +67,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else 
                     {
@@ -87,7 +88,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else
                     {
@@ -101,7 +102,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else
                     {
@@ -115,7 +116,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else
                     {
@@ -191,7 +192,7 @@ namespace LWPlatform
             {
                 if (theConnectPlatformService.ReConnectedAuthenticationServiceIfFaulted(theAuthenticationProxy))
                 {
-                    AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
+                    return AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
                 }
                 else
                 {
@@ -212,14 +213,14 @@ namespace LWPlatform
             {
                 if (theConnectPlatformService.ReConnectedAuthenticationServiceIfFaulted(theAuthenticationProxy))
                 {
-                    AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
+                    return AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
                 }
             }
             catch (CommunicationObjectFaultedException Ex)
             {
                 if (theConnectPlatformService.ReConnectedAuthenticationServiceIfFaulted(theAuthenticationProxy))
                 {
-                    AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
+                    return AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
                 }
                 else
                 {
@@ -233,7 +234,7 @@ namespace LWPlatform
             {
                 if (theConnectPlatformService.ReConnectedAuthenticationServiceIfFaulted(theAuthenticationProxy))
                 {
-                    AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
+                    return AuthenticateUser(ref theLWUser, strAuthenticationType, 0);
                 }
                 else
                 {
