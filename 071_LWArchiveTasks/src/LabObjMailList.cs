@@ -175,7 +175,7 @@ namespace LWArchiveTasks
                                     #endregion Defect 73378
                                     else
                                     {
-                                        dbcmdPara.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dc]));
+                                        dbcmdPara.Value = Convert.ToString(dr[dc]);
                                     }
 
                                     oleDbInsertCommand.Parameters.Add(dbcmdPara);
@@ -223,15 +223,11 @@ namespace LWArchiveTasks
                             using (OleDbCommand oleDbInsertCommand = new OleDbCommand(sbInsertCommand.ToString(), destConn))
                             {
                                 sbCriteria.Length = 0;
-                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + sqlSampNo + "_|_%') AND OBJNUMB = '"
+                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID = '" + Convert.ToString(dr["OBJID"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND OBJNUMB = '"
                                     + Convert.ToString(dr["OBJNUMB"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND MLREFERENCE = '" +
                                     Convert.ToString(dr["MLREFERENCE"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                                 if (IsRecordExist(destConn, destTrans, sbCriteria.ToString()))
                                 {
-                                    // The OBJID test here is the sample's pattern, not this row's
-                                    // own OBJID. Every archived analysis record of the sample with
-                                    // the same OBJNUMB and MLREFERENCE is removed before this row
-                                    // is inserted.
                                     DeleteSpecificRecord(destConn, destTrans, sbCriteria.ToString());
                                 }
 
@@ -242,9 +238,13 @@ namespace LWArchiveTasks
                                     {
                                         dbcmdPara.Value = dr[dc];
                                     }
+                                    else if (dc.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(dr[dc])))
+                                    {
+                                        dbcmdPara.Value = "0.0";
+                                    }
                                     else
                                     {
-                                        dbcmdPara.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dc]));
+                                        dbcmdPara.Value = Convert.ToString(dr[dc]);
                                     }
 
                                     oleDbInsertCommand.Parameters.Add(dbcmdPara);
@@ -310,7 +310,6 @@ namespace LWArchiveTasks
         {
             StringBuilder sbUpdateCommand = new StringBuilder();
             StringBuilder sbCriteria = new StringBuilder();
-            string sqlSampNo = (sampNo ?? string.Empty).Replace("'", "''");
 
             try
             {
@@ -391,9 +390,13 @@ namespace LWArchiveTasks
                                         {
                                             dbcmdPara.Value = dr[dc];
                                         }
+                                        else if (dc.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(dr[dc])))
+                                        {
+                                            dbcmdPara.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            dbcmdPara.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dc]));
+                                            dbcmdPara.Value = Convert.ToString(dr[dc]);
                                         }
 
                                         oleDbUpdateCommand.Parameters.Add(dbcmdPara);
@@ -441,7 +444,7 @@ namespace LWArchiveTasks
                             using (OleDbCommand oleDbUpdateCommand = new OleDbCommand())
                             {
                                 sbCriteria.Length = 0;
-                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID LIKE ('" + sqlSampNo + "_|_%') AND OBJNUMB = '"
+                                sbCriteria.Append(" OBJTYPE = 'SAMP_ANALYSIS' AND OBJID = '" + Convert.ToString(dr["OBJID"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND OBJNUMB = '"
                                     + Convert.ToString(dr["OBJNUMB"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND MLREFERENCE = '" +
                                     Convert.ToString(dr["MLREFERENCE"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
                                 // The update's WHERE is captured here, before the MODDATE clause
@@ -456,10 +459,6 @@ namespace LWArchiveTasks
                                         + CommonFunctions.QueryDateTime(Convert.ToDateTime(dr["MODDATE"], CultureInfo.InvariantCulture), DatabaseType == ArchiveDatabaseType.SQL ? "SQLServer" : "Oracle"));
                                 }
 
-                                // Both the existence check and the update match OBJID by the
-                                // sample's pattern rather than by this row's own OBJID. Every
-                                // archived analysis record of the sample with the same OBJNUMB and
-                                // MLREFERENCE is therefore updated with this row's values.
                                 if (IsRecordExist(destConn, destTrans, sbCriteria.ToString()))
                                 {
                                     oleDbUpdateCommand.Connection = destConn;
@@ -470,9 +469,13 @@ namespace LWArchiveTasks
                                         {
                                             dbcmdPara.Value = dr[dc];
                                         }
+                                        else if (dc.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(Convert.ToString(dr[dc])))
+                                        {
+                                            dbcmdPara.Value = "0.0";
+                                        }
                                         else
                                         {
-                                            dbcmdPara.Value = CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dc]));
+                                            dbcmdPara.Value = Convert.ToString(dr[dc]);
                                         }
 
                                         oleDbUpdateCommand.Parameters.Add(dbcmdPara);
