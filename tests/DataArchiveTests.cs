@@ -109,6 +109,26 @@ public class DataArchiveTests
     }
 
     [Fact]
+    public void SampleTextAndCommentsOfTwoAnalysesWithTheSameNumberAreArchivedAsWritten()
+    {
+        Lims.Connect().ExecuteNonQuery(CommandType.Text, "INSERT INTO SAMPLE (SAMPNO, SSTATUS, CUSTOMER, HSEC) VALUES ('AR00002', 'C', 'O''Neill', 0)");
+        Lims.Connect().ExecuteNonQuery(CommandType.Text, "INSERT INTO LABOBJCOMMENTS (OBJID, OBJTYPE, COMMENTNUMB, COMMENTTEXT) VALUES "
+            + "('AR00002_|_PH', 'SAMP_ANALYSIS', 1, 'Analyst''s meter'), ('AR00002_|_COND', 'SAMP_ANALYSIS', 1, 'Probe rinsed')");
+
+        Archive("AR00002", Database("LIMS", "LIMS", "LIMS"), Database("LIMSARCH", "LIMS", "LIMS"), ArchiveOption.Move);
+
+        DataTable archived = new DataTable();
+        using (OleDbDataAdapter adapter = new OleDbDataAdapter("SELECT OBJID, COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID LIKE 'AR00002%' "
+            + "UNION ALL SELECT SAMPNO, CUSTOMER FROM SAMPLE WHERE SAMPNO = 'AR00002' ORDER BY 1",
+            "Provider=MSDAORA;Data Source=LIMSARCH;User ID=LIMS;Password=LIMS"))
+        {
+            adapter.Fill(archived);
+        }
+        Assert.Equal(new[] { "AR00002 O'Neill", "AR00002_|_COND Probe rinsed", "AR00002_|_PH Analyst's meter" },
+            archived.Rows.Cast<DataRow>().Select(row => row[0] + " " + row[1]));
+    }
+
+    [Fact]
     public void DestinationWithoutTheSampleTablesIsReportedAndNothingMoves()
     {
         List<ArchiveProgress> progress = Archive("AA00001", Database("LIMS", "LIMS", "LIMS"), Database("SYSCFG", "Admin", ""), ArchiveOption.Move);
