@@ -973,7 +973,7 @@ namespace PRILETOR.LWPSService
                                     switch (strLabelFormat)
                                     {
                                         case "1 per Sample":
-                                            DrSampAnalysis = suppliedDataSet.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(dRow["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                                            DrSampAnalysis = suppliedDataSet.Tables["ANALYSIS"].Select("SAMPNO ='" + SqlQuote(Convert.ToString(dRow["SAMPNO"], CultureInfo.InvariantCulture)) + "'");
                                             IRowCounter = 1;
                                             blnIsDept = false;
                                             break;
@@ -1090,6 +1090,11 @@ namespace PRILETOR.LWPSService
                                         intArrayColumnCounter++;
                                     }
                                 }
+                                else
+                                {
+                                    theStreamWriter.Write("\"\",");
+                                    intArrayColumnCounter++;
+                                }
                             }
                         }
                         else if (dc.ColumnName.ToUpperInvariant() != "ANALYSES" && DsBarTender.Tables["ANALYSIS"].Columns.Contains(dc.ColumnName))
@@ -1106,7 +1111,7 @@ namespace PRILETOR.LWPSService
                             {
                                 if (DsBarTender.Tables["ANALYSIS"].Rows.Count > 0 && DrSampAnalysis.Length != 0)
                                 {
-                                    DataRow[] drAnaylsisrows = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND ACODE ='" + Convert.ToString(DrSampAnalysis[i]["ACODE"], CultureInfo.InvariantCulture) + "'");
+                                    DataRow[] drAnaylsisrows = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + SqlQuote(Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture)) + "' AND ACODE ='" + Convert.ToString(DrSampAnalysis[i]["ACODE"], CultureInfo.InvariantCulture) + "'");
                                     if (drAnaylsisrows.Length != 0)
                                     {
                                         Fields[intArrayColumnCounter] = Convert.ToString(drAnaylsisrows[0][dc.ColumnName], CultureInfo.InvariantCulture);
@@ -1118,7 +1123,7 @@ namespace PRILETOR.LWPSService
                         }
                         else if (DsBarTender.Tables["SUSERFLDS"].Columns.Contains(dc.ColumnName))
                         {
-                            foreach (DataRow drSUSERFLDSrows in DsBarTender.Tables["SUSERFLDS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'"))
+                            foreach (DataRow drSUSERFLDSrows in DsBarTender.Tables["SUSERFLDS"].Select("SAMPNO ='" + SqlQuote(Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture)) + "'"))
                             {
                                 Fields[intArrayColumnCounter] = Convert.ToString(drSUSERFLDSrows[dc.ColumnName], CultureInfo.InvariantCulture);
                             }
