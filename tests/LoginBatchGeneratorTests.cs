@@ -23,6 +23,10 @@ public class LoginBatchGeneratorTests
             // A number of another day starts the counter again.
             LoginBatchGenerator.SaveLoginBatchID(lims, "991231041");
             Assert.Equal(today + "001", LoginBatchGenerator.GetLoginBatchID(lims));
+
+            // So does a shorter number, saved under an earlier layout.
+            LoginBatchGenerator.SaveLoginBatchID(lims, "0042");
+            Assert.Equal(today + "001", LoginBatchGenerator.GetLoginBatchID(lims));
         }
         finally
         {
