@@ -10,7 +10,7 @@ using System.Windows.Forms;
 /// </summary>
 static class Dialogs
 {
-    public static T Field<T>(Form form, string name)
+    public static T Field<T>(Control form, string name)
     {
         return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
     }
@@ -18,7 +18,7 @@ static class Dialogs
     /// <summary>
     /// Runs a button's click handler; a file dialog it opens takes fileName.
     /// </summary>
-    public static void Click(Form form, string handler, string fileName = null)
+    public static void Click(Control form, string handler, string fileName = null)
     {
         AnsweringOk(() => form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty }), fileName);
     }
