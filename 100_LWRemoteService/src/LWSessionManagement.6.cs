@@ -243,9 +243,9 @@ namespace LWRemoteService
                             string sProvInfo = "";
                             providerInfo = strConnString.Substring(iValue + ("Provider=").Length, strConnString.Length - (iValue + ("Provider=").Length));
                             // If there is no ';' after the provider name, IndexOf returns -1 and
-                            // Substring throws. The catch then returns the partly built string.
+                            // the provider name runs to the end of the string.
                             int iPosnOfColn = providerInfo.IndexOf(";");
-                            sProvInfo = providerInfo.Substring(0, iPosnOfColn).Trim();
+                            sProvInfo = providerInfo.Substring(0, iPosnOfColn >= 0 ? iPosnOfColn : providerInfo.Length).Trim();
                             // A provider name containing MICROSOFT is mapped to MSDAORA. Any other
                             // provider is mapped to OraOLEDB.Oracle.
                             if (sProvInfo.ToUpper().Contains("MICROSOFT"))
