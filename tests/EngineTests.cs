@@ -47,6 +47,33 @@ public class PricingEngineTests
         Assert.Equal(12, Lims.Analysis(simc, "COND").Price);
         Assert.Equal(20, sample.SamplePrice);
     }
+
+    [Fact]
+    public void RecomputedSamplePriceIsTheSumOfItsAnalysisPricesAtTheBillRate()
+    {
+        SIMC simc = Lims.Load("AA00001");
+        Sample sample = simc.SampGroup.Samps[0];
+        sample.BillRate = 80;
+
+        new PricingEngine(simc.TheUserInfo, simc.TheConnection).ReComputePricesForSample(sample);
+
+        Assert.Equal(6.4, Lims.Analysis(simc, "PH").Price, 6);
+        Assert.Equal(9.6, Lims.Analysis(simc, "COND").Price, 6);
+        Assert.Equal(16, sample.SamplePrice, 6);
+    }
+
+    [Fact]
+    public void ASamplePriceSetByHandIsKept()
+    {
+        SIMC simc = Lims.Load("AA00001");
+        Sample sample = simc.SampGroup.Samps[0];
+        sample.SamplePrice = 50;
+        sample.SamplePriceIsSet = true;
+
+        new PricingEngine(simc.TheUserInfo, simc.TheConnection).ComputePricesForSample(sample);
+
+        Assert.Equal(50, sample.SamplePrice);
+    }
 }
 
 [Collection("LIMS")]
