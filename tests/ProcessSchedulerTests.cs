@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.ServiceModel;
+using Microsoft.Practices.EnterpriseLibrary.Data;
 using PRILETOR.LWPSServiceConfiguration;
 using PRILETOR.LWPSServiceContract;
 using PRILETOR.LWPSServiceDataContract;
@@ -60,6 +62,40 @@ public class ProcessSchedulerTests
         string sampleNumber = Convert.ToString(scheduled.Rows[0]["PSSAMPNO"]);
         Assert.Equal("LOC1", Lims.Connect().ExecuteScalar(CommandType.Text, "SELECT LOCCODE FROM SAMPLE WHERE SAMPNO = '" + sampleNumber + "'"));
         Assert.Equal("PH", Lims.Connect().ExecuteScalar(CommandType.Text, "SELECT ACODE FROM ANALYSIS WHERE SAMPNO = '" + sampleNumber + "'"));
+    }
+
+    [Fact]
+    public void HourlyScheduleWithoutStartTimeLogsItsSlotOfToday()
+    {
+        // Every hour from yesterday ten minutes after this time, with no start time: its slot ten minutes
+        // ahead is due (preview 59 minutes by default) and logs the seeded schedule's LOC1 sample.
+        DateTime anchor = DateTime.Now.AddDays(-1).AddMinutes(10);
+        anchor = anchor.AddTicks(-(anchor.Ticks % TimeSpan.TicksPerSecond));
+        Database database = Lims.Connect();
+        DbCommand main = database.GetSqlStringCommand("INSERT INTO PSTIMEMAIN (PSID, PSINTERVALTYPE, PSINTERVAL, PSTIME, PSENABLED) VALUES ('HOURLY', 'X HOURS', 1, ?, 1)");
+        database.AddInParameter(main, "PSTIME", DbType.DateTime, anchor);
+        DbCommand head = database.GetSqlStringCommand("INSERT INTO PSTIMEHEAD (PSTIMEHEADID, PSID, PSINTERVALTYPE, PSTIME, PSLOCCODE, PSLOCDESCR, PSLOCOWNER, PSOWNER, PSPRIORITY, "
+            + "PSNUMBEROFLABELS, PSOKTOCOLLECT, PSANALYSES, PSEVENT) SELECT '2', 'HOURLY', 'X HOURS', ?, PSLOCCODE, PSLOCDESCR, PSLOCOWNER, PSOWNER, PSPRIORITY, "
+            + "PSNUMBEROFLABELS, PSOKTOCOLLECT, PSANALYSES, PSEVENT FROM PSTIMEHEAD WHERE PSTIMEHEADID = '1'");
+        database.AddInParameter(head, "PSTIME", DbType.DateTime, anchor);
+        try
+        {
+            database.ExecuteNonQuery(main);
+            database.ExecuteNonQuery(head);
+            Connect().ImmediateScheduleExecution(Token);
+
+            DataTable scheduled = database.ExecuteDataSet(CommandType.Text, "SELECT PSORIGINALTIME FROM PSSCHEDULE WHERE PSPARENTID = '2'").Tables[0];
+            Assert.Single(scheduled.Rows);
+            Assert.Equal(anchor.AddDays(1), Convert.ToDateTime(scheduled.Rows[0]["PSORIGINALTIME"]));
+        }
+        finally
+        {
+            foreach (string table in new[] { "ANALYSIS", "SAMPLE" })
+                database.ExecuteNonQuery(CommandType.Text, "DELETE FROM " + table + " WHERE SAMPNO IN (SELECT PSSAMPNO FROM PSSCHEDULE WHERE PSPARENTID = '2')");
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM PSSCHEDULE WHERE PSPARENTID = '2'");
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM PSTIMEHEAD WHERE PSID = 'HOURLY'");
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM PSTIMEMAIN WHERE PSID = 'HOURLY'");
+        }
     }
 
     [Fact]
