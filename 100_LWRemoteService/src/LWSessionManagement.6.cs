@@ -674,7 +674,7 @@ namespace LWRemoteService
             try
             {
                 cf = new ChannelFactory<ILWLicense>(licenseServiceEndPoint);
-                licenseProxy = cf.CreateChannel();
+                ILWLicense licenseProxy = cf.CreateChannel();
                 // If the call fails, the error is logged and the previous dtSiteInfo, possibly
                 // null, is returned.
                 dtSiteInfo = licenseProxy.GetSiteInfoTable();                

@@ -186,9 +186,6 @@ namespace LWRemoteService
 		[NonSerialized]
 		private static DataTable		dtSiteInfo 		            = new DataTable("SITEINFO");
 
-		private static PRILETOR.LWALSContract.ILWSession sessionProxy = null;
-        private static PRILETOR.LWALSContract.ILWLicense licenseProxy = null;
-
 		
 		//****************
 
