@@ -1168,7 +1168,15 @@ namespace LWPlatform
 					if (Cmd.ExecuteNonQuery()>0)
 					{
 						Conn.Close();
-						DeleteMessage(intMsgNumber.ToString(), connectionString);
+						// The delete skips locked rows; when the live row is not removed,
+						// the archived copy is removed again so the message stays only queued.
+						if (DeleteMessage(intMsgNumber.ToString(), connectionString) != 1)
+						{
+							Conn.Open();
+							Cmd = new System.Data.OleDb.OleDbCommand("DELETE FROM OLDMESSAGEQUEUE WHERE MsgNumber = ?", Conn);
+							AddParameter(Cmd, intMsgNumber);
+							Cmd.ExecuteNonQuery();
+						}
 					}
 				}
 			}
