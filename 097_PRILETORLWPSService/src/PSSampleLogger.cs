@@ -97,6 +97,10 @@ namespace PRILETOR.LWPSService
             {
                 throw;
             }
+            finally
+            {
+                TaskScheduleQueue.Instance().TheScheduleInExecution = null;
+            }
         }
 
         #endregion
@@ -969,7 +973,7 @@ namespace PRILETOR.LWPSService
                                     switch (strLabelFormat)
                                     {
                                         case "1 per Sample":
-                                            DrSampAnalysis = suppliedDataSet.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(dRow["SAMPNO"], CultureInfo.InvariantCulture) + "'");
+                                            DrSampAnalysis = suppliedDataSet.Tables["ANALYSIS"].Select("SAMPNO ='" + SqlQuote(Convert.ToString(dRow["SAMPNO"], CultureInfo.InvariantCulture)) + "'");
                                             IRowCounter = 1;
                                             blnIsDept = false;
                                             break;
@@ -1086,6 +1090,11 @@ namespace PRILETOR.LWPSService
                                         intArrayColumnCounter++;
                                     }
                                 }
+                                else
+                                {
+                                    theStreamWriter.Write("\"\",");
+                                    intArrayColumnCounter++;
+                                }
                             }
                         }
                         else if (dc.ColumnName.ToUpperInvariant() != "ANALYSES" && DsBarTender.Tables["ANALYSIS"].Columns.Contains(dc.ColumnName))
@@ -1102,7 +1111,7 @@ namespace PRILETOR.LWPSService
                             {
                                 if (DsBarTender.Tables["ANALYSIS"].Rows.Count > 0 && DrSampAnalysis.Length != 0)
                                 {
-                                    DataRow[] drAnaylsisrows = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "' AND ACODE ='" + Convert.ToString(DrSampAnalysis[i]["ACODE"], CultureInfo.InvariantCulture) + "'");
+                                    DataRow[] drAnaylsisrows = DsBarTender.Tables["ANALYSIS"].Select("SAMPNO ='" + SqlQuote(Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture)) + "' AND ACODE ='" + Convert.ToString(DrSampAnalysis[i]["ACODE"], CultureInfo.InvariantCulture) + "'");
                                     if (drAnaylsisrows.Length != 0)
                                     {
                                         Fields[intArrayColumnCounter] = Convert.ToString(drAnaylsisrows[0][dc.ColumnName], CultureInfo.InvariantCulture);
@@ -1114,7 +1123,7 @@ namespace PRILETOR.LWPSService
                         }
                         else if (DsBarTender.Tables["SUSERFLDS"].Columns.Contains(dc.ColumnName))
                         {
-                            foreach (DataRow drSUSERFLDSrows in DsBarTender.Tables["SUSERFLDS"].Select("SAMPNO ='" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture) + "'"))
+                            foreach (DataRow drSUSERFLDSrows in DsBarTender.Tables["SUSERFLDS"].Select("SAMPNO ='" + SqlQuote(Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture)) + "'"))
                             {
                                 Fields[intArrayColumnCounter] = Convert.ToString(drSUSERFLDSrows[dc.ColumnName], CultureInfo.InvariantCulture);
                             }
@@ -1479,7 +1488,7 @@ namespace PRILETOR.LWPSService
             {
                 if (pContainerAlg.ToUpper().Equals("ABC"))
                 {
-                    strContainerID = pSampNo + "-" + strAlphabets.Substring(pInt, 1);
+                    strContainerID = pSampNo + "-" + strAlphabets.Substring(pInt - 1, 1);
                 }
                 else if (pContainerAlg.ToUpper().Equals("123"))
                 {
@@ -1512,7 +1521,7 @@ namespace PRILETOR.LWPSService
             {
                 cmdString.Length = 0;
                 cmdString.Append("INSERT INTO CONTAINER_HEADER(CONT_NO, SAMPNO, PSSAMPLEID, CONT_TYPE, CONT_DESC, CONT_PRESERVE, CONT_ID, CONT_LOCATION) ");
-                cmdString.Append(" VALUES(" + pContNo + ",'" + SqlQuote(pSampNo) + "',0,'" + SqlQuote(ContType) + "','" + SqlQuote(ContDesc) + "','','" + SqlQuote(ContID) + "','Created')");
+                cmdString.Append(" VALUES(" + pContNo + ",'" + SqlQuote(pSampNo) + "'," + pPSSampleID + ",'" + SqlQuote(ContType) + "','" + SqlQuote(ContDesc) + "','','" + SqlQuote(ContID) + "','" + SqlQuote(ContLocation) + "')");
                 PSServiceHelper.Instance().TheConnection.ExecuteNonQuery(CommandType.Text, cmdString.ToString());
             }
             catch
