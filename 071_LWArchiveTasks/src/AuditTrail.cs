@@ -91,18 +91,7 @@ namespace LWArchiveTasks
                     {
                         if (!dc.ColumnName.ToUpperInvariant().Equals("KEYCOUNTER"))
                         {
-                            if (dc.ColumnName.ToUpper().Equals("DBMS_LOB.SUBSTR(OLDLONGTEXT)"))
-                            {
-                                strSQL.Append("OLDLONGTEXT,");
-                            }
-                            else if (dc.ColumnName.ToUpper().Equals("DBMS_LOB.SUBSTR(NEWLONGTEXT)"))
-                            {
-                                strSQL.Append("NEWLONGTEXT,");
-                            }
-                            else
-                            {
-                                strSQL.Append(dc.ColumnName + ",");
-                            }
+                            strSQL.Append(ArchiveColumnName(dc) + ",");
                         }
                     }
 
@@ -217,18 +206,7 @@ namespace LWArchiveTasks
                     {
                         if (!dc.ColumnName.ToUpperInvariant().Equals("KEYCOUNTER"))
                         {
-                            if (dc.ColumnName.ToUpperInvariant().Equals("DBMS_LOB.SUBSTR(OLDLONGTEXT)"))
-                            {
-                                strSQL.Append("OLDLONGTEXT=?,");
-                            }
-                            else if (dc.ColumnName.ToUpperInvariant().Equals("DBMS_LOB.SUBSTR(NEWLONGTEXT)"))
-                            {
-                                strSQL.Append("NEWLONGTEXT=?,");
-                            }
-                            else
-                            {
-                                strSQL.Append(dc.ColumnName + "=?,");
-                            }
+                            strSQL.Append(ArchiveColumnName(dc) + "=?,");
                         }
                     }
                     strSQL.Remove(strSQL.Length - 1, 1);
@@ -271,11 +249,7 @@ namespace LWArchiveTasks
                                         if (!dc.ColumnName.ToUpperInvariant().Equals("KEYCOUNTER"))
                                         {
                                             OleDbParameter param = new OleDbParameter("@" + dc.ColumnName, dc.DataType);
-                                            if (dc.DataType.FullName.Equals("System.DateTime"))
-                                            {
-                                                param.Value = ro[dc];
-                                            }
-                                            else if (dc.DataType.FullName.Equals("System.Decimal"))
+                                            if (dc.DataType.FullName.Equals("System.DateTime") || dc.DataType.FullName.Equals("System.Decimal"))
                                             {
                                                 param.Value = ro[dc];
                                             }
@@ -485,6 +459,23 @@ namespace LWArchiveTasks
             }
 
             return status;
+        }
+
+        /// <summary>
+        /// The archive column a source column is written to: the long texts are read through
+        /// DBMS_LOB.substr, and stored in their own columns.
+        /// </summary>
+        private static string ArchiveColumnName(DataColumn dc)
+        {
+            if (dc.ColumnName.ToUpperInvariant().Equals("DBMS_LOB.SUBSTR(OLDLONGTEXT)"))
+            {
+                return "OLDLONGTEXT";
+            }
+            if (dc.ColumnName.ToUpperInvariant().Equals("DBMS_LOB.SUBSTR(NEWLONGTEXT)"))
+            {
+                return "NEWLONGTEXT";
+            }
+            return dc.ColumnName;
         }
 
         /// <summary>
