@@ -18,7 +18,8 @@ namespace LWReplicateMgmtLibrary
         /// bindings resolve to this property.
         /// </summary>
         public static readonly DependencyProperty NewXDGSelectedItemsProperty =
-            DependencyProperty.Register("XAMSelectedItems", typeof(IEnumerable), typeof(CustomXamDataGrid));
+            DependencyProperty.Register("XAMSelectedItems", typeof(IEnumerable), typeof(CustomXamDataGrid),
+                new PropertyMetadata(null, (d, e) => ((CustomXamDataGrid)d).XAMSelectedItemsPropertyChanged(d, e)));
 
         /// <summary>
         /// Gets or sets the selected replicates.
