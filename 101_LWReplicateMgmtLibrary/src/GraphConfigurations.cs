@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -89,7 +90,7 @@ namespace LWReplicateMgmtLibrary
                     // Each of ShowErrorBar, CalculationMethod and Value must be present; an empty
                     // Value reads as 1.
                     TheErrorBarSettings.Value = Convert.ToDouble(!string.IsNullOrEmpty(e.Element("ErrorBarSettings").Attribute("Value").Value) ?
-                                                                e.Element("ErrorBarSettings").Attribute("Value").Value : "1");
+                                                                e.Element("ErrorBarSettings").Attribute("Value").Value : "1", CultureInfo.InvariantCulture);
                     // A value of exactly 0 is stored as 1, so a saved 0 loads back as 1.
                     TheErrorBarSettings.Value = TheErrorBarSettings.Value.Equals(0) ? 1 : TheErrorBarSettings.Value;
                 }
