@@ -3042,7 +3042,11 @@ namespace LWReplicateMgmtLibrary
                     {
                         compositeMDL = Convert.ToString(doubleBaseMDL * doubleDilFactor);
                     }
-                    theSelectedGraphReplicate.MDL = Convert.ToString(Convert.ToDecimal(currentBaseMDL) * Convert.ToDecimal(theSelectedGraphReplicate.DilutionFactor));
+                    else
+                    {
+                        compositeMDL = currentBaseMDL;
+                    }
+                    theSelectedGraphReplicate.MDL = compositeMDL;
 
                 }
             }
