@@ -48,8 +48,8 @@ namespace LWReplicateMgmtLibrary
                 Method = e.Attribute("Method").Value;
                 MethodAppliedOn = e.Attribute("MethodAppliedOn").Value;
 
-                // SeqNo, Result, Analyst and Date are required on each Replicate; MDL and
-                // DilutionFactor fall back to empty strings.
+                // SeqNo, Result, Analyst and Date are required on each Replicate; MDL,
+                // DilutionFactor, Comment and ViolValue fall back to empty strings, ViolType to "0".
                 var replicateCollection = from p in e.Elements("Replicate")
                                           select new LWReplicateMgmtLibrary.Replicate
                                           {
@@ -58,7 +58,10 @@ namespace LWReplicateMgmtLibrary
                                               MDL = p.Attribute("MDL") != null ? p.Attribute("MDL").Value : string.Empty,
                                               DilutionFactor = p.Attribute("DilutionFactor") != null ? p.Attribute("DilutionFactor").Value : string.Empty,
                                               Analyst = p.Attribute("Analyst").Value,
-                                              ReplicateDate = CommonFunctions.ConvertStringToDateTime(p.Attribute("Date").Value)
+                                              ReplicateDate = CommonFunctions.ConvertStringToDateTime(p.Attribute("Date").Value),
+                                              Comment = p.Attribute("Comment") != null ? p.Attribute("Comment").Value : string.Empty,
+                                              ViolType = p.Attribute("ViolType") != null ? p.Attribute("ViolType").Value : "0",
+                                              ViolValue = p.Attribute("ViolValue") != null ? p.Attribute("ViolValue").Value : string.Empty
                                           };
                 // A new collection is assigned instead of filling the old one, so bindings that
                 // hold the old instance are not updated.
@@ -73,8 +76,6 @@ namespace LWReplicateMgmtLibrary
         {
             string outPutXmlString = string.Empty;
 
-            // Comment, ViolType and ViolValue are written here but LoadFromXml reads none of them,
-            // so those values are lost on a round trip.
             XElement outPutEle = new XElement("Output",
             new XAttribute("Method", this.Method),
             new XAttribute("MethodAppliedOn", this.MethodAppliedOn),

@@ -45,7 +45,9 @@ namespace LWReplicateMgmtLibrary
                                      DilutionFactor = p.Attribute("DilutionFactor") != null ? p.Attribute("DilutionFactor").Value : string.Empty,
                                      Comment = Convert.ToString(p.Attribute("Comment").Value),
                                      Analyst = Convert.ToString(p.Attribute("Analyst").Value),
-                                     ReplicateDate = CommonFunctions.ConvertStringToDateTime(p.Attribute("Date").Value)
+                                     ReplicateDate = CommonFunctions.ConvertStringToDateTime(p.Attribute("Date").Value),
+                                     ViolType = p.Attribute("ViolType") != null ? p.Attribute("ViolType").Value : "0",
+                                     ViolValue = p.Attribute("ViolValue") != null ? p.Attribute("ViolValue").Value : string.Empty
                                  };
 
                 // The loaded list replaces the old one and is not merged with it.
