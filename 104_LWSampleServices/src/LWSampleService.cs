@@ -1182,7 +1182,7 @@ namespace LWSampleServices
                     //Rename existing template name
                     storedProc.Length = 0;
                     storedProc.Append("UPDATE DATASTORE SET ");
-                    storedProc.Append("KEY3 = '" + renameTemplateName + "'");
+                    storedProc.Append("KEY3 = '" + renameTemplateName.ToUpperInvariant() + "'");
                     storedProc.Append("WHERE KEY1 = 'WSLTEST' AND ");
                     storedProc.Append("KEY3='" + existingTemplateName.ToUpperInvariant().Replace("'", "''") + "'");
                     DbCommand unparameterQueryCmd = theDatabase.GetSqlStringCommand(storedProc.ToString());
