@@ -57,14 +57,18 @@ namespace PRILETOR.LWScanDaemonService
                             // false; the source file stays where it is.
                             if (Directory.Exists(moveCopyFolderPath))
                             {
-                                if (File.Exists(destFilePath))
+                                bool samePath = string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(destFilePath), StringComparison.OrdinalIgnoreCase);
+                                if (!samePath && File.Exists(destFilePath))
                                 {
                                     // File.Move fails when the target exists, so an earlier file
                                     // of the same name is removed first and the newer one wins.
                                     File.Delete(destFilePath);
                                 }
 
-                                File.Move(filePath, destFilePath);
+                                if (!samePath)
+                                {
+                                    File.Move(filePath, destFilePath);
+                                }
                                 ret = true;
 
                                 if (debugMode)
@@ -84,14 +88,18 @@ namespace PRILETOR.LWScanDaemonService
                         case "COPY":
                             if (Directory.Exists(moveCopyFolderPath))
                             {
-                                if (File.Exists(destFilePath))
+                                bool samePath = string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(destFilePath), StringComparison.OrdinalIgnoreCase);
+                                if (!samePath && File.Exists(destFilePath))
                                 {
                                     // File.Copy with overwrite set would replace the target
                                     // anyway; the delete keeps Move and Copy behaving alike.
                                     File.Delete(destFilePath);
                                 }
 
-                                File.Copy(filePath, destFilePath, true);
+                                if (!samePath)
+                                {
+                                    File.Copy(filePath, destFilePath, true);
+                                }
                                 ret = true;
 
                                 if (debugMode)
