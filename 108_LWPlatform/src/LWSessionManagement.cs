@@ -568,8 +568,7 @@ namespace LWPlatform
         /// <summary>
         /// This returns true when a recorded application session for this workstation belongs to a
         /// process that is no longer running, or to a different start of this executable, and that
-        /// record was deleted. It re-reads the dataset on every pass and always inspects only the
-        /// first row, relying on the delete to move the next record up.
+        /// record was deleted. It reads the dataset once and inspects one row on each pass.
         /// </summary>
         private bool SessionDangling()
         {
@@ -581,22 +580,22 @@ namespace LWPlatform
                 int nApplicationCount =LogonInfo.TheSessionProxy.GetNoOfApplicationRunningOnWorkstation(WorkStationName);
                 if (nApplicationCount > 0)
                 {
+                    dsConn = LogonInfo.TheSessionProxy.GetSessionProcessDataset(WorkStationName,LogonInfo.DatabaseName);
                     for (int i = 0; i < nApplicationCount; i++)
                     {
-                        dsConn = LogonInfo.TheSessionProxy.GetSessionProcessDataset(WorkStationName,LogonInfo.DatabaseName);
-                        // An empty result means another caller has already cleared the records, so
+                        // A shorter result means another caller has already cleared the records, so
                         // the pass does nothing.
-                        if (dsConn.Tables[0].Rows.Count != 0)
+                        if (dsConn.Tables[0].Rows.Count > i)
                         {
                             //This will return the no of processes currently running by application name
-                            System.Diagnostics.Process[] ObjProcesses = System.Diagnostics.Process.GetProcessesByName(dsConn.Tables[0].Rows[0].ItemArray[0].ToString());
+                            System.Diagnostics.Process[] ObjProcesses = System.Diagnostics.Process.GetProcessesByName(dsConn.Tables[0].Rows[i].ItemArray[0].ToString());
                             System.Diagnostics.Process ObjCurrentProcess = System.Diagnostics.Process.GetCurrentProcess();
                             //Check how many processes are running for that application
                             if (ObjProcesses.Length == 0)
                             {
                                 //No Process is Running, so we can say that the lsession was dang. 
                                 //Now here we will simply delete that session and let the user aloow to login.
-                                DeleteSession(dsConn.Tables[0].Rows[0].ItemArray[1].ToString(), true);
+                                DeleteSession(dsConn.Tables[0].Rows[i].ItemArray[1].ToString(), true);
                                 bretVal = true;
                             }
 
@@ -612,9 +611,9 @@ namespace LWPlatform
                                     // are parsed through strings, so the sub-second part is
                                     // dropped, and the recorded time is compared as stored with no
                                     // time-zone conversion.
-                                    if (Convert.ToDateTime(ObjProcesses[0].StartTime.ToString()) != Convert.ToDateTime(dsConn.Tables[0].Rows[0].ItemArray[2].ToString()))
+                                    if (Convert.ToDateTime(ObjProcesses[0].StartTime.ToString()) != Convert.ToDateTime(dsConn.Tables[0].Rows[i].ItemArray[2].ToString()))
                                     {
-                                        DeleteSession(dsConn.Tables[0].Rows[0].ItemArray[1].ToString(), true);
+                                        DeleteSession(dsConn.Tables[0].Rows[i].ItemArray[1].ToString(), true);
                                         bretVal = true;
                                     }
                                 }
