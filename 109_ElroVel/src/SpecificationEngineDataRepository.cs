@@ -36,8 +36,8 @@ namespace ElroVel
         }
 
         /// <summary>
-        /// Loading again merges new rows into the existing tables rather than replacing them, so
-        /// rows deleted in the database stay cached.
+        /// Loading again replaces the rows of the existing tables with the rows now in the
+        /// database.
         /// </summary>
         public void LoadSpecificationDataRepository(Database theConnection)
         {
@@ -80,8 +80,9 @@ namespace ElroVel
                 dsTemp.Tables[0].TableName = tableName;
                 if (TheSpecificationDataRepository.Tables.Contains(tableName))
                 {
-                    // The merge keeps existing changes (preserveChanges true). Without a primary
-                    // key on the table, merged rows are appended, not matched.
+                    // Existing rows are cleared first: without a primary key on the table, merged
+                    // rows are appended, not matched.
+                    TheSpecificationDataRepository.Tables[tableName].Clear();
                     TheSpecificationDataRepository.Tables[tableName].Merge(dsTemp.Tables[0], true);
                 }
                 else
