@@ -627,11 +627,13 @@ namespace ElroVel
                     {
                         TheResultList[iListIndex].VIOLVALUE = ""; //Blank Value to be stored in the TheResultList
                         TheResultList[iListIndex].VIOLTYPE = 0;
+                        ds_SpecName = null;
                     }
                 }
                 else
                 {
                     /*** Spec Validation for each ResultValue ***/
+                    ds_SpecName = null;
                     foreach (DataRow dr in ds_Result.Tables[0].Rows)
                     {
                         // strResult ends as the last row's result, which the priority step below
@@ -715,17 +717,20 @@ namespace ElroVel
                             // PRIORITY is spliced in unquoted, so the filter relies on the stored
                             // priority text being a number; an empty priority would make the
                             // filter expression invalid.
-                            string strFilter = "PRIORITY = " + drSpecSeverity[0]["PRIORITY"].ToString() + "";
-                            // This reselects from the whole table, not only the violating rows, so
-                            // rows with the same priority but VIOLTYPE 0 are counted again here.
+                            string strFilter = "VIOLTYPE <> '0' AND PRIORITY = " + drSpecSeverity[0]["PRIORITY"].ToString() + "";
+                            // This reselects only the violating rows of the whole table that share
+                            // the top priority.
                             drSpecSeverity = ds_SpecName.Tables[0].Select(strFilter);
                             if (drSpecSeverity.Length > 1)
                             {
-                                // When no row at the top priority has severity H this select
-                                // returns nothing, and the else branch below indexes row 0 of an
-                                // empty array and throws.
+                                // When no row at the top priority has severity H, the rows of
+                                // that priority are kept.
                                 strFilter = strFilter + " AND SEVERITY = '" + "H" + "'";
-                                drSpecSeverity = ds_SpecName.Tables[0].Select(strFilter);
+                                DataRow[] drHighSeverity = ds_SpecName.Tables[0].Select(strFilter);
+                                if (drHighSeverity.Length > 0)
+                                {
+                                    drSpecSeverity = drHighSeverity;
+                                }
                                 if (drSpecSeverity.Length > 1)
                                 {
                                     GetVoilationType(iListIndex, drSpecSeverity, strResult);
@@ -2111,6 +2116,10 @@ namespace ElroVel
                             ds_SpecName.Tables[0].Columns.Add("PRIORITY");
                             ds_SpecName.Tables[0].Columns.Add("SEVERITY");
                         }
+                        foreach (DataRow dr in ds_SpecName.Tables[0].Rows)
+                        {
+                            dr["VIOLTYPE"] = 0;
+                        }
                     }
                 }
                 else
@@ -2193,16 +2202,20 @@ namespace ElroVel
 
                         if (drSpecSeverity != null && drSpecSeverity.Length > 1)
                         {
-                            // Same top-priority narrowing as above; the reselect covers
-                            // non-violating rows too.
-                            string strFilter = "PRIORITY = " + drSpecSeverity[0]["PRIORITY"].ToString() + "";
+                            // Same top-priority narrowing as above, over the violating rows
+                            // only.
+                            string strFilter = "VIOLTYPE <> '0' AND PRIORITY = " + drSpecSeverity[0]["PRIORITY"].ToString() + "";
                             drSpecSeverity = ds_SpecName.Tables[0].Select(strFilter);
                             if (drSpecSeverity.Length > 1)
                             {
-                                // Same H-severity tie-break; an empty match leaves
-                                // drSpecSeverity[0] out of range below.
+                                // Same H-severity tie-break; an empty match keeps the rows of
+                                // that priority.
                                 strFilter = strFilter + " AND SEVERITY = '" + "H" + "'";
-                                drSpecSeverity = ds_SpecName.Tables[0].Select(strFilter);
+                                DataRow[] drHighSeverity = ds_SpecName.Tables[0].Select(strFilter);
+                                if (drHighSeverity.Length > 0)
+                                {
+                                    drSpecSeverity = drHighSeverity;
+                                }
                                 if (drSpecSeverity.Length > 1)
                                 {
                                     GetVoilationType(iListIndex, drSpecSeverity, strResult);
