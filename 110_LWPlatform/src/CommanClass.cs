@@ -94,8 +94,7 @@ namespace LWPlatform
         /// <returns></returns>
         internal DataTable GetTransitions(string strSQL)
         {
-            // When the query fails DS keeps no tables, so the Tables[0] access in the return
-            // throws IndexOutOfRangeException outside the catch.
+            // When the query fails DS keeps no tables, so an empty DataTable is returned.
             DataSet DS = new DataSet();
             try
             {
@@ -107,7 +106,7 @@ namespace LWPlatform
             {
                 LWErrorHandler.LogErrorToFile(exp, Error.SECURITY_LEVEL.SECURITY_NOTICE.ToString(), Error.LOG_TYPE.CLIENT.ToString());
             }
-            return DS.Tables[0];
+            return DS.Tables.Count > 0 ? DS.Tables[0] : new DataTable();
         }
 
         /// <summary>
@@ -116,19 +115,24 @@ namespace LWPlatform
         /// <param name="dTable"></param>
         internal void SaveIntoDatabase(DataTable dTable)
         {
+            DbConnection connection = null;
+            DbTransaction transaction = null;
             try
             {
+                connection = db.CreateConnection();
+                connection.Open();
+                transaction = connection.BeginTransaction();
 
                 // Location rows for the whole object are deleted first and rebuilt from dTable
                 // below, so canvas positions always reflect the table being saved. Column 9 of the
                 // first row supplies the object name, which means an empty table throws here and
                 // nothing is saved.
                 string strSQL = "Delete  from State_Location where Object_Name='" + dTable.Rows[0].ItemArray[9].ToString().Trim().Replace("'", "''") + "' ";
-                db.ExecuteNonQuery(CommandType.Text, strSQL);
-                // The deletes run without a transaction: a failure part way through leaves the
-                // locations deleted and only partly rebuilt.
+                db.ExecuteNonQuery(transaction, CommandType.Text, strSQL);
+                // The deletes and the rebuild run in one transaction: a failure part way through
+                // is rolled back and leaves the locations as they were.
                 strSQL = "Delete  from Transition_Location where Object_Name='" + dTable.Rows[0].ItemArray[9].ToString().Trim().Replace("'", "''") + "' ";
-                db.ExecuteNonQuery(CommandType.Text, strSQL);
+                db.ExecuteNonQuery(transaction, CommandType.Text, strSQL);
 
                 //Used for multiple transition delete
                 DataTable dtTempTable = new DataTable();
@@ -144,7 +148,7 @@ namespace LWPlatform
                         // The object name here comes from the shared static property, not from
                         // dTable column 9, so the two must refer to the same object.
                         string strQuery = "Delete from StateTransitions where ObjectType='" + CommanPropertyClass.ObjectName.Trim().Replace("'", "''") + "' AND StartState='" + row[0].ToString().Trim().Replace("'", "''") + "' AND EndState='" + row[1].ToString().Trim().Replace("'", "''") + "'";
-                        db.ExecuteNonQuery(CommandType.Text, strQuery);
+                        db.ExecuteNonQuery(transaction, CommandType.Text, strQuery);
                     }
                 }
 
@@ -152,32 +156,32 @@ namespace LWPlatform
 
                 // Each row describes one transition. The columns are: 0 start state, 1 and 2 its
                 // X/Y; 3 end state, 4 and 5 its X/Y; 6 transition label, 7 and 8 its X/Y; 9 object
-                // name. Coordinates must parse as int, or the save stops at that row with earlier
-                // rows already written.
+                // name. Coordinates must parse as int, or the save stops at that row and the
+                // whole save is rolled back.
                 foreach (DataRow row in dTable.Rows)
                 {
                     //Frames query : Used for getting no of state entries from state_location table.
                     strSQL = "Select Count(State) from State_Location where State='" + row[0].ToString().Trim().Replace("'", "''") + "' AND Object_Name='" + row[9].ToString().Trim().Replace("'", "''") + "' ";
                     // A state shared by several transitions is inserted only once; the first row
                     // that names it sets its position.
-                    using (Ds = db.ExecuteDataSet(CommandType.Text, strSQL))
+                    using (Ds = db.ExecuteDataSet(transaction, CommandType.Text, strSQL))
                     {
                         //Checking no of state, if 0 then insert that stae in database.
                         if (Ds.Tables[0].Rows[0].ItemArray[0].ToString() == "0")
                         {
                             strSQL = "Insert into State_Location(Object_Name,State,XLocation,YLocation) values ('" + row[9].ToString().Trim().Replace("'", "''") + "','" + row[0].ToString().Trim().Replace("'", "''") + "'," + int.Parse(row[1].ToString()) + "," + int.Parse(row[2].ToString()) + ")";
-                            db.ExecuteNonQuery(CommandType.Text, strSQL);
+                            db.ExecuteNonQuery(transaction, CommandType.Text, strSQL);
                         }
                     }
                     //Frames query : Used for getting no of state entries from state_location table.
                     strSQL = "Select Count(State) from State_Location where State='" + row[3].ToString().Trim().Replace("'", "''") + "' AND Object_Name='" + row[9].ToString().Trim().Replace("'", "''") + "' ";
-                    using (Ds = db.ExecuteDataSet(CommandType.Text, strSQL))
+                    using (Ds = db.ExecuteDataSet(transaction, CommandType.Text, strSQL))
                     {
                         //Checking no of state, if 0 then insert that state in database.
                         if (Ds.Tables[0].Rows[0].ItemArray[0].ToString() == "0")
                         {
                             strSQL = "Insert into State_Location(Object_Name,State,XLocation,YLocation) values ('" + row[9].ToString().Trim().Replace("'", "''") + "','" + row[3].ToString().Trim().Replace("'", "''") + "'," + int.Parse(row[4].ToString()) + "," + int.Parse(row[5].ToString()) + ")";
-                            db.ExecuteNonQuery(CommandType.Text, strSQL);
+                            db.ExecuteNonQuery(transaction, CommandType.Text, strSQL);
                         }
 
                     }
@@ -188,14 +192,14 @@ namespace LWPlatform
                     // New transitions default to manual mode 'M' with priority 0. Existing rows
                     // are left untouched, so settings saved through UpdateDB survive a canvas
                     // save.
-                    using (Ds = db.ExecuteDataSet(CommandType.Text, strSQL))
+                    using (Ds = db.ExecuteDataSet(transaction, CommandType.Text, strSQL))
                     {
                         if (Ds.Tables[0].Rows[0].ItemArray[0].ToString() == "0")
                         {
                             //Frames query : Used to insert the state transition in stateTransition table
                             strSQL = "Insert into StateTransitions(ObjectType,StartState,EndState,TransMode,AutoPriority) values ('" +
                                         row[9].ToString().Trim().Replace("'", "''") + "','" + row[0].ToString().Trim().Replace("'", "''") + "','" + row[3].ToString().Trim().Replace("'", "''") + "','M',0)";
-                            db.ExecuteNonQuery(CommandType.Text, strSQL);
+                            db.ExecuteNonQuery(transaction, CommandType.Text, strSQL);
                         }
 
                     }
@@ -205,21 +209,39 @@ namespace LWPlatform
                     // Because the location rows were deleted above, this count can be non-zero
                     // only when dTable holds the same start/end pair twice; the first of them
                     // wins.
-                    using (Ds = db.ExecuteDataSet(CommandType.Text, strSQL))
+                    using (Ds = db.ExecuteDataSet(transaction, CommandType.Text, strSQL))
                     {
                         if (Ds.Tables[0].Rows[0].ItemArray[0].ToString() == "0")
                         {
                             //Frames query : Used to insert the transition in transition table.
                             strSQL = "Insert into Transition_Location(Object_Name,StartState,EndState,Transition,XLocation,YLocation) values ('" +
                                       row[9].ToString().Trim().Replace("'", "''") + "','" + row[0].ToString().Trim().Replace("'", "''") + "','" + row[3].ToString().Trim().Replace("'", "''") + "','" + row[6].ToString().Trim().Replace("'", "''") + "'," + int.Parse(row[7].ToString()) + "," + int.Parse(row[8].ToString()) + ")";
-                            db.ExecuteNonQuery(CommandType.Text, strSQL);
+                            db.ExecuteNonQuery(transaction, CommandType.Text, strSQL);
                         }
                     }
                 }
+                transaction.Commit();
             }
             catch (Exception exp)
             {
+                if (transaction != null)
+                {
+                    try
+                    {
+                        transaction.Rollback();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 LWErrorHandler.LogErrorToFile(exp, Error.SECURITY_LEVEL.SECURITY_NOTICE.ToString(), Error.LOG_TYPE.CLIENT.ToString());
+            }
+            finally
+            {
+                if (connection != null)
+                {
+                    connection.Close();
+                }
             }
         }
 

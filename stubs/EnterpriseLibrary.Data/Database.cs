@@ -55,10 +55,14 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public DataSet ExecuteDataSet(CommandType commandType, string commandText) => ExecuteDataSet(Command(commandType, commandText));
 
-        public DataSet ExecuteDataSet(DbCommand command)
+        public DataSet ExecuteDataSet(DbCommand command) => ExecuteDataSet(command, null);
+
+        public DataSet ExecuteDataSet(DbTransaction transaction, CommandType commandType, string commandText) => ExecuteDataSet(Command(commandType, commandText), transaction);
+
+        public DataSet ExecuteDataSet(DbCommand command, DbTransaction transaction)
         {
             DataSet dataSet = new DataSet();
-            Run(command, null, () =>
+            Run(command, transaction, () =>
             {
                 using (DbDataAdapter adapter = DbProviderFactory.CreateDataAdapter())
                 {
