@@ -291,6 +291,7 @@ namespace LWPlatform
             catch (Exception ex)
             {
                 LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.INTERNAL.ToString(), Error.LOG_TYPE.APPLICATION.ToString());
+                throw;
             }
             finally
             {
@@ -661,9 +662,9 @@ namespace LWPlatform
             {
                 if (ValidateStateTransition())
                 {
-                    // Existence is checked against the database, so a duplicate added in memory
-                    // but not yet saved is not found here; the table's own key is what rejects it.
-                    if (CheckTransitionExist(mstrObjectType, mstrStartState, mstrEndState))
+                    // Existence is checked against the database and against the in-memory table,
+                    // so a duplicate added in memory but not yet saved is also found here.
+                    if (CheckTransitionExist(mstrObjectType, mstrStartState, mstrEndState) || dtStateTransition.Select("ObjectType = '" + mstrObjectType.Replace("'", "''") + "' AND StartState = '" + mstrStartState.Replace("'", "''") + "' AND EndState = '" + mstrEndState.Replace("'", "''") + "'").Length > 0)
                     {
                         MessageBox.Show(Localize.GetLocalText(0, "State transition already exist"), MSG_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return false;
