@@ -584,7 +584,7 @@ namespace LWPlatform
                         // Before the new operator is pushed, pending operators are reduced back to
                         // the nearest "(". This is what gives left-to-right evaluation at equal
                         // precedence.
-                        while (operator_stack.Peek() != "(")
+                        while (operator_stack.Count != 0 && operator_stack.Peek() != "(")
                         {
                             //evaluate only if its AND or OR and ignore NOT   
                             
@@ -947,7 +947,7 @@ namespace LWPlatform
                         strFinalRule = dr["AutoRules"].ToString();
                         if (ValidateRule(strFinalRule, data))
                         {
-                            if (strNotifyType != "")
+                            if (strNotifyType != "" && strESignOption == "")
                             {
                                 strID = LogonInfo.UserID.ToString();
                                 MessageQueue.CreateNewMessage(strNotifyType, "", strNotifyTarget, "", "", "", "", strID);
@@ -1169,7 +1169,7 @@ namespace LWPlatform
                             // which lets a lower-priority alternative apply.
                             if (!ValidateRule(strFinalRule, data)) 
                                 continue;
-                            if (strNotifyType != "")
+                            if (strNotifyType != "" && strESignOption == "")
                             {
                                 strID = LogonInfo.UserID.ToString();
                                 MessageQueue.CreateNewMessage(strNotifyType, "", strNotifyTarget, "", "", "", "", strID);
