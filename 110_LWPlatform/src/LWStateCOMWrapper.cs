@@ -145,7 +145,7 @@ namespace LWPlatform
                     }
                     else
                     {
-                        RuleArrayList.Add(strRule);
+                        RuleArrayList.Add(strRule.Replace("(", "").Replace(")", ""));
                         strRule = "";
                     }
                 }
