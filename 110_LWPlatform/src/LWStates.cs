@@ -21,7 +21,7 @@ namespace LWPlatform
         private List<LWState> theLWStates;
         /// <summary>
         /// Static, so one value is shared by every LWStates instance; the bulk transition methods
-        /// only reset it to false, and only after every state was processed.
+        /// reset it to false at the end of every pass, whether or not a state failed.
         /// </summary>
         internal static bool isESignApplyToAll = false;
         internal static string ESignComments = String.Empty;
@@ -112,7 +112,7 @@ namespace LWPlatform
                     blnChanges = (blnChanges == false) ? b : true;
                     
                 }
-                // Reached only when no state threw, so the shared flag keeps its value after a
+                // Also reset in the catch, so the shared flag does not carry over after a
                 // failed pass.
                 isESignApplyToAll = false;
                
@@ -120,9 +120,10 @@ namespace LWPlatform
             catch (Exception ex)
             {
                 // A failure ends the loop, so states after the failing one are not processed.
+                isESignApplyToAll = false;
                 LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.EMERGENCY.ToString(), Error.LOG_TYPE.SYS.ToString());
-                // Still reports changes made by states before the failing one.
-                return blnChanges;
+                // The failure is passed on to the caller.
+                throw;
             }
             return blnChanges;
         }
@@ -156,9 +157,10 @@ namespace LWPlatform
             }
             catch (Exception ex)
             {
-                // A failure ends the loop and leaves the shared flag unchanged.
+                // A failure ends the loop, resets the shared flag and is passed on to the caller.
+                isESignApplyToAll = false;
                 LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.EMERGENCY.ToString(), Error.LOG_TYPE.SYS.ToString());
-                return blnChanges;
+                throw;
             }
             return blnChanges;
         }
