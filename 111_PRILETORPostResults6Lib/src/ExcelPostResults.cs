@@ -380,6 +380,7 @@ namespace PRILETOR.PostResults6Lib
                             else
                             {
                                 strAnlName = TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].AnalysisName;
+                                analyteIndex = 0;
                                 if (theComponentAnalyte != null)
                                 {
                                     strOutAnlName = theComponentAnalyte.AnalyteName;

@@ -229,7 +229,9 @@ namespace PRILETOR.PostResults6Lib
                 ComponentAnalyte theAnalyte = TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.
                     FirstOrDefault(theComp => !theComp.AnalyteName.Equals(strAnlName) ? false : true);
 
-                analyteIndex = theAnalyte != null ? TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.IndexOf(theAnalyte) : -1;
+                // A test's single analyte is the row's analyte even when it is named otherwise.
+                analyteIndex = theAnalyte != null ? TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.IndexOf(theAnalyte) :
+                    (TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.Count == 1 ? 0 : -1);
 
             }
             else if (sampleIndex > -1 && IsSampleModifyprivilege && Parameters.ADDTEST && AddAnalysisCheck(strAnalysisCode))
