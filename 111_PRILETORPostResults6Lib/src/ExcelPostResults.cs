@@ -58,16 +58,17 @@ namespace PRILETOR.PostResults6Lib
                     // slicing.
                     Array.Sort(SampArray);
                     // Any value other than "ALL" must parse as an integer here. A zero or negative
-                    // value would make the batch loop never advance.
+                    // value gives one batch of all samples.
                     int samplesInBatch = Convert.ToInt32(Parameters.MaxSamplesToProcess);
                     if (SampArray.Length > samplesInBatch)
                     {
                         // Example: 25 samples with MaxSamplesToProcess set to 10 gives batches at
                         // start indexes 0, 10 and 20, and the last batch holds 5 samples.
-                        for (int startIndexOfSampleArray = 0; startIndexOfSampleArray < SampArray.Length; startIndexOfSampleArray += samplesInBatch)
+                        int i = 0;
+                        for (int startIndexOfSampleArray = 0; startIndexOfSampleArray < SampArray.Length; startIndexOfSampleArray += i)
                         {
                             List<string> sampCollection = new List<string>();
-                            int i = 0;
+                            i = 0;
                             // The loop stops when the batch is full or the array runs out, so
                             // every batch holds at least one sample.
                             do

@@ -42,9 +42,9 @@ namespace PRILETOR.PostResults6Lib
                     // A value that is neither "ALL" nor a number throws here. The catch below logs
                     // it.
                     var batch = Convert.ToInt32(Parameters.MaxSamplesToProcess);
-                    // If there are fewer samples than one batch, no branch runs and nothing is
-                    // posted.
-                    if (SampArray.Length >= batch)
+                    // If there are no samples, no branch runs and nothing is posted. A last
+                    // batch smaller than 'batch' is still posted.
+                    if (SampArray.Length > 0)
                     {
                         var loopCount = 0;
                         while (loopCount < SampArray.Length)
@@ -73,7 +73,7 @@ namespace PRILETOR.PostResults6Lib
                                 PostResultInBatchToDatabase(worker, ref campletedrecord, addvalue, tempSampArray.ToArray(), filterTable);
                             }
 
-                            loopCount = loopCount + batch;
+                            loopCount = loopCount + count;
                         }
                     }
                 }
@@ -275,6 +275,10 @@ namespace PRILETOR.PostResults6Lib
                 var anaTe = TheSIMC.SampGroup.Samps[sampleIndex].Analyses.FirstOrDefault(p => p.AnalysisCode.Equals(strAnalysisCode));
 
                 analysisIndex = TheSIMC.SampGroup.Samps[sampleIndex].Analyses.IndexOf(anaTe);
+                if (String.IsNullOrEmpty(strAnlName))
+                {
+                    strAnlName = anaTe.AnalysisName;
+                }
                 var comp = anaTe.Analytes.FirstOrDefault(p => p.AnalyteName.Equals(strAnlName));
                 analyteIndex = anaTe.Analytes.IndexOf(comp);
                 if (analyteIndex == -1)

@@ -48,10 +48,11 @@ namespace PRILETOR.PostResults6Lib
                     // path.
                     if (SampArray.Length >= samplesPerBatch)
                     {
-                        for (int i = 0; i < SampArray.Length; i += samplesPerBatch)
+                        int j = 0;
+                        for (int i = 0; i < SampArray.Length; i += j)
                         {
                             List<string> theSampleCollection = new List<string>();
-                            int j = 0;
+                            j = 0;
                             // Takes up to samplesPerBatch samples; the last batch may be shorter,
                             // e.g. 25 samples in batches of 10 gives 10, 10 and 5.
                             do
