@@ -44,9 +44,9 @@ namespace PRILETOR.PostResults6Lib
                     // sample numbers must be sorted for each range to cover only its own batch.
                     Array.Sort(SampArray);
                     int samplesPerBatch = Convert.ToInt32(Parameters.MaxSamplesToProcess);
-                    // When there are fewer samples than the batch size, nothing is posted on this
-                    // path.
-                    if (SampArray.Length >= samplesPerBatch)
+                    // When there are fewer samples than the batch size, they are posted as one
+                    // shorter batch.
+                    if (SampArray.Length > 0)
                     {
                         int j = 0;
                         for (int i = 0; i < SampArray.Length; i += j)
