@@ -138,7 +138,7 @@ namespace PRILETOR.PostResults6Lib
                                     // the old value.
                                     if (intAnalCounter < oldpanelCnt)
                                     {
-                                        if (oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes.Count < 0)
+                                        if (oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes.Count <= intACounter)
                                         {
                                             //Previous value was empty so adding
                                             if (SIMC.SampleAuditFromNull)
@@ -196,7 +196,7 @@ namespace PRILETOR.PostResults6Lib
                             // the old value.
                             if (intAnalCounter >= oldpanelCnt)
                             {
-                                if (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results.Count > 0)
+                                if (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results.Count > 0)
                                 {
                                     if (SIMC.SampleAuditFromNull)
                                     {
@@ -206,7 +206,7 @@ namespace PRILETOR.PostResults6Lib
                                                         "SecondaryResult",
                                                         Parameters.User,
                                                         System.DateTime.Now, "STRING", "NULL",
-                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Result2,
+                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Result2,
                                                         "NULL",
                                                         "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -239,7 +239,7 @@ namespace PRILETOR.PostResults6Lib
                                                         "MDL",
                                                         Parameters.User,
                                                         System.DateTime.Now, "STRING", "NULL",
-                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].MDL,
+                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].MDL,
                                                         "NULL",
                                                         "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -249,7 +249,7 @@ namespace PRILETOR.PostResults6Lib
                                                         "PQL",
                                                         Parameters.User,
                                                         System.DateTime.Now, "STRING", "NULL",
-                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].PQL,
+                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].PQL,
                                                         "NULL",
                                                         "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -259,7 +259,7 @@ namespace PRILETOR.PostResults6Lib
                                                         "RQUAL",
                                                         Parameters.User,
                                                         System.DateTime.Now, "STRING", "NULL",
-                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Qualify,
+                                                        newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Qualify,
                                                         "NULL",
                                                         "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -269,7 +269,7 @@ namespace PRILETOR.PostResults6Lib
                                                          "DilutionFactor",
                                                          Parameters.User,
                                                          System.DateTime.Now, "STRING", "NULL",
-                                                         newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].DILFactor.ToString(),
+                                                         newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].DILFactor.ToString(),
                                                          "NULL",
                                                          "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                     }
@@ -279,12 +279,12 @@ namespace PRILETOR.PostResults6Lib
                             {
                                 if (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes.Count > 0 &&
                                     newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results.Count > 0 &&
-                                    oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes.Count > intAnalCounter)
+                                    oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes.Count > 0)
                                 {
-                                    if (oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results.Count > 0)
+                                    if (oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results.Count > 0)
                                     {
-                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Result2.Equals
-                                                         (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Result2)))
+                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Result2.Equals
+                                                         (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Result2)))
                                         {
                                             // Updating secondary result
                                             AddToAuditTable(ref dtAuditTrail, "SAMPLE|ANALYSIS",
@@ -293,8 +293,8 @@ namespace PRILETOR.PostResults6Lib
                                                             "SecondaryResult",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING",
-                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Result2,
-                                                           newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Result2,
+                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Result2,
+                                                           newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Result2,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                         }
@@ -331,8 +331,8 @@ namespace PRILETOR.PostResults6Lib
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                         }
 
-                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].MDL.Equals
-                                                        (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].MDL)))
+                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].MDL.Equals
+                                                        (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].MDL)))
                                         {
                                             AddToAuditTable(ref dtAuditTrail, "SAMPLE|ANALYSIS",
                                                             newObj2.SampGroup.Samps[sampleCounter].SampNo + "|" +
@@ -340,14 +340,14 @@ namespace PRILETOR.PostResults6Lib
                                                             "MDL",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING",
-                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].MDL,
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].MDL,
+                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].MDL,
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].MDL,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                         }
 
-                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].PQL.Equals
-                                                                (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].PQL)))
+                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].PQL.Equals
+                                                                (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].PQL)))
                                         {
                                             AddToAuditTable(ref dtAuditTrail, "SAMPLE|ANALYSIS",
                                                             newObj2.SampGroup.Samps[sampleCounter].SampNo + "|" +
@@ -355,13 +355,13 @@ namespace PRILETOR.PostResults6Lib
                                                             "PQL",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING",
-                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].PQL,
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].PQL,
+                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].PQL,
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].PQL,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                         }
-                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Qualify.Equals
-                                                                (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Qualify)))
+                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Qualify.Equals
+                                                                (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Qualify)))
                                         {
                                             AddToAuditTable(ref dtAuditTrail, "SAMPLE|ANALYSIS",
                                                             newObj2.SampGroup.Samps[sampleCounter].SampNo + "|" +
@@ -369,13 +369,13 @@ namespace PRILETOR.PostResults6Lib
                                                             "RQUAL",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING",
-                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Qualify,
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Qualify,
+                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Qualify,
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Qualify,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                         }
-                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].DILFactor.Equals
-                                                                (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].DILFactor)))
+                                        if (!(oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].DILFactor.Equals
+                                                                (newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].DILFactor)))
                                         {
                                             AddToAuditTable(ref dtAuditTrail, "SAMPLE|ANALYSIS",
                                                             newObj2.SampGroup.Samps[sampleCounter].SampNo + "|" +
@@ -383,8 +383,8 @@ namespace PRILETOR.PostResults6Lib
                                                             "DilutionFactor",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING",
-                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].DILFactor.ToString(),
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].DILFactor.ToString(),
+                                                            oldObj1.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].DILFactor.ToString(),
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].DILFactor.ToString(),
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                         }
@@ -399,7 +399,7 @@ namespace PRILETOR.PostResults6Lib
                                                             "SecondaryResult",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING", "NULL",
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Result2,
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Result2,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -429,7 +429,7 @@ namespace PRILETOR.PostResults6Lib
                                                             "MDL",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING", "NULL",
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].MDL,
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].MDL,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -439,7 +439,7 @@ namespace PRILETOR.PostResults6Lib
                                                             "PQL",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING", "NULL",
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].PQL,
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].PQL,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -449,7 +449,7 @@ namespace PRILETOR.PostResults6Lib
                                                             "RQUAL",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING", "NULL",
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].Qualify,
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].Qualify,
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
 
@@ -459,7 +459,7 @@ namespace PRILETOR.PostResults6Lib
                                                             "DilutionFactor",
                                                             Parameters.User,
                                                             System.DateTime.Now, "STRING", "NULL",
-                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[intAnalCounter].Results[0].DILFactor.ToString(),
+                                                            newObj2.SampGroup.Samps[sampleCounter].Analyses[intAnalCounter].Analytes[0].Results[0].DILFactor.ToString(),
                                                             "NULL",
                                                             "NULL", System.DateTime.Now, System.DateTime.Now, Parameters.AuditReason, "NULL", Convert.ToString(LogonInfo.HSec), "Silent");
                                         }
@@ -476,7 +476,7 @@ namespace PRILETOR.PostResults6Lib
                 sSampleAnalyte = Path.GetFileName(Parameters.INFILE);
                 // Strips the extension from the input file name, e.g. "RUN01.txt" becomes "RUN01",
                 // giving "<UserPath>\RUN01_AuditTrail.xml".
-                sSampleAnalyte = sSampleAnalyte.Replace(Path.GetExtension(sSampleAnalyte), "");
+                sSampleAnalyte = Path.GetFileNameWithoutExtension(sSampleAnalyte);
                 dsAuditTrail.WriteXml(LogonInfo.UserPath + "\\" + sSampleAnalyte + "_AuditTrail.xml");
 
             }

@@ -83,10 +83,9 @@ namespace PRILETOR.PostResults6Lib
                         {
                             string auditFileName = Path.GetFileName(Parameters.INFILE);
                             // Strips the extension to build the audit file name, e.g. "run.csv"
-                            // becomes "run" and then "<UserPath>\run_AuditTrail.xml". Replace
-                            // removes every occurrence of the extension text, not only the last
-                            // one.
-                            auditFileName = auditFileName.Replace(Path.GetExtension(auditFileName), "");
+                            // becomes "run" and then "<UserPath>\run_AuditTrail.xml", as
+                            // AddAuditTrailInToFile names the file it writes.
+                            auditFileName = Path.GetFileNameWithoutExtension(auditFileName);
                             auditFileName = LWPlatform.LogonInfo.UserPath + "\\" + auditFileName + "_AuditTrail.xml";
                             sbMessage.AppendLine(" DELAYAUDIT: (" + auditFileName + ")");
                             // Message text is capped at 2000 characters. Anything past that is cut
