@@ -85,8 +85,8 @@ namespace PRILETOR.PostResults6Lib
                 if (privileges)
                 {
                     // An empty RLT skips the whole row unless UploadNullResults is set. This check
-                    // reads the RLT column directly, so the row must contain it.
-                    if (string.IsNullOrEmpty(lDataRow["RLT"].ToString()) && !UploadNullResults)
+                    // reads the RLT column, or the RESULT column when RLT is absent.
+                    if (string.IsNullOrEmpty((lDataRow.Table.Columns.Contains("RLT") ? lDataRow["RLT"] : lDataRow["RESULT"]).ToString()) && !UploadNullResults)
                         return;
                     // Start and end dates default to the file timestamp. ASTD, AEND, RSTD and
                     // similar columns later in the same row overwrite them.
@@ -133,13 +133,13 @@ namespace PRILETOR.PostResults6Lib
                                     NextReplicateID = MaxReplicateID + 1;
                                 }
 
-                                // Max throws on an empty Results list. This is reached with "AUTO"
-                                // on an analyte that has no results.
-                                int maxReplnum = TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results.Max(p => p.ReplNum);
+                                // An empty Results list, reached with "AUTO" on an analyte that
+                                // has no results, counts as a highest ReplNum of 0.
+                                int maxReplnum = TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results.Select(p => p.ReplNum).DefaultIfEmpty(0).Max();
 
-                                // Equality is left as is. Example: stored next ID 3 with
-                                // maxReplnum 3 keeps 3.
-                                if (NextReplicateID < maxReplnum)
+                                // Equality also moves past it. Example: stored next ID 3 with
+                                // maxReplnum 3 gives 4.
+                                if (NextReplicateID <= maxReplnum)
                                 {
                                     NextReplicateID = maxReplnum + 1;
                                 }
@@ -148,7 +148,7 @@ namespace PRILETOR.PostResults6Lib
                             {
                                 // Without stored settings, only ReplNum on the existing results
                                 // decides. Example: ReplNums 0 and 2 give 3.
-                                int maxReplnum = TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results.Max(p => p.ReplNum);
+                                int maxReplnum = TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results.Select(p => p.ReplNum).DefaultIfEmpty(0).Max();
                                 if (maxReplnum > 0)
                                 {
                                     NextReplicateID = maxReplnum + 1;
@@ -718,14 +718,14 @@ namespace PRILETOR.PostResults6Lib
                             }
                         }
                         // The result is filtered again with the dilution factor. This step reads
-                        // and writes Results[0], not Results[IsRepRow], and uses strResult and
+                        // and writes Results[IsRepRow], and uses strResult and
                         // Na2O2 as last set by the RLT, RESULT or RQUAL columns.
                         if (TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].PAMLimits)
                         {
-                            Na2O = FilterPAMResultWithDIL(TheSIMC.SampGroup.Samps[sampleIndex].SampNo, TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].AnalysisCode, TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].AnalyteName, strResult, Na2O2, TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results[0].DILFactor);
+                            Na2O = FilterPAMResultWithDIL(TheSIMC.SampGroup.Samps[sampleIndex].SampNo, TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].AnalysisCode, TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].AnalyteName, strResult, Na2O2, TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results[IsRepRow].DILFactor);
                             // An empty filter answer keeps the result already written during the
                             // column loop.
-                            if (!string.IsNullOrEmpty(Na2O)) TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results[0].Result = Na2O;
+                            if (!string.IsNullOrEmpty(Na2O)) TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results[IsRepRow].Result = Na2O;
                         }
                     }
                 }
