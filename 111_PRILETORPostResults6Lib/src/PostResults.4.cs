@@ -71,6 +71,7 @@ namespace PRILETOR.PostResults6Lib
                             // The analysis comment is taken over and cleared. Comments from all
                             // its results are merged into it and written back once, after the
                             // analytes loop.
+                            comments = string.Empty;
                             if (analysis.TheComments.Count > 0)
                             {
                                 comments = analysis.TheComments[0].TheComment;
@@ -216,7 +217,7 @@ namespace PRILETOR.PostResults6Lib
                                                     // replicate with the same result text that is still
                                                     // unnumbered ("0"). Equal results are therefore
                                                     // numbered in file order.
-                                                    var t = theReplicates.TheReplicates.FirstOrDefault(x => x.Result == Convert.ToString(drReplicate["RLT"]) && x.ID == "0");
+                                                    var t = theReplicates.TheReplicates.FirstOrDefault(x => x.Result == Convert.ToString(drReplicate[dt.Columns.Contains("RLT") ? "RLT" : "RESULT"]) && x.ID == "0");
                                                     if (t != null)
                                                     {
                                                         t.ID = Convert.ToString(drReplicate["REPNO"]);
@@ -656,6 +657,7 @@ namespace PRILETOR.PostResults6Lib
                                                     // Only MIN, MAX and AVERAGE map to a display label.
                                                     // Other methods keep the view model's existing
                                                     // label.
+                                                    if (replicateMgmtViewModel != null)
                                                     switch (selectedReplicateMethod)
                                                     {
                                                         case "MIN":
@@ -669,7 +671,7 @@ namespace PRILETOR.PostResults6Lib
                                                             break;
                                                     }
 
-                                                    if (replicateMgmtViewModel.TheReplicateInformation.TheProcessingInformation.TheOutput != null)
+                                                    if (replicateMgmtViewModel != null && replicateMgmtViewModel.TheReplicateInformation.TheProcessingInformation.TheOutput != null)
                                                     {
                                                         replicateMgmtViewModel.TheReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates.Clear();
                                                         replicateMgmtViewModel.TheReplicateInformation.TheProcessingInformation.TheOutput.Method = selectedReplicateMethod;
@@ -680,8 +682,11 @@ namespace PRILETOR.PostResults6Lib
                                                             // file row whose RLT equals the posted result. This
                                                             // search covers the whole table, not just this
                                                             // analyte.
-                                                            DataRow drMinMaxReplicate = dt.AsEnumerable().FirstOrDefault(x => x.Field<string>("RLT") == tempReplicate.Result);
-                                                            tempReplicate.ID = Convert.ToString(drMinMaxReplicate["REPNO"]);
+                                                            DataRow drMinMaxReplicate = dt.AsEnumerable().FirstOrDefault(x => x.Field<string>(dt.Columns.Contains("RLT") ? "RLT" : "RESULT") == tempReplicate.Result);
+                                                            if (drMinMaxReplicate != null)
+                                                            {
+                                                                tempReplicate.ID = Convert.ToString(drMinMaxReplicate["REPNO"]);
+                                                            }
                                                         }
                                                         else if (selectedReplicateMethod == "AVERAGE")
                                                         {
@@ -758,9 +763,10 @@ namespace PRILETOR.PostResults6Lib
                                 else //No Replicate Analyte found
                                 {
                                     // Without replicates, a CALCFROMREP first result loses its raw
-                                    // value unless the file supplies RRAW. This assumes Results
-                                    // holds at least one row.
-                                    if (!String.IsNullOrEmpty(analyte.Results[0].Result)
+                                    // value unless the file supplies RRAW. This applies only when
+                                    // Results holds at least one row.
+                                    if (analyte.Results != null && analyte.Results.Count > 0
+                                            && !String.IsNullOrEmpty(analyte.Results[0].Result)
                                             && analyte.Results[0].Result.ToUpperInvariant().Equals("CALCFROMREP")
                                             && !dt.Columns.Contains("RRAW"))
                                     {
@@ -1523,7 +1529,7 @@ namespace PRILETOR.PostResults6Lib
                                     // matching view model. That is the value chosen by the
                                     // replicate method, so the CSV carries the processed result
                                     // and not the imported one.
-                                    drReplicateRow["RLT"] = tempReplicateInfo.TheReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates[0].Result;
+                                    drReplicateRow[dt.Columns.Contains("RLT") ? "RLT" : "RESULT"] = tempReplicateInfo.TheReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates[0].Result;
                                 }
                             }
 
