@@ -177,6 +177,11 @@ namespace PRILETOR.PostResults6Lib
                     if (sameReplicateAsMainResult != null)
                     {
                         //// if Replicate having the same result value is fond then copy the Replication information of the Replicate to the first process output Replicate.
+                        if (firstReplicate == null)
+                        {
+                            firstReplicate = new Replicate();
+                            theReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates.Add(firstReplicate);
+                        }
                         firstReplicate.ID = sameReplicateAsMainResult.ID;
                         firstReplicate.Result = mainComponentResult.Result;
                         firstReplicate.MDL = sameReplicateAsMainResult.MDL;
@@ -294,6 +299,11 @@ namespace PRILETOR.PostResults6Lib
                             {
                                 //// if Replicate having the same result value as the main a component result value is availbale then
                                 //// copy the Replication information of of the Replication to the Process output.
+                                if (firstReplicate == null)
+                                {
+                                    firstReplicate = new Replicate();
+                                    theReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates.Add(firstReplicate);
+                                }
                                 firstReplicate.ID = sameReplicateAsMainResult.ID;
                                 // Unlike the other overload, the result here comes from the
                                 // matched replicate and not from the main component result.
@@ -632,6 +642,10 @@ namespace PRILETOR.PostResults6Lib
                                     // CheckLocationSpecsPresent then use.
                                     strAnalysisCode = LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].AnalysisCode);
                                     strAnlName = theSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].AnalyteName;
+                                    if (theSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results.Count == 0)
+                                    {
+                                        continue;
+                                    }
                                     strResult = theSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results[0].Result;
 
 
@@ -708,6 +722,7 @@ namespace PRILETOR.PostResults6Lib
             }
             catch
             {
+                throw;
             }
         }
 
