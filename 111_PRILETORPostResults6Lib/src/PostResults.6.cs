@@ -587,8 +587,9 @@ namespace PRILETOR.PostResults6Lib
 
                 functionReturnValue = logMessage.ToString();
             }
-            catch
+            catch (Exception ex)
             {
+                ErrorLogger.Instance().LogError(ex);
             }
             return functionReturnValue;
         }
