@@ -225,9 +225,10 @@ namespace PRILETOR.PostResults6Lib
         {
             string tempInterimPath = LogonInfo.DataPath + "\\Results\\INTRMRLT.DAT";
             StringBuilder interimLine = new StringBuilder();
+            StreamWriter sw = null;
             try
             {
-                StreamWriter sw = new StreamWriter(tempInterimPath, true);
+                sw = new StreamWriter(tempInterimPath, true);
                 interimLine.Append("\"" + theSIMC.SampGroup.Samps[sampleIndex].SampNo.Trim() + "\",\"" + theSIMC.SampGroup.Samps[sampleIndex].LocCode.Trim() + "\",\"");
                 if (theSIMC.SampGroup.Samps[sampleIndex].SampleUserFields.Count > 1)
                 {
@@ -259,6 +260,11 @@ namespace PRILETOR.PostResults6Lib
             catch
             {
                 throw;
+            }
+            finally
+            {
+                if (sw != null)
+                    sw.Dispose();
             }
         }
 
