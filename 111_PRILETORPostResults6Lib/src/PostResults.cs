@@ -1086,11 +1086,11 @@ namespace PRILETOR.PostResults6Lib
                     strReplimit = System.Convert.ToString(drDataRows[0]["REPLIMIT"]);
                     dilfactor = System.Convert.ToDouble(drDataRows[0]["DILFACTOR"]);
 
-                    if (System.Convert.ToDouble(strReplimit) > 0)
+                    if (!string.IsNullOrEmpty(strReplimit) && System.Convert.ToDouble(strReplimit) > 0)
                     {
-                        strReplimitC = System.Convert.ToString((System.Convert.ToDouble(strReplimit) * pDilFactor) / dilfactor);
+                        strReplimitC = System.Convert.ToString((System.Convert.ToDouble(strReplimit) * pDilFactor) / dilfactor, CultureInfo.InvariantCulture);
 
-                        sqlUpdate = "UPDATE RLSMPANL SET REPLIMIT = " + strReplimitC + ", DILFACTOR = " + pDilFactor + " WHERE " + sqlselect;
+                        sqlUpdate = "UPDATE RLSMPANL SET REPLIMIT = " + strReplimitC + ", DILFACTOR = " + pDilFactor.ToString(CultureInfo.InvariantCulture) + " WHERE " + sqlselect;
                         this.TheConnection.ExecuteNonQuery(CommandType.Text, CommonFunctions.GetCommandString(sqlUpdate, LogonInfo.DatabaseType));
                     }
 
