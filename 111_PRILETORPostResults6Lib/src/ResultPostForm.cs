@@ -323,6 +323,10 @@ namespace PRILETOR.PostResults6Lib
       // Clearing the reference makes CleanUp skip its own release of the same object.
       thePostResults = null;
       this.Cursor = Cursors.Default;
+      if (e.Error != null)
+      {
+        ErrorLogger.Instance().LogError(e.Error);
+      }
       // RunWorkerCompleted runs on the UI thread, so this one-second pause blocks it and keeps the
       // last progress and counts on screen before the window closes.
       Thread.Sleep(1000);
