@@ -571,7 +571,7 @@ namespace LWSIMCServer {
                             // Formatting and parsing drops the milliseconds, for example
                             // 10:15:30.742 becomes 10:15:30. This keeps the stored RMODDATE
                             // matching the checksum input.
-                            sqlComm.Append(CommonFunctions.QueryDateTime(DateTime.Parse(modDate.ToString("MM/dd/yyyy HH:mm:ss"), CultureInfo.InvariantCulture), uInfo.DatabaseType) + ", ");
+                            sqlComm.Append(CommonFunctions.QueryDateTime(DateTime.Parse(modDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture), uInfo.DatabaseType) + ", ");
                             sqlComm.Append("'" + uInfo.UserName.ToUpper(CultureInfo.InvariantCulture).FixSingleQuotes4SQL() + "', ");
                             // DILFACTOR is always 1.
                             sqlComm.Append("1, ");
@@ -592,7 +592,7 @@ namespace LWSIMCServer {
                             // fields. Other columns keep their stored values.
                             sqlComm.Append("RESULTCHECKSUM = '" + resultchecksum + "', ");
                             sqlComm.Append("CHECKSUMVERSION = " + checksumVersion + ", ");
-                            sqlComm.Append("RModDate = " + CommonFunctions.QueryDateTime(DateTime.Parse(modDate.ToString("MM/dd/yyyy HH:mm:ss"), CultureInfo.InvariantCulture), uInfo.DatabaseType) + ", ");
+                            sqlComm.Append("RModDate = " + CommonFunctions.QueryDateTime(DateTime.Parse(modDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture), uInfo.DatabaseType) + ", ");
                             sqlComm.Append("RModUser = '" + uInfo.UserName.ToUpper(CultureInfo.InvariantCulture).FixSingleQuotes4SQL() + "' ");
                             sqlComm.Append("WHERE SAMPNO = '" + sampleNumber.FixSingleQuotes4SQL() + "' AND ACODE = '" + analysisCode.FixSingleQuotes4SQL() + "' AND RESULTPART = 'MEAN_AVG'");
                         }
