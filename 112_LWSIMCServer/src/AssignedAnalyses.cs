@@ -1071,7 +1071,7 @@ namespace LWSIMCServer
                 }
 
                 // Deletes run after all saves within the same transaction. An analysis removed and
-                // then added again is in both lists, so the delete comes last for that code.
+                // then added again is still in the list, so it is not deleted.
                 foreach (AssignedAnalysis analysis in GetAnalysesToRemove())
                 {
                     analysis.Delete(sampleNo, theTrans);
@@ -1107,7 +1107,7 @@ namespace LWSIMCServer
         private List<AssignedAnalysis> GetAnalysesToRemove()
         {
             if (!SIMC.UseContainers)
-                return removeAnalysisCollection;
+                return removeAnalysisCollection.Where(a1 => !list.Any(a2 => string.Equals(a1.AnalysisCode, a2.AnalysisCode, StringComparison.OrdinalIgnoreCase))).ToList();
 
             // With containers on, a removed code is deleted only if no entry with the same code is
             // still in the list. Otherwise removing one container's copy would delete the test
