@@ -236,8 +236,8 @@ namespace LWSIMCServer
                                         cg.CreatedBy, cg.CreatedOn as CreatedDate, s.ModUser, cgss.maxmoddate, 
                                         cgss.PendingCount, cgss.CollectedCount, cgss.NotCollectedCount, cgss.ReviewedCount, cgss.SamplesCount, cgss.NotReadyCount,
                                        (CASE WHEN cgss.ReviewedCount = cgss.SamplesCount THEN 'Reviewed'
-                                              ELSE CASE WHEN cgss.PendingCount = cgss.SamplesCount THEN 'Pending'
-                                              ELSE CASE WHEN cgss.PendingCount = 0 THEN 'Completed' ELSE 'In Progress' END END END) AS STATUS
+                                              ELSE CASE WHEN cgss.PendingCount + cgss.NotReadyCount = 0 THEN 'Completed'
+                                              ELSE CASE WHEN cgss.PendingCount + cgss.NotReadyCount = cgss.SamplesCount THEN 'Pending' ELSE 'In Progress' END END END) AS STATUS
                                         
                                 FROM CIM_CollectionGroups cg
                                      join CIM_CollectionGroupSamples cgs on cgs.CollectionGroupId = cg.Id
@@ -256,7 +256,7 @@ namespace LWSIMCServer
                                      join Sample s on cgs.SampNo = s.SAMPNO
                                      where maxmoddate = s.MODDATE) t
                                 {1})
-                           where r > {2} and r < {3}";
+                           where r > {2} and r <= {3}";
             return string.Format(query, orderBy, where, startRowNumber, startRowNumber + count);
         }
 
@@ -491,7 +491,7 @@ namespace LWSIMCServer
 
         public void SetCollectionGroupReviewed(CollectionGroup collectionGroup)
         {
-            CollectionGroupSampleDataAccess collectionGroupSampleDataAccess = new CollectionGroupSampleDataAccess(db, userInfo);
+            CollectionGroupSampleDataAccess collectionGroupSampleDataAccess = new CollectionGroupSampleDataAccess(db, userInfo, transaction);
             var samples = collectionGroupSampleDataAccess.GetCollectionGroupSamples(collectionGroup.Id);
 
             if (samples.Count > 0)
@@ -505,7 +505,7 @@ namespace LWSIMCServer
                     {
                         cmd.CommandText = query;
                         cmd.AddDbParameter("@id", collectionGroup.Id);
-                        db.ExecuteNonQuery(cmd);
+                        db.ExecuteNonQueryWithOptionalTransaction(cmd, transaction);
                     }
 
                     if (this.WriteToAuditLog != null)
