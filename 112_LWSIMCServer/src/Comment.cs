@@ -129,7 +129,7 @@ namespace LWSIMCServer
                                     theQuery.Append("?,");
                                     queryParams.Add(commentNumber.ToString());
                                     theQuery.Append("?,");
-                                    queryParams.Add(this.theComment);
+                                    queryParams.Add(this.TheComment);
                                     theQuery.Append(CommonFunctions.QueryDateTime(DateTime.Now, uInfo.DatabaseType) + ",");
                                     theQuery.Append("?");
                                     queryParams.Add(uInfo.UserName.ToUpperInvariant());
@@ -141,7 +141,7 @@ namespace LWSIMCServer
                                     theQuery.Append("?,");
                                     queryParams.Add(commentNumber.ToString());
                                     theQuery.Append("?,");
-                                    queryParams.Add(this.theComment);
+                                    queryParams.Add(this.TheComment);
                                     theQuery.Append(CommonFunctions.QueryDateTime(DateTime.Now, uInfo.DatabaseType) + ",");
                                     theQuery.Append("?");
                                     queryParams.Add(uInfo.UserName.ToUpperInvariant());
@@ -153,7 +153,7 @@ namespace LWSIMCServer
                                     theQuery.Append("?,");
                                     queryParams.Add(commentNumber.ToString());
                                     theQuery.Append("?,");
-                                    queryParams.Add(this.theComment);
+                                    queryParams.Add(this.TheComment);
                                     theQuery.Append(CommonFunctions.QueryDateTime(DateTime.Now, uInfo.DatabaseType) + ",");
                                     theQuery.Append("?");
                                     queryParams.Add(uInfo.UserName.ToUpperInvariant());
@@ -165,7 +165,7 @@ namespace LWSIMCServer
                                     theQuery.Append("?,");
                                     queryParams.Add(commentNumber.ToString());
                                     theQuery.Append("?,");
-                                    queryParams.Add(this.theComment);
+                                    queryParams.Add(this.TheComment);
                                     theQuery.Append(CommonFunctions.QueryDateTime(DateTime.Now, uInfo.DatabaseType) + ",");
                                     theQuery.Append("?");
                                     queryParams.Add(uInfo.UserName.ToUpperInvariant());
@@ -177,7 +177,7 @@ namespace LWSIMCServer
                                     theQuery.Append("?,");
                                     queryParams.Add(commentNumber.ToString());
                                     theQuery.Append("?,");
-                                    queryParams.Add(this.theComment);
+                                    queryParams.Add(this.TheComment);
                                     theQuery.Append(CommonFunctions.QueryDateTime(DateTime.Now, uInfo.DatabaseType) + ",");
                                     theQuery.Append("?");
                                     queryParams.Add(uInfo.UserName.ToUpperInvariant());
@@ -189,7 +189,7 @@ namespace LWSIMCServer
                                     theQuery.Append("?,");
                                     queryParams.Add(commentNumber.ToString());
                                     theQuery.Append("?,");
-                                    queryParams.Add(this.theComment);
+                                    queryParams.Add(this.TheComment);
                                     theQuery.Append(CommonFunctions.QueryDateTime(DateTime.Now, uInfo.DatabaseType) + ",");
                                     theQuery.Append("?");
                                     queryParams.Add(uInfo.UserName.ToUpperInvariant());
