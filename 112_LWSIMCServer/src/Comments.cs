@@ -124,58 +124,58 @@ namespace LWSIMCServer
                                 // code joined with "_|_". For example, sample "s1" and code "ph"
                                 // give OBJID "S1_|_PH".
                                 rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJCOMMENTS"].Select(string.Format("OBJID='{0}' AND OBJTYPE='SAMP_ANALYSIS' ",
-                            objCode.ToUpperInvariant() + "_|_" + aCode.ToUpperInvariant()));
+                            EscapeSqlLiteral(objCode.ToUpperInvariant() + "_|_" + aCode.ToUpperInvariant())));
                             }
                             else
                             {
                                 // The older layout keeps separate SAMPNO and ACODE columns, so the
                                 // two codes are matched separately rather than joined.
                                 rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["COMMENTS"].Select(string.Format("SAMPNO='{0}' AND ACODE='{1}'",
-                                   objCode.ToUpperInvariant(), aCode.ToUpperInvariant()));
+                                   EscapeSqlLiteral(objCode.ToUpperInvariant()), EscapeSqlLiteral(aCode.ToUpperInvariant())));
                             }
                             break;
                         case ObjectType.Location:
                             if (use62version)
                             {
                                 rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJCOMMENTS"].Select(string.Format("OBJID='{0}' AND OBJTYPE='LOCATION' ",
-                                objCode.ToUpperInvariant()));
+                                EscapeSqlLiteral(objCode.ToUpperInvariant())));
                             }
                             else
                             {
                                 rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["DLCOMMENTS"].Select(string.Format("LOCCODE='{0}'",
-                                   objCode.ToUpperInvariant()));
+                                   EscapeSqlLiteral(objCode.ToUpperInvariant())));
                             }
                             break;
                         case ObjectType.Sample:
                             if (use62version)
                             {
                                 rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJCOMMENTS"].Select(string.Format("OBJID='{0}' AND OBJTYPE='SAMPLE' ",
-                              objCode.ToUpperInvariant()));
+                              EscapeSqlLiteral(objCode.ToUpperInvariant())));
                             }
                             else
                             {
                                 // In the older layout, sample-level comments sit in the same table
                                 // as analysis comments, under the fixed ACODE "_SAMPLE_".
                                 rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["COMMENTS"].Select(string.Format("SAMPNO='{0}' AND ACODE='_SAMPLE_'",
-                                 objCode.ToUpperInvariant()));
+                                 EscapeSqlLiteral(objCode.ToUpperInvariant())));
                             }
                             break;
                         // Group, replicate and analyte comments exist only in LABOBJCOMMENTS, so
                         // these cases query it whatever the platform flag says.
                         case ObjectType.Group: // there is not group for 4.8
                             rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJCOMMENTS"].Select(string.Format("OBJID='{0}' AND OBJTYPE='GROUP' ",
-                          objCode.ToUpperInvariant()));
+                          EscapeSqlLiteral(objCode.ToUpperInvariant())));
                             break;
                         case ObjectType.Replicate:
                             // The replicate key adds analyte and replicate number to the analysis
                             // key. For example, "S1", "PH", "LEAD" and 2 give
                             // "S1_|_PH_|_LEAD_|_2".
                             rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJCOMMENTS"].Select(string.Format("OBJID='{0}' AND OBJTYPE='SAMP_ANALYSIS_REPL' ",
-                          objCode.ToUpperInvariant() + "_|_" + aCode.ToUpperInvariant() + "_|_" + analyteName.ToUpperInvariant() + "_|_" + replicateNumber.ToString()));
+                          EscapeSqlLiteral(objCode.ToUpperInvariant() + "_|_" + aCode.ToUpperInvariant() + "_|_" + analyteName.ToUpperInvariant() + "_|_" + replicateNumber.ToString())));
                             break;
                         case ObjectType.Analyte:
                             rows = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJCOMMENTS"].Select(string.Format("OBJID='{0}' AND OBJTYPE='SAMP_ANALYSIS_ANALYTE' ",
-                          objCode.ToUpperInvariant() + "_|_" + aCode.ToUpperInvariant() + "_|_" + analyteName.ToUpperInvariant()));
+                          EscapeSqlLiteral(objCode.ToUpperInvariant() + "_|_" + aCode.ToUpperInvariant() + "_|_" + analyteName.ToUpperInvariant())));
                             break;
                     }
 
@@ -379,8 +379,9 @@ namespace LWSIMCServer
         }
 
         /// <summary>
-        /// Numbering rule: number 0 takes Count+1. For example, with 3 items in the list the new
-        /// comment becomes #4. A number equal to Count is bumped to Count+1, so with 4 items an
+        /// Numbering rule: number 0 takes one more than the highest number in the list. For example,
+        /// with #1, #2 and #5 in the list the new comment becomes #6. A number equal to Count is
+        /// bumped to Count+1, so with 4 items an
         /// incoming #4 becomes #5. Any other nonzero number is kept as it is.
         /// </summary>
         public override void Add(Comment item)
@@ -398,7 +399,7 @@ namespace LWSIMCServer
             // the comment number is the end
             if (item.CommentNumber == 0)
             {
-                int itemCount = this.list.Count;
+                int itemCount = this.list.Count == 0 ? 0 : this.list.Max(c => c.CommentNumber);
                 item.CommentNumber = itemCount + 1;
             }
             else
