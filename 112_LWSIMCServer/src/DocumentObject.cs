@@ -147,10 +147,12 @@ namespace LWSIMCServer
         {
             try
             {
-                FileStream fs = new FileStream(originalFileSpecification, FileMode.Open);
-                BinaryReader Br = new BinaryReader(fs);
-                data = Br.ReadBytes((int)fs.Length);
-                return true;
+                using (FileStream fs = new FileStream(originalFileSpecification, FileMode.Open))
+                using (BinaryReader Br = new BinaryReader(fs))
+                {
+                    data = Br.ReadBytes((int)fs.Length);
+                    return true;
+                }
             }
             catch
             {
@@ -414,11 +416,11 @@ namespace LWSIMCServer
         {
             try
             {
-                File.Delete(this.tempFileName);
+                File.Delete(((System.Diagnostics.Process)sender).StartInfo.FileName);
             }
             catch
             {
-                throw;
+                // The file may still be in use by the viewer; it is left in place.
             }
         }
 
