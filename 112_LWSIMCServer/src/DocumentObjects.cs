@@ -127,15 +127,15 @@ namespace LWSIMCServer
         }
 
         /// <summary>
-        /// The duplicate check uses the incoming DocumentNumber, and the object is then renumbered
-        /// to its position. Loading rows with OBJNUMB 2 and 5 into an empty list gives numbers 1
-        /// and 2. A later row with OBJNUMB 1 or 2 would then match and be skipped silently.
+        /// The duplicate check uses the incoming DocumentNumber. An object whose number is zero or
+        /// less gets the number after the highest in the list; any other number is kept.
         /// </summary>
         public override void Add(DocumentObject theDocumentObject)
         {
             if (!IsObjectExist(theDocumentObject))
             {
-                theDocumentObject.DocumentNumber = list.Count + 1;
+                if (theDocumentObject.DocumentNumber <= 0)
+                    theDocumentObject.DocumentNumber = list.Count < 1 ? 1 : list.Max(d => d.DocumentNumber) + 1;
                 list.Add(theDocumentObject);
             }
         }
@@ -151,16 +151,15 @@ namespace LWSIMCServer
                     ACode = aCode,
                     GroupID = groupID,
                     ObjectType = objectType,
-                    DocumentNumber = list.Count + 1,
+                    DocumentNumber = list.Count < 1 ? 1 : list.Max(d => d.DocumentNumber) + 1,
                     DocumentDescription = documentDescription,
                     OriginalFileSpecification = originalFileSpecification.ToUpper(CultureInfo.InvariantCulture),
                     Compressed = 0
                 };
                 addDocumentObject.Data = addDocumentObject.GetData();
 
-                // The number is Count + 1. After a removal, that number can already be in use:
-                // with numbers 1, 2, 3, removing 1 and adding again gives 3. The new object is
-                // then returned but not added. GetData has already run by this point either way.
+                // The number follows the highest in the list, so it is free even when stored
+                // numbers have gaps. GetData has already run by this point.
                 if (!IsObjectExist(addDocumentObject))
                 {
                     list.Add(addDocumentObject);
@@ -308,8 +307,8 @@ namespace LWSIMCServer
                                     break;
                             }
                             theDocumentObject.ObjectType = labRow["OBJTYPE"].ToString();
-                            // OBJNUMB is parsed with the current culture. The parsed number is
-                            // used only for the duplicate check, because Add then replaces it.
+                            // OBJNUMB is parsed with the current culture. Add keeps the parsed
+                            // number and uses it for the duplicate check.
                             theDocumentObject.DocumentNumber =
                                 Convert.ToInt32(labRow["OBJNUMB"].ToString(), CultureInfo.CurrentCulture.NumberFormat);
                             theDocumentObject.DocumentDescription = labRow["OBJDESCR"].ToString();
@@ -332,7 +331,7 @@ namespace LWSIMCServer
                     }
                     else
                     {
-                        DataRow[] anlObjects = null;
+                        DataRow[] anlObjects = new DataRow[0];
                         switch (theObjectType)
                         {
                             case ObjectType.Sample:
@@ -346,7 +345,7 @@ namespace LWSIMCServer
                                 break;
                         }
                         // Only Sample and Analysis are handled in this branch. For a Group list,
-                        // anlObjects stays null and the foreach throws.
+                        // anlObjects stays empty and nothing is loaded.
                         foreach (DataRow dataRow in anlObjects)
                         {
                             DocumentObject documentObject = new DocumentObject(uInfo, theConnection);
@@ -578,7 +577,9 @@ namespace LWSIMCServer
                                            (string) documentObjectElement.Attribute("ACODE"),
                                            (string) documentObjectElement.Attribute("GROUPID"),
                                            (string) documentObjectElement.Attribute("OBJTYPE"),
-                                           (int) documentObjectElement.Attribute("DOCUMENTNUMBER"))
+                                           !string.IsNullOrEmpty(documentObjectElement.Attribute("DOCUMENTNUMBER").Value) ?
+                                            int.Parse((string)documentObjectElement.Attribute("DOCUMENTNUMBER"), CultureInfo.InvariantCulture)
+                                            : 0)
                                    };
 
                 list.Clear();
