@@ -534,6 +534,7 @@ namespace LWSIMCServer
                                 cmdStr = new StringBuilder();
                                 cmdStr.Append("DELETE FROM LABOBJMAILLIST WHERE ");
                                 cmdStr.Append(" OBJID ='" + QuoteSafe(sampleNo) + "' AND OBJTYPE = 'SAMPLE' ");
+                                cmdStr.Append(" AND OBJNUMB = '" + ma.MLRNum.ToString(CultureInfo.InvariantCulture) + "'");
                                 theConnection.ExecuteNonQuery(theTrans, System.Data.CommandType.Text, cmdStr.ToString());
 
                                 cmdStr.Length = 0;
