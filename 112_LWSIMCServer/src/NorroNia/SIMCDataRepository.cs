@@ -472,10 +472,21 @@ namespace LWSIMCServer
                             bool hasRows = dsTemp != null && dsTemp.Tables.Count > 0 ? dsTemp.Tables[0].Rows.Count > 0 : false;
                             if (hasRows)
                             {
-                                DataRow[] rows = this.TheSIMCDataStore.Tables[tableName].Select("SINFOFRM = '" + Convert.ToString(dsTemp.Tables[0].Rows[0]["SINFOFRM"]) + "'");
-                                if (rows.Length == 0) //already form not added
+                                List<string> storedForms = new List<string>();
+                                foreach (DataRow drow in dsTemp.Tables[0].Rows)
                                 {
-                                    this.TheSIMCDataStore.Tables[tableName].Merge(dsTemp.Tables[0], true);
+                                    string formName = Convert.ToString(drow["SINFOFRM"]);
+                                    if (!storedForms.Contains(formName) && this.TheSIMCDataStore.Tables[tableName].Select("SINFOFRM = '" + formName + "'").Length > 0)
+                                    {
+                                        storedForms.Add(formName);
+                                    }
+                                }
+                                foreach (DataRow drow in dsTemp.Tables[0].Rows)
+                                {
+                                    if (!storedForms.Contains(Convert.ToString(drow["SINFOFRM"]))) //already form not added
+                                    {
+                                        this.TheSIMCDataStore.Tables[tableName].ImportRow(drow);
+                                    }
                                 }
                             }
                             break;
@@ -536,8 +547,13 @@ namespace LWSIMCServer
         {
             try
             {
-                this.GetGroupIDs(theConnection, uInfo, groupID);
-                string strGroupIDs = String.Join("','", lstGroupIDs.Select(g => EscapeSqlLiteral(g)).ToArray());
+                string strGroupIDs;
+                lock (this.lstGroupIDs)
+                {
+                    this.lstGroupIDs.Clear();
+                    this.GetGroupIDs(theConnection, uInfo, groupID);
+                    strGroupIDs = String.Join("','", lstGroupIDs.Select(g => EscapeSqlLiteral(g)).ToArray());
+                }
                 strGroupIDs = "'" + strGroupIDs + "'";
                 StringBuilder sbQuery = new StringBuilder();
                 sbQuery.Length = 0;
@@ -615,7 +631,14 @@ namespace LWSIMCServer
             {
                 if (!string.IsNullOrEmpty(StateQuery))
                 {
-                    strQuery = string.Format(" AND ( {0} OR {1} ) AND ({2}) ", OwnerQuery, ProjectQuery, StateQuery);
+                    if (!string.IsNullOrEmpty(ProjectQuery))
+                    {
+                        strQuery = string.Format(" AND ( {0} OR {1} ) AND ({2}) ", OwnerQuery, ProjectQuery, StateQuery);
+                    }
+                    else
+                    {
+                        strQuery = string.Format(" AND ( {0} ) AND ({1}) ", OwnerQuery, StateQuery);
+                    }
                 }
                 else
                 {
