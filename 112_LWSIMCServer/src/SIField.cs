@@ -240,7 +240,7 @@ namespace LWSIMCServer
                             string oldValue = null;
                             if (rdr.Read())
                             {
-                                oldValue = rdr.GetString(1);
+                                oldValue = rdr.IsDBNull(1) ? null : rdr.GetString(1);
                                 strBld.Length = 0;
                                 strBld.Append("UPDATE LABOBJSPECINFO SET ");
                                 strBld.Append("FLDVALUE='" + CurrentValue + "',");
@@ -453,7 +453,9 @@ namespace LWSIMCServer
                     fieldNo,
                     formNumber));
 
-                using (var rdr = TheConnection.ExecuteReader(System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)))
+                using (var rdr = theTrans != null
+                    ? TheConnection.ExecuteReader(theTrans, System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType))
+                    : TheConnection.ExecuteReader(System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)))
                 {
                     if (rdr == null)
                         return string.Empty;
@@ -516,7 +518,9 @@ namespace LWSIMCServer
                        fieldNo,
                        formNumber));
 
-                    using (var rdr = TheConnection.ExecuteReader(System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)))
+                    using (var rdr = theTrans != null
+                        ? TheConnection.ExecuteReader(theTrans, System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType))
+                        : TheConnection.ExecuteReader(System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)))
                     {
                         if (rdr == null)
                             return string.Empty;
