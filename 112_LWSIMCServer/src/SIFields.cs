@@ -234,7 +234,7 @@ namespace LWSIMCServer
                             // example FORMNO ='1'. Object code and field name have their single
                             // quotes doubled so they cannot end the filter literal early.
                             DataRow[] valueTabOrderRow = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJSPECINFO"].Select(String.Format("OBJID='{0}' AND OBJTYPE='{1}' AND SIFORMNAME ='{2}' AND FORMNO ='{3}' AND SIFLDNAME = '{4}'",
-                               EscapeFilterValue(objCode.ToUpperInvariant()), objType.ToString().ToUpperInvariant(), sIFormName.ToUpperInvariant(), sIFormNo, EscapeFilterValue(dr["SIFLDNAME"].ToString())));
+                               EscapeFilterValue(objCode.ToUpperInvariant()), (objType == ObjectType.GroupType ? "GROUP_TYPE" : objType.ToString().ToUpperInvariant()), sIFormName.ToUpperInvariant(), sIFormNo, EscapeFilterValue(dr["SIFLDNAME"].ToString())));
 
                             // When the object has a stored row, its prompt and value take
                             // precedence. Otherwise the prompt comes from the form definition and

@@ -55,16 +55,19 @@ namespace LWSIMCServer
 
         public override void Add(SIForm item)
         {
-            // An item with the same name and number as one in the list is silently dropped.
-            if (!IsObjectExist(item))
+            // An item without a number is numbered from the list size: with two forms present the
+            // next becomes 3. Numbers read from data are kept. Both branches give Count + 1.
+            if (item.SIFormNo < 1)
             {
-                // Add always renumbers from the list size: with two forms present the next becomes
-                // 3, so numbers read from data are replaced. Both branches give Count + 1.
                 if (list.Count < 1)
                 { item.SIFormNo = 1; }
                 else
                 { item.SIFormNo = list.Count + 1; }
+            }
 
+            // An item with the same name and number as one in the list is silently dropped.
+            if (!IsObjectExist(item))
+            {
                 base.Add(item);
             }
         }
@@ -119,7 +122,7 @@ namespace LWSIMCServer
                             List<string> columnList = new List<string>();
                             columnList.Add("SIFORMNAME");
                             columnList.Add("FORMNO");
-                            var resultSIForms = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJSPECINFO"].Select("OBJID = '" + objCode.ToUpperInvariant() + "' AND OBJTYPE = '" + objType.ToString().ToUpperInvariant() + "'");
+                            var resultSIForms = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["LABOBJSPECINFO"].Select("OBJID = '" + objCode.ToUpperInvariant() + "' AND OBJTYPE = '" + (objType == ObjectType.GroupType ? "GROUP_TYPE" : objType.ToString().ToUpperInvariant()) + "'");
                             // Reduces the rows to distinct name and number pairs, so a form stored
                             // with several rows is added once. The Length check is needed because
                             // CopyToDataTable throws on an empty array.
@@ -128,8 +131,7 @@ namespace LWSIMCServer
                             {
                                 var siform = new SIForm(uInfo, theConnection);
                                 siform.SIFormName = siForms["SIFORMNAME"].ToString();
-                                // The stored number is parsed here but Add then renumbers it by
-                                // position.
+                                // The stored number is parsed here and kept by Add.
                                 siform.SIFormNo = Convert.ToInt32(siForms["FORMNO"].ToString(), CultureInfo.CurrentCulture);
                                 siform.LoadSIFields(objType, objCode);
                                 Add(siform);
@@ -300,8 +302,8 @@ namespace LWSIMCServer
                     Clear();
                     foreach (SIForm siform in listSiForms)
                     {
-                        // Going through Add renumbers the forms in document order, replacing the
-                        // numbers read from XML.
+                        // Going through Add numbers only the forms read without a number, in
+                        // document order.
                         Add(siform);
                     }
                 }
