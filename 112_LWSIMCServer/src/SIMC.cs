@@ -553,7 +553,7 @@ namespace LWSIMCServer
 
             try
             {
-                element = XElement.Load("SIMC.xsd");
+                element = XElement.Load(Path.Combine(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath), "SIMC.xsd"));
             }
             catch
             {
