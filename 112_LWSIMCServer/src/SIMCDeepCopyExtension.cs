@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
@@ -11,12 +13,32 @@ namespace LWSIMCServer
     /// </summary>
     public static class SIMCDeepCopyExtension
     {
+        // Maps each original object already visited in the current deep copy to its copy.
+        [ThreadStatic]
+        private static Dictionary<object, object> copies;
+
+        private sealed class ReferenceComparer : IEqualityComparer<object>
+        {
+            bool IEqualityComparer<object>.Equals(object x, object y)
+            {
+                return ReferenceEquals(x, y);
+            }
+
+            int IEqualityComparer<object>.GetHashCode(object o)
+            {
+                return RuntimeHelpers.GetHashCode(o);
+            }
+        }
+
         /// <summary>
         ///  Extension method to do a deep copy of an object
         /// </summary>
         /// <param name="obj">object to deep copy</param>
         public static T DeepCopy<T>(this T obj)
         {
+            bool owner = copies == null;
+            if (owner)
+                copies = new Dictionary<object, object>(new ReferenceComparer());
             try
             {
                 T newObj = default(T);
@@ -26,6 +48,11 @@ namespace LWSIMCServer
                 return newObj;
             }
             catch (Exception e) { throw e; }
+            finally
+            {
+                if (owner)
+                    copies = null;
+            }
         }
 
         /// <summary>
@@ -40,6 +67,10 @@ namespace LWSIMCServer
             {
                 Type t = obj.GetType();
 
+                object existing;
+                if (copies.TryGetValue(obj, out existing))
+                    return existing;
+
                 // Value types and strings are returned as they are: strings are immutable, and a
                 // boxed value is already a separate copy.
                 if (t.IsValueType || typeof(String) == t)
@@ -53,6 +84,7 @@ namespace LWSIMCServer
                     // Builds a new array of the same element type and length, then copies each
                     // element on its own.
                     Array copied = Array.CreateInstance(typeElement, array.Length);
+                    copies[obj] = copied;
                     for (int i = 0; i < array.Length; i++)
                     {
                         copied.SetValue(DeepCopy(array.GetValue(i)), i);
@@ -76,6 +108,7 @@ namespace LWSIMCServer
                     object copy = Activator.CreateInstance(obj.GetType(), true);
                     if (copy != null)
                     {
+                        copies[obj] = copy;
                         FieldInfo[] fis = copy.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
                         foreach (FieldInfo fi in fis)
                         {
