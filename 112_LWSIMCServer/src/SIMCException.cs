@@ -122,7 +122,7 @@ namespace LWSIMCServer
                 new XAttribute("USERID", error.UserID),
                 new XAttribute("USERINITIALS", error.UserInitials),
                 new XAttribute("WORKSTATIONID", error.WorkStationID),
-                new XAttribute("LASTSQL", error.LastSQL))
+                new XAttribute("LASTSQL", error.LastSQL ?? ""))
             );
 
             return ele;
