@@ -2695,12 +2695,17 @@ namespace LWSIMCServer
 
             try
             {
+                sqlCmd.Append("UPDATE SYSMGR SET HSEC=" + uInfo.HSec.ToString() + " WHERE SYSMGROPT ='SAMPNUMBER'");
+                theConnection.ExecuteNonQuery(theTrans, CommandType.Text, sqlCmd.ToString());
+
+                sqlCmd.Length = 0;
                 sqlCmd.Append("SELECT SYSMGRLVAL FROM SYSMGR WHERE SYSMGROPT ='SAMPNUMBER'");
 
-                long lastNumber = Convert.ToInt32(theConnection.ExecuteScalar(CommandType.Text, sqlCmd.ToString()));
+                long lastNumber = Convert.ToInt32(theConnection.ExecuteScalar(theTrans, CommandType.Text, sqlCmd.ToString()));
 
                 if (lastNumber < 1)
                 {
+                    lastNumber = 1;
                     nsampno = "AA00001";
                 }
                 else
