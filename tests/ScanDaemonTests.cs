@@ -179,4 +179,29 @@ public class ScanDaemonTests
             PRILETOR.PostResults6Lib.Parameters.INFORMAT = "EXCEL";
         }
     }
+
+    [Fact]
+    public void PostingKeepsTheReplicateViolationsAndErrorBarValueItLoadsAndSavesAgain()
+    {
+        // Result posting (111) loads a result's replicate XML and saves it back; here on a machine
+        // whose culture writes decimals with a comma.
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            string replicate = "<Replicate SeqNo='MINIMUM' Result='3' Comment='' Analyst='AD' Date='01/19/2024 10:00 AM' ViolType='1' ViolValue='HIGH'/>";
+            LWReplicateMgmtLibrary.ProcessingInformation info = new LWReplicateMgmtLibrary.ProcessingInformation();
+            info.LoadFromXml("<ProcessingInformation><Output Method='MIN' MethodAppliedOn='ALL_REPLICATES'>" + replicate + "</Output>"
+                + "<GraphConfigurations><ErrorBarSettings ShowErrorBar='true' CalculationMethod='Percentage' Value='0.5'/></GraphConfigurations>"
+                + "<StandardCalculations>" + replicate + "</StandardCalculations></ProcessingInformation>");
+            System.Xml.Linq.XElement saved = System.Xml.Linq.XElement.Parse(info.SaveAsXml());
+            Assert.Equal("1", (string)saved.Element("Output").Element("Replicate").Attribute("ViolType"));
+            Assert.Equal("HIGH", (string)saved.Element("StandardCalculations").Element("Replicate").Attribute("ViolValue"));
+            Assert.Equal("0.5", (string)saved.Element("GraphConfigurations").Element("ErrorBarSettings").Attribute("Value"));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 }
