@@ -49,6 +49,23 @@ public class SampleServiceTests
     }
 
     [Fact]
+    public void RenamedTemplateIsLoadedByItsNewName()
+    {
+        ILWSampleService service = SignedIn();
+        Assert.True(service.SaveTemplateWithOwner("<Template><MaximumSamples Count=\"1\"/></Template>", "River run", "ADMIN"));
+        try
+        {
+            Assert.True(service.RenameTemplateName("River run", "Lake run"));
+            Assert.Equal("<Template><MaximumSamples Count=\"1\"/></Template>", service.LoadTemplateData("Lake run"));
+        }
+        finally
+        {
+            service.DeleteTemplate("River run");
+            service.DeleteTemplate("Lake run");
+        }
+    }
+
+    [Fact]
     public void TwoSamplesAreLoggedInAndTheirInformationReadBackWhole()
     {
         ILWSampleService service = SignedIn();

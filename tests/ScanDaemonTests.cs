@@ -123,6 +123,20 @@ public class ScanDaemonTests
         }
     }
 
+    [Fact]
+    public void FileMovedOrCopiedIntoItsOwnFolderStaysThere()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "scan-own-folder");
+        Directory.CreateDirectory(folder);
+        string file = Path.Combine(folder, "AD00001.csv");
+        File.WriteAllText(file, "AD00001,COND,512\n");
+        FileDisposition disposition = new FileDisposition(null, null);
+
+        Assert.True(disposition.DisposeFile("MOVE", file, folder, false));
+        Assert.True(disposition.DisposeFile("COPY", file, folder, false));
+        Assert.Equal("AD00001,COND,512\n", File.ReadAllText(file));
+    }
+
     /// <summary>
     /// The daemon's user after the authentication service signed it in, with no option codes.
     /// </summary>
