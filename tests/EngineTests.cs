@@ -92,6 +92,19 @@ public class SpecEngineTests
 
         Assert.Equal(violationType, specs.TheResultList[0].VIOLTYPE);
     }
+
+    [Fact]
+    public void BlankResultAfterAViolationHasNoViolation()
+    {
+        AnalysisSpecs specs = new AnalysisSpecs(Lims.Connect()) { Use_62_Platform = true };
+        specs.TheResultList.Add(new Result { SAMPNO = "ANALYSIS", ACODE = "PH", ANALYTE = "pH", RESULT = "9.0" });
+        specs.TheResultList.Add(new Result { SAMPNO = "ANALYSIS", ACODE = "PH", ANALYTE = "pH", RESULT = "" });
+
+        specs.Validate();
+
+        Assert.Equal(5, specs.TheResultList[0].VIOLTYPE);
+        Assert.Equal(0, specs.TheResultList[1].VIOLTYPE);
+    }
 }
 
 [Collection("LIMS")]

@@ -47,6 +47,14 @@ public class StateEngineTests
         }
     }
 
+    [Fact]
+    public void RuleWithAndThenOrIsEvaluatedLeftToRight()
+    {
+        SignedOn.Admin();
+        // AA00002 has both its tests done.
+        Assert.True(new LWState(Sample("AA00002")).ValidateRule("SampHasNoPendingTest AND SampHasNoPendingTest OR SampHasNoPendingTest"));
+    }
+
     private static SampleLwObject Sample(string sampleNumber)
     {
         SampleLwObject sample = new SampleLwObject { Type = "SAMPLE", Table = "SAMPLE" };
