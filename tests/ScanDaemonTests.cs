@@ -93,8 +93,10 @@ public class ScanDaemonTests
         Assert.ThrowsAny<Exception>(() => daemon.ImmediateStartScanningProcess("RESULTS", Token("LWKS")));
     }
 
-    [Fact]
-    public void LoadingResultsPostsTheDroppedFileIntoResultAndMovesIt()
+    [Theory]
+    [InlineData("RLT")]
+    [InlineData("RESULT")]
+    public void LoadingResultsPostsTheDroppedFileIntoResultAndMovesIt(string resultColumn)
     {
         // Signed in through the started authentication service, as LogonManager does before it asks
         // for the option codes (which no licence gives here).
@@ -107,7 +109,7 @@ public class ScanDaemonTests
         try
         {
             ScanTarget scanTarget = new ScanGroupLoader(db).LoadSelectedScanGroup("RESULTS").TheScanTargets[0];
-            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME,RLT\r\nAD00001,COND,Conductivity,512\r\n");
+            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME," + resultColumn + "\r\nAD00001,COND,Conductivity,512\r\n");
 
             var samples = new LoadResults(logon, new SDErrorLogger(user)).DoProcessing("RESULTS", scanTarget, true);
 
@@ -161,8 +163,14 @@ public class ScanDaemonTests
         }
     }
 
-    [Fact]
-    public void ResultPostFormPostsTheFileItIsStartedWithAndCloses()
+    /// <summary>
+    /// Without a PR6_MAXSAMPLES setting all samples are posted at once; with one (and no batch size
+    /// given to the program), in batches of that size, the last (here the only) one shorter.
+    /// </summary>
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ResultPostFormPostsTheFileItIsStartedWithAndCloses(bool inBatches)
     {
         SignedOn.Admin();
         PRILETOR.PostResults6Lib.Parameters.INFORMAT = "POSTSCRO";
@@ -172,8 +180,14 @@ public class ScanDaemonTests
         PRILETOR.PostResults6Lib.Parameters.DatabaseName = "LIMS";
         PRILETOR.PostResults6Lib.Parameters.DatabaseType = "ORACLE";
         PRILETOR.PostResults6Lib.Parameters.UserID = 1;
+        PRILETOR.PostResults6Lib.Parameters.MaxSamplesToProcess = string.Empty;
         File.WriteAllText(PRILETOR.PostResults6Lib.Parameters.INFILE, "AD00001,COND,433,,01/19/2024,10:00,01/19/2024,ADMIN\n");
         Database db = LWPlatform.LogonInfo.CreateDatabase();
+        if (inBatches)
+        {
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL) VALUES ('PR6_MAXSAMPLES', '10')");
+        }
+
         try
         {
             using (PRILETOR.PostResults6Lib.ResultPostForm form = new PRILETOR.PostResults6Lib.ResultPostForm())
@@ -189,6 +203,7 @@ public class ScanDaemonTests
         {
             db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
             db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0 WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYSMGR WHERE SYSMGROPT = 'PR6_MAXSAMPLES'");
             // The format the scan daemon posts in, its default.
             PRILETOR.PostResults6Lib.Parameters.INFORMAT = "EXCEL";
         }
