@@ -139,6 +139,35 @@ public class ScanDaemonTests
         Assert.Equal("AD00001,COND,512\n", File.ReadAllText(file));
     }
 
+    [Fact]
+    public void LoadingADilutedResultPostsItWhereTheSampleLimitsHaveNoReportingLimit()
+    {
+        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
+        ILWAuthentication authentication;
+        Assert.True(LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
+        Assert.True(authentication.AuthenticateUser(ref user));
+        SignedIn logon = new SignedIn(user);
+        Database db = logon.TheConnection;
+        // The analysis applies its sample limits (ANLLIMIT), whose row sets no reporting limit.
+        db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ANLLIMIT = 1 WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'");
+        db.ExecuteNonQuery(CommandType.Text, "INSERT INTO RLSMPANL (SAMPNO, ACODE, ANALYTE, DILFACTOR, REPLIMIT) VALUES ('AD00001', 'COND', 'Conductivity', 1, NULL)");
+        try
+        {
+            ScanTarget scanTarget = new ScanGroupLoader(db).LoadSelectedScanGroup("RESULTS").TheScanTargets[0];
+            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME,RLT,RDLF\r\nAD00001,COND,Conductivity,512,2\r\n");
+
+            new LoadResults(logon, new SDErrorLogger(user)).DoProcessing("RESULTS", scanTarget, true);
+
+            Assert.Equal("512", Convert.ToString(db.ExecuteScalar(CommandType.Text, "SELECT RESULT FROM RESULT WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'")));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RLSMPANL WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0, ANLLIMIT = 0 WHERE SAMPNO = 'AD00001'");
+        }
+    }
+
     /// <summary>
     /// The daemon's user after the authentication service signed it in, with no option codes.
     /// </summary>
