@@ -91,7 +91,7 @@ public partial class WebSiteTests
     }
 
     /// <summary>Runs the test, then puts the sample's rows back as they were: the tests share the database.</summary>
-    private static void RestoringSample(string sampleNumber, Action test)
+    internal static void RestoringSample(string sampleNumber, Action test)
     {
         Database database = Lims.Connect();
         string[] tables = { "SAMPLE", "ANALYSIS", "RESULT", "NTRLTS" };

@@ -78,4 +78,32 @@ public class SimcTests
             db.ExecuteNonQuery(CommandType.Text, "UPDATE SAMPLE SET CURRENT_STATE = 'ACTIVE' WHERE SAMPNO = 'AA00001'");
         }
     }
+
+    [Fact]
+    public void AnalysisRemovedAndAddedAgainIsKept()
+    {
+        WebSiteTests.RestoringSample("AA00002", () =>
+        {
+            SIMC simc = Lims.Load("AA00002");
+            simc.SampGroup.Samps[0].Analyses.Remove("COND");
+            simc.SampGroup.Samps[0].Analyses.Add("COND");
+            simc.SaveChangesToDatabase();
+            Assert.Equal(1, Convert.ToInt32(Lims.Connect().ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM ANALYSIS WHERE SAMPNO = 'AA00002' AND ACODE = 'COND'")));
+        });
+    }
+
+    [Fact]
+    public void NewCommentIsNumberedAfterTheLastAndStoredAsTyped()
+    {
+        WebSiteTests.RestoringSample("AA00002", () =>
+        {
+            Database db = Lims.Connect();
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LABOBJCOMMENTS (OBJID, OBJTYPE, COMMENTNUMB, COMMENTTEXT, MODDATE, MODUSER, HSEC) VALUES ('AA00002', 'SAMPLE', 2, 'Cap replaced', SYSDATE, 'ADMIN', 0)");
+            SIMC simc = Lims.Load("AA00002");
+            simc.SampGroup.Samps[0].TheComments.Add(new Comment(simc.TheUserInfo, db, "Bottle wasn't cooled", 0));
+            simc.SaveChangesToDatabase();
+            Assert.Equal("Cap replaced", db.ExecuteScalar(CommandType.Text, "SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = 'AA00002' AND COMMENTNUMB = 2"));
+            Assert.Equal("Bottle wasn't cooled", db.ExecuteScalar(CommandType.Text, "SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = 'AA00002' AND COMMENTNUMB = 3"));
+        });
+    }
 }
