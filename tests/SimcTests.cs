@@ -106,4 +106,20 @@ public class SimcTests
             Assert.Equal("Bottle wasn't cooled", db.ExecuteScalar(CommandType.Text, "SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = 'AA00002' AND COMMENTNUMB = 3"));
         });
     }
+
+    [Fact]
+    public void DocumentsOfASampleKeepTheirStoredNumbers()
+    {
+        Database db = Lims.Connect();
+        try
+        {
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LABOBJOBJECTS (OBJID, OBJTYPE, OBJNUMB, OBJDESCR, OBJSPEC, MODDATE, MODUSER, OBJDATA, HSEC) VALUES "
+                + "('AA00002', 'SAMPLE', 2, 'Chain of custody', 'COC.TXT', SYSDATE, 'ADMIN', 'Signed', 0), ('AA00002', 'SAMPLE', 5, 'Field sheet', 'FIELD.TXT', SYSDATE, 'ADMIN', 'Clear', 0)");
+            Assert.Equal(new[] { 2, 5 }, Lims.Load("AA00002").SampGroup.Samps[0].DocObjects.Select(d => d.DocumentNumber));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM LABOBJOBJECTS WHERE OBJID = 'AA00002'");
+        }
+    }
 }
