@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Data.OleDb;
 using System.Linq;
 using LWSIMCServer;
@@ -53,6 +54,33 @@ public class SimcTests
         finally
         {
             db.ExecuteNonQuery(CommandType.Text, "UPDATE RESULT SET RESULT = '7.2' WHERE SAMPNO = 'AA00002' AND ACODE = 'PH'");
+        }
+    }
+
+    [Fact]
+    public void AnalysisFieldSavedEmptyTakesANewValue()
+    {
+        Database db = Lims.Connect();
+        SIForms forms = Lims.Analysis(Lims.Load("AA00001"), "PH").AnlSIForms;
+        try
+        {
+            foreach (string value in new[] { "", "PHM02" })
+            {
+                forms[0].TheSIFields.First(f => f.Name == "METER").CurrentValue = value;
+                using (DbConnection connection = db.CreateConnection())
+                {
+                    connection.Open();
+                    DbTransaction transaction = connection.BeginTransaction();
+                    forms.Save("AA00001", "PH", transaction);
+                    transaction.Commit();
+                }
+            }
+
+            Assert.Equal("PHM02", db.ExecuteScalar(CommandType.Text, "SELECT FLDVALUE FROM LABOBJSPECINFO WHERE OBJID = 'AA00001_|_PH'"));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE LABOBJSPECINFO SET FLDVALUE = 'PHM01' WHERE OBJID = 'AA00001_|_PH'");
         }
     }
 
