@@ -93,8 +93,10 @@ public class ScanDaemonTests
         Assert.ThrowsAny<Exception>(() => daemon.ImmediateStartScanningProcess("RESULTS", Token("LWKS")));
     }
 
-    [Fact]
-    public void LoadingResultsPostsTheDroppedFileIntoResultAndMovesIt()
+    [Theory]
+    [InlineData("RLT")]
+    [InlineData("RESULT")]
+    public void LoadingResultsPostsTheDroppedFileIntoResultAndMovesIt(string resultColumn)
     {
         // Signed in through the started authentication service, as LogonManager does before it asks
         // for the option codes (which no licence gives here).
@@ -107,7 +109,7 @@ public class ScanDaemonTests
         try
         {
             ScanTarget scanTarget = new ScanGroupLoader(db).LoadSelectedScanGroup("RESULTS").TheScanTargets[0];
-            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME,RLT\r\nAD00001,COND,Conductivity,512\r\n");
+            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME," + resultColumn + "\r\nAD00001,COND,Conductivity,512\r\n");
 
             var samples = new LoadResults(logon, new SDErrorLogger(user)).DoProcessing("RESULTS", scanTarget, true);
 
@@ -120,6 +122,49 @@ public class ScanDaemonTests
         {
             db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
             db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0 WHERE SAMPNO = 'AD00001'");
+        }
+    }
+
+    [Fact]
+    public void FileMovedOrCopiedIntoItsOwnFolderStaysThere()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "scan-own-folder");
+        Directory.CreateDirectory(folder);
+        string file = Path.Combine(folder, "AD00001.csv");
+        File.WriteAllText(file, "AD00001,COND,512\n");
+        FileDisposition disposition = new FileDisposition(null, null);
+
+        Assert.True(disposition.DisposeFile("MOVE", file, folder, false));
+        Assert.True(disposition.DisposeFile("COPY", file, folder, false));
+        Assert.Equal("AD00001,COND,512\n", File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void LoadingADilutedResultPostsItWhereTheSampleLimitsHaveNoReportingLimit()
+    {
+        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
+        ILWAuthentication authentication;
+        Assert.True(LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
+        Assert.True(authentication.AuthenticateUser(ref user));
+        SignedIn logon = new SignedIn(user);
+        Database db = logon.TheConnection;
+        // The analysis applies its sample limits (ANLLIMIT), whose row sets no reporting limit.
+        db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ANLLIMIT = 1 WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'");
+        db.ExecuteNonQuery(CommandType.Text, "INSERT INTO RLSMPANL (SAMPNO, ACODE, ANALYTE, DILFACTOR, REPLIMIT) VALUES ('AD00001', 'COND', 'Conductivity', 1, NULL)");
+        try
+        {
+            ScanTarget scanTarget = new ScanGroupLoader(db).LoadSelectedScanGroup("RESULTS").TheScanTargets[0];
+            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME,RLT,RDLF\r\nAD00001,COND,Conductivity,512,2\r\n");
+
+            new LoadResults(logon, new SDErrorLogger(user)).DoProcessing("RESULTS", scanTarget, true);
+
+            Assert.Equal("512", Convert.ToString(db.ExecuteScalar(CommandType.Text, "SELECT RESULT FROM RESULT WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'")));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RLSMPANL WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0, ANLLIMIT = 0 WHERE SAMPNO = 'AD00001'");
         }
     }
 
@@ -147,8 +192,14 @@ public class ScanDaemonTests
         }
     }
 
-    [Fact]
-    public void ResultPostFormPostsTheFileItIsStartedWithAndCloses()
+    /// <summary>
+    /// Without a PR6_MAXSAMPLES setting all samples are posted at once; with one (and no batch size
+    /// given to the program), in batches of that size, the last (here the only) one shorter.
+    /// </summary>
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ResultPostFormPostsTheFileItIsStartedWithAndCloses(bool inBatches)
     {
         SignedOn.Admin();
         PRILETOR.PostResults6Lib.Parameters.INFORMAT = "POSTSCRO";
@@ -158,8 +209,14 @@ public class ScanDaemonTests
         PRILETOR.PostResults6Lib.Parameters.DatabaseName = "LIMS";
         PRILETOR.PostResults6Lib.Parameters.DatabaseType = "ORACLE";
         PRILETOR.PostResults6Lib.Parameters.UserID = 1;
+        PRILETOR.PostResults6Lib.Parameters.MaxSamplesToProcess = string.Empty;
         File.WriteAllText(PRILETOR.PostResults6Lib.Parameters.INFILE, "AD00001,COND,433,,01/19/2024,10:00,01/19/2024,ADMIN\n");
         Database db = LWPlatform.LogonInfo.CreateDatabase();
+        if (inBatches)
+        {
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SYSMGR (SYSMGROPT, SYSMGRVAL) VALUES ('PR6_MAXSAMPLES', '10')");
+        }
+
         try
         {
             using (PRILETOR.PostResults6Lib.ResultPostForm form = new PRILETOR.PostResults6Lib.ResultPostForm())
@@ -175,8 +232,34 @@ public class ScanDaemonTests
         {
             db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
             db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0 WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYSMGR WHERE SYSMGROPT = 'PR6_MAXSAMPLES'");
             // The format the scan daemon posts in, its default.
             PRILETOR.PostResults6Lib.Parameters.INFORMAT = "EXCEL";
+        }
+    }
+
+    [Fact]
+    public void PostingKeepsTheReplicateViolationsAndErrorBarValueItLoadsAndSavesAgain()
+    {
+        // Result posting (111) loads a result's replicate XML and saves it back; here on a machine
+        // whose culture writes decimals with a comma.
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            string replicate = "<Replicate SeqNo='MINIMUM' Result='3' Comment='' Analyst='AD' Date='01/19/2024 10:00 AM' ViolType='1' ViolValue='HIGH'/>";
+            LWReplicateMgmtLibrary.ProcessingInformation info = new LWReplicateMgmtLibrary.ProcessingInformation();
+            info.LoadFromXml("<ProcessingInformation><Output Method='MIN' MethodAppliedOn='ALL_REPLICATES'>" + replicate + "</Output>"
+                + "<GraphConfigurations><ErrorBarSettings ShowErrorBar='true' CalculationMethod='Percentage' Value='0.5'/></GraphConfigurations>"
+                + "<StandardCalculations>" + replicate + "</StandardCalculations></ProcessingInformation>");
+            System.Xml.Linq.XElement saved = System.Xml.Linq.XElement.Parse(info.SaveAsXml());
+            Assert.Equal("1", (string)saved.Element("Output").Element("Replicate").Attribute("ViolType"));
+            Assert.Equal("HIGH", (string)saved.Element("StandardCalculations").Element("Replicate").Attribute("ViolValue"));
+            Assert.Equal("0.5", (string)saved.Element("GraphConfigurations").Element("ErrorBarSettings").Attribute("Value"));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Data.OleDb;
 using System.Linq;
 using LWSIMCServer;
@@ -57,6 +58,33 @@ public class SimcTests
     }
 
     [Fact]
+    public void AnalysisFieldSavedEmptyTakesANewValue()
+    {
+        Database db = Lims.Connect();
+        SIForms forms = Lims.Analysis(Lims.Load("AA00001"), "PH").AnlSIForms;
+        try
+        {
+            foreach (string value in new[] { "", "PHM02" })
+            {
+                forms[0].TheSIFields.First(f => f.Name == "METER").CurrentValue = value;
+                using (DbConnection connection = db.CreateConnection())
+                {
+                    connection.Open();
+                    DbTransaction transaction = connection.BeginTransaction();
+                    forms.Save("AA00001", "PH", transaction);
+                    transaction.Commit();
+                }
+            }
+
+            Assert.Equal("PHM02", db.ExecuteScalar(CommandType.Text, "SELECT FLDVALUE FROM LABOBJSPECINFO WHERE OBJID = 'AA00001_|_PH'"));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE LABOBJSPECINFO SET FLDVALUE = 'PHM01' WHERE OBJID = 'AA00001_|_PH'");
+        }
+    }
+
+    [Fact]
     public void PendingSampleThatTheExplorerShowsItsInternalUsersLoads()
     {
         Assert.Equal("I", Lims.Load("AE00002").SampGroup.Samps[0].SStatus);
@@ -76,6 +104,50 @@ public class SimcTests
         finally
         {
             db.ExecuteNonQuery(CommandType.Text, "UPDATE SAMPLE SET CURRENT_STATE = 'ACTIVE' WHERE SAMPNO = 'AA00001'");
+        }
+    }
+
+    [Fact]
+    public void AnalysisRemovedAndAddedAgainIsKept()
+    {
+        WebSiteTests.RestoringSample("AA00002", () =>
+        {
+            SIMC simc = Lims.Load("AA00002");
+            simc.SampGroup.Samps[0].Analyses.Remove("COND");
+            simc.SampGroup.Samps[0].Analyses.Add("COND");
+            simc.SaveChangesToDatabase();
+            Assert.Equal(1, Convert.ToInt32(Lims.Connect().ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM ANALYSIS WHERE SAMPNO = 'AA00002' AND ACODE = 'COND'")));
+        });
+    }
+
+    [Fact]
+    public void NewCommentIsNumberedAfterTheLastAndStoredAsTyped()
+    {
+        WebSiteTests.RestoringSample("AA00002", () =>
+        {
+            Database db = Lims.Connect();
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LABOBJCOMMENTS (OBJID, OBJTYPE, COMMENTNUMB, COMMENTTEXT, MODDATE, MODUSER, HSEC) VALUES ('AA00002', 'SAMPLE', 2, 'Cap replaced', SYSDATE, 'ADMIN', 0)");
+            SIMC simc = Lims.Load("AA00002");
+            simc.SampGroup.Samps[0].TheComments.Add(new Comment(simc.TheUserInfo, db, "Bottle wasn't cooled", 0));
+            simc.SaveChangesToDatabase();
+            Assert.Equal("Cap replaced", db.ExecuteScalar(CommandType.Text, "SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = 'AA00002' AND COMMENTNUMB = 2"));
+            Assert.Equal("Bottle wasn't cooled", db.ExecuteScalar(CommandType.Text, "SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE OBJID = 'AA00002' AND COMMENTNUMB = 3"));
+        });
+    }
+
+    [Fact]
+    public void DocumentsOfASampleKeepTheirStoredNumbers()
+    {
+        Database db = Lims.Connect();
+        try
+        {
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LABOBJOBJECTS (OBJID, OBJTYPE, OBJNUMB, OBJDESCR, OBJSPEC, MODDATE, MODUSER, OBJDATA, HSEC) VALUES "
+                + "('AA00002', 'SAMPLE', 2, 'Chain of custody', 'COC.TXT', SYSDATE, 'ADMIN', 'Signed', 0), ('AA00002', 'SAMPLE', 5, 'Field sheet', 'FIELD.TXT', SYSDATE, 'ADMIN', 'Clear', 0)");
+            Assert.Equal(new[] { 2, 5 }, Lims.Load("AA00002").SampGroup.Samps[0].DocObjects.Select(d => d.DocumentNumber));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM LABOBJOBJECTS WHERE OBJID = 'AA00002'");
         }
     }
 }

@@ -44,14 +44,15 @@ namespace PRILETOR.PostResults6Lib
                     // sample numbers must be sorted for each range to cover only its own batch.
                     Array.Sort(SampArray);
                     int samplesPerBatch = Convert.ToInt32(Parameters.MaxSamplesToProcess);
-                    // When there are fewer samples than the batch size, nothing is posted on this
-                    // path.
-                    if (SampArray.Length >= samplesPerBatch)
+                    // When there are fewer samples than the batch size, they are posted as one
+                    // shorter batch.
+                    if (SampArray.Length > 0)
                     {
-                        for (int i = 0; i < SampArray.Length; i += samplesPerBatch)
+                        int j = 0;
+                        for (int i = 0; i < SampArray.Length; i += j)
                         {
                             List<string> theSampleCollection = new List<string>();
-                            int j = 0;
+                            j = 0;
                             // Takes up to samplesPerBatch samples; the last batch may be shorter,
                             // e.g. 25 samples in batches of 10 gives 10, 10 and 5.
                             do
@@ -229,7 +230,9 @@ namespace PRILETOR.PostResults6Lib
                 ComponentAnalyte theAnalyte = TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.
                     FirstOrDefault(theComp => !theComp.AnalyteName.Equals(strAnlName) ? false : true);
 
-                analyteIndex = theAnalyte != null ? TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.IndexOf(theAnalyte) : -1;
+                // A test's single analyte is the row's analyte even when it is named otherwise.
+                analyteIndex = theAnalyte != null ? TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.IndexOf(theAnalyte) :
+                    (TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes.Count == 1 ? 0 : -1);
 
             }
             else if (sampleIndex > -1 && IsSampleModifyprivilege && Parameters.ADDTEST && AddAnalysisCheck(strAnalysisCode))
