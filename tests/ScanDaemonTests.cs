@@ -100,11 +100,8 @@ public class ScanDaemonTests
     {
         // Signed in through the started authentication service, as LogonManager does before it asks
         // for the option codes (which no licence gives here).
-        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
-        ILWAuthentication authentication;
-        Assert.True(LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
-        Assert.True(authentication.AuthenticateUser(ref user));
-        SignedIn logon = new SignedIn(user);
+        SignedIn logon = new SignedIn();
+        LWUser user = logon.TheLWUser;
         Database db = logon.TheConnection;
         try
         {
@@ -142,11 +139,8 @@ public class ScanDaemonTests
     [Fact]
     public void LoadingADilutedResultPostsItWhereTheSampleLimitsHaveNoReportingLimit()
     {
-        LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
-        ILWAuthentication authentication;
-        Assert.True(LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
-        Assert.True(authentication.AuthenticateUser(ref user));
-        SignedIn logon = new SignedIn(user);
+        SignedIn logon = new SignedIn();
+        LWUser user = logon.TheLWUser;
         Database db = logon.TheConnection;
         // The analysis applies its sample limits (ANLLIMIT), whose row sets no reporting limit.
         db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ANLLIMIT = 1 WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'");
@@ -169,12 +163,16 @@ public class ScanDaemonTests
     }
 
     /// <summary>
-    /// The daemon's user after the authentication service signed it in, with no option codes.
+    /// The daemon's user after the authentication service signed it in (ADMIN), with no option codes.
     /// </summary>
     private class SignedIn : ILogonManager
     {
-        public SignedIn(LWUser user)
+        public SignedIn()
         {
+            LWUser user = new LWUser { UserInitials = "ADMIN", Password = "admin", DatabaseName = "LIMS" };
+            ILWAuthentication authentication;
+            Assert.True(LWPlatform.ConnectPlatformService.CreateInstance().ConnectAuthenticationService("127.0.0.1", string.Empty, out authentication));
+            Assert.True(authentication.AuthenticateUser(ref user));
             TheLWUser = user;
             TheConnection = new GenericDatabase(user.ConnectionString, OleDbFactory.Instance);
             TheOptionCodeList = new DataTable();

@@ -381,8 +381,8 @@ namespace LWSIMCServer
         /// <summary>
         /// Numbering rule: number 0 takes one more than the highest number in the list. For example,
         /// with #1, #2 and #5 in the list the new comment becomes #6. A number equal to Count is
-        /// bumped to Count+1, so with 4 items an
-        /// incoming #4 becomes #5. Any other nonzero number is kept as it is.
+        /// bumped to Count+1, so with 4 items an incoming #4 becomes #5. Any other nonzero number
+        /// is kept as it is.
         /// </summary>
         public override void Add(Comment item)
         {
