@@ -34,13 +34,7 @@ public class ResultsEntryQueryTests
     [Fact]
     public void SaveQueryStoresTheCriteriaAsAPrivateQueryThatRunsAndIsDeleted()
     {
-        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
-        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
-
-        // The popup saves the criteria of the selected query under a new name, for personal use.
-        browser.Get("ResultsEntry/UserControls/SaveQuery.aspx").Post("TxtQueryName", "My pending", "TxtDescription", "Mine",
-            "SaveQuery", "optForMe", "btnSave.x", "5", "btnSave.y", "5");
-        Assert.Contains("alert('Stepped query \"My pending\" saved successfully!')", browser.Html);
+        WebSiteTests.Browser browser = SavedForMe("My pending");
 
         // The first query under "Private" runs as the one it was saved from; deleting it empties the branch.
         browser.Get("ResultsEntry/QueryConfiguration.aspx").Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|1_0");
@@ -54,16 +48,26 @@ public class ResultsEntryQueryTests
     [Fact]
     public void PrivateQueryNamedAsASharedOneIsSavedAndDeletedOnItsOwn()
     {
-        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
-        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
-        browser.Get("ResultsEntry/UserControls/SaveQuery.aspx").Post("TxtQueryName", "Pending samples", "TxtDescription", "Mine",
-            "SaveQuery", "optForMe", "btnSave.x", "5", "btnSave.y", "5");
-        Assert.Contains("alert('Stepped query \"Pending samples\" saved successfully!')", browser.Html);
+        WebSiteTests.Browser browser = SavedForMe("Pending samples");
 
         // Deleting the private copy leaves the shared query in place.
         browser.Get("ResultsEntry/QueryConfiguration.aspx").Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|1_0");
         browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.x", "3", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnDeleteQuery.y", "3");
         Assert.Contains(">Pending samples</a>", browser.Html);
+    }
+
+    /// <summary>
+    /// Signed in, the first query under "Shared" selected and its criteria saved by the popup under the
+    /// given name, for personal use.
+    /// </summary>
+    private static WebSiteTests.Browser SavedForMe(string name)
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+        browser.Get("ResultsEntry/UserControls/SaveQuery.aspx").Post("TxtQueryName", name, "TxtDescription", "Mine",
+            "SaveQuery", "optForMe", "btnSave.x", "5", "btnSave.y", "5");
+        Assert.Contains("alert('Stepped query \"" + name + "\" saved successfully!')", browser.Html);
+        return browser;
     }
 
     [Fact]
