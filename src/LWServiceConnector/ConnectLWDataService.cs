@@ -37,8 +37,8 @@ namespace LWServiceConnector
             try
             {
                 NetTcpBinding tcp = new NetTcpBinding();
-                tcp.MaxBufferPoolSize = 2147483647;
-                tcp.MaxReceivedMessageSize = 2147483647;
+                tcp.MaxBufferPoolSize = int.MaxValue;
+                tcp.MaxReceivedMessageSize = int.MaxValue;
                 tcp.SendTimeout = TimeSpan.FromMinutes(20);
                 tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
                 tcp.Security.Mode = SecurityMode.None;
