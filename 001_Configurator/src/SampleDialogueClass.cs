@@ -53,7 +53,7 @@ public class SampleDialogueClass : ResultTemplateClass
         try
         {
             //Load WebMenu XML
-            if (theConnection != null)//168099 - initial error
+            if (theConnection != null)
             {
                 //Create datatable for storing menu details.
                 MenuDataTable = new DataTable();
@@ -62,13 +62,13 @@ public class SampleDialogueClass : ResultTemplateClass
 
                 strSQL = "SELECT URDATA FROM URESOURCE WHERE UNUMBER = " + Convert.ToString(strUserId) + " AND URTYPE = 'WEBMENU'";
                 // The user's own WEBMENU resource takes priority over the general config menu.
-                object temp = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString(),webAuthObj.DatabaseType));
+                object menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString(),webAuthObj.DatabaseType));
 
                 //If WebMenu XML doesn't exist for the user read general config menu.
-                if (temp == null)
+                if (menuXml == null)
                 {
                     strSQL = "SELECT DATA FROM DATASTORE WHERE KEY1='CONFIG' AND KEY2 = 'WEBMENU'";
-                    temp = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString(),webAuthObj.DatabaseType));
+                    menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString(),webAuthObj.DatabaseType));
                 }
 
                 //Parse the WebMenu XML for menu items
@@ -76,7 +76,7 @@ public class SampleDialogueClass : ResultTemplateClass
                 XmlNode userMenuNode = xmlDoc.CreateNode(XmlNodeType.Element, "MENU", "");
                 // The stored XML is wrapped in a MENU element. Items are then read two levels
                 // below that wrapper.
-                userMenuNode.InnerXml = temp.ToString();
+                userMenuNode.InnerXml = menuXml.ToString();
 
                 if (userMenuNode.HasChildNodes)
                 {
@@ -219,10 +219,8 @@ public class SampleDialogueClass : ResultTemplateClass
             myDataColumn = new DataColumn("PARENTNAME");
             this.MenuDataTable.Columns.Add(myDataColumn);
 
-            // 158868 Fix starts
             myDataColumn = new DataColumn("ACTMENUNAME");
             this.MenuDataTable.Columns.Add(myDataColumn);
-            // 158868 Fix ends
         }
         catch (Exception ex)
         {
@@ -270,7 +268,7 @@ public class SampleDialogueClass : ResultTemplateClass
             LWPlatform.WebAuthentication webAuthObj = (LWPlatform.WebAuthentication)HttpContext.Current.Session["authenticateObject"];
             // A fresh database is created from the session on every call, so this method does not
             // depend on the constructor's connection.
-            theConnection = webAuthObj.CreateDatabase();//Process Spl case:161265
+            theConnection = webAuthObj.CreateDatabase();
 
             if (theConnection != null)
             {
@@ -339,7 +337,7 @@ public class SampleDialogueClass : ResultTemplateClass
                 // The code is zero-padded to two digits: the 1st field gives "US01" and the 12th
                 // gives "US12".
                 int counter = 1;
-                string temp = "";
+                string userFieldNumber = "";
                 foreach (DataColumn dc in dsCritCode.Tables[0].Columns)
                 {
                     if ((dc.Caption.ToUpper() != "HSEC") && (dc.Caption.ToUpper() != "SAMPNO"))
@@ -348,14 +346,14 @@ public class SampleDialogueClass : ResultTemplateClass
                         searchCriteriaRow[0] = "SUSERFLDS";
                         if (counter.ToString().Length < 2)
                         {
-                            temp = "0" + counter.ToString();
+                            userFieldNumber = "0" + counter.ToString();
                         }
                         else
                         {
-                            temp = counter.ToString();
+                            userFieldNumber = counter.ToString();
                         }
 
-                        searchCriteriaRow[1] = "US" + temp;
+                        searchCriteriaRow[1] = "US" + userFieldNumber;
 
                         // A "US" code is never empty, so user fields always show their code in
                         // brackets.
@@ -952,8 +950,8 @@ public class SampleDialogueClass : ResultTemplateClass
                 // Single quotes are doubled because the value is placed inside a SQL string
                 // literal. A match needs a PRIV resource equal to the whole privilege string.
                 strSQL = "SELECT URVALUE FROM URESOURCE WHERE UNUMBER = " + Convert.ToString(strUserId) + " AND URTYPE = 'PRIV' AND URVALUE = '" + appPrivs.Replace("'", "''") + "'";
-                object temp = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
-                if (temp != null)
+                object privilegeResource = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
+                if (privilegeResource != null)
                 {
                     return true;
                 }
@@ -1014,15 +1012,15 @@ public class SampleDialogueClass : ResultTemplateClass
         try
         {
             //Load WebMenu XML
-            if (theConnection != null)//168099 - initial error
+            if (theConnection != null)
             {
                 //Create datatable for storing menu details.
                 MenuDataTable = new DataTable();
                 // The English config menu is always read first. It is the reference that
                 // GetActualMenuName uses to map localised items back to English names. If it is
-                // missing, temp is null and temp.ToString() throws.
+                // missing, englishMenuXml is null and englishMenuXml.ToString() throws.
                 strSQL = "SELECT DATA FROM DATASTORE WHERE KEY1='CONFIG' AND KEY2='WEBMENU' AND UPPER(KEY3) = 'ENGLISH'";
-                object temp = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                object englishMenuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
 
                 //Read WebMenu Xml for the user, by the user's menu name or else by the selected language
                 string strUserMenuName = getUserMenuName(strUserId);
@@ -1035,12 +1033,12 @@ public class SampleDialogueClass : ResultTemplateClass
                     strSQL = "SELECT URDATA FROM URESOURCE WHERE UNUMBER = " + Convert.ToString(strUserId) + " AND URTYPE = 'WEBMENU' AND UPPER(URVALUE)='" + strUserMenuName.ToUpper().Replace("'", "''") + "'";
                 }
 
-                object temp1 = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                object menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
 
                 // intCounter 0 marks the user's own menu. The fallback below passes 1.
-                if (temp1 != null)//168099 - initial error
+                if (menuXml != null)
                 {
-                    PopulateMenus(true, this.MenuDataTable, strUserId, 0, temp1.ToString(), temp.ToString());
+                    PopulateMenus(true, this.MenuDataTable, strUserId, 0, menuXml.ToString(), englishMenuXml.ToString());
                 }
                 // Zero rows means either no user menu was found or privileges filtered everything
                 // out. In both cases the shared config menu is tried: the selected language first,
@@ -1049,24 +1047,24 @@ public class SampleDialogueClass : ResultTemplateClass
                 {
                     //If WebMenu XML doesn't exist for the user read general config menu.
                     strSQL = "SELECT DATA FROM DATASTORE WHERE KEY1='CONFIG' AND KEY2='WEBMENU' AND UPPER(KEY3) = '" + strSelLanguage.ToUpper().Replace("'", "''") + "'";
-                    temp1 = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                    menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
 
-                    if (temp1 == null)
+                    if (menuXml == null)
                     {
                         strSQL = "SELECT DATA FROM DATASTORE WHERE KEY1='CONFIG' AND KEY2='WEBMENU' AND UPPER(KEY3) = 'ENGLISH'";
-                        temp1 = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                        menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
                     }
 
-                    if (temp1 != null)
+                    if (menuXml != null)
                     {
-                        PopulateMenus(true, this.MenuDataTable, strUserId, 1, temp1.ToString(), temp.ToString());
+                        PopulateMenus(true, this.MenuDataTable, strUserId, 1, menuXml.ToString(), englishMenuXml.ToString());
 
                     }
                 }
 
 
-                temp = null;
-                temp1 = null;
+                englishMenuXml = null;
+                menuXml = null;
             }
             else if (theConnection == null)
             {
@@ -1096,10 +1094,10 @@ public class SampleDialogueClass : ResultTemplateClass
     private string getUserMenuName(int strUserId)
     {
         string strSQL = "SELECT URVALUE FROM URESOURCE WHERE UNUMBER = " + Convert.ToString(strUserId) + " AND URTYPE = 'WEBMENU'";
-        object temp1 = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
-        if (temp1 != null)
+        object userMenuName = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+        if (userMenuName != null)
         {
-            return temp1.ToString();
+            return userMenuName.ToString();
         }
         else
             return "";
@@ -1118,14 +1116,14 @@ public class SampleDialogueClass : ResultTemplateClass
             // columns by name, so this must run before any NewRow call.
             CreatDataTable();
             DataRow menuRow;
-            //168099 - taking session type from session has to check for user / admin screens
+            //taking session type from session has to check for user / admin screens
             List<string> lstOfStskscrns = MenuForUserBasedOnSessionType();
             // Only master menus read the root attributes and fill the page-privilege map. Callers
             // pass the table they own, so rows land in this.MenuDataTable.
             if (IsMasterMenu)
             {
                 XmlDataDocument xmlDoc = new XmlDataDocument();
-                ConfigurationSettings configSettings = ConfigurationSettings.getInstance();//110553
+                ConfigurationSettings configSettings = ConfigurationSettings.getInstance();
                 xmlDoc.PreserveWhitespace = false;
                 xmlDoc.LoadXml(theObject.ToString());
 
@@ -1167,11 +1165,9 @@ public class SampleDialogueClass : ResultTemplateClass
 
                                 menuRow["PARENTNAME"] = tempNode.Attributes["PARENT"].Value.ToString().Trim();
 
-                                // 158868 Fix starts
                                 menuRow["ACTMENUNAME"] = GetActualMenuName(theObject_DefMenu, tempNode.Attributes["COMMANDLINE"].Value.ToString().Trim(), int.Parse(tempNode.Attributes["ITEMINDEX"].Value.ToString().Trim()));
-                                // 158868 Fix ends
 
-                                //168099 - changing the code do user privileges based on session type
+                                //user privileges based on session type
                                 if (lstOfStskscrns.Contains((string)menuRow["ACTMENUNAME"]))
                                 {
                                     if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId) && intCounter == 0)
@@ -1239,9 +1235,7 @@ public class SampleDialogueClass : ResultTemplateClass
                                 menuRow["ITEMINDEX"] = int.Parse(tempNode.Attributes["ITEMINDEX"].Value.ToString().Trim());
                                 menuRow["PARENTNAME"] = tempNode.Attributes["PARENT"].Value.ToString().Trim();
 
-                                // 158868 Fix starts
                                 menuRow["ACTMENUNAME"] = GetActualMenuName(theObject_DefMenu, tempNode.Attributes["COMMANDLINE"].Value.ToString().Trim(), int.Parse(tempNode.Attributes["ITEMINDEX"].Value.ToString().Trim()));
-                                // 158868 Fix ends
 
                                 if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId))
                                 {
@@ -1261,7 +1255,7 @@ public class SampleDialogueClass : ResultTemplateClass
         }
     }
 
-    //168099 - This function retuns the string list of screens based on the user session type
+    //This function retuns the string list of screens based on the user session type
     private List<string> MenuForUserBasedOnSessionType()
     {
         try
@@ -1287,7 +1281,7 @@ public class SampleDialogueClass : ResultTemplateClass
 
                 // A sampling session gets the widest set here: Explorer, Login, Results Entry,
                 // User Mgmt and Email Config.
-                case LWPlatform.SessionType.SamplingUser: //168099- changing the incident Perfomance sampling
+                case LWPlatform.SessionType.SamplingUser:
                     lstOfSets.Add("Explorer");
                     lstOfSets.Add("Login");
                     lstOfSets.Add("Results Entry");
@@ -1314,23 +1308,23 @@ public class SampleDialogueClass : ResultTemplateClass
         try
         {
             //Load WebMenu XML
-            if (theConnection != null)//168099 - initial error
+            if (theConnection != null)
             {
                 //Create datatable for storing menu details.
                 MenuDataTable = new DataTable();
 
                 strSQL = "SELECT DATA FROM DATASTORE WHERE KEY1='CONFIG' AND KEY2='WEBMENU' AND UPPER(KEY3) = 'ENGLISH'";
-                object temp = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                object englishMenuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
 
                 //Read WebMenu Xml for the user
                 strSQL = "SELECT URDATA FROM URESOURCE WHERE UNUMBER = " + Convert.ToString(strUserId) + " AND URTYPE = 'WEBMENU' AND UPPER(URVALUE)='" + strSelLanguage.ToUpper().Replace("'", "''") + "'";
-                object temp2 = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                object menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
 
                 // The child list matches the user's menu only by the selected language. It does
                 // not use the user's menu name as LoadMasterMenuList does.
-                if (temp2 != null)
+                if (menuXml != null)
                 {
-                    PopulateMenus(false, this.MenuDataTable, strUserId, 0, temp2.ToString(), temp.ToString());
+                    PopulateMenus(false, this.MenuDataTable, strUserId, 0, menuXml.ToString(), englishMenuXml.ToString());
                 }
                 // The fallback order matches the master list: the config menu in the selected
                 // language, then English.
@@ -1338,22 +1332,22 @@ public class SampleDialogueClass : ResultTemplateClass
                 {
                     //If WebMenu XML doesn't exist for the user read general config menu.
                     strSQL = "SELECT DATA FROM DATASTORE WHERE KEY1='CONFIG' AND KEY2='WEBMENU' AND UPPER(KEY3) = '" + strSelLanguage.ToUpper().Replace("'", "''") + "'";
-                    temp2 = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
-                    if (temp2 == null)
+                    menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                    if (menuXml == null)
                     {
                         strSQL = "SELECT DATA FROM DATASTORE WHERE KEY1='CONFIG' AND KEY2='WEBMENU' AND UPPER(KEY3) = 'ENGLISH'";
-                        temp2 = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
+                        menuXml = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL.ToString()));
                     }
 
-                    if (temp2 != null)
+                    if (menuXml != null)
                     {
-                        PopulateMenus(false, this.MenuDataTable, strUserId, 1, temp2.ToString(), temp.ToString());
+                        PopulateMenus(false, this.MenuDataTable, strUserId, 1, menuXml.ToString(), englishMenuXml.ToString());
                     }
                 }
 
 
-                temp = null;
-                temp2 = null;
+                englishMenuXml = null;
+                menuXml = null;
             }
             else if (theConnection == null)
             {
@@ -1386,8 +1380,7 @@ public class SampleDialogueClass : ResultTemplateClass
         {
             CommonFunctions cmf = new CommonFunctions(theConnection);
             // The ownership filter is built for sample read access for this user.
-            string temp = cmf.BuildOwnerQuery4User(StrUserID, CommonFunctions.QueryType.SampleRead);
-            return temp;
+            return cmf.BuildOwnerQuery4User(StrUserID, CommonFunctions.QueryType.SampleRead);
         }
         catch (Exception ex)
         {
@@ -1408,7 +1401,7 @@ public class SampleDialogueClass : ResultTemplateClass
             string firstColumn = "";
             LWPlatform.WebAuthentication webAuthObj = (LWPlatform.WebAuthentication)HttpContext.Current.Session["authenticateObject"];
             // As in PopulateConditionFldDatatable, a fresh session database is used here.
-            theConnection = webAuthObj.CreateDatabase();//161265 - Process Spl case
+            theConnection = webAuthObj.CreateDatabase();
             if (theConnection != null)
             {
                 //Get user defined fields
@@ -1442,7 +1435,7 @@ public class SampleDialogueClass : ResultTemplateClass
         }
     }
 
-    //161265 - This method is to parse XmL data to show the html side
+    //This method is to parse XmL data to show the html side
     public string ParseXml(string s)
     {
         try
@@ -1472,7 +1465,7 @@ public class SampleDialogueClass : ResultTemplateClass
         }
     }
 
-    //161265 - This method is to reverse parse XmL data to show the html side
+    //This method is to reverse parse XmL data to show the html side
     public string ReverseParseXml(string s)
     {
         try
@@ -1489,7 +1482,6 @@ public class SampleDialogueClass : ResultTemplateClass
         }
     }
 
-    // 158868 Fix starts
     private string GetActualMenuName(string theObject_DefMenu, string strUrl, int intItemIndex)
     {
         string strMenuName = "";
@@ -1516,5 +1508,4 @@ public class SampleDialogueClass : ResultTemplateClass
         }
         return strMenuName;
     }
-    // 158868 Fix ends
 }
