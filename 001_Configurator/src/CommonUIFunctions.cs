@@ -10,7 +10,7 @@ using System.Configuration;
         {
         }
 
-        public static void ChangeMenuControlState(bool flag, object page)
+        public static void ChangeMenuControlState(bool enabled, object page)
         {
             try
             {
@@ -19,24 +19,24 @@ using System.Configuration;
                 if (ConfigurationManager.AppSettings["MenuType"].ToString().ToLower() == "link")
                 {
                     var objSample = (LinkButton)PageObj.Master.FindControl("SampleLoginLinkButton");
-                    objSample.Enabled = flag;
+                    objSample.Enabled = enabled;
 
                     var objGenerate = (LinkButton)PageObj.Master.FindControl("GenerateLoginTemplateLinkButton");
-                    objGenerate.Enabled = flag;
+                    objGenerate.Enabled = enabled;
 
                     var objLogOut = (LinkButton)PageObj.Master.FindControl("LogOutLinkButton");
-                    objLogOut.Enabled = flag;
+                    objLogOut.Enabled = enabled;
                 }
                 else
                 {
                     var objSample = (ImageButton)PageObj.Master.FindControl("SampleLoginButton");
-                    objSample.Enabled = flag;
+                    objSample.Enabled = enabled;
 
                     var objGenerate = (ImageButton)PageObj.Master.FindControl("GenerateLoginTemplateButton");
-                    objGenerate.Enabled = flag;
+                    objGenerate.Enabled = enabled;
 
                     var objLogOut = (ImageButton)PageObj.Master.FindControl("LogOutButton");
-                    objLogOut.Enabled = flag;
+                    objLogOut.Enabled = enabled;
                 }
             }
             catch (Exception exception)

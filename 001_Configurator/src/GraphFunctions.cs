@@ -140,12 +140,12 @@ public static class GraphFunctions
 
             strSQL = "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT = 'HISTORY_SCALE_TO_RESULTS_ONLY'";
 
-            Object obj = null;
-            obj = theConn.ExecuteScalar(CommandType.Text, strSQL);
+            Object scaleToResults = null;
+            scaleToResults = theConn.ExecuteScalar(CommandType.Text, strSQL);
             // A missing row or a NULL value leaves autoscale off.
-            if (obj != null && obj != DBNull.Value)
+            if (scaleToResults != null && scaleToResults != DBNull.Value)
             {
-                m_AutoScale = Convert.ToBoolean(obj);
+                m_AutoScale = Convert.ToBoolean(scaleToResults);
             }
         }
         catch (Exception ex)
