@@ -106,9 +106,9 @@ public partial class DynamicUI : System.Web.UI.UserControl
             // room for a second field. A row is added to the table only after its second field, or
             // after the last field. For example, with 3 templates: the first starts a row, the
             // second completes it and the row is added, and the third starts a new row that is
-            // added alone because count1 equals Count.
+            // added alone because templateNumber equals Count.
             bool sameRow = false;
-            int count1 = 1;
+            int templateNumber = 1;
             TableRow tableRow = null;
             // Sets ViewState["COMPUTE"] before the loop, because the date cases below read it to
             // decide which date field gets the change handler and the client-side due date script.
@@ -120,7 +120,7 @@ public partial class DynamicUI : System.Web.UI.UserControl
                     tableRow = new TableRow();
                     // On the last template, sameRow stays false so that a lone final field still
                     // gets its row added below.
-                    if (count1 != lstTemplate.Count)
+                    if (templateNumber != lstTemplate.Count)
                     {
                         sameRow = true;
                     }
@@ -384,7 +384,7 @@ public partial class DynamicUI : System.Web.UI.UserControl
                         }
                         break;
                 }
-                count1++;
+                templateNumber++;
 
                 // A row that is still waiting for its partner field is not added yet. It is added
                 // on the next pass, when sameRow has flipped back to false.
@@ -898,13 +898,13 @@ public partial class DynamicUI : System.Web.UI.UserControl
                         DueDateEngine dueDateEngine = new DueDateEngine(theUInfo, theConnection);
                         aSimc.SampGroup = dueDateEngine.RecomputeDueDatesForSample(aSimc.SampGroup,
                             "SAMPLE_" + Convert.ToString(Session["SelLocCode"]));
-                        DateTime theDate = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).DueDate;
+                        DateTime dueDate = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).DueDate;
                         TextBox tbDueDate = (TextBox)ControlsTable.FindControl("SAMPLE@DUEDATE");
-                        if (tbDueDate != null) { tbDueDate.Text = theDate.ToShortDateString() + " " + theDate.ToShortTimeString(); }
+                        if (tbDueDate != null) { tbDueDate.Text = dueDate.ToShortDateString() + " " + dueDate.ToShortTimeString(); }
 
-                        DateTime theDate1 = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).RDueDate;
+                        DateTime rDueDate = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).RDueDate;
                         TextBox tbRDueDate = (TextBox)ControlsTable.FindControl("SAMPLE@RDUEDATE");
-                        if (tbRDueDate != null) { tbRDueDate.Text = theDate1.ToShortDateString() + " " + theDate1.ToShortTimeString(); }
+                        if (tbRDueDate != null) { tbRDueDate.Text = rDueDate.ToShortDateString() + " " + rDueDate.ToShortTimeString(); }
 
                     }
                 }
@@ -943,13 +943,13 @@ public partial class DynamicUI : System.Web.UI.UserControl
                         aSimc.SampGroup = dueDateEngine.RecomputeDueDatesForSample(aSimc.SampGroup,
                             "SAMPLE_" + Convert.ToString(Session["SelLocCode"]));
 
-                        DateTime theDate = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).DueDate;
+                        DateTime dueDate = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).DueDate;
                         TextBox tbDueDate = (TextBox)ControlsTable.FindControl("SAMPLE@DUEDATE");
-                        if (tbDueDate != null) { tbDueDate.Text = theDate.ToShortDateString() + " " + theDate.ToShortTimeString(); }
+                        if (tbDueDate != null) { tbDueDate.Text = dueDate.ToShortDateString() + " " + dueDate.ToShortTimeString(); }
 
-                        DateTime theDate1 = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).RDueDate;
+                        DateTime rDueDate = aSimc.SampGroup.Samps.GetItem("SAMPLE_" + Convert.ToString(Session["SelLocCode"])).RDueDate;
                         TextBox tbRDueDate = (TextBox)ControlsTable.FindControl("SAMPLE@RDUEDATE");
-                        if (tbRDueDate != null) { tbRDueDate.Text = theDate1.ToShortDateString() + " " + theDate1.ToShortTimeString(); }
+                        if (tbRDueDate != null) { tbRDueDate.Text = rDueDate.ToShortDateString() + " " + rDueDate.ToShortTimeString(); }
 
                     }
                 }
