@@ -401,11 +401,11 @@ public class LWExpObjects : System.Web.UI.Page
             // The download name is the text after the last backslash, lower-cased, and the
             // extension runs from the last dot. For example "C:\Docs\Report.PDF" gives
             // "report.pdf" and ".pdf". A name with no dot gives an empty extension.
-            int a = strOriginalFileSpecification.LastIndexOf(@"\") + 1;
-            String strOriginalFileName = strOriginalFileSpecification.Substring(a, (strOriginalFileSpecification.Length - a)).ToLower();
-            int b = strOriginalFileName.LastIndexOf(".");
-            if (b < 0) b = strOriginalFileName.Length;
-            String strOriginalExtension = strOriginalFileName.Substring(b, (strOriginalFileName.Length - b)).ToLower();
+            int fileNameStart = strOriginalFileSpecification.LastIndexOf(@"\") + 1;
+            String strOriginalFileName = strOriginalFileSpecification.Substring(fileNameStart, (strOriginalFileSpecification.Length - fileNameStart)).ToLower();
+            int extensionStart = strOriginalFileName.LastIndexOf(".");
+            if (extensionStart < 0) extensionStart = strOriginalFileName.Length;
+            String strOriginalExtension = strOriginalFileName.Substring(extensionStart, (strOriginalFileName.Length - extensionStart)).ToLower();
 
             byte[] bytParmData = (byte[])dsObjectBlob.Tables[0].Rows[0].ItemArray[1];
 
