@@ -400,7 +400,7 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
             // list.
             DdlTemplateName.SelectedIndex = -1;
             strData = "SELECT URVALUE FROM URESOURCE WHERE UNUMBER = " + authenticateObject.UserID + " AND URTYPE = 'WBEXPTMP'";
-            object objTemplate = (object)myDatabase.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strData,authenticateObject.DatabaseType));
+            object objTemplate = myDatabase.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strData,authenticateObject.DatabaseType));
             if (objTemplate != null)
             {
                 // Names are matched in upper case because template keys are read and written upper
@@ -415,7 +415,7 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
             {
                 strData = "SELECT KEY3 FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE_DEFAULT' AND " +
                         "KEY2 = 'WEBEXPLORER'";
-                objTemplate = (object)myDatabase.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strData, authenticateObject.DatabaseType));
+                objTemplate = myDatabase.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strData, authenticateObject.DatabaseType));
                 if (objTemplate != null && DdlTemplateName.Items.FindByText(Convert.ToString(objTemplate).ToUpper()) != null)
                 {
                     DdlTemplateName.ClearSelection();
@@ -441,8 +441,8 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
         {
             // The grid is bound from the session field list, so CreateDataTable or GridSwapping
             // must have stored it first.
-            DataTable AllDataFildstest = Session["FieldList"] as DataTable;
-            ConfigGridView.DataSource = AllDataFildstest;
+            DataTable AllDataFields = Session["FieldList"] as DataTable;
+            ConfigGridView.DataSource = AllDataFields;
             ConfigGridView.DataBind();
             // First load only: sets the header, applies the selected template and checks
             // privileges. The template list must already be filled, since the handler reads its
@@ -824,12 +824,12 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
 
                 // The neighbour to swap with: row 3 moving up swaps with row 2, moving down with
                 // row 4.
-                int iIndex2 = MoveUp ? iRowIndex - 1 : iRowIndex + 1;
+                int iNeighbourIndex = MoveUp ? iRowIndex - 1 : iRowIndex + 1;
 
                 //Move the CHECKED and SELECTED items Upwards or Downwards ... but dont move greater than all index or less than 0 index
-                if (((MoveUp && iRowIndex > 0) || (!MoveUp && iIndex2 < GridView.Rows.Count)))
+                if (((MoveUp && iRowIndex > 0) || (!MoveUp && iNeighbourIndex < GridView.Rows.Count)))
                 {
-                    GridRecord gridview2Row = GridView.Rows[iIndex2];
+                    GridRecord gridview2Row = GridView.Rows[iNeighbourIndex];
                     GridRecord gridview1Row = GridView.Rows[iRowIndex];
                     //get the IDENTIFY key for row
                     string SwapKey1 = ((ControlDataItem)gridview2Row.Items.FindItemByKey(ColumnKey)).Value.ToString();
@@ -841,19 +841,19 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
                     {
                         //if data is manipulated using filter
                         iRowIndex = -1;
-                        iIndex2 = -1;
+                        iNeighbourIndex = -1;
                         for (int iLoopIndex = 0; iLoopIndex < MyDataTable.Rows.Count; iLoopIndex++)
                         {
-                            if (MyDataTable.Rows[iLoopIndex][ColumnKey] == SwapKey1 && iIndex2 == -1)
+                            if (MyDataTable.Rows[iLoopIndex][ColumnKey] == SwapKey1 && iNeighbourIndex == -1)
                             {
-                                iIndex2 = iLoopIndex;
+                                iNeighbourIndex = iLoopIndex;
                             }
                             else if (MyDataTable.Rows[iLoopIndex][ColumnKey] == SwapKey2 && iRowIndex == -1)
                             {
                                 iRowIndex = iLoopIndex;
                             }
 
-                            if (iIndex2 > -1 && iRowIndex > -1)
+                            if (iNeighbourIndex > -1 && iRowIndex > -1)
                             {
                                 break;
                             }
@@ -880,7 +880,7 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
                             TmpDataRow0[i] = dr1[0].ItemArray[i];
                         }
                         //Existing rows being removed from the specified index positions
-                        MyDataTable.Rows.RemoveAt(iIndex2);
+                        MyDataTable.Rows.RemoveAt(iNeighbourIndex);
                         //Newly created rows being added into the specified index positions
                         MyDataTable.Rows.InsertAt(TmpDataRow0, iRowIndex);
 
@@ -894,7 +894,7 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
                         // A at 1 and B at 2 moving up, A goes to 2, then B is taken from 1 and put
                         // back at 1, leaving B then A.
                         MyDataTable.Rows.RemoveAt(MyDataTable.Rows.IndexOf(dr2[0]));
-                        MyDataTable.Rows.InsertAt(TmpDataRow0, iIndex2);
+                        MyDataTable.Rows.InsertAt(TmpDataRow0, iNeighbourIndex);
                     }
                     //Refreshing the Grid View Back
                     GridView.DataSource = null;
@@ -1002,7 +1002,7 @@ public partial class LWExpConfig : System.Web.UI.Page, IRequiresSessionState
                     Database myDatabase = authenticateObject.CreateDatabase();
                     strData = "SELECT DATA FROM DATASTORE WHERE KEY1 IN ('WEBEXP_CONFIG_TEMPLATE', 'WEBEXP_CONFIG_TEMPLATE_DEFAULT') AND KEY2 = 'WEBEXPLORER' AND " +
                                     "KEY3 ='" + CommonFunctions.FixSingleQuotes4SQL(DdlTemplateName.Text.ToUpper()) + "'";
-                    object objData = (object)myDatabase.ExecuteScalar(CommandType.Text, strData);
+                    object objData = myDatabase.ExecuteScalar(CommandType.Text, strData);
                     if (objData == null)
                     {
                         // With no stored data for the name, the grid is left unchanged.
