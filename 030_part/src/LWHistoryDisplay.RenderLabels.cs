@@ -30,10 +30,8 @@ public class RenderLabelImplementation : Infragistics.UltraChart.Resources.IRend
 			// The label depends on when it is rendered, so the same data point shows different
 			// times on later page loads.
 			dtDT = dtCurrent.AddSeconds(dblDateTimeVal);
-            string nRange = "";
 			// Minute is not zero-padded, so 9:05 appears as "9:5".
-			nRange = dtDT.ToShortDateString () + " " + dtDT.Hour.ToString () + ":" + dtDT.Minute;			
-			return nRange;
+			return dtDT.ToShortDateString () + " " + dtDT.Hour.ToString () + ":" + dtDT.Minute;			
 		}
 		catch(Exception )
 		{
@@ -60,7 +58,6 @@ public class RenderLabelToolTipImplementation : Infragistics.UltraChart.Resource
 		float value;
 		string sValue;
 		string sSampleNo;
-		string text;
         try
 		{
 			colRowValue = "";
@@ -87,8 +84,7 @@ public class RenderLabelToolTipImplementation : Infragistics.UltraChart.Resource
 					LWBusinessLayer.I18N.GetLocalText(11724, "Sample No") +": " + sSampleNo;
 			}
 			
-			text = colRowValue;
-			return text;
+			return colRowValue;
 		}
 		catch(Exception )
 		{
