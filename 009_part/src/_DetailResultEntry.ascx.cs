@@ -611,9 +611,9 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                     // Otherwise the analysis-level limits are shown.
                     strSQL = "Select * from RESULTSPECS WHERE Objectid='" + EscapeSqlValue(strLocCode) + "' and analysiscode='" + EscapeSqlValue(strAnalCode) + "'";
 
-                    object s3 = theConn.ExecuteScalar(CommandType.Text, strSQL);
+                    object locationSpec = theConn.ExecuteScalar(CommandType.Text, strSQL);
 
-                    if (s3 != null)
+                    if (locationSpec != null)
                     {
                         lblUpperSpec.Text = SpecValue(strLocCode, strAnalCode, strAnalName, "USPEC");
                         if (lblUpperSpec.Text != "")
@@ -650,19 +650,19 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                 }
                 else
                 {
-                    var SpecVal = new ValidateSpecs60(theConn);
-                    object s3;
+                    var specValidator = new ValidateSpecs60(theConn);
+                    object locationSpecCount;
 
                     // The older platform counts rows in RLTSPECS, and only a count above zero
                     // selects location limits. Limits are red for spec and yellow for warning,
                     // with no severity lookup.
                     strSQL = "SELECT COUNT(*) FROM RLTSPECS WHERE LOCCODE = '" + EscapeSqlValue(strLocCode) + "' AND ACODE = '" + EscapeSqlValue(strAnalCode) + "'";
-                    s3 = theConn.ExecuteScalar(CommandType.Text, strSQL);
+                    locationSpecCount = theConn.ExecuteScalar(CommandType.Text, strSQL);
 
-                    if (s3 != null && Convert.ToInt32(s3) > 0)
+                    if (locationSpecCount != null && Convert.ToInt32(locationSpecCount) > 0)
                     {
 
-                        DataTable dtSpec = SpecVal.GetSpecValuesBy("LOCATION", strLocCode, strAnalCode, strAnalName);
+                        DataTable dtSpec = specValidator.GetSpecValuesBy("LOCATION", strLocCode, strAnalCode, strAnalName);
                         if (dtSpec.Rows.Count > 0)
                         {
                             lblUpperSpec.Text = dtSpec.Rows[0]["USPEC"].ToString();
@@ -682,7 +682,7 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                     }
                     else
                     {
-                        DataTable dtSpec = SpecVal.GetSpecValuesBy("ANALYSIS", string.Empty, strAnalCode, strAnalName);
+                        DataTable dtSpec = specValidator.GetSpecValuesBy("ANALYSIS", string.Empty, strAnalCode, strAnalName);
                         if (dtSpec.Rows.Count > 0)
                         {
                             lblUpperSpec.Text = dtSpec.Rows[0]["USPEC"].ToString();
@@ -819,8 +819,8 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
                     // specifications. Otherwise the analysis-level specifications are used.
                     strSQL = "Select * from RESULTSPECS WHERE Objectid='" + EscapeSqlValue(strLocCode) + "' and analysiscode='" + EscapeSqlValue(strAnalCode) + "'";
 
-                    object s3 = theConn.ExecuteScalar(CommandType.Text, strSQL);
-                    if (s3 != null)
+                    object locationSpec = theConn.ExecuteScalar(CommandType.Text, strSQL);
+                    if (locationSpec != null)
                     {
                         objResult1 = new ElroVel.Result();
                         var theLocSpecs = new LocationSpecs(theConn);
@@ -939,8 +939,8 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
 
                     strSQL = "Select * from RESULTSPECS WHERE Objectid='" + EscapeSqlValue(strLocCode) + "' and analysiscode='" + EscapeSqlValue(strAnalCode) + "'";
 
-                    object s3 = theConn.ExecuteScalar(CommandType.Text, strSQL);
-                    if (s3 != null)
+                    object locationSpec = theConn.ExecuteScalar(CommandType.Text, strSQL);
+                    if (locationSpec != null)
                     {
                         objResult1 = new ElroVel.Result();
                         var theLocSpecs = new LocationSpecs(theConn);
@@ -1225,10 +1225,8 @@ public partial class ResultsEntry_DetailResultEntry : UserControl
     {
         try
         {
-            string SpecVal = "";
-            var phy1Specs = new ValidateSampleSpecs(theConn);
-            SpecVal = phy1Specs.GetSpecValueBy(strLocCode, strAnlCode, strAnlName, strSpecName);
-            return SpecVal;
+            var sampleSpecs = new ValidateSampleSpecs(theConn);
+            return sampleSpecs.GetSpecValueBy(strLocCode, strAnlCode, strAnlName, strSpecName);
         }
         catch (Exception ex)
         {
