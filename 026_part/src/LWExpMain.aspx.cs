@@ -57,8 +57,8 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
     GridRecord ResultGridCurrentSelectedRow;
     List<string> lstSampleNo = new List<string>();
     ExplorerBusiness.LWWebExplorerService theLWWebExbService = null;
-    bool IsNewNode = false; //R7.3 Sample tree
-    string strSelectedNode;//R7.3 Sample tree
+    bool IsNewNode = false; //Sample tree
+    string strSelectedNode;//Sample tree
     #endregion
     #region ConfigurationFileSettings
     public LogonInfo LogonInfoObject
@@ -307,7 +307,7 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
             // node and no refresh click the handler returns early.
             MasterTreeView_SelectedNodeChanged(null,null);
 
-            //Localize Section Tree Node Text  #688 R8.1.0 6/5/2014
+            //Localize Section Tree Node Text
             if (MasterTreeView.Nodes.Count > 1)
             {
                 Localize theLocalize = new Localize();
@@ -532,7 +532,7 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
                     {
                         SampleGridView.Columns.Add(bound);
 
-                        //R7.3 To capture the column width for New Node
+                        //To capture the column width for New Node
                         if (IsNewNode)
                         {
                             int columnWidth = 0;
@@ -622,34 +622,34 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
         {
             if (theLWWebExbService.IsNonReportableAnalysis() || !theAssignedAnl1.IsNonReportable)
             {
-                DataRow theDataRow1 = dtResult.NewRow();//create new row
+                DataRow theDataRow = dtResult.NewRow();//create new row
 
                 #region Analysis Data
                 if (theAssignedAnl1.TheComments.Count > 0)
                 {
-                    theDataRow1[dcComments] = theAssignedAnl1.TheComments[0].TheComment;
-                    //R7.3 #660 To maintain the analysis comment in session
+                    theDataRow[dcComments] = theAssignedAnl1.TheComments[0].TheComment;
+                    //To maintain the analysis comment in session
                     Session["AnalysisComment"] = theAssignedAnl1.TheComments[0].TheComment;
                 }
                 else
-                    theDataRow1[dcComments] = "";
+                    theDataRow[dcComments] = "";
 
                 if (theAssignedAnl1.AnlSIForms.Count > 0)
                 {
-                    theDataRow1[dcSpecInfo] = "0";
+                    theDataRow[dcSpecInfo] = "0";
                 }
                 else
-                    theDataRow1[dcSpecInfo] = "";
+                    theDataRow[dcSpecInfo] = "";
 
                 if (theAssignedAnl1.DocObjects.Count > 0)
                 {
-                    theDataRow1[dcObjects] = "0";
+                    theDataRow[dcObjects] = "0";
                 }
                 else
-                    theDataRow1[dcObjects] = "";
+                    theDataRow[dcObjects] = "";
 
-                theDataRow1[dcAnlCode] = theAssignedAnl1.AnalysisCode;
-                theDataRow1[dcAnalyte] = theAssignedAnl1.Analytes[i].AnalyteName;
+                theDataRow[dcAnlCode] = theAssignedAnl1.AnalysisCode;
+                theDataRow[dcAnalyte] = theAssignedAnl1.Analytes[i].AnalyteName;
 
                 if (!IsPrivsLWExpShowRaw())
                 {
@@ -657,17 +657,17 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
                     {
                         if (theAssignedAnl1.Status == 0)
                         {
-                            theDataRow1[dcResult] = "PENDING";
+                            theDataRow[dcResult] = "PENDING";
                         }
                         else if (string.IsNullOrEmpty(theAssignedAnl1.Validator))
                         {
-                            theDataRow1[dcResult] = "AWAITING VALIDATION";
+                            theDataRow[dcResult] = "AWAITING VALIDATION";
                         }
                         else
                         {
                             // Reads only the first result of each analyte; an analyte with no
                             // results throws.
-                            theDataRow1[dcResult] = theAssignedAnl1.Analytes[i].Results[0].Result;
+                            theDataRow[dcResult] = theAssignedAnl1.Analytes[i].Results[0].Result;
                         }
                     }
                     else
@@ -675,11 +675,11 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
                         // Analysis codes starting with "!" show "--Done--" instead of a value.
                         if (!theAssignedAnl1.AnalysisCode.StartsWith("!"))
                         {
-                            theDataRow1[dcResult] = theAssignedAnl1.Analytes[i].Results[0].Result;
+                            theDataRow[dcResult] = theAssignedAnl1.Analytes[i].Results[0].Result;
                         }
                         else
                         {
-                            theDataRow1[dcResult] = "--Done--";
+                            theDataRow[dcResult] = "--Done--";
                         }
                     }
                 }
@@ -687,37 +687,37 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
                 {
                     if (!theAssignedAnl1.AnalysisCode.StartsWith("!"))
                     {
-                        theDataRow1[dcResult] = theAssignedAnl1.Analytes[i].Results[0].Result;
+                        theDataRow[dcResult] = theAssignedAnl1.Analytes[i].Results[0].Result;
                     }
                     else
                     {
-                        theDataRow1[dcResult] = "--Done--";
+                        theDataRow[dcResult] = "--Done--";
                     }
                 }
-                theDataRow1[dcUnit] = theAssignedAnl1.Analytes[i].AnlUnit;
+                theDataRow[dcUnit] = theAssignedAnl1.Analytes[i].AnlUnit;
                
                 // VIOLType 1 to 5 maps to a level name; any other value leaves the column empty.
                 // ResultGridView_InitializeRow maps these names back to the same numbers.
                 switch (theAssignedAnl1.Analytes[i].Results[0].VIOLType)
                 {
                     case 1:
-                        theDataRow1[dcVioType] = "Lower Spec";
+                        theDataRow[dcVioType] = "Lower Spec";
                         break;
                     case 2:
-                        theDataRow1[dcVioType] = "Lower Warn";
+                        theDataRow[dcVioType] = "Lower Warn";
                         break;
                     case 3:
-                        theDataRow1[dcVioType] = "Target";
+                        theDataRow[dcVioType] = "Target";
                         break;
                     case 4:
-                        theDataRow1[dcVioType] = "Upper Warn";
+                        theDataRow[dcVioType] = "Upper Warn";
                         break;
                     case 5:
-                        theDataRow1[dcVioType] = "Upper Spec";
+                        theDataRow[dcVioType] = "Upper Spec";
                         break;
                 }
-                theDataRow1[dcVioValue] = theAssignedAnl1.Analytes[i].Results[0].VIOLValue;
-                dtResult.Rows.Add(theDataRow1);
+                theDataRow[dcVioValue] = theAssignedAnl1.Analytes[i].Results[0].VIOLValue;
+                dtResult.Rows.Add(theDataRow);
                 #endregion
             }
         }
@@ -1294,7 +1294,7 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
                     MasterTreeView.Nodes.Add(TreeNodelist[1]);
                 }
 
-                    //Localize Section Tree Node Text  #688 R8.1.0 6/5/2014
+                    //Localize Section Tree Node Text
                     if (MasterTreeView.Nodes.Count > 1)
                     {
                         Localize theLocalize = new Localize();
@@ -1360,10 +1360,10 @@ public partial class LWExpMain : System.Web.UI.Page, System.Web.SessionState.IRe
             LblFromDate.Text = theLocalize.GetLocalText(languageId, 11342, "From Date");
             LblToDate.Text = theLocalize.GetLocalText(languageId, 11341, "To Date");
 
-            //Localize Title Changes w.r.Minor 12505 R8.1 11/14/2013
+            //Localize Title
             Title = UICommonFunctions.GetI18NString(12505, "Web Explorer");
 
-            //Store Page Name in session       #607 A R8.1 TREE
+            //Store Page Name in session
             Session["CurrPageName"] = theLocalize.GetLocalText(languageId, 12363, "Browse Data");
 
             //Set the message in Grouping area
