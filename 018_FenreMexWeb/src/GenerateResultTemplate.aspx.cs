@@ -112,9 +112,9 @@ public partial class Result_GenerateResultTemplate : System.Web.UI.Page
             }
             else
             {
-                ConfigurationSettings AppConfig2 = ConfigurationSettings.getInstance();// getInstance is static method so accessing with class
-                String strPageUrlComplete2 = "/ResultsEntry/GenerateResultTemplate.aspx".ToUpperInvariant();
-                if (!AppConfig2.CheckPrivileges(strPageUrlComplete2))
+                ConfigurationSettings AppConfig = ConfigurationSettings.getInstance();// getInstance is static method so accessing with class
+                String strPageUrlComplete = "/ResultsEntry/GenerateResultTemplate.aspx".ToUpperInvariant();
+                if (!AppConfig.CheckPrivileges(strPageUrlComplete))
                 {
                       Response.Redirect("~/LWPages/Home.aspx"); 
             }
