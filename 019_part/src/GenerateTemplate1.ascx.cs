@@ -154,9 +154,9 @@ public class SampleLogin_GenerateTemplate1 : System.Web.UI.UserControl
     {
         try
         {
-            Template obj = new Template();
+            Template template = new Template();
             //Get Template Names
-            TemplateDropDown.DataSource = obj.GetTemplateNames(Session["DBName"].ToString());
+            TemplateDropDown.DataSource = template.GetTemplateNames(Session["DBName"].ToString());
             TemplateDropDown.DataValueField = "KEY3";
             TemplateDropDown.DataTextField = "KEY3";
             TemplateDropDown.DataBind();
