@@ -1224,7 +1224,7 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
                 // This divides by n, not n - 1, so it is the population deviation. For example, 2,
                 // 4 and 6 around a mean of 4 give a variance of 8 / 3 and a deviation of about
                 // 1.633.
-                stdDev = (Single)System.Math.Sqrt((double)(variance / totalcount));
+                stdDev = (Single)System.Math.Sqrt(variance / totalcount);
 
                 #region Calculating Relative Standard Deviation
 
@@ -1234,7 +1234,7 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
                 {
                     // A zero mean gives 0 instead of dividing by zero. For example, a deviation of
                     // 1.633 on a mean of 4 gives about 40.82%.
-                    relStdDev = (Single)100 * stdDev / mean;
+                    relStdDev = 100 * stdDev / mean;
                 }
                 else
                 {
@@ -1244,8 +1244,8 @@ public partial class WebExplorer_LWHistoryDisplay : System.Web.UI.Page
                 #endregion
 
                 //Rounding off the value
-                mean = (Single)System.Math.Round((double)mean, 6);
-                stdDev = (Single)System.Math.Round((double)stdDev, 6);
+                mean = (Single)System.Math.Round(mean, 6);
+                stdDev = (Single)System.Math.Round(stdDev, 6);
                 // The value is formatted to two decimals and parsed back, so this depends on the
                 // current culture reading its own decimal separator.
                 relStdDev = Single.Parse(relStdDev.ToString("######0.00"));
