@@ -345,7 +345,7 @@ public class LWExpObjects : System.Web.UI.Page
         LWPlatform.WebAuthentication theAuthenticate = (LWPlatform.WebAuthentication)Session["authenticateObject"];
         // Each command opens a separate Database from the session's authentication object instead
         // of reusing theConnection from Page_Load.
-        Database theVideotrackDatabase = theAuthenticate.CreateDatabase();
+        Database theDatabase = theAuthenticate.CreateDatabase();
         bool bUse_62_Platform = Convert.ToBoolean(Session["USE_62_PLATFORM"]);
         bool bWithout_62_Objects = (bUse_62_Platform == true);
         try
@@ -358,9 +358,9 @@ public class LWExpObjects : System.Web.UI.Page
             // parsed whole, and a non-numeric tail makes int.Parse throw.
             int i = OrigFile.LastIndexOf(":") + 1;
             int iObjectNumber = int.Parse(OrigFile.Substring(i, (OrigFile.Length - i)).Trim());
-            string strSampParam = theVideotrackDatabase.BuildParameterName("SampNo");
-            string strCodeParam = theVideotrackDatabase.BuildParameterName("ACode");
-            string strNumbParam = theVideotrackDatabase.BuildParameterName("ObjNumb");
+            string strSampParam = theDatabase.BuildParameterName("SampNo");
+            string strCodeParam = theDatabase.BuildParameterName("ACode");
+            string strNumbParam = theDatabase.BuildParameterName("ObjNumb");
 
             if (bWithout_62_Objects)
             {
@@ -389,11 +389,11 @@ public class LWExpObjects : System.Web.UI.Page
             
             DataSet dsObjectBlob = new DataSet();
 
-            DbCommand theCommand = theVideotrackDatabase.GetSqlStringCommand(CommonFunctions.GetCommandString(strSQLCmd, theAuthenticate.DatabaseType));
-            theVideotrackDatabase.AddInParameter(theCommand, "SampNo", DbType.String, strSampleNo);
-            theVideotrackDatabase.AddInParameter(theCommand, "ACode", DbType.String, ComponentName);
-            theVideotrackDatabase.AddInParameter(theCommand, "ObjNumb", DbType.Int32, iObjectNumber);
-            dsObjectBlob = theVideotrackDatabase.ExecuteDataSet(theCommand);
+            DbCommand theCommand = theDatabase.GetSqlStringCommand(CommonFunctions.GetCommandString(strSQLCmd, theAuthenticate.DatabaseType));
+            theDatabase.AddInParameter(theCommand, "SampNo", DbType.String, strSampleNo);
+            theDatabase.AddInParameter(theCommand, "ACode", DbType.String, ComponentName);
+            theDatabase.AddInParameter(theCommand, "ObjNumb", DbType.Int32, iObjectNumber);
+            dsObjectBlob = theDatabase.ExecuteDataSet(theCommand);
 
             // Assumes the query returned at least one row with a non-null OBJSPEC and OBJDATA.
             // Otherwise Rows[0] or the casts throw, and the error is logged like any other.
