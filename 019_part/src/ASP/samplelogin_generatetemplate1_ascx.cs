@@ -7,7 +7,7 @@ namespace ASP
 
     /// <summary>
     /// The control class of ~/SampleLogin/GenerateTemplate1.ascx, the login template editor that
-    /// GenerateLoginTemplate.aspx (016) registers. Its markup is not in the tree: the controls that
+    /// GenerateLoginTemplate.aspx registers. Its markup is not in the tree: the controls that
     /// SampleLogin_GenerateTemplate1 declares are built in code, the grid with the columns its code
     /// reads, in the order its DataBind captions them (Select, TableName, FieldName, ReadOnly,
     /// IsMandatory, UpperCase, Alias, PickList, then FieldType, FieldSize), the pick list and text

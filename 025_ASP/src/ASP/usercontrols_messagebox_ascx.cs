@@ -1,8 +1,8 @@
 namespace ASP
 {
     /// <summary>
-    /// The control class of ~/UserControls/MessageBox.ascx, which the sample login pages (050, 039)
-    /// and the explorer pages (025, 026) create; MessageBox builds no child controls.
+    /// The control class of ~/UserControls/MessageBox.ascx, which the sample login pages (SampleLogin.aspx, MultiSampleLogin.aspx)
+    /// and the explorer pages (LWExpMain.aspx, LWExpMainSampleView.aspx) create; MessageBox builds no child controls.
     /// </summary>
     public class usercontrols_messagebox_ascx : global::MessageBox
     {
