@@ -151,10 +151,10 @@ namespace Infragistics.Web.UI.EditorControls {
         [LocalizedDescription("LD_WebMonthCalendar_P_MaxDate")]
         public DateTime MaxDate {
 			get {
-				object obj = this.ViewState["W"];
-				if (!(obj is DateTime))
+				object viewStateValue = this.ViewState["W"];
+				if (!(viewStateValue is DateTime))
 					return new DateTime(2500, 12, 31);
-				return (DateTime) obj;
+				return (DateTime) viewStateValue;
 			}
 			set {
 				this.ViewState["W"] = (object) value;
@@ -173,10 +173,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public DateTime MinDate {
 			get {
-				object obj = this.ViewState["X"];
-				if (!(obj is DateTime))
+				object viewStateValue = this.ViewState["X"];
+				if (!(viewStateValue is DateTime))
 					return new DateTime(1500, 1, 1);
-				return (DateTime) obj;
+				return (DateTime) viewStateValue;
 			}
 			set {
 				this.ViewState["X"] = (object) value;
@@ -209,11 +209,11 @@ namespace Infragistics.Web.UI.EditorControls {
 		/// month of 1400-05-01 and a MinDate of 1500-01-01, the result is 1500-01-01.
 		/// </summary>
 		internal DateTime GetVisibleMonth(bool property) {
-			object obj = this._visibleMonth;
+			object boxedDate = this._visibleMonth;
 			DateTime dateTime = DateTime.MinValue;;
 			// MinValue in _visibleMonth counts as "not set", the same as null.
-			if (obj is DateTime && !dateTime.Equals(obj))
-				dateTime = (DateTime)obj;
+			if (boxedDate is DateTime && !dateTime.Equals(boxedDate))
+				dateTime = (DateTime)boxedDate;
 			if (property && this.IsDefault)
 				return dateTime;
 			DateTime date1 = DateTime.MinValue;
@@ -228,16 +228,16 @@ namespace Infragistics.Web.UI.EditorControls {
 				return dateTime;
 			date1 = DateTime.MinValue;
 			object minDate = this.MinDate;
-			obj = minDate;
+			boxedDate = minDate;
 			// MinDate is clamped first. If MinDate is later than MaxDate, MinDate wins whenever
 			// the month is below it.
-			if (!date1.Equals(minDate) && (DateTime)obj > dateTime)
-				return (DateTime) obj;
+			if (!date1.Equals(minDate) && (DateTime)boxedDate > dateTime)
+				return (DateTime) boxedDate;
 			date1 = DateTime.MinValue;
 			object maxDate = this.MaxDate;
-			obj = maxDate;
-			if (!date1.Equals(maxDate) && (DateTime) obj < dateTime)
-				return (DateTime) obj;
+			boxedDate = maxDate;
+			if (!date1.Equals(maxDate) && (DateTime) boxedDate < dateTime)
+				return (DateTime) boxedDate;
 			return dateTime;
 		}
 		#endregion
@@ -252,10 +252,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public int CellSpacing {
 			get {
-				object obj = this.ViewState["B"];
-				if (!(obj is int))
+				object viewStateValue = this.ViewState["B"];
+				if (!(viewStateValue is int))
 					return 0;
-				return (int) obj;
+				return (int) viewStateValue;
 			}
 			set {
 				this.ViewState["B"] = (object) value;
@@ -273,10 +273,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public int DropDownYearRows {
 			get {
-				object obj = this.ViewState["F"];
-				if (!(obj is int))
+				object viewStateValue = this.ViewState["F"];
+				if (!(viewStateValue is int))
 					return 7;
-				return (int) obj;
+				return (int) viewStateValue;
 			}
 			// The value is clamped to 1..30 rather than rejected. For example, 0 becomes 1 and 50
 			// becomes 30.
@@ -301,10 +301,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public int DropDownYearColumns {
 			get {
-				object obj = this.ViewState["F1"];
-				if (!(obj is int))
+				object viewStateValue = this.ViewState["F1"];
+				if (!(viewStateValue is int))
 					return 3;
-				return (int) obj;
+				return (int) viewStateValue;
 			}
 			// The value is clamped to 1..8 columns.
 			set {
@@ -327,10 +327,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public int DropDownMonthColumns {
 			get {
-				object obj = this.ViewState["F2"];
-				if (!(obj is int))
+				object viewStateValue = this.ViewState["F2"];
+				if (!(viewStateValue is int))
 					return 2;
-				return (int) obj;
+				return (int) viewStateValue;
 			}
 			// The value is clamped to 1..4 columns.
 			set {
@@ -402,10 +402,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedDescription("LD_WebMonthCalendar_P_WeekNumberLabel")]
 		public string WeekNumberLabel {
 			get {
-				object obj = this.ViewState["Z3"];
-				if (!(obj is string))
+				object viewStateValue = this.ViewState["Z3"];
+				if (!(viewStateValue is string))
 					return string.Empty;
-				return (string) obj;
+				return (string) viewStateValue;
 			}
 			set {
 				this.ViewState["Z3"] = (object) value;
@@ -446,10 +446,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public bool ShowNextPrevMonth {
 			get {
-				object obj = this.ViewState["L"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["L"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["L"] = (object) value;
@@ -467,10 +467,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public bool ShowHeader {
 			get {
-				object obj = this.ViewState["M"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["M"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["M"] = (object) value;
@@ -488,10 +488,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public bool EnableMonthDropDown {
 			get {
-				object obj = this.ViewState["G"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["G"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["G"] = (object) value;
@@ -509,10 +509,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public bool EnableYearDropDown {
 			get {
-				object obj = this.ViewState["H"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["H"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["H"] = (object) value;
@@ -530,10 +530,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public bool EnableYearGroupDropDown {
 			get {
-				object obj = this.ViewState["HH"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["HH"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["HH"] = (object) value;
@@ -551,10 +551,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public bool ShowFooter {
 			get {
-				object obj = this.ViewState["K"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["K"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["K"] = (object) value;
@@ -590,10 +590,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public bool AllowNull {
 			get {
-				object obj = this.ViewState["E"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["E"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["E"] = (object) value;
@@ -611,10 +611,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public bool ChangeMonthToDateClicked {
 			get {
-				object obj = this.ViewState["O"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["O"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["O"] = (object) value;
@@ -632,10 +632,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public bool HideOtherMonthDays {
 			get {
-				object obj = this.ViewState["N"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["N"];
+				if (!(viewStateValue is bool))
 					return false;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["N"] = (object) value;
@@ -653,10 +653,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public bool EnableWeekNumbers {
 			get {
-				object obj = this.ViewState["Y"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["Y"];
+				if (!(viewStateValue is bool))
 					return false;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["Y"] = (object) value;
@@ -674,10 +674,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public CalendarSelectionType SelectionType {
 			get {
-				object obj = this.ViewState["Z4"];
-				if (!(obj is CalendarSelectionType))
+				object viewStateValue = this.ViewState["Z4"];
+				if (!(viewStateValue is CalendarSelectionType))
 					return CalendarSelectionType.Single;
-				return (CalendarSelectionType) obj;
+				return (CalendarSelectionType) viewStateValue;
 			}
 			set {
 				this.ViewState["Z4"] = (object) value;
@@ -695,10 +695,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public bool Focusable {
 			get {
-				object obj = this.ViewState["Z1"];
-				if (!(obj is bool))
+				object viewStateValue = this.ViewState["Z1"];
+				if (!(viewStateValue is bool))
 					return true;
-				return (bool) obj;
+				return (bool) viewStateValue;
 			}
 			set {
 				this.ViewState["Z1"] = (object) value;
@@ -734,10 +734,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public DayNameFormat DayNameFormat {
 			get {
-				object obj = this.ViewState["C"];
-				if (!(obj is DayNameFormat))
+				object viewStateValue = this.ViewState["C"];
+				if (!(viewStateValue is DayNameFormat))
 					return DayNameFormat.Short;
-				return (DayNameFormat) obj;
+				return (DayNameFormat) viewStateValue;
 			}
 			set {
 				this.ViewState["C"] = (object) value;
@@ -755,10 +755,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public VisibleDays VisibleDayNames {
 			get {
-				object obj = this.ViewState["V"];
-				if (!(obj is VisibleDays))
+				object viewStateValue = this.ViewState["V"];
+				if (!(viewStateValue is VisibleDays))
 					return VisibleDays.AllDays;
-				return (VisibleDays) obj;
+				return (VisibleDays) viewStateValue;
 			}
 			set {
 				this.ViewState["V"] = (object) value;
@@ -776,10 +776,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public FirstDayOfWeek FirstDayOfWeek {
 			get {
-				object obj = this.ViewState["T"];
-				if (!(obj is FirstDayOfWeek))
+				object viewStateValue = this.ViewState["T"];
+				if (!(viewStateValue is FirstDayOfWeek))
 					return FirstDayOfWeek.Default;
-				return (FirstDayOfWeek) obj;
+				return (FirstDayOfWeek) viewStateValue;
 			}
 			set {
 				this.ViewState["T"] = (object) value;
@@ -797,10 +797,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public NextPrevFormat NextPrevFormat {
 			get {
-				object obj = this.ViewState["D"];
-				if (!(obj is NextPrevFormat))
+				object viewStateValue = this.ViewState["D"];
+				if (!(viewStateValue is NextPrevFormat))
 					return NextPrevFormat.CustomText;
-				return (NextPrevFormat) obj;
+				return (NextPrevFormat) viewStateValue;
 			}
 			set {
 				this.ViewState["D"] = (object) value;
@@ -818,10 +818,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Appearance")]
 		public CalendarTitleFormat TitleFormat {
 			get {
-				object obj = this.ViewState["R"];
-				if (!(obj is CalendarTitleFormat))
+				object viewStateValue = this.ViewState["R"];
+				if (!(viewStateValue is CalendarTitleFormat))
 					return WebMonthCalendar.TitleFormatDef;
-				return (CalendarTitleFormat) obj;
+				return (CalendarTitleFormat) viewStateValue;
 			}
 			set {
 				this.ViewState["R"] = (object) value;
@@ -840,10 +840,10 @@ namespace Infragistics.Web.UI.EditorControls {
 		[LocalizedCategory("LC_Behavior")]
 		public CalendarWeekRule WeekRule {
 			get {
-				object obj = this.ViewState["Z"];
-				if (!(obj is CalendarWeekRule))
+				object viewStateValue = this.ViewState["Z"];
+				if (!(viewStateValue is CalendarWeekRule))
 					return CalendarWeekRule.FirstDay;
-				return (CalendarWeekRule) obj;
+				return (CalendarWeekRule) viewStateValue;
 			}
 			set {
 				this.ViewState["Z"] = (object) value;
