@@ -287,7 +287,7 @@ namespace Infragistics.Web.UI.DataSourceControls
 			if ( args.Cancel )
 				return;
 
-			WebHierarchicalDataSourceStatusEventArgs args2 = null;
+			WebHierarchicalDataSourceStatusEventArgs statusArgs = null;
 
 			try
 			{
@@ -297,20 +297,20 @@ namespace Infragistics.Web.UI.DataSourceControls
 			}
 			catch ( Exception ex )
 			{
-				args2 = new WebHierarchicalDataSourceStatusEventArgs( ex );
+				statusArgs = new WebHierarchicalDataSourceStatusEventArgs( ex );
 				// Inserted carries the exception. Only a handler that sets ExceptionHandled stops
 				// the rethrow, and "throw;" keeps the original stack trace.
-				this.OnInserted( args2 );
+				this.OnInserted( statusArgs );
 
-				if ( ! args2.ExceptionHandled )
+				if ( ! statusArgs.ExceptionHandled )
 					throw;
 
 				return;
 			}
 
 			// On success Inserted is raised with no exception.
-			args2 = new WebHierarchicalDataSourceStatusEventArgs();
-			this.OnInserted( args2 );
+			statusArgs = new WebHierarchicalDataSourceStatusEventArgs();
+			this.OnInserted( statusArgs );
 		}
 
 		/// <summary>
@@ -353,7 +353,7 @@ namespace Infragistics.Web.UI.DataSourceControls
 			if ( args.Cancel )
 				return;
 
-			WebHierarchicalDataSourceStatusEventArgs args2 = null;
+			WebHierarchicalDataSourceStatusEventArgs statusArgs = null;
 
 			try
 			{
@@ -361,17 +361,17 @@ namespace Infragistics.Web.UI.DataSourceControls
 			}
 			catch ( Exception ex )
 			{
-				args2 = new WebHierarchicalDataSourceStatusEventArgs( ex );
-				this.OnUpdated( args2 );
+				statusArgs = new WebHierarchicalDataSourceStatusEventArgs( ex );
+				this.OnUpdated( statusArgs );
 
-				if ( ! args2.ExceptionHandled )
+				if ( ! statusArgs.ExceptionHandled )
 					throw;
 
 				return;
 			}
 
-			args2 = new WebHierarchicalDataSourceStatusEventArgs( );
-			this.OnUpdated( args2 );
+			statusArgs = new WebHierarchicalDataSourceStatusEventArgs( );
+			this.OnUpdated( statusArgs );
 		}
 
 		/// <summary>
@@ -396,7 +396,7 @@ namespace Infragistics.Web.UI.DataSourceControls
 			if ( args.Cancel )
 				return;
 
-			WebHierarchicalDataSourceStatusEventArgs args2 = null;
+			WebHierarchicalDataSourceStatusEventArgs statusArgs = null;
 
 			try
 			{
@@ -404,17 +404,17 @@ namespace Infragistics.Web.UI.DataSourceControls
 			}
 			catch ( Exception ex )
 			{
-				args2 = new WebHierarchicalDataSourceStatusEventArgs( ex );
-				this.OnDeleted( args2 );
+				statusArgs = new WebHierarchicalDataSourceStatusEventArgs( ex );
+				this.OnDeleted( statusArgs );
 
-				if ( ! args2.ExceptionHandled )
+				if ( ! statusArgs.ExceptionHandled )
 					throw;
 
 				return;
 			}
 
-			args2 = new WebHierarchicalDataSourceStatusEventArgs( );
-			this.OnDeleted( args2 );
+			statusArgs = new WebHierarchicalDataSourceStatusEventArgs( );
+			this.OnDeleted( statusArgs );
 		}
 
 		/// <summary>
