@@ -1041,12 +1041,12 @@ namespace Infragistics.Web.UI.EditorControls
 					else if(c < 16) {
 						n = d.Hour;
 						// Code 14 shows only the first char of the shortened designator.
-						string s2 = FilterAM_PM(df, (n < 12));
-						if(s2.Length > 0)
+						string designator = FilterAM_PM(df, (n < 12));
+						if(designator.Length > 0)
 							if(c == 14)
-								b.Append(s2[0]);
+								b.Append(designator[0]);
 							else
-								b.Append(s2);
+								b.Append(designator);
 						n = -1;
 					}
 					else if(c < 18) {
@@ -1582,16 +1582,16 @@ namespace Infragistics.Web.UI.EditorControls
 			// A posted value has the form "fields:report". The report is a comma list of up to
 			// seven field ints and an invalid-value type.
 			int i = value.IndexOf(':');
-			string s2 = null;
+			string report = null;
 			if(i >= 0)
 			{
-				s2 = value.Substring(i + 1);
+				report = value.Substring(i + 1);
 				value = value.Substring(0, i);
 			}
 			// The fields are stored even when no report follows.
 			Fields = value;
-            if(null == s2 || s2.Length < 5)return;
-			string[] s = s2.Split(new char[]{','});
+            if(null == report || report.Length < 5)return;
+			string[] s = report.Split(new char[]{','});
 			int[] v = new int[7];
 			// Missing or unparsable field entries stay at -1.
 			for(int n = 0; n < 7; n++) {
@@ -1603,15 +1603,15 @@ namespace Infragistics.Web.UI.EditorControls
 					} catch(FormatException) {}
 				}
 			}
-			InvalidValueType i2 = InvalidValueType.Invalid;
+			InvalidValueType invalidType = InvalidValueType.Invalid;
 			if(s.Length > 7) {
 				try {
-					i2 = (InvalidValueType)Convert.ToInt32(s[7]);
+					invalidType = (InvalidValueType)Convert.ToInt32(s[7]);
 				} catch(ArgumentException) {
 				} catch(FormatException) {}
 			}
 			// The invalid-date args are kept with the current Date for OnInvalidValue.
-			invalidValue = new InvalidDateEventArgs(v, i2, Date);
+			invalidValue = new InvalidDateEventArgs(v, invalidType, Date);
 		}
 
 		#region WebDateTimeEditor events
