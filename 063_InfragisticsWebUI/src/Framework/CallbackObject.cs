@@ -99,10 +99,10 @@ namespace Infragistics.Web.UI.Framework
         {
             StringBuilder sb = new StringBuilder();
             JavaScriptSerializer ser = new JavaScriptSerializer();
-            object obj = GetCallbackSerializableObject();
+            object callbackTree = GetCallbackSerializableObject();
             // The client reads the reply by position: view state, event validation, callback tree,
             // then the extra scripts.
-            object[] oRet = new object[] { viewState, eventValidation,  obj, additionalScripts};
+            object[] oRet = new object[] { viewState, eventValidation,  callbackTree, additionalScripts};
 
             // The length limit is raised to the maximum because the default limit would make large
             // callback replies fail to serialize.
