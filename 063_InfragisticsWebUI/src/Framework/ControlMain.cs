@@ -406,7 +406,7 @@ namespace Infragistics.Web.UI.Framework
         protected override object SaveViewState()
         {
             RunBot.HandleSaveViewState();
-            object obj = base.SaveViewState();
+            object baseState = base.SaveViewState();
             object[] objects = new object[5];
             bool nonNull = false;
             if (this.RunBot.HasClientEvents)
@@ -426,8 +426,8 @@ namespace Infragistics.Web.UI.Framework
                 nonNull = true;
 
             if (!nonNull)
-                return obj;
-            objects[0] = obj;
+                return baseState;
+            objects[0] = baseState;
             return objects;
         }
 
