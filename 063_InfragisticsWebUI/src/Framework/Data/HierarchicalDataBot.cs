@@ -71,14 +71,14 @@ namespace Infragistics.Web.UI.Framework.Data
 
         /// <summary>
         /// Priority: an exact DataMember and type match at this depth wins at once; then a depth -1
-        /// binding whose DataMember matches the type (num 2); then a binding at this depth with an
-        /// empty DataMember (num 1); else the default binding.
+        /// binding whose DataMember matches the type (rank 2); then a binding at this depth with an
+        /// empty DataMember (rank 1); else the default binding.
         /// </summary>
         protected DataBinding SelectBinding(IHierarchicalEnumerable hEnumerable, object dataObject, int level)
         {
             string dataType = hEnumerable.GetHierarchyData(dataObject).Type;
-            DataBinding bindingT4 = null;
-            int num = 0;
+            DataBinding chosenBinding = null;
+            int matchRank = 0;
 
             // An empty type is treated as null so it never matches a binding with an empty
             // DataMember through the exact-match test.
@@ -95,27 +95,27 @@ namespace Infragistics.Web.UI.Framework.Data
                     if (string.Equals(binding.DataMember, dataType, StringComparison.CurrentCultureIgnoreCase))
                         return binding;
 
-                    // The num guard keeps a type match at depth -1 from being replaced by a
+                    // The matchRank guard keeps a type match at depth -1 from being replaced by a
                     // generic binding found later.
-                    if ((num < 1) && (binding.DataMember.Length == 0))
+                    if ((matchRank < 1) && (binding.DataMember.Length == 0))
                     {
                         // we found a totally generic binding. 
-                        bindingT4 = binding;
-                        num = 1;
+                        chosenBinding = binding;
+                        matchRank = 1;
                     }
                     continue;
                 }
-                if ((string.Equals(binding.DataMember, dataType, StringComparison.CurrentCultureIgnoreCase) && (num < 2)) && (binding.Depth == -1))
+                if ((string.Equals(binding.DataMember, dataType, StringComparison.CurrentCultureIgnoreCase) && (matchRank < 2)) && (binding.Depth == -1))
                 {
-                    bindingT4 = binding;
-                    num = 2;
+                    chosenBinding = binding;
+                    matchRank = 2;
                 }
             }
-            if (bindingT4 == null)
+            if (chosenBinding == null)
             {
-                bindingT4 = this.DataBindingManager.GetDefaultBinding();
+                chosenBinding = this.DataBindingManager.GetDefaultBinding();
             }
-            return bindingT4;
+            return chosenBinding;
         }
 
         public virtual IHierarchicalEnumerable GetHierarchicalData(IHierarchicalDataObject dataObject, bool customBinding)
