@@ -162,12 +162,12 @@ namespace Infragistics.Web.UI.GridControls
             {
                 if (vals != null)
                 {
-                    int num = vals.Count;
+                    int validatorIndex = vals.Count;
                     // The page's validators are scanned from last to first, so the last matching
                     // validator in the collection wins.
-                    while (num-- > 0)
+                    while (validatorIndex-- > 0)
                     {
-                        BaseValidator val = vals[num] as BaseValidator;
+                        BaseValidator val = vals[validatorIndex] as BaseValidator;
                         if (val != null && val.ID.Equals(vid))
                         {
                             // With a known grid ID, only a validator whose ControlToValidate is
