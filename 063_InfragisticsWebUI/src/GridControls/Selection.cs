@@ -1132,20 +1132,20 @@ namespace Infragistics.Web.UI.GridControls
             foreach (Pair p in EventList)
             {
                 // Each entry is Pair(GridSelectionProps, Pair(old collection, new collection)).
-                GridSelectionProps p0 = (GridSelectionProps)p.First;
-                switch (p0)
+                GridSelectionProps selectionProp = (GridSelectionProps)p.First;
+                switch (selectionProp)
                 {
                     case GridSelectionProps.SelectedCells:
-                        Pair p1 = (Pair)p.Second;
-                        this.OnCellSelectionChanged(new SelectedCellEventArgs(p1.First as SelectedCellCollection, p1.Second as SelectedCellCollection));
+                        Pair cellCollections = (Pair)p.Second;
+                        this.OnCellSelectionChanged(new SelectedCellEventArgs(cellCollections.First as SelectedCellCollection, cellCollections.Second as SelectedCellCollection));
                         break;
                     case GridSelectionProps.SelectedRows:
-                        Pair p2 = (Pair)p.Second;
-                        this.OnRowSelectionChanged(new SelectedRowEventArgs(p2.First as SelectedRowCollection, p2.Second as SelectedRowCollection));
+                        Pair rowCollections = (Pair)p.Second;
+                        this.OnRowSelectionChanged(new SelectedRowEventArgs(rowCollections.First as SelectedRowCollection, rowCollections.Second as SelectedRowCollection));
                         break;
                     case GridSelectionProps.SelectedColumns:
-                        Pair p3 = (Pair)p.Second;
-                        this.OnColumnSelectionChanged(new SelectedColumnEventArgs(p3.First as SelectedColumnCollection, p3.Second as SelectedColumnCollection));
+                        Pair columnCollections = (Pair)p.Second;
+                        this.OnColumnSelectionChanged(new SelectedColumnEventArgs(columnCollections.First as SelectedColumnCollection, columnCollections.Second as SelectedColumnCollection));
                         break;
                 }
             }
