@@ -1508,8 +1508,8 @@ namespace Infragistics.Web.UI.GridControls
 
 			if (_columnSettings != null && _columnSettings.Count > 0)
 			{
-				int num = _columnSettings.Count;
-				for (int i = 0; i < num; i++)
+				int settingCount = _columnSettings.Count;
+				for (int i = 0; i < settingCount; i++)
 				{
 					((ColumnSettingCollection)newBehavior.ColumnSettings).Add((ColumnSetting)_columnSettings[i].Clone());
 				}
@@ -1526,8 +1526,8 @@ namespace Infragistics.Web.UI.GridControls
 
 			if (deep && _columnSettings != null && _columnSettings.Count > 0)
 			{
-				int num = _columnSettings.Count;
-				for (int i = 0; i < num; i++)
+				int settingCount = _columnSettings.Count;
+				for (int i = 0; i < settingCount; i++)
 				{
 					((ColumnSettingCollection)newBehavior.ColumnSettings).Add((ColumnSetting)_columnSettings[i].Clone());
 				}
