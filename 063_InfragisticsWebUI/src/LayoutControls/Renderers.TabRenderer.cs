@@ -157,10 +157,10 @@ namespace Infragistics.Web.UI.LayoutControls
 				//			calculate max- to min-differences ahead
 				// note 2:	render in this order because the IE uses the wrong order and
 				//			works only with this sorting (max should come first)
-				int num3 = tab.ContentPane.MinWidth;
-				if (num3 > 0) writer.AddStyleAttribute("min-width", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}px", num3));
-				num3 = tab.ContentPane.MaxWidth;
-				if (num3 > 0) writer.AddStyleAttribute("max-width", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}px", num3));
+				int widthLimit = tab.ContentPane.MinWidth;
+				if (widthLimit > 0) writer.AddStyleAttribute("min-width", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}px", widthLimit));
+				widthLimit = tab.ContentPane.MaxWidth;
+				if (widthLimit > 0) writer.AddStyleAttribute("max-width", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}px", widthLimit));
 			}
 
 			// main holder of control
