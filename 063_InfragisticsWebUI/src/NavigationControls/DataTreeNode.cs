@@ -501,7 +501,7 @@ namespace Infragistics.Web.UI.NavigationControls
 			if (ParentNode != null)
 			{
 				DataTreeNode node = ParentNode;
-				bool flag = true;
+				bool allChecked = true;
 
 				ParentNode.Nodes.Remove(this);
 
@@ -509,12 +509,12 @@ namespace Infragistics.Web.UI.NavigationControls
 				{
 					if(node.Nodes[i].CheckState == CheckBoxState.Unchecked)
 					{
-						flag = false;
+						allChecked = false;
 						break;
 					}
 				}
 
-				if (flag == true && node.Nodes.Count != 0)
+				if (allChecked == true && node.Nodes.Count != 0)
 				{
 					node.CheckState = CheckBoxState.Checked;
 				}
