@@ -354,27 +354,27 @@ namespace Infragistics.Web.UI.EditorControls {
 			// When no text is stored, the default comes from a localized resource. If that
 			// resource is missing or empty, it falls back to FooterContentDef.
 			get {
-				object _text = this.ViewState["S"];
-				if (_text is string)
-					return (string)_text;
-				string _textLocal = SR.GetString("LD_WebMonthCalendar_P_FooterContent_Default");
-				if (_textLocal == null || _textLocal.Length == 0)
-					_textLocal = FooterContentDef;
-				return _textLocal;
+				object storedText = this.ViewState["S"];
+				if (storedText is string)
+					return (string)storedText;
+				string footerText = SR.GetString("LD_WebMonthCalendar_P_FooterContent_Default");
+				if (footerText == null || footerText.Length == 0)
+					footerText = FooterContentDef;
+				return footerText;
 			}
 			set {
-				object _text = this.ViewState["S"];
-				string _textLocal = null;
-				if (_text is string)
-					_textLocal = (string)_text;
-				if (_textLocal == null)
-					_textLocal = SR.GetString("LD_WebMonthCalendar_P_FooterContent_Default");
-				if (_textLocal == null || _textLocal.Length == 0)
-					_textLocal = FooterContentDef;
+				object storedText = this.ViewState["S"];
+				string footerText = null;
+				if (storedText is string)
+					footerText = (string)storedText;
+				if (footerText == null)
+					footerText = SR.GetString("LD_WebMonthCalendar_P_FooterContent_Default");
+				if (footerText == null || footerText.Length == 0)
+					footerText = FooterContentDef;
 				// Setting the current effective value, stored or default, is a no-op. This way the
 				// default is never written into view state, and ShouldSerializeFooterContent stays
 				// false.
-				if (_textLocal.Equals(value))
+				if (footerText.Equals(value))
 					return;
 				this.ViewState["S"] = (object) value;
 			}
