@@ -157,7 +157,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (DateTime) viewStateValue;
 			}
 			set {
-				this.ViewState["W"] = (object) value;
+				this.ViewState["W"] = value;
 			}
 		}
 
@@ -179,7 +179,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (DateTime) viewStateValue;
 			}
 			set {
-				this.ViewState["X"] = (object) value;
+				this.ViewState["X"] = value;
 			}
 		}
 
@@ -198,7 +198,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return this.GetVisibleMonth(true);
 			}
 			set {
-				this._visibleMonth = (object) value;
+				this._visibleMonth = value;
 			}
 		}
 		/// <summary>
@@ -258,7 +258,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (int) viewStateValue;
 			}
 			set {
-				this.ViewState["B"] = (object) value;
+				this.ViewState["B"] = value;
 			}
 		}
 		#endregion
@@ -285,7 +285,7 @@ namespace Infragistics.Web.UI.EditorControls {
 					value = 1;
 				if (value > 30)
 					value = 30;
-				this.ViewState["F"] = (object) value;
+				this.ViewState["F"] = value;
 			}
 		}
 
@@ -312,7 +312,7 @@ namespace Infragistics.Web.UI.EditorControls {
 					value = 1;
 				if (value > 8)
 					value = 8;
-				this.ViewState["F1"] = (object) value;
+				this.ViewState["F1"] = value;
 			}
 		}
 		#endregion
@@ -338,7 +338,7 @@ namespace Infragistics.Web.UI.EditorControls {
 					value = 1;
 				if (value > 4)
 					value = 4;
-				this.ViewState["F2"] = (object) value;
+				this.ViewState["F2"] = value;
 			}
 		}
 		#endregion
@@ -376,7 +376,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				// false.
 				if (footerText.Equals(value))
 					return;
-				this.ViewState["S"] = (object) value;
+				this.ViewState["S"] = value;
 			}
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -408,7 +408,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (string) viewStateValue;
 			}
 			set {
-				this.ViewState["Z3"] = (object) value;
+				this.ViewState["Z3"] = value;
 			}
 		}
 
@@ -452,7 +452,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["L"] = (object) value;
+				this.ViewState["L"] = value;
 			}
 		}
 		#endregion
@@ -473,7 +473,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["M"] = (object) value;
+				this.ViewState["M"] = value;
 			}
 		}
 		#endregion
@@ -494,7 +494,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["G"] = (object) value;
+				this.ViewState["G"] = value;
 			}
 		}
 		#endregion
@@ -515,7 +515,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["H"] = (object) value;
+				this.ViewState["H"] = value;
 			}
 		}
 		#endregion
@@ -536,7 +536,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["HH"] = (object) value;
+				this.ViewState["HH"] = value;
 			}
 		}
 		#endregion
@@ -557,7 +557,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["K"] = (object) value;
+				this.ViewState["K"] = value;
 			}
 		}
 		#endregion
@@ -596,7 +596,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["E"] = (object) value;
+				this.ViewState["E"] = value;
 			}
 		}
 		#endregion
@@ -617,7 +617,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["O"] = (object) value;
+				this.ViewState["O"] = value;
 			}
 		}
 		#endregion
@@ -638,7 +638,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["N"] = (object) value;
+				this.ViewState["N"] = value;
 			}
 		}
 		#endregion
@@ -659,7 +659,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["Y"] = (object) value;
+				this.ViewState["Y"] = value;
 			}
 		}
 		#endregion
@@ -680,7 +680,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (CalendarSelectionType) viewStateValue;
 			}
 			set {
-				this.ViewState["Z4"] = (object) value;
+				this.ViewState["Z4"] = value;
 			}
 		}
 		#endregion
@@ -701,7 +701,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (bool) viewStateValue;
 			}
 			set {
-				this.ViewState["Z1"] = (object) value;
+				this.ViewState["Z1"] = value;
 			}
 		}
 		#endregion
@@ -740,7 +740,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (DayNameFormat) viewStateValue;
 			}
 			set {
-				this.ViewState["C"] = (object) value;
+				this.ViewState["C"] = value;
 			}
 		}
 		#endregion
@@ -761,7 +761,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (VisibleDays) viewStateValue;
 			}
 			set {
-				this.ViewState["V"] = (object) value;
+				this.ViewState["V"] = value;
 			}
 		}
 		#endregion
@@ -782,7 +782,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (FirstDayOfWeek) viewStateValue;
 			}
 			set {
-				this.ViewState["T"] = (object) value;
+				this.ViewState["T"] = value;
 			}
 		}
 		#endregion
@@ -803,7 +803,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (NextPrevFormat) viewStateValue;
 			}
 			set {
-				this.ViewState["D"] = (object) value;
+				this.ViewState["D"] = value;
 			}
 		}
 		#endregion
@@ -824,7 +824,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (CalendarTitleFormat) viewStateValue;
 			}
 			set {
-				this.ViewState["R"] = (object) value;
+				this.ViewState["R"] = value;
 			}
 		}
 
@@ -846,7 +846,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				return (CalendarWeekRule) viewStateValue;
 			}
 			set {
-				this.ViewState["Z"] = (object) value;
+				this.ViewState["Z"] = value;
 			}
 		}
 		#endregion
@@ -1035,7 +1035,7 @@ namespace Infragistics.Web.UI.EditorControls {
 		/// made later are persisted.
 		/// </summary>
 		protected override ClientEventsBase CreateClientEvents() {
-			return (ClientEventsBase)new CalendarClientEvents(this, this.IsTrackingViewState);
+			return new CalendarClientEvents(this, this.IsTrackingViewState);
 		}
 		#endregion
         #region NextMonthButton
@@ -1260,7 +1260,7 @@ namespace Infragistics.Web.UI.EditorControls {
 				if (base.DesignMode && value == null) {
 					this.ViewState.Remove("P");
 				} else {
-					this.ViewState["P"] = (object) (value == null ? string.Empty : value.Name);
+					this.ViewState["P"] = value == null ? string.Empty : value.Name;
 				}
 				// The cached effective culture must be dropped so Culture0 re-resolves it after a
 				// change.
@@ -1327,8 +1327,8 @@ namespace Infragistics.Web.UI.EditorControls {
 			if (this._autoPostBackFlags != null && (state[2] = ((IStateManager) this._autoPostBackFlags).SaveViewState()) != null)
 				found = true;
 			if (!found)
-				return (object)null;
-			return (object) state;
+				return null;
+			return state;
 		}
 		/// <include file='doc/WebMonthCalendar.xml' path='//WebMonthCalendar/LoadAdditionalViewState/*'/>
 		protected override void LoadAdditionalViewState(object savedState) {
@@ -1438,9 +1438,9 @@ namespace Infragistics.Web.UI.EditorControls {
 			// SelectedDate is read only for zero or one selected dates. Zero dates yields
 			// MinValue, or today when AllowNull is false.
 			if (this.SelectedDates.Count < 2)
-				selectedDate = (object) this.SelectedDate;
+				selectedDate = this.SelectedDate;
 			// The array must stay exactly two elements. LoadControlState ignores any other length.
-			return (object) new object[2] { selectedDate, (object) this.VisibleMonth };
+			return new object[2] { selectedDate, this.VisibleMonth };
 		}
 		#endregion //ControlState
 		#endregion //Events 
