@@ -469,7 +469,7 @@ namespace Infragistics.Web.UI.GridControls
 			}
 			else
 			{
-				list.Add((object)null);
+				list.Add(null);
 			}
 
 			return list;

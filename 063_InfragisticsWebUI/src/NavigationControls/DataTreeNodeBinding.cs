@@ -165,7 +165,7 @@ namespace Infragistics.Web.UI.NavigationControls
 			{
 				// Without Ajax, all levels bind, and nodes shallower than InitialExpandDepth are
 				// expanded.
-				if (tree.InitialExpandDepth > (int)0)
+				if (tree.InitialExpandDepth > 0)
 				{
 					if (node.Level < tree.InitialExpandDepth)
 					{
