@@ -277,16 +277,16 @@ namespace Infragistics.Web.UI.GridControls
                 // The value is a JSON object holding SourceColumn, ResizedColumns (keys),
                 // OriginalWidths (strings that Unit.Parse accepts) and, for child grids, a
                 // hierarchical marker.
-                var temp = jso.DeserializeObject((string)value) as Dictionary<string, object>;
+                var resizeInfo = jso.DeserializeObject((string)value) as Dictionary<string, object>;
                 
-                GridField sourceColumn = Grid.Fields.FromKey((string)temp["SourceColumn"]) as GridField;
-                object[] resizedCols = (object[])temp["ResizedColumns"];
+                GridField sourceColumn = Grid.Fields.FromKey((string)resizeInfo["SourceColumn"]) as GridField;
+                object[] resizedCols = (object[])resizeInfo["ResizedColumns"];
 
                 GridField[] resizedColumns = new GridField[resizedCols.Length];
                 for (int i = 0; i < resizedCols.Length; i++)
                 {
                     resizedColumns[i] = Grid.Fields.FromKey((string)resizedCols[i]) as GridField;
-                    if (temp.ContainsKey("hierarchical") && Grid is ContainerGrid)
+                    if (resizeInfo.ContainsKey("hierarchical") && Grid is ContainerGrid)
                     {
                         // For a child grid, each new width is copied onto the matching column of
                         // the main grid so the main grid keeps the size too.
@@ -298,7 +298,7 @@ namespace Infragistics.Web.UI.GridControls
                     }
                 }
 
-                object[] originalWidths = (object[])temp["OriginalWidths"];
+                object[] originalWidths = (object[])resizeInfo["OriginalWidths"];
                 Unit[] widths = new Unit[originalWidths.Length];
                 for (int i = 0; i < originalWidths.Length; i++)
                 {
@@ -311,7 +311,7 @@ namespace Infragistics.Web.UI.GridControls
 
                 // Hierarchical resizes are raised through the main grid, so its handlers run
                 // instead of this child grid's.
-                if (temp.ContainsKey("hierarchical") && Grid is ContainerGrid)
+                if (resizeInfo.ContainsKey("hierarchical") && Grid is ContainerGrid)
                 {
                     ((ContainerGrid)Grid).MainGrid.OnColumnResized(((ContainerGrid)Grid).MainGrid, args);
                 }
