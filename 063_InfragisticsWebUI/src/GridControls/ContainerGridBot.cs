@@ -424,12 +424,12 @@ namespace Infragistics.Web.UI.GridControls
 		{	get	{ return false; }	}
 
 		/// <summary>
-		/// Let's disable the viewstate of each literal on the template (see bug 7944)
+		/// Let's disable the viewstate of each literal on the template
 		/// </summary>
 		/// <param name="tc"></param>
 		protected override void TemplateInstantiated(TemplateContainer tc)
 		{
-			// let's look for these literals and disable their viewstates (bug 7944)
+			// let's look for these literals and disable their viewstates
 			base.TemplateInstantiated(tc);
 			// Only controls of exactly the DataBoundLiteralControl type are matched, not
 			// subclasses.

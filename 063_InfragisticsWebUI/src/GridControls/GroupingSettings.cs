@@ -1378,7 +1378,7 @@ namespace Infragistics.Web.UI.GridControls
 		/// <param name="whdg">The <see cref="WebHierarchicalDataGrid"/> to reset.</param>
 		private void ResetGridViewForGrouping(WebHierarchicalDataGrid whdg)
 		{
-			// BR36005. If this is a virtual page, we need to reset only as far as the GridView.
+			// If this is a virtual page, we need to reset only as far as the GridView.
 			// Once this was done and we need to beforce a SqlDataSource databind because the data
 			// has to be resorted, we need to clear the records. I dtried to put this code inside the Select()
 			// method, it didn't work as well as clearing the records here.
