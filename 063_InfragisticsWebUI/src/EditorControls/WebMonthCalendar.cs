@@ -1292,7 +1292,7 @@ namespace Infragistics.Web.UI.EditorControls {
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public void ResetCulture() {
-			this.Culture = (CultureInfo) null;
+			this.Culture = null;
 		}
 		#endregion
 
@@ -1307,11 +1307,11 @@ namespace Infragistics.Web.UI.EditorControls {
 		#region Overrides
 		/// <include file='doc/WebMonthCalendar.xml' path='//WebMonthCalendar/CreateRunBot/*'/>
 		protected override RunBot CreateRunBot() {
-			return (RunBot)new CalendarRunBot((ControlMain)this);
+			return new CalendarRunBot(this);
 		}
 		/// <include file='doc/WebMonthCalendar.xml' path='//WebMonthCalendar/CreateRenderer/*'/>
 		protected override RendererBase CreateRenderer() {
-			return (RendererBase)new CalendarRenderer();
+			return new CalendarRenderer();
 		}
 		/// <include file='doc/WebMonthCalendar.xml' path='//WebMonthCalendar/SaveAdditionalViewState/*'/>
 		protected override object SaveAdditionalViewState() {
@@ -1373,8 +1373,8 @@ namespace Infragistics.Web.UI.EditorControls {
         /// </summary>
         [LocalizedDescription("LD_WebMonthCalendar_E_SelectedDateChanged")]
 		public event CalendarSelectedDateChangedEventHandler SelectedDateChanged {
-			add { this.Events.AddHandler(ServerEvent_SelectedDateChanged, (Delegate)value);	}
-			remove { this.Events.RemoveHandler(ServerEvent_SelectedDateChanged, (Delegate)value); }
+			add { this.Events.AddHandler(ServerEvent_SelectedDateChanged, value);	}
+			remove { this.Events.RemoveHandler(ServerEvent_SelectedDateChanged, value); }
 		}
 		#endregion //SelectedDateChanged
         #region VisibleMonthChanged
@@ -1384,8 +1384,8 @@ namespace Infragistics.Web.UI.EditorControls {
         /// </summary>
         [LocalizedDescription("LD_WebMonthCalendar_E_VisibleMonthChanged")]
 		public event CalendarVisibleMonthChangedEventHandler VisibleMonthChanged {
-			add { this.Events.AddHandler(ServerEvent_VisibleMonthChanged, (Delegate)value); }
-			remove { this.Events.RemoveHandler(ServerEvent_VisibleMonthChanged, (Delegate)value); }
+			add { this.Events.AddHandler(ServerEvent_VisibleMonthChanged, value); }
+			remove { this.Events.RemoveHandler(ServerEvent_VisibleMonthChanged, value); }
 		}
 		#endregion //VisibleMonthChanged
 		protected internal virtual void OnSelectedDateChanged(CalendarSelectedDateChangedEventArgs e) {
@@ -1413,7 +1413,7 @@ namespace Infragistics.Web.UI.EditorControls {
 			base.OnInit(e);
 			if (this.Page == null || this.DesignMode)
 				return;
-			this.Page.RegisterRequiresControlState((Control) this);
+			this.Page.RegisterRequiresControlState(this);
 		}
 		/// <summary>
 		/// Control state survives even when view state is disabled. Non-DateTime entries are
