@@ -1,6 +1,5 @@
 // Stand-in (stubs/Infragistics.Web): namespaces that 063's files import (using directives left by
 // the decompiler) and that hold nothing 063 uses. Declaring them lets those files compile unchanged.
-namespace IFoundation.Data { }
 namespace Infragistics.Documents { }
 namespace Infragistics.Documents.Excel { }
 namespace Infragistics.Documents.Report { }

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using Owc = Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework.Data;
 
 namespace Infragistics.Web.UI.DataSourceControls

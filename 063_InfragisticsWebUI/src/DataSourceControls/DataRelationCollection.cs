@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Web.UI;
-using Furcss = Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
 
 namespace Infragistics.Web.UI.DataSourceControls
@@ -46,7 +45,7 @@ namespace Infragistics.Web.UI.DataSourceControls
 		protected internal override ICollectionObject CreateCollectionObject( string objectType )
 		{
 			if ( objectType == "DataRelation" )
-				return new Furcss.DataSourceControls.DataRelation();
+				return new Infragistics.Web.UI.DataSourceControls.DataRelation();
 
 			// Any other object type gives null, so the typed CreateCollectionObject gives null as
 			// well.

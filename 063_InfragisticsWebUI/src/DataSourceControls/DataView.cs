@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections;
 using System.Web.UI;
 using Infragistics.Web.UI.Framework;
-using Furcss = Infragistics.Web.UI;
 
 namespace Infragistics.Web.UI.DataSourceControls
 {
@@ -59,7 +58,7 @@ namespace Infragistics.Web.UI.DataSourceControls
 		Browsable( false ),
 		DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )
 		]
-		public Furcss.DataSourceControls.DataViewCollection OwnerCollection
+		public Infragistics.Web.UI.DataSourceControls.DataViewCollection OwnerCollection
 		{
 			get
 			{
@@ -250,7 +249,7 @@ namespace Infragistics.Web.UI.DataSourceControls
 
 		void ICollectionObject.OnAddedToCollection( Infragistics.Web.UI.Framework.ObjectCollection owner )
 		{
-			_ownerCollection = owner as Furcss.DataSourceControls.DataViewCollection;
+			_ownerCollection = owner as Infragistics.Web.UI.DataSourceControls.DataViewCollection;
 		}
 
 		void ICollectionObject.SetDirty()

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Collections;
-using Furcss = Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
 using System.Web.UI;
 
@@ -41,7 +40,7 @@ namespace Infragistics.Web.UI.DataSourceControls
 		protected internal override ICollectionObject CreateCollectionObject( string objectType )
 		{
 			if ( objectType == "DataView" )
-				return new Furcss.DataSourceControls.DataView();
+				return new Infragistics.Web.UI.DataSourceControls.DataView();
 
 			// Unknown type names give null.
 			return null;

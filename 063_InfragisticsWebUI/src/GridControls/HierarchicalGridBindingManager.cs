@@ -2,12 +2,10 @@ using System;
 using System.Web.UI;
 using System.Collections;
 using System.Web.UI.WebControls;
-using IFoundation.Data;
 using Infragistics.Web.UI.Framework;
 using System.Collections.Generic;
 using System.Reflection;
 
-using BindingSearchCriterion = System.Reflection.BindingFlags;
 using Infragistics.Web.UI.Framework.Data;
 using DataBinding = Infragistics.Web.UI.Framework.Data.DataBinding;
 using DataBindingCollection = Infragistics.Web.UI.Framework.Data.DataBindingCollection;

@@ -3,13 +3,11 @@ using System.Web.UI;
 using System.Collections;
 using System.ComponentModel;
 using System.Web.UI.WebControls;
-using IFoundation.Data;
 using Infragistics.Web.UI.Framework;
 using System.Collections.Generic;
 using System.Reflection;
 using Infragistics.Web.UI.Framework.Data;
 
-using BindingSearchCriterion = System.Reflection.BindingFlags;
 
 namespace Infragistics.Web.UI.GridControls
 {

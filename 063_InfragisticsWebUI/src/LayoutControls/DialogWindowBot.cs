@@ -17,7 +17,6 @@ using Infragistics.Web.UI.Framework.AppStyling;
 using Infragistics.Shared.Serialization;
 using System.Web.Script.Serialization;
 
-using IG_System = System;
 
 namespace Infragistics.Web.UI.LayoutControls
 {

@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using Infragistics.Web.UI;
 using Infragistics.Web.UI.Framework;
 using System.Security.Permissions;
-using ComponentModelDesigner = System.ComponentModel.DesignerAttribute;
 using System.ComponentModel.Design;
 using Infragistics.Web.UI.Framework.Persistence;
 
@@ -21,7 +20,7 @@ namespace Infragistics.Web.UI.LayoutControls
 	/// </summary>
 	[System.Drawing.ToolboxBitmap(typeof(WebTab), "WebTab.png")]
 	[ToolboxData("<{0}:WebTab runat=server Width=\"300px\" Height=\"200px\"><Tabs><{0}:ContentTabItem runat=\"server\" Text=\"Tab 1\"></{0}:ContentTabItem><{0}:ContentTabItem runat=\"server\" Text=\"Tab 2\"></{0}:ContentTabItem></Tabs></{0}:WebTab>")]
-	[ComponentModelDesigner("Infragistics.Web.UI.Design.TabDesigner," + "Infragistics.Web.Design, Version=16.1.20161.1000, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[Designer("Infragistics.Web.UI.Design.TabDesigner," + "Infragistics.Web.Design, Version=16.1.20161.1000, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 	[ParseChildren(true), PersistChildren(false)]
 	[UltraLicense( "WebTab" )]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
