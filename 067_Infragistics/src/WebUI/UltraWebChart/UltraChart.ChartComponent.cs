@@ -646,13 +646,13 @@ namespace Infragistics.WebUI.UltraWebChart
 			// primitive ID, then an optional "click"/"dblclick" action. Fewer than six fields
 			// throws an index exception, and a non-numeric row or column throws a format
 			// exception.
-			string[] splitStr = eventArgument.Split('&');
-			int row = int.Parse(splitStr[0]);
-			int col = int.Parse(splitStr[1]);
+			string[] fields = eventArgument.Split('&');
+			int row = int.Parse(fields[0]);
+			int col = int.Parse(fields[1]);
 
-			string seriesLabel = this.Page.Server.UrlDecode(splitStr[3]);
-			string groupLabel = this.Page.Server.UrlDecode(splitStr[4]);
-			string primitiveID = this.Page.Server.UrlDecode(splitStr[5]);
+			string seriesLabel = this.Page.Server.UrlDecode(fields[3]);
+			string groupLabel = this.Page.Server.UrlDecode(fields[4]);
+			string primitiveID = this.Page.Server.UrlDecode(fields[5]);
 
 			// A primitive ID that does not parse as an integer leaves this at -1, so the value
 			// index stays 0.
@@ -663,7 +663,7 @@ namespace Infragistics.WebUI.UltraWebChart
 			}
 			catch { }
 
-			double value1 = 0.0;
+			double dataValue = 0.0;
 			int index = 0;
 			// For primitive IDs 2 and 22 the second of the '|'-separated values is reported
 			// instead of the first. For example, "5|9" yields 9 for these IDs and 5 for any other.
@@ -671,30 +671,30 @@ namespace Infragistics.WebUI.UltraWebChart
 				index = 1;
 
 			// A '|'-separated value field with too few entries, an empty entry, or unparsable text
-			// leaves value1 at 0.0.
-			if (splitStr[2].IndexOf('|') > -1)
+			// leaves dataValue at 0.0.
+			if (fields[2].IndexOf('|') > -1)
 			{
-				string[] vals = splitStr[2].Split('|');
+				string[] vals = fields[2].Split('|');
 				if (vals.Length > index)
 				{
 					if (vals[index].Length > 0)
-						double.TryParse(vals[index], out value1);
+						double.TryParse(vals[index], out dataValue);
 					else
-						value1 = 0.0;
+						dataValue = 0.0;
 				}
 			}
 			else
-				double.TryParse(splitStr[2], out value1);
+				double.TryParse(fields[2], out dataValue);
 
 			// Without the seventh action field, neither click event is raised, but the format
 			// string below is still restored.
-			if (splitStr.Length > 6)
+			if (fields.Length > 6)
 			{
-				ChartDataEventArgs args = new ChartDataEventArgs(row, col, value1, primitiveID, seriesLabel, groupLabel);
+				ChartDataEventArgs args = new ChartDataEventArgs(row, col, dataValue, primitiveID, seriesLabel, groupLabel);
 
-				if (splitStr[6] == "click" && this.ChartDataClicked != null)
+				if (fields[6] == "click" && this.ChartDataClicked != null)
 					this.ChartDataClicked(this, args);
-				else if (splitStr[6] == "dblclick" && this.ChartDataDoubleClicked != null)
+				else if (fields[6] == "dblclick" && this.ChartDataDoubleClicked != null)
 					this.ChartDataDoubleClicked(this, args);
 			}
 
