@@ -331,7 +331,7 @@ namespace Infragistics.Web.UI.DisplayControls
 		{
 			get
 			{
-				return GetValue<int>(this.VOLUME_AUTO_HIDE_DELAY_PROP, (int)1000);
+				return GetValue<int>(this.VOLUME_AUTO_HIDE_DELAY_PROP, 1000);
 			}
 			set
 			{

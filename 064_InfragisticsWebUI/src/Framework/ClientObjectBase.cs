@@ -511,7 +511,7 @@ namespace Infragistics.Web.UI.Framework
 				
 				// notify the control that a change to this object has
 				// occurred (using null values).
-				this.OnPropertyChange( (string)null, (object)null );
+				this.OnPropertyChange( (string)null, null );
 			}
 		}
 
