@@ -446,8 +446,7 @@ namespace Infragistics.WebUI.Misc
 		{
             // The style slot is null when no style was created or it holds nothing, so an unused
             // header adds only the base state to the page; LoadViewState skips a null second slot.
-            System.Web.UI.Pair viewState = new Pair( base.SaveViewState() ,style != null && !style.IsEmpty() ? ((IStateManager)style).SaveViewState() : null);
-			return viewState;
+            return new Pair( base.SaveViewState() ,style != null && !style.IsEmpty() ? ((IStateManager)style).SaveViewState() : null);
 		}
 
 		/// <summary>
