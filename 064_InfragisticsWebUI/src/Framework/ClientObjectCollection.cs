@@ -366,11 +366,11 @@ namespace Infragistics.Web.UI.Framework
 				// create new ClientObject's on load
 				for ( int i = 0; i < count; i++ )
 				{
-					ClientObjectBase obj = System.Activator.CreateInstance( types[i] as Type ) as ClientObjectBase;
+					ClientObjectBase item = System.Activator.CreateInstance( types[i] as Type ) as ClientObjectBase;
 					// Add runs before LoadViewState so the item already tracks state while
 					// loading.
-					this.Add( obj );
-					((IStateManager)obj).LoadViewState( values[i] );
+					this.Add( item );
+					((IStateManager)item).LoadViewState( values[i] );
 				}
 			}
 			else if ( state is Triplet )
@@ -394,10 +394,10 @@ namespace Infragistics.Web.UI.Framework
 					else
 					{
 						//create new ClientObject's on load
-						ClientObjectBase obj = System.Activator.CreateInstance( typeList[i] as Type ) as ClientObjectBase;
+						ClientObjectBase item = System.Activator.CreateInstance( typeList[i] as Type ) as ClientObjectBase;
 						//add the control and track viewstate for this object.
-						this.Add( obj );
-						((IStateManager)obj).LoadViewState( viewStateList[i] );
+						this.Add( item );
+						((IStateManager)item).LoadViewState( viewStateList[i] );
 					}
 				}
 			}
@@ -412,14 +412,14 @@ namespace Infragistics.Web.UI.Framework
 				//save the state of all objects in the collection.
 				for ( int i = 0; i < this.Count; i++ )
 				{
-					ClientObjectBase obj = this._list[i];
+					ClientObjectBase item = this._list[i];
 					// Make sure this is allways dirty so its values get saved!
 					// this happens in the event when the viewstate is the same but
 					// the content is different(numbers for example) we will do a complete
 					// save on derserialization below.
-					obj.SetDirty();
-					types.Add( obj.GetType() );
-					objects.Add( ( (IStateManager)obj ).SaveViewState() );
+					item.SetDirty();
+					types.Add( item.GetType() );
+					objects.Add( ( (IStateManager)item ).SaveViewState() );
 				}
 				// An empty collection still saves a Pair, so a later load empties the list.
 				return new Pair( types, objects );
@@ -432,15 +432,15 @@ namespace Infragistics.Web.UI.Framework
 				//save dirty by index
 				for ( int i = 0; i < this.Count; i++ )
 				{
-					ClientObjectBase obj = this._list[i];
-					object state = ( (IStateManager)obj ).SaveViewState();
+					ClientObjectBase item = this._list[i];
+					object state = ( (IStateManager)item ).SaveViewState();
 					// Items with no changes are left out; the stored index lets loading match the
 					// rest back to their positions.
 					if ( state != null )
 					{
 						objects.Add( state );
 						indexes.Add( i );
-						types.Add( obj.GetType() );
+						types.Add( item.GetType() );
 					}
 				}
 				if ( indexes.Count > 0 )
