@@ -51,8 +51,8 @@ namespace Infragistics.WebUI
             {
                 // Any value of a type other than string, including a missing entry, reads as
                 // empty.
-                object v = this.ViewState[TargetHtmlElementIDID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[TargetHtmlElementIDID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -70,8 +70,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[EnabledID];
-                return v is bool ? (bool)v : true;
+                object stored = this.ViewState[EnabledID];
+                return stored is bool ? (bool)stored : true;
             }
             set
             {
@@ -87,8 +87,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[StateIDID];
-                return v is string ? ((string)v) : GetStateFieldID();
+                object stored = this.ViewState[StateIDID];
+                return stored is string ? ((string)stored) : GetStateFieldID();
             }
             set
             {
@@ -220,8 +220,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[StateValueID];
-                return v is string ? ((string)v) : string.Empty;
+                object stored = this.ViewState[StateValueID];
+                return stored is string ? ((string)stored) : string.Empty;
             }
             set
             {

@@ -77,8 +77,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ToolTipID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[ToolTipID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -96,8 +96,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[OnClientResizeID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[OnClientResizeID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -115,8 +115,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[OnClientResizingID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[OnClientResizingID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -134,8 +134,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[OnClientMouseOverID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[OnClientMouseOverID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -153,8 +153,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[OnClientMouseOutID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[OnClientMouseOutID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -172,8 +172,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[OnClientInitializeID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[OnClientInitializeID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -191,8 +191,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[HandleClassID];
-                return v is String ? (String)v : String.Empty;
+                object stored = this.ViewState[HandleClassID];
+                return stored is String ? (String)stored : String.Empty;
             }
             set
             {
@@ -210,8 +210,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[HandleImageID];
-                return v is string ? (String)v : HandleImageDefault;
+                object stored = this.ViewState[HandleImageID];
+                return stored is string ? (String)stored : HandleImageDefault;
             }
             set
             {
@@ -229,8 +229,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizeOffsetLeftID];
-                return v is int ? (int)v : 0;
+                object stored = this.ViewState[ResizeOffsetLeftID];
+                return stored is int ? (int)stored : 0;
             }
             set
             {
@@ -248,8 +248,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizeOffsetTopID];
-                return v is int ? (int)v : 0;
+                object stored = this.ViewState[ResizeOffsetTopID];
+                return stored is int ? (int)stored : 0;
             }
             set
             {
@@ -267,8 +267,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizeOffsetRightID];
-                return v is int ? (int)v : 0;
+                object stored = this.ViewState[ResizeOffsetRightID];
+                return stored is int ? (int)stored : 0;
             }
             set
             {
@@ -286,8 +286,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizeOffsetBottomID];
-                return v is int ? (int)v : 0;
+                object stored = this.ViewState[ResizeOffsetBottomID];
+                return stored is int ? (int)stored : 0;
             }
             set
             {
@@ -305,8 +305,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[MinimumWidthID];
-                return v is int ? (int)v : MinimumWidthDefault;
+                object stored = this.ViewState[MinimumWidthID];
+                return stored is int ? (int)stored : MinimumWidthDefault;
             }
             set
             {
@@ -324,8 +324,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[MinimumHeightID];
-                return v is int ? (int)v : MinimumHeightDefault;
+                object stored = this.ViewState[MinimumHeightID];
+                return stored is int ? (int)stored : MinimumHeightDefault;
             }
             set
             {
@@ -343,8 +343,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[MaximumWidthID];
-                return v is int ? (int)v : MaximumWidthDefault;
+                object stored = this.ViewState[MaximumWidthID];
+                return stored is int ? (int)stored : MaximumWidthDefault;
             }
             set
             {
@@ -362,8 +362,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[MaximumHeightID];
-                return v is int ? (int)v : MaximumHeightDefault;
+                object stored = this.ViewState[MaximumHeightID];
+                return stored is int ? (int)stored : MaximumHeightDefault;
             }
             set
             {
@@ -381,8 +381,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizingParentTypeID];
-                return v is ResizingParentType ? ((ResizingParentType)v) : ResizingParentType.Auto;
+                object stored = this.ViewState[ResizingParentTypeID];
+                return stored is ResizingParentType ? ((ResizingParentType)stored) : ResizingParentType.Auto;
             }
             set
             {
@@ -403,8 +403,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizeBorderWidthID];
-                return v is int ? (int)v : 0;
+                object stored = this.ViewState[ResizeBorderWidthID];
+                return stored is int ? (int)stored : 0;
             }
             set
             {
@@ -423,8 +423,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizeBorderStyleID];
-                return v is BorderStyle ? ((BorderStyle)v) : BorderStyle.NotSet;
+                object stored = this.ViewState[ResizeBorderStyleID];
+                return stored is BorderStyle ? ((BorderStyle)stored) : BorderStyle.NotSet;
             }
             set
             {
@@ -442,8 +442,8 @@ namespace Infragistics.WebUI
         {
             get
             {
-                object v = this.ViewState[ResizeBorderColorID];
-                return v is Color ? ((Color)v) : Color.Empty;
+                object stored = this.ViewState[ResizeBorderColorID];
+                return stored is Color ? ((Color)stored) : Color.Empty;
             }
             set
             {

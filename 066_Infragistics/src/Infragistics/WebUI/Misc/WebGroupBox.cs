@@ -490,8 +490,8 @@ namespace Infragistics.WebUI.Misc
 		[LocalizedDescription("LD_EnableAppStyling")]
         public DefaultableBoolean EnableAppStyling
         {
-            get { object tmp = this.ViewState["EnableAppStyling"]; 
-                return tmp != null ? (DefaultableBoolean)tmp : DefaultableBoolean.NotSet; }
+            get { object stored = this.ViewState["EnableAppStyling"]; 
+                return stored != null ? (DefaultableBoolean)stored : DefaultableBoolean.NotSet; }
             set { this.ViewState["EnableAppStyling"] = value; }
         }
 
@@ -505,8 +505,8 @@ namespace Infragistics.WebUI.Misc
 		{
 			get
 			{
-                object tmp = this.ViewState["StyleSetPath"];
-                return (tmp is string) ? (string)tmp : string.Empty;
+                object stored = this.ViewState["StyleSetPath"];
+                return (stored is string) ? (string)stored : string.Empty;
 			}
 			set
 			{

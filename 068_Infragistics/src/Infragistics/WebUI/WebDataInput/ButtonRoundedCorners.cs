@@ -100,10 +100,10 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object oObj = ViewState[RenderingTypeID];
+				object stored = ViewState[RenderingTypeID];
 				// A missing or wrongly typed entry reads as Auto, so unset and explicitly-Auto
 				// look the same.
-				return oObj is ButtonRoundedCornersType ? (ButtonRoundedCornersType)oObj : ButtonRoundedCornersType.Auto;
+				return stored is ButtonRoundedCornersType ? (ButtonRoundedCornersType)stored : ButtonRoundedCornersType.Auto;
 			}
 			set
 			{ 
@@ -117,8 +117,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object oObj = ViewState[MaxWidthID];
-				return oObj is int ? (int)oObj : DefMaxWidth;
+				object stored = ViewState[MaxWidthID];
+				return stored is int ? (int)stored : DefMaxWidth;
 			}
 			set
 			{
@@ -132,8 +132,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object oObj = ViewState[MaxHeightID];
-				return oObj is int ? (int)oObj : DefMaxHeight;
+				object stored = ViewState[MaxHeightID];
+				return stored is int ? (int)stored : DefMaxHeight;
 			}
 			set
 			{
@@ -147,10 +147,10 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object oObj = ViewState[WidthOfRightEdgeID];
+				object stored = ViewState[WidthOfRightEdgeID];
 				// Unset edge sizes read as DefSizeOfEdges (3), matching the DefaultValue(3)
 				// attribute.
-				return oObj is int ? (int)oObj : DefSizeOfEdges;
+				return stored is int ? (int)stored : DefSizeOfEdges;
 			}
 			set
 			{
@@ -164,8 +164,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object oObj = ViewState[HeightOfBottomEdgeID];
-				return oObj is int ? (int)oObj : DefSizeOfEdges;
+				object stored = ViewState[HeightOfBottomEdgeID];
+				return stored is int ? (int)stored : DefSizeOfEdges;
 			}
 			set
 			{ 

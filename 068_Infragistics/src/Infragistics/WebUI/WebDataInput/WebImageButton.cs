@@ -207,8 +207,8 @@ namespace Infragistics.WebUI.WebDataInput
 			get
 			{
 				// A missing or non-string ViewState value reads as an empty string.
-				object a = ViewState [CommandNameID];
-				return a is string ? (string)a : string.Empty;
+				object stored = ViewState [CommandNameID];
+				return stored is string ? (string)stored : string.Empty;
 			}
 			set
 			{
@@ -239,8 +239,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object a = ViewState [CommandArgumentID];
-				return a is string ? (string)a : string.Empty;
+				object stored = ViewState [CommandArgumentID];
+				return stored is string ? (string)stored : string.Empty;
 			}
 			set
 			{
@@ -272,9 +272,9 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object a = ViewState [CausesValidationID];
+				object stored = ViewState [CausesValidationID];
 				// Defaults to true when nothing of type bool is stored in ViewState.
-				return a is bool ? (bool)a : true;
+				return stored is bool ? (bool)stored : true;
 			}
 			set
 			{
@@ -1418,8 +1418,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object a = ViewState [PostbackUrlID];
-				return a is string ? (string)a : string.Empty;
+				object stored = ViewState [PostbackUrlID];
+				return stored is string ? (string)stored : string.Empty;
 			}
 			set
 			{
@@ -1440,8 +1440,8 @@ namespace Infragistics.WebUI.WebDataInput
 		{
 			get
 			{
-				object a = ViewState [ValidationGroupID];
-				return a is string ? (string)a : string.Empty;
+				object stored = ViewState [ValidationGroupID];
+				return stored is string ? (string)stored : string.Empty;
 			}
 			set
 			{
