@@ -468,15 +468,15 @@ namespace Infragistics.WebUI.UltraWebChart {
         /// that is hidden, or whose labels are hidden, counts as 0.
         /// </summary>
         private int GetScrollBarExpansion(AxisAppearance axis1, AxisAppearance axis2) {
-            int a = 0, b = 0;
+            int labelHeight1 = 0, labelHeight2 = 0;
 
             if (axis1.Visible && axis1.Labels.Visible)
-                a = (int)Platform.GetStringSizePixels("M", axis1.Labels.Font).Height;
+                labelHeight1 = (int)Platform.GetStringSizePixels("M", axis1.Labels.Font).Height;
 
             if (axis2.Visible && axis2.Labels.Visible)
-                b = (int)Platform.GetStringSizePixels("M", axis2.Labels.Font).Height;
+                labelHeight2 = (int)Platform.GetStringSizePixels("M", axis2.Labels.Font).Height;
 
-            return Math.Max(a, b);
+            return Math.Max(labelHeight1, labelHeight2);
         }
 
         /// <summary>
