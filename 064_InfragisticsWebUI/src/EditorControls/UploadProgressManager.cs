@@ -659,21 +659,21 @@ namespace Infragistics.Web.UI.EditorControls
         {
             var ignoreFile = false;
 
-            var ufh = GetFinishingUploadEventHandler(uploadInfo.ControlId);
-            if (ufh != null)
+            var uploadFinishingHandler = GetFinishingUploadEventHandler(uploadInfo.ControlId);
+            if (uploadFinishingHandler != null)
             {
-                var uf = new UploadFinishingEventArgs(uploadInfo);
+                var finishingArgs = new UploadFinishingEventArgs(uploadInfo);
                 try
                 {
-                    ufh(this, uf);
+                    uploadFinishingHandler(this, finishingArgs);
                 }
                 catch (Exception ex)
                 {
                     TrackError("Exception thrown in OnUploadFinishing - calling event handler. ", ex);
                 }
 
-                uploadInfo.ServerMessage = uf.ServerMessage;
-                if (uf.Cancel)
+                uploadInfo.ServerMessage = finishingArgs.ServerMessage;
+                if (finishingArgs.Cancel)
                 {
                     // Unlike the starting event, CancelUpload is not called here. The caller acts
                     // on the returned true to drop the file.
@@ -719,14 +719,14 @@ namespace Infragistics.Web.UI.EditorControls
         /// <param name="uploadInfo"></param>
         private void OnUploadFinished(UploadInfo uploadInfo)
         {
-            var ufh = GetFinishedUploadEventHandler(uploadInfo.ControlId);
+            var uploadFinishedHandler = GetFinishedUploadEventHandler(uploadInfo.ControlId);
 
-            if (ufh != null)
+            if (uploadFinishedHandler != null)
             {
-                var uf = new UploadFinishedEventArgs(uploadInfo);
+                var finishedArgs = new UploadFinishedEventArgs(uploadInfo);
                 try
                 {
-                    ufh(this, uf);
+                    uploadFinishedHandler(this, finishedArgs);
                 }
                 catch (Exception ex)
                 {
@@ -734,9 +734,9 @@ namespace Infragistics.Web.UI.EditorControls
                 }
 
                 // keep the server message set by the handler, if any
-                if (!String.IsNullOrEmpty(uf.ServerMessage))
+                if (!String.IsNullOrEmpty(finishedArgs.ServerMessage))
                 {
-                    uploadInfo.ServerMessage = uf.ServerMessage;
+                    uploadInfo.ServerMessage = finishedArgs.ServerMessage;
                 }
             }
         }
