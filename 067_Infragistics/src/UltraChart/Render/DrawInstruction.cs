@@ -112,7 +112,7 @@ namespace Infragistics.UltraChart.Render
 		/// </summary>
 		public DrawInstruction PleaseBreakAt( float at , StringTrimming trimType, Graphics g ) 
 		{ 
-			DrawInstruction newd = null ;
+			DrawInstruction remainder = null ;
 
 			switch ( trimType ) 
 			{ 
@@ -121,7 +121,7 @@ namespace Infragistics.UltraChart.Render
 				{
 					float width = 0 ;
 					string chunk = "" ;
-					int sz = 0 ;
+					int charCount = 0 ;
 					foreach( char c  in S.ToCharArray() ) 
 					{
 						// Adds characters until the measured width reaches at, so the first part
@@ -129,14 +129,14 @@ namespace Infragistics.UltraChart.Render
 						if ( width < at ) 
 						{ 
 							chunk += c.ToString() ;
-							sz ++ ;
+							charCount ++ ;
 							width = g.MeasureString( chunk , F ).Width ;
 						} 
 						else
 						{
-							chunk = S.Substring( 0, sz ) ;
-							newd = (DrawInstruction) this.Clone() ;
-							newd.S = S.Substring( sz ) ;
+							chunk = S.Substring( 0, charCount ) ;
+							remainder = (DrawInstruction) this.Clone() ;
+							remainder.S = S.Substring( charCount ) ;
 							S = chunk ;
 							break ;
 
@@ -150,20 +150,20 @@ namespace Infragistics.UltraChart.Render
 					float width = 0 ;
 					string chunk = "" ;
 					int wordBreak = 0 ;
-					int sz = 0 ;
+					int charCount = 0 ;
 					foreach( char c in S.ToCharArray() )
 					{ 
 						for ( int i = 0 ; i < cutChars.Length ; i ++ ) 
 						{
 							if ( cutChars[ i ] == c ) 
 							{
-								wordBreak = sz ;
+								wordBreak = charCount ;
 								break ;
 							}
 						}
 						if ( width < at ) 
 						{ 
-							sz ++ ;
+							charCount ++ ;
 							chunk += c.ToString() ;
 							width = g.MeasureString( chunk , F ).Width ;
 						} 
@@ -172,8 +172,8 @@ namespace Infragistics.UltraChart.Render
 							// If no cut character came before the overflow, wordBreak is 0,
 							// leaving this run empty and moving all the text to the remainder.
 							chunk = S.Substring( 0, wordBreak ) ;
-							newd = (DrawInstruction) this.Clone() ;
-							newd.S = S.Substring( wordBreak ) ;
+							remainder = (DrawInstruction) this.Clone() ;
+							remainder.S = S.Substring( wordBreak ) ;
 							S = chunk ;
 							break ;
 						}
@@ -183,7 +183,7 @@ namespace Infragistics.UltraChart.Render
 				default :
 					break ;
 			}
-			return newd ;
+			return remainder ;
 		}
 
 	}
