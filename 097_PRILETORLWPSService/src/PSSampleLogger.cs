@@ -879,8 +879,8 @@ namespace PRILETOR.LWPSService
             try
             {
                 Random rnd = new Random();
-                int num = rnd.Next(100000, 999999);
-                strNewBarTenderfilepath = PSServiceHelper.Instance().TheLWUser.UserPath + "\\SAMPLE_" + num.ToString(CultureInfo.InvariantCulture) + ".DAT";
+                int fileNumber = rnd.Next(100000, 999999);
+                strNewBarTenderfilepath = PSServiceHelper.Instance().TheLWUser.UserPath + "\\SAMPLE_" + fileNumber.ToString(CultureInfo.InvariantCulture) + ".DAT";
             }
             catch
             {
