@@ -218,8 +218,8 @@ namespace LWRemoteService
                         // Doubles each backslash in the data path and joins it to the
                         // DBIdentification file name with a doubled separator. For example, C:\LW
                         // becomes C:\\LW\\ followed by the file name.
-                        string str1 = strDPath.Replace("\\", "\\\\");
-                        strConnString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + str1 + "\\\\" + strConnString;
+                        string escapedDataPath = strDPath.Replace("\\", "\\\\");
+                        strConnString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + escapedDataPath + "\\\\" + strConnString;
                     }
                     // The %UID% and %PWD% placeholders are replaced with the values read back from
                     // UserInfo. The decrypt handlers hooked up above run through that object.
