@@ -115,7 +115,7 @@ namespace LWPlatform
             DataSet ds = new DataSet();
             string sqlBuilder = string.Empty;
             bool isAllSamplesInQaQcBatch = false;
-            DataSet ds1 = null;
+            DataSet dsBatchAnalyses = null;
 
             try
             {
@@ -134,7 +134,7 @@ namespace LWPlatform
                     sb.Append("SELECT DISTINCT BATCH_ANALYSES FROM BATCHSAMPS ");
                     sb.Append("WHERE BATCH_NAME = '" + batchName + "' ");
 
-                    ds1 = db.ExecuteDataSet(CommandType.Text, sb.ToString());
+                    dsBatchAnalyses = db.ExecuteDataSet(CommandType.Text, sb.ToString());
                 }
 
                 sb.Length = 0;
@@ -153,11 +153,11 @@ namespace LWPlatform
                     sb.Append(" AND (" + queryCriteria + ")");
                 }
 
-                if (ds1 != null && ds1.Tables.Count > 0 && ds1.Tables[0].Rows.Count > 0)
+                if (dsBatchAnalyses != null && dsBatchAnalyses.Tables.Count > 0 && dsBatchAnalyses.Tables[0].Rows.Count > 0)
                 {
                     String analysisColumnIds = string.Empty;
 
-                    foreach (DataRow item in ds1.Tables[0].Rows)
+                    foreach (DataRow item in dsBatchAnalyses.Tables[0].Rows)
                     {
                         // A BATCH_ANALYSES value can hold several codes separated by spaces. Each
                         // one becomes its own entry, so "A1 B2" adds "A1, B2".
