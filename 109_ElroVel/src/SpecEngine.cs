@@ -106,7 +106,7 @@ namespace ElroVel
             string strSql = string.Empty;
             try
             {
-                object obj = null;
+                object use62PlatformValue = null;
                 DataRow[] objrows = null;
                 if (SpecificationEngineDataRepository.Instance().TheSpecificationDataRepository != null
                     && SpecificationEngineDataRepository.Instance().TheSpecificationDataRepository.Tables["SYSMGR"] != null
@@ -117,21 +117,21 @@ namespace ElroVel
 
                 if (objrows != null && objrows.Length > 0)
                 {
-                    obj = objrows[0]["SYSMGRBVAL"];
+                    use62PlatformValue = objrows[0]["SYSMGRBVAL"];
                 }
                 else
                 {
                     strSql = "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT = 'USE_62_PLATFORM'";
                     if (theConnection != null)
                     {
-                        obj = theConnection.ExecuteScalar(CommandType.Text, strSql);
+                        use62PlatformValue = theConnection.ExecuteScalar(CommandType.Text, strSql);
                     }
                 }
                 // A non-numeric value throws here, wrapped with LASTSQL, instead of being read as
                 // false. LASTSQL stays empty when the value came from the cache.
-                if (!(string.IsNullOrEmpty(Convert.ToString(obj))))
+                if (!(string.IsNullOrEmpty(Convert.ToString(use62PlatformValue))))
                 {
-                    if (Convert.ToInt32(obj).Equals(-1))
+                    if (Convert.ToInt32(use62PlatformValue).Equals(-1))
                     {
                         bFlag = true;
                     }
