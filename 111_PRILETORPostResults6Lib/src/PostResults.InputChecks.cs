@@ -315,7 +315,7 @@ namespace PRILETOR.PostResults6Lib
         {
             StringBuilder sqlbuilder = new StringBuilder();
             string location = string.Empty;
-            bool flag = false;
+            bool isSpecFound = false;
             try
             {
                 for (int k = 0; k < analysis.Analytes.Count; k++)
@@ -385,7 +385,7 @@ namespace PRILETOR.PostResults6Lib
                             {
                                 while (reader.Read())
                                 {
-                                    flag = false;
+                                    isSpecFound = false;
                                     for (int j = 0; j < ana.Results[0].TheResultSpecs.Count; j++)
                                     {
                                         if ((reader["SPECNAME"].ToString() == ana.Results[0].TheResultSpecs[j].SpecName) && (reader["RESULTPART"].ToString() == ana.Results[0].TheResultSpecs[j].ResultPart))
@@ -393,11 +393,11 @@ namespace PRILETOR.PostResults6Lib
                                             ana.Results[0].TheResultSpecs[j].NumValue1 = string.IsNullOrEmpty(Convert.ToString(reader["NUMVALUE1"])) ? Decimal.Zero : Convert.ToDecimal(reader["NUMVALUE1"].ToString(), System.Globalization.CultureInfo.CurrentCulture);
                                             ana.Results[0].TheResultSpecs[j].NumValue2 = string.IsNullOrEmpty(Convert.ToString(reader["NUMVALUE2"])) ? Decimal.Zero : Convert.ToDecimal(reader["NUMVALUE2"].ToString(), System.Globalization.CultureInfo.CurrentCulture);
                                             ana.Results[0].TheResultSpecs[j].TextValue = reader["TEXTVALUE"].ToString();
-                                            flag = true;
+                                            isSpecFound = true;
                                         }
                                     }
 
-                                    if (flag != true)
+                                    if (isSpecFound != true)
                                     {
                                         ResultSpec oSpec = new ResultSpec(TheSIMC.TheUserInfo, TheConnection){SpecName = reader["SPECNAME"].ToString(), ResultPart = reader["RESULTPART"].ToString(), NumValue1 = string.IsNullOrEmpty(Convert.ToString(reader["NUMVALUE1"])) ? Decimal.Zero : Convert.ToDecimal(reader["NUMVALUE1"].ToString(), System.Globalization.CultureInfo.CurrentCulture), NumValue2 = string.IsNullOrEmpty(Convert.ToString(reader["NUMVALUE2"])) ? Decimal.Zero : Convert.ToDecimal(reader["NUMVALUE2"].ToString(), System.Globalization.CultureInfo.CurrentCulture), TextValue = reader["TEXTVALUE"].ToString(), SpecType = GetSpecType(reader["SPECNAME"].ToString())};
 
@@ -425,7 +425,7 @@ namespace PRILETOR.PostResults6Lib
                                 {
                                     string specMode = ana.Results[0].TheResultSpecs[counter].SpecName.Substring(7);
 
-                                    flag = false;
+                                    isSpecFound = false;
                                     for (int j = 0; j < ana.Results[0].TheResultSpecs.Count; j++)
                                     {
                                         if (ana.Results[0].TheResultSpecs[j].SpecName == specMode)
@@ -435,11 +435,11 @@ namespace PRILETOR.PostResults6Lib
                                             ana.Results[0].TheResultSpecs[j].NumValue1 = outValue;
                                             ana.Results[0].TheResultSpecs[j].NumValue2 = ana.Results[0].TheResultSpecs[counter].NumValue2;
                                             ana.Results[0].TheResultSpecs[j].TextValue = ana.Results[0].TheResultSpecs[counter].TextValue;
-                                            flag = true;
+                                            isSpecFound = true;
                                         }
                                     }
 
-                                    if (flag != true)
+                                    if (isSpecFound != true)
                                     {
                                         decimal outValue;
                                         decimal.TryParse(ana.Results[0].TheResultSpecs[counter].TextValue, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent, System.Globalization.CultureInfo.CurrentCulture, out outValue);
