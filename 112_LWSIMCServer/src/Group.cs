@@ -193,8 +193,8 @@ namespace LWSIMCServer
             {
                 sb.Append("SELECT GRPID FROM GROUPHEADER WHERE GRPID='" + groupID.ToUpperInvariant() + "'");
                 
-                object obj = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(sb.ToString(), uInfo.DatabaseType));
-                if (obj != null)
+                object existingGroupId = theConnection.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(sb.ToString(), uInfo.DatabaseType));
+                if (existingGroupId != null)
                 {
                     readFlag = true;
                 }

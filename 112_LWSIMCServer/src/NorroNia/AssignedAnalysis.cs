@@ -1947,10 +1947,10 @@ namespace LWSIMCServer
             string sqlCommand = "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT='SAVE_SAMP_SPECS'";
             try
             {
-                object obj = this.theConnection.ExecuteScalar(CommandType.Text, sqlCommand);
-                if (obj != null)
+                object saveSampSpecsValue = this.theConnection.ExecuteScalar(CommandType.Text, sqlCommand);
+                if (saveSampSpecsValue != null)
                 {
-                    getSaveSampSpecsValue = (Convert.ToInt32(obj) == 0 ? false : true);
+                    getSaveSampSpecsValue = (Convert.ToInt32(saveSampSpecsValue) == 0 ? false : true);
 
                 }
             }
