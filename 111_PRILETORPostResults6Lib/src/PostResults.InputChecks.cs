@@ -95,7 +95,7 @@ namespace PRILETOR.PostResults6Lib
         /// <param name="columnName">The name of the column to look for the distinct values (example = SAMPLE_ID_COLUMN).</param>
         public void SetDistinctSampleValues(DataTable dt, string columnName)
         {
-            List<string> array = new List<string>();
+            List<string> sampleNumbers = new List<string>();
             try
             {
                 //Distinct method on data table rows using MyCopmarer class
@@ -104,11 +104,11 @@ namespace PRILETOR.PostResults6Lib
                    
                     if ((dr[columnName].ToString()).Length > 6 && IsSampleNo(Convert.ToString(dr[columnName]).Substring(0, 7)))
                     {
-                        array.Add(Convert.ToString(dr[columnName]).Substring(0, 7));
+                        sampleNumbers.Add(Convert.ToString(dr[columnName]).Substring(0, 7));
                     }
                     else if (IsSampleNo(dr[columnName].ToString()))
                     {
-                        array.Add(dr[columnName].ToString());
+                        sampleNumbers.Add(dr[columnName].ToString());
                     }
                    
                 }
@@ -118,7 +118,7 @@ namespace PRILETOR.PostResults6Lib
                 ErrorLogger.Instance().LogError(ex);
             }
 
-            sampleArray = array.ToArray();
+            sampleArray = sampleNumbers.ToArray();
         }
 
         /// <summary>
@@ -277,21 +277,21 @@ namespace PRILETOR.PostResults6Lib
         {
             acode = LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(acode);
             CommonFunctions objCommon = new CommonFunctions(theConnection);
-            string temp = objCommon.BuildOwnerQuery4User(LWPlatform.LogonInfo.UserID,CommonFunctions.QueryType.CanCreate);
-            string temp1 = objCommon.BuildOwnerQuery4User(LWPlatform.LogonInfo.UserID,CommonFunctions.QueryType.ShouldCreate);
+            string canCreateOwnerFilter = objCommon.BuildOwnerQuery4User(LWPlatform.LogonInfo.UserID,CommonFunctions.QueryType.CanCreate);
+            string shouldCreateOwnerFilter = objCommon.BuildOwnerQuery4User(LWPlatform.LogonInfo.UserID,CommonFunctions.QueryType.ShouldCreate);
 
-            string temp2 = LWBusinessLayer.BusinessStateMgmt.GetActiveStateQuery("ANALYSIS",theConnection);
+            string activeStateFilter = LWBusinessLayer.BusinessStateMgmt.GetActiveStateQuery("ANALYSIS",theConnection);
             StringBuilder saccode= new StringBuilder();
             saccode.Append("SELECT COUNT(*) FROM ANL_LIST WHERE ACODE='" + acode.ToUpperInvariant() + "'");
 
-            if (!string.IsNullOrEmpty(temp1))
+            if (!string.IsNullOrEmpty(shouldCreateOwnerFilter))
             {
-                saccode.Append(" AND (" + temp1 + " OR " + temp + ")");
+                saccode.Append(" AND (" + shouldCreateOwnerFilter + " OR " + canCreateOwnerFilter + ")");
             }
 
-            if (!string.IsNullOrEmpty(temp2))
+            if (!string.IsNullOrEmpty(activeStateFilter))
             {
-                saccode.Append(" AND " + temp2);
+                saccode.Append(" AND " + activeStateFilter);
             }
             object returnValue = theConnection.ExecuteScalar(CommandType.Text, saccode.ToString());
 
