@@ -1084,10 +1084,10 @@ namespace LWNGIISIMCGenerator
                                             if (pr6FileDataTable.Columns.Contains(PR6Field.REPNO.ToString()))
                                             {
                                                 string analytenameTemp = string.Empty;
-                                                DataRow[] temp = null;
+                                                DataRow[] headerRows = null;
                                                 if (Convert.ToString(dsNGIIConfig.Tables["NGIIConfiguration"].Rows[0]["Type"]).ToUpperInvariant().Equals("SINGLECOMPONENT"))
                                                 {
-                                                    temp = pr6FileDataTable.Select(PR6Field.SIDN.ToString() + " = '" + strSampleNo + "' AND " + PR6Field.ACODE.ToString() + " = '" + tempAcode + "' AND REPNO = '0'");
+                                                    headerRows = pr6FileDataTable.Select(PR6Field.SIDN.ToString() + " = '" + strSampleNo + "' AND " + PR6Field.ACODE.ToString() + " = '" + tempAcode + "' AND REPNO = '0'");
                                                 }
                                                 else
                                                 {
@@ -1096,9 +1096,9 @@ namespace LWNGIISIMCGenerator
                                                     // CSV keeps its columns. The same quoting is used in
                                                     // the lookup so the header row is found again.
                                                     analytenameTemp = Convert.ToString(drResult["AnalyteName"]).Contains(',') && !Convert.ToString(drResult["AnalyteName"]).Contains('\"') ? '\"' + Convert.ToString(drResult["AnalyteName"]) + '\"' : Convert.ToString(drResult["AnalyteName"]);
-                                                    temp = pr6FileDataTable.Select(PR6Field.SIDN.ToString() + " = '" + strSampleNo + "' AND " + PR6Field.ACODE.ToString() + " = '" + tempAcode + "' AND " + PR6Field.ANLNAME.ToString() + " = '" + CommonFunctions.FixSingleQuotes4SQL(analytenameTemp.Trim()).ToString() + "' AND REPNO = '0'");
+                                                    headerRows = pr6FileDataTable.Select(PR6Field.SIDN.ToString() + " = '" + strSampleNo + "' AND " + PR6Field.ACODE.ToString() + " = '" + tempAcode + "' AND " + PR6Field.ANLNAME.ToString() + " = '" + CommonFunctions.FixSingleQuotes4SQL(analytenameTemp.Trim()).ToString() + "' AND REPNO = '0'");
                                                 }
-                                                if (temp.Length == 0)
+                                                if (headerRows.Length == 0)
                                                 {
                                                     dr6Row = pr6FileDataTable.NewRow();
                                                     dr6Row[PR6Field.SIDN.ToString()] = strSampleNo;
