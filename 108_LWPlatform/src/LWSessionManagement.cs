@@ -487,8 +487,8 @@ namespace LWPlatform
                 if (db != null)
                 {
                     sql = "SELECT SYSMGRLVAL FROM SYSMGR WHERE  SYSMGROPT='ACTIVITY_NOTIFY_TIME'";
-                    object val1 = db.ExecuteScalar(CommandType.Text, sql);
-                    if (val1 == DBNull.Value || val1 == null)
+                    object activeNotifyTimeValue = db.ExecuteScalar(CommandType.Text, sql);
+                    if (activeNotifyTimeValue == DBNull.Value || activeNotifyTimeValue == null)
                     {
                         // Example: a shutdown time of 15 minutes gives 900000 ms.
                         nActiveNotifyTime = (GetIntervalFromSystemShutdownTime() * 60000); ;
@@ -496,14 +496,14 @@ namespace LWPlatform
                     }
                     else
                     {
-                        if (Convert.ToInt32(val1.ToString()) == 0)
+                        if (Convert.ToInt32(activeNotifyTimeValue.ToString()) == 0)
                         {
                             nActiveNotifyTime = (GetIntervalFromSystemShutdownTime() * 60000);
                             return nActiveNotifyTime;
                         }
                         else
                         {
-                            nActiveNotifyTime = Convert.ToInt32(val1.ToString());
+                            nActiveNotifyTime = Convert.ToInt32(activeNotifyTimeValue.ToString());
                             // The stored value is in minutes. Multiplying by 60000 overflows int
                             // for values above about 35791 minutes.
                             nActiveNotifyTime = (nActiveNotifyTime * 60000);
