@@ -87,7 +87,7 @@ namespace LWPlatform
                 // configured notify window. Example: a setting of 10 minutes gives 600000 ms, so a
                 // tick every 300000 ms. Integer division runs before the cast, and a zero interval
                 // from a failed read would be rejected by the timer.
-                activeNotifyTimeTimer.Interval = (double)(activeNotifyTimeInterval / 2);
+                activeNotifyTimeTimer.Interval = activeNotifyTimeInterval / 2;
                 activeNotifyTimeTimer.Elapsed += new System.Timers.ElapsedEventHandler(activeNotifyTimeTimer_Tick);
                 // The heartbeat is started before the dangling check and session registration, so
                 // it keeps running even when the constructor returns early.
