@@ -68,8 +68,7 @@ namespace LWRemoteService
         {
             get
             {
-                string applicationStartupPath = AppDomain.CurrentDomain.SetupInformation.ApplicationName.ToString();
-                return applicationStartupPath;
+                return AppDomain.CurrentDomain.SetupInformation.ApplicationName.ToString();
             }
         }
 
