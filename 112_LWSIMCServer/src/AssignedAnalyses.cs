@@ -1158,8 +1158,7 @@ namespace LWSIMCServer
             {
                 // The lookup is case-insensitive and returns the first match, or null if there is
                 // none.
-                AssignedAnalysis Item = list.FirstOrDefault<AssignedAnalysis>(p => p.AnalysisCode.Equals(aCode, StringComparison.OrdinalIgnoreCase));
-                return Item;
+                return list.FirstOrDefault<AssignedAnalysis>(p => p.AnalysisCode.Equals(aCode, StringComparison.OrdinalIgnoreCase));
             }
         }
         #region Private fields

@@ -361,8 +361,7 @@ namespace LWSIMCServer
 
                 using (IDataReader reader = db.ExecuteReaderWithOptionalTransaction(cmd, transaction))
                 {
-                    var searchId = !reader.Read() ? (long?)null : reader.GetInt64(0);
-                    return searchId;
+                    return !reader.Read() ? (long?)null : reader.GetInt64(0);
                 }
             }
         }

@@ -37,8 +37,7 @@ namespace LWSIMCServer
         public static Database GetConnection(string connString, bool compatibility)
         {
             // Creates an OLE DB database from a raw connection string instead of configuration.
-            GenericDatabase theConnection = new GenericDatabase(connString, OleDbFactory.Instance);
-            return theConnection;
+            return new GenericDatabase(connString, OleDbFactory.Instance);
         }
 
         #endregion

@@ -358,8 +358,7 @@ namespace LWSIMCServer
             {
                 if (WriteToAuditLog != null)
                     sampleGroup.Samps.AddAuditTrailWriter(WriteToAuditLog);
-                string[] sampNos = this.sampleGroup.SaveChangesToDatabase();
-                return sampNos;
+                return this.sampleGroup.SaveChangesToDatabase();
             }
             catch
             {
