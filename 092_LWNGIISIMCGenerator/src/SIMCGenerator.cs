@@ -1581,7 +1581,7 @@ namespace LWNGIISIMCGenerator
                             theSample.Analyses[i].Status = 2;
                         }
 
-                        if (theSample.Analyses[i].Status == 0)
+                        if (theSample.Analyses[i].Status == AnalysisStatus.AN_NONSTARTED)
                         {
                             flag = true;
                         }
@@ -1589,7 +1589,7 @@ namespace LWNGIISIMCGenerator
 
                     // Every analysis with status above 0 counts, including ones not posted in this
                     // import.
-                    if (theSample.Analyses[i].Status > 0)
+                    if (theSample.Analyses[i].Status > AnalysisStatus.AN_NONSTARTED)
                     {
                         analysisCount++;
                     }

@@ -213,12 +213,12 @@ namespace PRILETOR.PostResults6Lib
                             }
                             // Any in-file analysis still at status 0 blocks every sample status
                             // change below.
-                            if (theSample.Analyses[j].Status == 0)
+                            if (theSample.Analyses[j].Status == LWSIMCServer.AnalysisStatus.AN_NONSTARTED)
                             { bIsvalidationRequired = true; }
                         }
                         // Counts modified analyses with a status above 0 across all analyses of
                         // the sample, not only the ones in the file.
-                        if (theSample.Analyses[j].Status > 0 && theSample.Analyses[j].PropModifiedFlag)
+                        if (theSample.Analyses[j].Status > LWSIMCServer.AnalysisStatus.AN_NONSTARTED && theSample.Analyses[j].PropModifiedFlag)
                         {
                             iUpdatedAnalysisCount += 1;
                         }
@@ -236,7 +236,7 @@ namespace PRILETOR.PostResults6Lib
                             {
                                 for (int iCounter = (0); iCounter <= (theSample.Analyses.Count - 1); iCounter++)
                                 {
-                                    if (theSample.Analyses[iCounter].Status == 0)
+                                    if (theSample.Analyses[iCounter].Status == LWSIMCServer.AnalysisStatus.AN_NONSTARTED)
                                     {
                                         DoValChpSamples = true;
                                         break;

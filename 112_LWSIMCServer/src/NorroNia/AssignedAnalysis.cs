@@ -1399,7 +1399,7 @@ namespace LWSIMCServer
                         Select($"ACODE = '{analysisCode.ToUpperInvariant()}'")[0]["RHOLDMINS"].ToString(), CultureInfo.CurrentCulture);
 
                     this.PAMLimits = false;
-                    this.Status = 0;
+                    this.Status = AnalysisStatus.AN_NONSTARTED;
                     this.QABatched = LWBusinessLayer.CommonFunctions.ConvertIntToBool(0);
                     this.ValDate = SIMC.minDate;
                     this.AnlOwner = SIMCDataRepository.Instance().TheSIMCDataStore.Tables["ANL_LIST"].
