@@ -735,7 +735,6 @@ namespace LWReplicateMgmtLibrary
                     }
                     else
                     {
-                        // Ticket #- HELP-8489
                         // While calculating the average of the replicates and setting it to the Analysis, 
                         // we are using MDL from the Analysis 
                         // Analyst and Date from one of the Replicate.
@@ -844,7 +843,7 @@ namespace LWReplicateMgmtLibrary
                         // notice below therefore depends only on the MDL-range flag and on at
                         // least one non-summary replicate existing. Custom results never show it.
                         theReplicates = new List<Replicate>(TheReplicateInformation.TheReplicates.TheReplicates.Where(p => !p.ID.ToUpperInvariant().Equals("MINIMUM") && !p.ID.ToUpperInvariant().Equals("MAXIMUM") && !p.ID.ToUpperInvariant().Equals("AVERAGE")).ToList());
-                        //CR 361305 - Displaying Info Message, if the replicate is below MDL and MDL range option is selected
+                        //Displaying Info Message, if the replicate is below MDL and MDL range option is selected
                         if (selectMDLRangeReplicateChecked && string.IsNullOrEmpty(TheReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates[0].Result) && theReplicates != null && theReplicates.Count > 0)
                         {
                             if ((!string.IsNullOrEmpty(TheReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates[0].ViolType) ? Convert.ToInt32(TheReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates[0].ViolType) : 0) == 0)
@@ -924,7 +923,7 @@ namespace LWReplicateMgmtLibrary
                         theReplicates = new List<Replicate>();
                     }
 
-                    //CR 361305 - Displaying Info Message, if the replicate is below MDL and MDL range option is selected
+                    //Displaying Info Message, if the replicate is below MDL and MDL range option is selected
                     if (selectMDLRangeReplicateChecked && string.IsNullOrEmpty(TheReplicateInformation.TheProcessingInformation.TheOutput.TheReplicates[0].Result) && theReplicates != null && theReplicates.Count > 0)
                     {
                         // A missing ViolType counts as 0, so the notice shows only when the empty
@@ -987,7 +986,6 @@ namespace LWReplicateMgmtLibrary
         {
             if (!IsWindowLoading)
             {
-                // Ticket #- CR #349634
                 // while editing the Analyst and date in the grid and selecting the chackbox 
                 // with some pecification value for the given authentication, the UniqueList only updates the Replicate
                 // and not the Graph values. SelectedGraphReplicate values are set correctly, but
@@ -3349,7 +3347,6 @@ namespace LWReplicateMgmtLibrary
                     RefreshMinMaxAverageRows();
 
                     // MVVM Change - Refresh the grid manually since after this event the HeaderCheckbox is not Rendered
-                    // TKT - CR #352316
                     if(this.RefreshReplicateGrid!=null)
                     {
                         this.RefreshReplicateGrid();
