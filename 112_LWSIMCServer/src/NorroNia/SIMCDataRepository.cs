@@ -209,7 +209,7 @@ namespace LWSIMCServer
                         {
                             sbQuery.Append("SELECT LABOBJCOMMENTS.* FROM LABOBJCOMMENTS, (SELECT SAMPNO FROM SAMPLE WHERE SAMPNO IN (" + strSamples + ")) TEMP  WHERE OBJID LIKE TEMP.SAMPNO || '%' AND (OBJTYPE LIKE 'SAMP_ANALYSIS%' OR OBJTYPE='SAMPLE')");
                         }
-                        //CR 2236
+                        //Location comments are added too
                         sbQuery.Append(" UNION ALL ");
                         sbQuery.Append("SELECT LABOBJCOMMENTS.* FROM LABOBJCOMMENTS, SAMPLE WHERE LABOBJCOMMENTS.OBJID = SAMPLE.LOCCODE AND SAMPNO IN (" + strSamples + ") AND OBJTYPE='LOCATION'");
 
@@ -225,7 +225,7 @@ namespace LWSIMCServer
                         {
                             sbQuery.Append("SELECT LABOBJSPECINFO.* FROM LABOBJSPECINFO, (SELECT SAMPNO FROM SAMPLE WHERE SAMPNO IN (" + strSamples + ")) TEMP  WHERE OBJID LIKE TEMP.SAMPNO || '%' AND (OBJTYPE = 'SAMP_ANALYSIS' OR OBJTYPE='SAMPLE')");
                         }
-                        //CR 2236
+                        //Location spec info is added too
                         sbQuery.Append(" UNION ALL ");
                         sbQuery.Append("SELECT LABOBJSPECINFO.* FROM LABOBJSPECINFO, SAMPLE WHERE LABOBJSPECINFO.OBJID = SAMPLE.LOCCODE AND SAMPNO IN (" + strSamples + ") AND OBJTYPE='LOCATION'");
 
@@ -299,7 +299,7 @@ namespace LWSIMCServer
                 sbQuery.Length = 0;
                 sbQuery.Append("SELECT * FROM XLPARAMS WHERE ACODE IN (SELECT DISTINCT ACODE FROM ANALYSIS WHERE SAMPNO IN (" + strSamples + ")) ");
                 sbQuery.Append("UNION ");
-                //CR Fix for issue in Excel Calc's INPUT Functions acode = _sample is missing for INPUT Functions
+                //Also loads the other parameters (ACODE not _SAMPLE_) of the same Excel calculations, which their INPUT functions need
                 sbQuery.Append("SELECT * FROM XLPARAMS WHERE ACODE != '_SAMPLE_' AND XLCALCCODE IN (SELECT DISTINCT(XLCALCCODE) FROM XLPARAMS WHERE ACODE IN (SELECT DISTINCT ACODE FROM ANALYSIS WHERE SAMPNO IN (" + strSamples + "))) ");
                 this.ExecuteQuery(theConnection, uInfo, sbQuery.ToString(), "XLPARAMS");
                 sbQuery.Length = 0;
@@ -438,7 +438,7 @@ namespace LWSIMCServer
                 sbQuery.Append("UNION ");
                 sbQuery.Append("SELECT * FROM XLPARAMS WHERE ACODE IN (SELECT DISTINCT SGACODE FROM SGTESTS WHERE ACODE IN (SELECT DISTINCT ACODE FROM LOCTESTS WHERE LOCCODE = '" + locationCode + "')) ");
                 sbQuery.Append("UNION ");
-                //CR Fix for issue in Excel Calc's INPUT Functions acode = _sample is missing for INPUT Functions
+                //Also loads the other parameters (ACODE not _SAMPLE_) of the same Excel calculations, which their INPUT functions need
                 sbQuery.Append("SELECT * FROM XLPARAMS WHERE ACODE != '_SAMPLE_' AND XLCALCCODE IN (SELECT DISTINCT(XLCALCCODE) FROM XLPARAMS WHERE ACODE IN (SELECT DISTINCT ACODE FROM LOCTESTS WHERE LOCCODE = '" + locationCode + "')) ");
                 sbQuery.Append("UNION ");
                 sbQuery.Append("SELECT * FROM XLPARAMS WHERE ACODE != '_SAMPLE_' AND XLCALCCODE IN (SELECT DISTINCT(XLCALCCODE) FROM XLPARAMS WHERE ACODE IN (SELECT DISTINCT SGACODE FROM SGTESTS WHERE ACODE IN (SELECT DISTINCT ACODE FROM LOCTESTS WHERE LOCCODE = '" + locationCode + "'))) ");
@@ -468,7 +468,6 @@ namespace LWSIMCServer
                     switch (tableName)
                     {
                         case "SIFORMDEF":
-                            //CR 2132
                             bool hasRows = dsTemp != null && dsTemp.Tables.Count > 0 ? dsTemp.Tables[0].Rows.Count > 0 : false;
                             if (hasRows)
                             {
@@ -735,7 +734,7 @@ namespace LWSIMCServer
                     sbQuery.Append("SELECT * FROM NTTEXT WHERE ACODE  = '" + aCode + "' ");
                     this.ExecuteQuery(theConnection, uInfo, sbQuery.ToString(), "NTTEXT");
                 }
-                //CR 2374 Changes to load data at group level
+                //Loads data at group level
                 sbQuery.Length = 0;
                 sbQuery.Append("SELECT * FROM CALCPARAMS WHERE INVAR  = '" + aCode + "' ");
                 sbQuery.Append("UNION ");
