@@ -898,18 +898,18 @@ namespace PRILETOR.LWPSService
         {
             DateTime timeToProcess = psSchedule.Time;
 
-            //STEP 1: Assume First Day of Week is a Monday
+            //Assume First Day of Week is a Monday
             DayOfWeek firstDayOfWeek = DayOfWeek.Monday;
 
-            //STEP 2: Quarterly Start Month
+            //Quarterly Start Month
             int quarterlyStartMonth = 1;
 
-            //STEP 3: Days To Add To Quarterly Start Month
+            //Days To Add To Quarterly Start Month
             int daysToAdd = 0;
 
             try
             {
-                //STEP 4: Compare Time
+                //Compare Time
                 if (this.isNoHourly)
                 {
                     this.compareTime = this.pStartTime.AddDays(1);
@@ -920,7 +920,7 @@ namespace PRILETOR.LWPSService
                     this.compareTime = this.pStartTime.AddDays(this.previewDaysQuarterly);
                 }
 
-                // Step 5: If Interval Type Is QUARTERLY
+                // If Interval Type Is QUARTERLY
                 // Change The Quarter Based on Month
                 switch (this.pStartTime.Month)
                 {
@@ -959,10 +959,10 @@ namespace PRILETOR.LWPSService
                     char[] seprator = new char[] { ' ' };
                     string[] quarterlyInterval = psSchedule.Interval.Split(seprator);
 
-                    //STEP 16: Required Week Number
+                    //Required Week Number
                     int week = Convert.ToInt32(quarterlyInterval[0].ToUpperInvariant().Replace("ST", string.Empty).Replace("ND", string.Empty).Replace("RD", string.Empty).Replace("TH", string.Empty).Trim());
 
-                    //STEP 17: First Day Of Week - FRIDAY
+                    //First Day Of Week - FRIDAY
                     switch (quarterlyInterval[1].ToUpperInvariant())
                     {
                         case "SUNDAY":
@@ -999,7 +999,7 @@ namespace PRILETOR.LWPSService
                     // 7 gives 5, and the result is 6 April.
                     timeToProcess = DateTime.Parse(new DateTime(this.pStartTime.Year, quarterlyStartMonth, 1).ToShortDateString() + " " + timeToProcess.ToShortTimeString());
 
-                    //STEP 18: Calculate Days To Add To Quarterly
+                    //Calculate Days To Add To Quarterly
                     // Calculation - DaysToAdd to QuarterlyStartMonth = FirstDayOFTheWeek[NUMBER] - Current Day [NUMBER] + (WEEK - 1) * 7
                     // If First Day Of The Week [NUMBER] is GREATER THAN Or EQUAL TO Current Day [NUMBER]
                     if (firstDayOfWeek >= timeToProcess.DayOfWeek)
@@ -1058,15 +1058,15 @@ namespace PRILETOR.LWPSService
         {
             DateTime timeToProcess = psSchedule.Time;
 
-            //STEP 1 : Assume First Day Of The Week Is A Monday
+            //Assume First Day Of The Week Is A Monday
             DayOfWeek firstDayOfWeek = DayOfWeek.Monday;
 
-            //STEP 2 : First Required Day Of The Week Compared To Current Day
+            //First Required Day Of The Week Compared To Current Day
             int daysToAdd = 0;
 
             try
             {
-                //STEP 3: Compare Time
+                //Compare Time
                 if (this.isNoHourly)
                 {
                     this.compareTime = this.isServiceStartDateTimeSetToBackDate ? DateTime.Now.AddDays(1) : this.pStartTime.AddDays(1);
@@ -1077,7 +1077,6 @@ namespace PRILETOR.LWPSService
                     this.compareTime = this.isServiceStartDateTimeSetToBackDate ? DateTime.Now.AddDays(this.previewDaysMonthly) : this.pStartTime.AddDays(this.previewDaysMonthly);
                 }
 
-                //Startstep 5.1:
                 //If Back Dated, Check If The Time To Process Are Piled Up.
                 if (!this.isServiceStartDateTimeSetToBackDate)
                 {
@@ -1143,7 +1142,6 @@ namespace PRILETOR.LWPSService
                     }
                 }
 
-                //Endstep 5.1
 
                 if (psSchedule.Interval.Contains(" "))
                 {
@@ -1212,7 +1210,6 @@ namespace PRILETOR.LWPSService
                     timeToProcess = timeToProcess.AddDays(daysToAdd - 1);
                 }
 
-                //Startstep 8.1
 
                 if (this.isServiceStartDateTimeSetToBackDate)
                 {
@@ -1248,18 +1245,18 @@ namespace PRILETOR.LWPSService
         {
             DateTime timeToProcess = psSchedule.Time;
 
-            //STEP 1 : Assume First Day Of The Week Is A Monday
+            //Assume First Day Of The Week Is A Monday
             DayOfWeek firstDayOfWeek = DayOfWeek.Monday;
 
-            //STEP 2 : First Required Day Of The Week Compared To Current Day
+            //First Required Day Of The Week Compared To Current Day
             int daysToAdd = 0;
 
-            //STEP 3 : Get Last Day Of The Month
+            //Get Last Day Of The Month
             int lastDayOfMonth = 0;
 
             try
             {
-                //STEP 3: Compare Time
+                //Compare Time
                 if (this.isNoHourly)
                 {
                     // While catching up from a back date, the preview window is measured from the
@@ -1318,7 +1315,7 @@ namespace PRILETOR.LWPSService
                     // that can be checked against lastDayOfMonth.
                     timeToProcess = DateTime.Parse(new DateTime(this.pStartTime.Year, this.pStartTime.Month, 1).ToShortDateString() + " " + timeToProcess.ToShortTimeString());
 
-                    // Step 11: Calculation - DaysToAdd to this.pStartTime = FirstDayOFTheWeek[NUMBER] - Current Day [NUMBER] + (WEEK - 1)*7
+                    // Calculation - DaysToAdd to this.pStartTime = FirstDayOFTheWeek[NUMBER] - Current Day [NUMBER] + (WEEK - 1)*7
                     if (firstDayOfWeek >= timeToProcess.DayOfWeek)
                     {
                         daysToAdd = (int)firstDayOfWeek - (int)timeToProcess.DayOfWeek + (((week - 1) * 7)) + 1;
@@ -1328,10 +1325,10 @@ namespace PRILETOR.LWPSService
                         daysToAdd = (int)firstDayOfWeek - (int)timeToProcess.DayOfWeek + (week * 7) + 1;
                     }
 
-                    // STEP 12: GET LAST DAY OF THE MONTH
+                    // GET LAST DAY OF THE MONTH
                     lastDayOfMonth = timeToProcess.AddMonths(1).AddDays(-1).Day;
 
-                    // STEP 13: If WEEK = 5, and Days Added , GREATER THAN LAST DAY OF THE MONTH THEN RESTART PROCESS
+                    // If WEEK = 5, and Days Added , GREATER THAN LAST DAY OF THE MONTH THEN RESTART PROCESS
                     if (week.Equals(5))
                     {
                         if (daysToAdd > lastDayOfMonth)
@@ -1350,18 +1347,18 @@ namespace PRILETOR.LWPSService
                 }
                 else
                 {
-                    // Step 11.1: PSINTERVAL = (1, 2, 4 STH DAY OF THE MONTH) PSINTERVAL = 2 - THE SECOND DAY OF THAT MONTH
-                    // STEP 11.2: PSINTERVAL = (LAST day OF THE MONTH) PSINTERVAL = LAST - THE LAST DAY OF THAT MONTH
+                    // PSINTERVAL = (1, 2, 4 STH DAY OF THE MONTH) PSINTERVAL = 2 - THE SECOND DAY OF THAT MONTH
+                    // PSINTERVAL = (LAST day OF THE MONTH) PSINTERVAL = LAST - THE LAST DAY OF THAT MONTH
                     daysToAdd = Convert.ToInt32(psSchedule.Interval.ToUpperInvariant().Replace("ST", string.Empty).Replace("ND", string.Empty).Replace("RD", string.Empty).Replace("TH", string.Empty).Trim());
 
                     timeToProcess = DateTime.Parse(new DateTime(this.pStartTime.Year, this.pStartTime.Month, 1).ToShortDateString() + " " + timeToProcess.ToShortTimeString());
 
-                    ////// STEP 13: GET LAST DAY OF THE MONTH
+                    ////// GET LAST DAY OF THE MONTH
                     lastDayOfMonth = timeToProcess.AddMonths(1).AddDays(-1).Day;
                     timeToProcess = timeToProcess.AddDays(daysToAdd - 1);
                 }
 
-                // Step 14: If Days Added , GREATER THAN LAST DAY OF THE MONTH THEN RESTART PROCESS
+                // If Days Added , GREATER THAN LAST DAY OF THE MONTH THEN RESTART PROCESS
                 if (daysToAdd > lastDayOfMonth)
                 {
                     timeToProcess = CommonFunctions.GetMinDateTime();
@@ -1709,7 +1706,7 @@ namespace PRILETOR.LWPSService
                         {
                             this.IsServiceStartDateTimeSetToBackDate = true;
 
-                            // TASK 1.1 Get The Last Updated Time From SYSMGR of The Process Scheduler
+                            // Get The Last Updated Time From SYSMGR of The Process Scheduler
                             dtLastPSUpdateTime = this.GetLastPSUpdateTimeFromSysMgr();
 
                             // Restart uses the last recorded update time only if it is earlier
