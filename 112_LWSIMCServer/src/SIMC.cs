@@ -226,20 +226,20 @@ namespace LWSIMCServer
         {
             bool status = false;
             XmlReader reader = null;
-            string s = string.Empty;
-            string p = string.Empty;
-            string v = string.Empty;
+            string codeBase = string.Empty;
+            string assemblyPath = string.Empty;
+            string assemblyFolder = string.Empty;
             string SchemaPath = string.Empty;
             StringReader rd = null;
 
             try
             {
-                s = Assembly.GetExecutingAssembly().CodeBase;
-                p = new Uri(s).LocalPath;
-                v = Path.GetDirectoryName(p);
-                if (v.Substring(0, 6).ToLower() == "file:\\")
-                    v = v.Substring(6);
-                SchemaPath = v + "\\SIMC.xsd";
+                codeBase = Assembly.GetExecutingAssembly().CodeBase;
+                assemblyPath = new Uri(codeBase).LocalPath;
+                assemblyFolder = Path.GetDirectoryName(assemblyPath);
+                if (assemblyFolder.Substring(0, 6).ToLower() == "file:\\")
+                    assemblyFolder = assemblyFolder.Substring(6);
+                SchemaPath = assemblyFolder + "\\SIMC.xsd";
                 rd = new StringReader(xmlString);
                 XmlReaderSettings objXmlReaderSettings = new System.Xml.XmlReaderSettings();
                 objXmlReaderSettings.ValidationType = System.Xml.ValidationType.Schema;
