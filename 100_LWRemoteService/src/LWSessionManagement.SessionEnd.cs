@@ -39,8 +39,8 @@ namespace LWRemoteService
                     {
                         // Only the first matching row is removed. Any further duplicates for the
                         // same workstation and database stay in the table.
-                        int n = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
-                        dtLWCurrentInfo.Rows[n].Delete();
+                        int rowIndex = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
+                        dtLWCurrentInfo.Rows[rowIndex].Delete();
                         // AcceptChanges makes the deleted row disappear from Rows at once, so the
                         // Count check below sees the reduced number.
                         dtLWCurrentInfo.AcceptChanges();
@@ -118,8 +118,8 @@ namespace LWRemoteService
                     sessionRow = dtLWCurrentInfo.Select("WorkStationID='" + FilterLiteral(WorkStationID.ToUpper()) + "' And DatabaseName='" + FilterLiteral(databaseName.ToUpper()) + "'");
                     if (sessionRow.Length > 0)
                     {
-                        int n = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
-                        dtLWCurrentInfo.Rows[n].Delete();
+                        int rowIndex = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
+                        dtLWCurrentInfo.Rows[rowIndex].Delete();
                         dtLWCurrentInfo.AcceptChanges();
                     }
                 }
@@ -228,8 +228,8 @@ namespace LWRemoteService
                     DataRow[] sessionRow = dtLWCurrentInfo.Select("WorkStationID='" + FilterLiteral(WorkStationID.ToUpper()) + "' And DatabaseName='" + FilterLiteral(databaseName.ToUpper()) + "'");
                     if (sessionRow.Length > 0)
                     {
-                        int n = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
-                        dtLWCurrentInfo.Rows[n].Delete();
+                        int rowIndex = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
+                        dtLWCurrentInfo.Rows[rowIndex].Delete();
                         dtLWCurrentInfo.AcceptChanges();
                         // Returns true only when a row was actually removed. False covers no
                         // match, an empty table and a logged exception.
@@ -1073,8 +1073,8 @@ namespace LWRemoteService
                     sessionRow = dtLWCurrentInfo.Select("WorkStationID='" + FilterLiteral(WorkStationID.ToUpper()) + "' And DatabaseName='" + FilterLiteral(databaseName.ToUpper()) + "'");
                     if (sessionRow.Length > 0)
                     {
-                        int n = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
-                        dtLWCurrentInfo.Rows[n].Delete();
+                        int rowIndex = dtLWCurrentInfo.Rows.IndexOf(sessionRow[0]);
+                        dtLWCurrentInfo.Rows[rowIndex].Delete();
                         dtLWCurrentInfo.AcceptChanges();
                     }
                 }
