@@ -554,19 +554,19 @@ namespace PRILETOR.PostResults6Lib
                 
                 // Running number for the information lines. The first one goes to the privilege
                 // note when that note is shown.
-                int z = 1;
+                int infoLineNumber = 1;
                 CommonFunctions cmnFunc = new CommonFunctions(theConnection);
 
                 if (dt.Columns.Contains("REPNO") && !cmnFunc.IsPrivilegeAvailable(LWPlatform.LogonInfo.UserID, "ADD_REPLICATE"))
                 {
                     logMessage.AppendLine("");
                     logMessage.AppendLine("=================Information======================");
-                    logMessage.AppendLine(z++ + ") User does not have ADD_REPLICATE privilege assigned. Hence, could not post new replicates.");
+                    logMessage.AppendLine(infoLineNumber++ + ") User does not have ADD_REPLICATE privilege assigned. Hence, could not post new replicates.");
                     if (replicateErrorList.Count > 0)
                     {
                         foreach (MessageInformation msg in replicateErrorList)
                         {
-                            logMessage.AppendLine(z++ + ") " + msg.ErrorReason);
+                            logMessage.AppendLine(infoLineNumber++ + ") " + msg.ErrorReason);
                         }
                     }
                     logMessage.AppendLine("====================================================");
@@ -579,7 +579,7 @@ namespace PRILETOR.PostResults6Lib
                         logMessage.AppendLine("=================Information======================");
                         foreach (MessageInformation msg in replicateErrorList)
                         {
-                            logMessage.AppendLine(z++ + ") " + msg.ErrorReason);
+                            logMessage.AppendLine(infoLineNumber++ + ") " + msg.ErrorReason);
                         }
                         logMessage.AppendLine("====================================================");
                     }
