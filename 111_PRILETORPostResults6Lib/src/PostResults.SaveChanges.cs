@@ -217,10 +217,10 @@ namespace PRILETOR.PostResults6Lib
                                                     // replicate with the same result text that is still
                                                     // unnumbered ("0"). Equal results are therefore
                                                     // numbered in file order.
-                                                    var t = theReplicates.TheReplicates.FirstOrDefault(x => x.Result == Convert.ToString(drReplicate[dt.Columns.Contains("RLT") ? "RLT" : "RESULT"]) && x.ID == "0");
-                                                    if (t != null)
+                                                    var matchingReplicate = theReplicates.TheReplicates.FirstOrDefault(x => x.Result == Convert.ToString(drReplicate[dt.Columns.Contains("RLT") ? "RLT" : "RESULT"]) && x.ID == "0");
+                                                    if (matchingReplicate != null)
                                                     {
-                                                        t.ID = Convert.ToString(drReplicate["REPNO"]);
+                                                        matchingReplicate.ID = Convert.ToString(drReplicate["REPNO"]);
                                                     }
                                                 }
                                                 replicateMgmtViewModel.TheReplicateInformation.TheReplicates = theReplicates;
