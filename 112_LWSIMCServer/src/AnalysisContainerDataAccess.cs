@@ -694,7 +694,7 @@ namespace LWSIMCServer {
                         // instead of the field.
                         using (var readerGetDCVal = db.ExecuteReaderWithOptionalTransaction(cmdGetDCVal, null)) {
                             while (readerGetDCVal.Read()) {
-                                int k = Convert.ToInt32(readerGetDCVal["CONT_NO"].ToString());
+                                int contNo = Convert.ToInt32(readerGetDCVal["CONT_NO"].ToString());
                                 string type;
                                 if (SIMC.IsObjIDColExists)
                                     type = readerGetDCVal["CONT_CODE"] != DBNull.Value
@@ -712,7 +712,7 @@ namespace LWSIMCServer {
                                                   : null;
                                 // ContType and ContCode are both set from the one code column, so
                                 // callers can compare on either property in both schemas.
-                                containers.Add(new ContainerHeader() { ContNo = k, ContType = type, ContCode = type, ContDesc = desc, ContId = containerId });
+                                containers.Add(new ContainerHeader() { ContNo = contNo, ContType = type, ContCode = type, ContDesc = desc, ContId = containerId });
                             }
                             readerGetDCVal.Close();
                         }
