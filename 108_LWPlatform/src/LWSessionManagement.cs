@@ -1679,15 +1679,15 @@ namespace LWPlatform
         private static void LogError(Exception ex, string security_Level, string log_Type, string className, string methodName)
         {
             string version = "";
-            int vx = 0;
-            int vxend = 0;
+            int versionStart = 0;
+            int versionEnd = 0;
             try
             {
                 version = System.Reflection.Assembly.GetExecutingAssembly().FullName;
-                vx = version.IndexOf("Version");
-                version = version.Substring(vx + ("Version=").Length, version.Length - vx - ("Version=").Length);
-                vxend = version.IndexOf(",");
-                version = version.Substring(0, vxend);
+                versionStart = version.IndexOf("Version");
+                version = version.Substring(versionStart + ("Version=").Length, version.Length - versionStart - ("Version=").Length);
+                versionEnd = version.IndexOf(",");
+                version = version.Substring(0, versionEnd);
                 LWErrorHandler.LogErrorToDB(ex.Message, Error.SECURITY_LEVEL.SEC_LEVEL_3.ToString(), Error.LOG_TYPE.WARNING.ToString(), Application.ProductName, "LWSessionManagement", version, className, methodName);
             }
             catch (Exception exp)

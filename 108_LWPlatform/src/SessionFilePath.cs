@@ -44,12 +44,12 @@ namespace LWPlatform
 					str = str + "\\LWMainExePath.txt";
 					if (File.Exists(str)) {
 						StreamReader sr = File.OpenText(str);
-						string s;
+						string textLine;
 						// The line after "User Rights: Admin" is returned as the path. If the
 						// marker is absent, the stripped path from above is returned.
 						while (!sr.EndOfStream) {
-							s = sr.ReadLine();
-							if (s.Equals("User Rights: Admin")) {
+							textLine = sr.ReadLine();
+							if (textLine.Equals("User Rights: Admin")) {
 								textPathToReturn = sr.ReadLine();
 								break;
 							}
