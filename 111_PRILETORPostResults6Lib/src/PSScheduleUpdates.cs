@@ -101,18 +101,18 @@ namespace PRILETOR.PostResults6Lib
                         }
 
                         theString.Append("SELECT SSTATUS FROM SAMPLE WHERE SAMPNO = " + theConn.BuildParameterName("SAMPNO"));
-                        object ts;
+                        object sampleStatus;
                         using (DbCommand theCommand = theConn.GetSqlStringCommand(theString.ToString()))
                         {
                             theConn.AddInParameter(theCommand, "SAMPNO", DbType.String, thePsSample.SampNo);
-                            ts = theConn.ExecuteScalar(theCommand);
+                            sampleStatus = theConn.ExecuteScalar(theCommand);
                         }
 
                         string pstat = "2";
                         // IndexOf of at least 1 means the sample status is one of C, V, R or B,
                         // which gives schedule status 3; "I", not found or an empty status gives
                         // 2.
-                        if ("ICVRB".IndexOf(ts.ToString()) >= 1)
+                        if ("ICVRB".IndexOf(sampleStatus.ToString()) >= 1)
                             pstat = "3";
                         else
                             pstat = "2";
