@@ -202,13 +202,13 @@ namespace LWSIMCServer {
                     DeleteContainerAnalyses(containerNosByCode.Values.ToList());
                     //Save preparation processes for all non container analyses
                     foreach (AssignedAnalysis theAssignedAnalysis in analysesNonContainer) {
-                        var tn = theAssignedAnalysis.TempContainer == null ? "null" : theAssignedAnalysis.TempContainer.AnalysisCode;
+                        var containerCode = theAssignedAnalysis.TempContainer == null ? "null" : theAssignedAnalysis.TempContainer.AnalysisCode;
                         // A template container that does not belong to this save falls back to the
                         // default container. If there is no default either, the analysis is
                         // skipped.
-                        if (!containerNosByCode.ContainsKey(tn)) tn = "null";
-                        if (containerNosByCode.ContainsKey(tn)) {
-                            SaveContainerAnalysis(theAssignedAnalysis.AnalysisCode, containerNosByCode[tn]);
+                        if (!containerNosByCode.ContainsKey(containerCode)) containerCode = "null";
+                        if (containerNosByCode.ContainsKey(containerCode)) {
+                            SaveContainerAnalysis(theAssignedAnalysis.AnalysisCode, containerNosByCode[containerCode]);
                         }
                     }
                 } else {
@@ -293,10 +293,10 @@ namespace LWSIMCServer {
                     DeleteContainerAnalyses(containerNosByCode.Values.ToList());
                     //Save preparation processes for all non container analyses
                     foreach (AssignedAnalysis theAssignedAnalysis in analysesNonContainer) {
-                        var tn = theAssignedAnalysis.TempContainer == null ? "null" : theAssignedAnalysis.TempContainer.AnalysisCode;
-                        if (!containerNosByCode.ContainsKey(tn)) tn = "null";
-                        if (containerNosByCode.ContainsKey(tn)) {
-                            SaveContainerAnalysis(theAssignedAnalysis.AnalysisCode, containerNosByCode[tn]);
+                        var containerCode = theAssignedAnalysis.TempContainer == null ? "null" : theAssignedAnalysis.TempContainer.AnalysisCode;
+                        if (!containerNosByCode.ContainsKey(containerCode)) containerCode = "null";
+                        if (containerNosByCode.ContainsKey(containerCode)) {
+                            SaveContainerAnalysis(theAssignedAnalysis.AnalysisCode, containerNosByCode[containerCode]);
                         }
                     }
                 }
