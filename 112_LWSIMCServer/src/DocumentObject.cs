@@ -163,13 +163,13 @@ namespace LWSIMCServer
         {
             bool returnValue = false;
             StringBuilder sb = new StringBuilder();
-            var b621 = SIMC.use_62_platform;
+            var use62Platform = SIMC.use_62_platform;
 
             try
             {
                 if (this.theConnection != null)
                 {
-                    if (b621)
+                    if (use62Platform)
                     {
                         if (this.PropModifiedFlag)
                         {
@@ -266,13 +266,13 @@ namespace LWSIMCServer
         {
             bool returnValue = false;
             StringBuilder sb = new StringBuilder();
-            var b621 = SIMC.use_62_platform;
+            var use62Platform = SIMC.use_62_platform;
 
             try
             {
                 if (this.theConnection != null)
                 {
-                    if (b621)
+                    if (use62Platform)
                     {
                         switch (this.objectType.ToUpperInvariant())
                         {
