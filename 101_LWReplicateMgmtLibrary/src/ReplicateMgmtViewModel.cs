@@ -3346,7 +3346,7 @@ namespace LWReplicateMgmtLibrary
 
                     RefreshMinMaxAverageRows();
 
-                    // MVVM Change - Refresh the grid manually since after this event the HeaderCheckbox is not Rendered
+                    // Refresh the grid manually since after this event the HeaderCheckbox is not Rendered
                     if(this.RefreshReplicateGrid!=null)
                     {
                         this.RefreshReplicateGrid();
