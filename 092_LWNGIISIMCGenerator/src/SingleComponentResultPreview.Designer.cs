@@ -142,7 +142,7 @@ namespace LWNGIISIMCGenerator
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Single component result preview/edit";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.SingleComponentResultPreview_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgvNGIIXML)).EndInit();
             this.tableLayoutPanel2.ResumeLayout(false);
             this.tableLayoutPanel2.PerformLayout();

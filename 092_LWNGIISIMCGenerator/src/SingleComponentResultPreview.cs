@@ -70,7 +70,7 @@ namespace LWNGIISIMCGenerator
 
         #region Events
 
-        private void Form1_Load(Object sender, EventArgs e)
+        private void SingleComponentResultPreview_Load(Object sender, EventArgs e)
         {
             try
             {
@@ -396,7 +396,7 @@ namespace LWNGIISIMCGenerator
                             dgvNGIIXML.Rows[iNextRow].Resizable = DataGridViewTriState.False;
 
                             // This throws when the config dataset has no LW_INTF_SAMPLE row with
-                            // this ID. The exception reaches the handler in Form1_Load and leaves
+                            // this ID. The exception reaches the handler in SingleComponentResultPreview_Load and leaves
                             // the grid partly built.
                             dgvNGIIXML.Rows[iNextRow].Cells[0].Value = Convert.ToString(dsNGIIConfig.Tables["LW_INTF_SAMPLE"].Select("LW_INTF_SAMPLE_ID ='" + strLWSampleID + "'")[0][1]);
                             dgvNGIIXML.Rows[iNextRow].Cells[0].ReadOnly = true;
