@@ -652,7 +652,7 @@ namespace ElroVel
                                 ds_SpecName.Tables[0].Columns.Add("PRIORITY");
                                 ds_SpecName.Tables[0].Columns.Add("SEVERITY");
 
-                                foreach (DataRow dr2 in ds_SpecName.Tables[0].Rows)
+                                foreach (DataRow specRow in ds_SpecName.Tables[0].Rows)
                                 {
                                     TheResultList[iListIndex].VIOLVALUE = null;
                                     TheResultList[iListIndex].VIOLTYPE = 0;
@@ -664,18 +664,18 @@ namespace ElroVel
                                     intNumvalue2 = 0;
 
                                     /*** Fetch the related Specification data ***/
-                                    strTextvalue = dr2["TEXTVALUE"].ToString();
+                                    strTextvalue = specRow["TEXTVALUE"].ToString();
 
                                     decimal tvalue;
                                     tvalue = 0;
                                     //To neglect the textvalues in db throwing error on conversion
-                                    if (dr2["NUMVALUE1"] != DBNull.Value && dr2["NUMVALUE1"] != null && decimal.TryParse(Convert.ToString(dr2["NUMVALUE1"]), out tvalue))
-                                        intNumvalue1 = Convert.ToDecimal(dr2["NUMVALUE1"], CultureInfo.CurrentCulture);
+                                    if (specRow["NUMVALUE1"] != DBNull.Value && specRow["NUMVALUE1"] != null && decimal.TryParse(Convert.ToString(specRow["NUMVALUE1"]), out tvalue))
+                                        intNumvalue1 = Convert.ToDecimal(specRow["NUMVALUE1"], CultureInfo.CurrentCulture);
                              
-                                    if (dr2["NUMVALUE2"] != DBNull.Value && dr2["NUMVALUE2"] != null && decimal.TryParse(Convert.ToString(dr2["NUMVALUE2"]), out tvalue))
-                                        intNumvalue2 = Convert.ToDecimal(dr2["NUMVALUE2"], CultureInfo.CurrentCulture);
+                                    if (specRow["NUMVALUE2"] != DBNull.Value && specRow["NUMVALUE2"] != null && decimal.TryParse(Convert.ToString(specRow["NUMVALUE2"]), out tvalue))
+                                        intNumvalue2 = Convert.ToDecimal(specRow["NUMVALUE2"], CultureInfo.CurrentCulture);
                                     
-                                    strSpecName = dr2["SPECNAME"].ToString();
+                                    strSpecName = specRow["SPECNAME"].ToString();
 
                                     /*** Check for Spec Name and if Yes fetch the corresponding severity value is found ***/
                                     if ((strSpecName != null) && (strSpecName != ""))
@@ -685,8 +685,8 @@ namespace ElroVel
                                             ValidateSpecType(iListIndex);
                                         }
                                         /*** Update in DataTable the ViolType,ViolValue values ***/
-                                        dr2["VIOLVALUE"] = TheResultList[iListIndex].VIOLVALUE;
-                                        dr2["VIOLTYPE"] = TheResultList[iListIndex].VIOLTYPE;
+                                        specRow["VIOLVALUE"] = TheResultList[iListIndex].VIOLVALUE;
+                                        specRow["VIOLTYPE"] = TheResultList[iListIndex].VIOLTYPE;
                                     }
                                 }
                             }
@@ -2141,7 +2141,7 @@ namespace ElroVel
                                     ds_SpecName.Tables[0].Columns.Add("SEVERITY");
                                 }
 
-                                foreach (DataRow dr2 in ds_SpecName.Tables[0].Rows)
+                                foreach (DataRow specRow in ds_SpecName.Tables[0].Rows)
                                 {
                                     TheResultList[iListIndex].VIOLVALUE = null;
                                     TheResultList[iListIndex].VIOLTYPE = 0;
@@ -2153,18 +2153,18 @@ namespace ElroVel
                                     intNumvalue2 = 0;
 
                                     /*** Fetch the related Specification data ***/
-                                    strTextvalue = dr2["TEXTVALUE"].ToString();
+                                    strTextvalue = specRow["TEXTVALUE"].ToString();
 
                                     decimal tvalue;
                                     tvalue = 0;
                                     //To neglect the textvalues in db throwing error on conversion
-                                    if (dr2["NUMVALUE1"] != DBNull.Value && dr2["NUMVALUE1"] != null && decimal.TryParse(Convert.ToString(dr2["NUMVALUE1"]), out tvalue))
-                                        intNumvalue1 = Convert.ToDecimal(dr2["NUMVALUE1"], CultureInfo.CurrentCulture);
+                                    if (specRow["NUMVALUE1"] != DBNull.Value && specRow["NUMVALUE1"] != null && decimal.TryParse(Convert.ToString(specRow["NUMVALUE1"]), out tvalue))
+                                        intNumvalue1 = Convert.ToDecimal(specRow["NUMVALUE1"], CultureInfo.CurrentCulture);
 
-                                    if (dr2["NUMVALUE2"] != DBNull.Value && dr2["NUMVALUE2"] != null && decimal.TryParse(Convert.ToString(dr2["NUMVALUE2"]), out tvalue))
-                                        intNumvalue2 = Convert.ToDecimal(dr2["NUMVALUE2"], CultureInfo.CurrentCulture);
+                                    if (specRow["NUMVALUE2"] != DBNull.Value && specRow["NUMVALUE2"] != null && decimal.TryParse(Convert.ToString(specRow["NUMVALUE2"]), out tvalue))
+                                        intNumvalue2 = Convert.ToDecimal(specRow["NUMVALUE2"], CultureInfo.CurrentCulture);
 
-                                    strSpecName = dr2["SPECNAME"].ToString();
+                                    strSpecName = specRow["SPECNAME"].ToString();
 
 
                                     /*** Check for Spec Name and if Yes fetch the corresponding severity value is found ***/
@@ -2175,8 +2175,8 @@ namespace ElroVel
                                             ValidateSpecType(iListIndex);
                                         }
                                         /*** Update in DataTable the ViolType,ViolValue values ***/
-                                        dr2["VIOLVALUE"] = TheResultList[iListIndex].VIOLVALUE;
-                                        dr2["VIOLTYPE"] = TheResultList[iListIndex].VIOLTYPE;
+                                        specRow["VIOLVALUE"] = TheResultList[iListIndex].VIOLVALUE;
+                                        specRow["VIOLTYPE"] = TheResultList[iListIndex].VIOLTYPE;
                                     }
                                 }
                             }
