@@ -1674,7 +1674,7 @@ namespace LWSIMCServer
 
                     this.AssignedInstr = dr[0]["ASSIGN_INST"].ToString();
 
-                    if (DateTime.TryParse(dr[0]["ADUEDATE"].ToString(), out DateTime dt1))
+                    if (DateTime.TryParse(dr[0]["ADUEDATE"].ToString(), out DateTime parsedDate))
                     {
                         this.DueDate = DateTime.Parse(dr[0]["ADUEDATE"].ToString(), CultureInfo.CurrentCulture);
                     }
@@ -1685,7 +1685,7 @@ namespace LWSIMCServer
 
                     this.QABatched = LWBusinessLayer.CommonFunctions.ConvertIntToBool(int.Parse(dr[0]["QBATCHED"].ToString()));
 
-                    if (DateTime.TryParse(dr[0]["AVALDATE"].ToString(), out dt1))
+                    if (DateTime.TryParse(dr[0]["AVALDATE"].ToString(), out parsedDate))
                     {
                         this.ValDate = DateTime.Parse(dr[0]["AVALDATE"].ToString(), CultureInfo.CurrentCulture);
                     }
@@ -1708,22 +1708,22 @@ namespace LWSIMCServer
 
                     this.ContainerCode = dr[0]["CACODE"].ToString();
 
-                    if (DateTime.TryParse(dr[0]["RADUEDATE"].ToString(), out dt1))
+                    if (DateTime.TryParse(dr[0]["RADUEDATE"].ToString(), out parsedDate))
                     {
                         this.RDueDate = DateTime.Parse(dr[0]["RADUEDATE"].ToString(), CultureInfo.CurrentCulture);
                     }
 
-                    if (DateTime.TryParse(dr[0]["ASDATE"].ToString(), out dt1))
+                    if (DateTime.TryParse(dr[0]["ASDATE"].ToString(), out parsedDate))
                     {
                         this.ASDate = DateTime.Parse(dr[0]["ASDATE"].ToString(), CultureInfo.CurrentCulture);
                     }
 
-                    if (DateTime.TryParse(dr[0]["AEDATE"].ToString(), out dt1))
+                    if (DateTime.TryParse(dr[0]["AEDATE"].ToString(), out parsedDate))
                     {
                         this.AEDate = DateTime.Parse(dr[0]["AEDATE"].ToString(), CultureInfo.CurrentCulture);
                     }
 
-                    if (DateTime.TryParse(dr[0]["PREPDATE"].ToString(), out dt1))
+                    if (DateTime.TryParse(dr[0]["PREPDATE"].ToString(), out parsedDate))
                     {
                         this.PrepDate = DateTime.Parse(dr[0]["PREPDATE"].ToString(), CultureInfo.CurrentCulture);
                     }
