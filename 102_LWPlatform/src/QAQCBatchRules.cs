@@ -113,7 +113,7 @@ namespace LWPlatform
             StringBuilder sb = new StringBuilder();
             Database db = null;
             DataSet ds = new DataSet();
-            string sqlBuilder = string.Empty;
+            string batchQuery = string.Empty;
             bool isAllSamplesInQaQcBatch = false;
             DataSet dsBatchAnalyses = null;
 
@@ -143,9 +143,9 @@ namespace LWPlatform
                 sb.Append("INNER JOIN ANALYSIS ON ANALYSIS.SAMPNO = SAMPLE.SAMPNO ");
                 sb.Append("WHERE BATCH_NAME = '" + batchName + "' ");
 
-                sqlBuilder = sb.ToString();
+                batchQuery = sb.ToString();
 
-                // The filter is added to sb only after sqlBuilder has been copied, so sqlBuilder
+                // The filter is added to sb only after batchQuery has been copied, so batchQuery
                 // keeps the unfiltered batch query that the row-count comparison needs. Null or
                 // empty criteria add no filter, so both queries count the same rows.
                 if (!string.IsNullOrEmpty(queryCriteria))
@@ -180,10 +180,10 @@ namespace LWPlatform
                     sb.Append(" AND (ANALYSIS.ACODE IN (" + analysisColumnIds + "))");
                     // The same ACODE restriction goes on both queries so that their counts cover
                     // the same analyses.
-                    sqlBuilder = sqlBuilder + " AND (ANALYSIS.ACODE IN (" + analysisColumnIds + "))";
+                    batchQuery = batchQuery + " AND (ANALYSIS.ACODE IN (" + analysisColumnIds + "))";
                 }
 
-                DataSet dsFinalSampleList = db.ExecuteDataSet(CommandType.Text, sqlBuilder.ToString());
+                DataSet dsFinalSampleList = db.ExecuteDataSet(CommandType.Text, batchQuery.ToString());
                 using (ds = db.ExecuteDataSet(CommandType.Text, sb.ToString()))
                 {
                     if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
