@@ -2631,20 +2631,20 @@ namespace LWNGIISIMCGenerator
                                         newResult.TheReplicateResults.Add(new ReplicateResult(theSIMC.TheUserInfo, theSIMC.TheConnection));
                                         newResults.Add(newResult);
 
-                                        ComponentAnalyte temp = new ComponentAnalyte();
-                                        temp.ACode = tempAnl.AnalysisCode;
-                                        temp.AnalyteName = strAnlName;
-                                        temp.AnlMDL = tempAnl.AMDL;
-                                        temp.Results = newResults;
+                                        ComponentAnalyte newAnalyte = new ComponentAnalyte();
+                                        newAnalyte.ACode = tempAnl.AnalysisCode;
+                                        newAnalyte.AnalyteName = strAnlName;
+                                        newAnalyte.AnlMDL = tempAnl.AMDL;
+                                        newAnalyte.Results = newResults;
 
-                                        temp.Results[0].Result = GetResult(tempAnalyteResult[index]["ResultValue"].ToString(), temp.Results[0]);
+                                        newAnalyte.Results[0].Result = GetResult(tempAnalyteResult[index]["ResultValue"].ToString(), newAnalyte.Results[0]);
                                         // The new analyte is numbered after the existing ones. For
                                         // example, 3 existing analytes give RLTNumber 4.
-                                        temp.Results[0].RLTNumber = tempAnl.Analytes.Count + 1;
-                                        temp.Results[0].TheReplicateResults.RltNum = tempAnl.Analytes.Count + 1;
-                                        SetComponentResult(temp.Results[0], tempAnalyteResult, index);
-                                        temp.AnalyteName = Convert.ToString(tempAnalyteResult[index]["AnalyteName"]);
-                                        tempAnl.Analytes.Add(temp);
+                                        newAnalyte.Results[0].RLTNumber = tempAnl.Analytes.Count + 1;
+                                        newAnalyte.Results[0].TheReplicateResults.RltNum = tempAnl.Analytes.Count + 1;
+                                        SetComponentResult(newAnalyte.Results[0], tempAnalyteResult, index);
+                                        newAnalyte.AnalyteName = Convert.ToString(tempAnalyteResult[index]["AnalyteName"]);
+                                        tempAnl.Analytes.Add(newAnalyte);
                                     }
                                     else
                                     {
