@@ -159,8 +159,8 @@ namespace LWReplicateMgmtLibrary
                             // Strips "<" before parsing, so a stored "< 0.5" becomes 0.5. A limit
                             // that is still not numeric leaves new rows without an MDL.
                             defaultMDL = defaultMDL.Replace("<", string.Empty).Replace("<", string.Empty).Trim();
-                            double temp = 0d;
-                            if (double.TryParse(defaultMDL, out temp))
+                            double numericMDL = 0d;
+                            if (double.TryParse(defaultMDL, out numericMDL))
                             {
                                 isDefaultMDLValueNumeric = true;
                             }

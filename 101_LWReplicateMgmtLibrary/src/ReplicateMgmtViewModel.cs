@@ -2020,10 +2020,10 @@ namespace LWReplicateMgmtLibrary
                 {
                     foreach (Replicate replicate in this.TheReplicateInformation.TheReplicates.TheReplicates)
                     {
-                        double temp = 0;
+                        double numericId = 0;
                         // Same can be the case with Minimum, Maximum, Average
                         // However, even if they are selected, we should exclude.
-                        if (double.TryParse(replicate.ID, out temp))
+                        if (double.TryParse(replicate.ID, out numericId))
                         {
                             replicate.IsChecked = this.allMembersAreChecked;
                         }
