@@ -64,7 +64,7 @@ namespace LWPlatform
         {
             // False is the result both for a zero count and for any failure, so a failed query
             // reads as "no transition".
-            Boolean Temp = false;
+            Boolean isTransition = false;
             try
             {
                 DataSet Ds = new DataSet();
@@ -76,7 +76,7 @@ namespace LWPlatform
                     // column of the first row; any value other than "0" counts as present.
                     if (Ds.Tables[0].Rows[0].ItemArray[0].ToString() != "0")
                     {
-                        Temp = true;
+                        isTransition = true;
                     }
                 }
             }
@@ -84,7 +84,7 @@ namespace LWPlatform
             {
                 LWErrorHandler.LogErrorToFile(exp, Error.SECURITY_LEVEL.SECURITY_NOTICE.ToString(), Error.LOG_TYPE.CLIENT.ToString());
             }
-            return Temp;
+            return isTransition;
         }
 
         /// <summary>

@@ -426,16 +426,16 @@ namespace LWPlatform
         /// </summary>
         public bool CheckPriorityForAutoTrans(DataTable dtState)
         {
-            string strTemp = "";
+            string autoPriority = "";
             try
             {
                 for (int intCnt = 0; intCnt < dtState.Rows.Count; intCnt++)
                 {
-                    strTemp = dtState.Rows[intCnt]["AutoPriority"].ToString();
+                    autoPriority = dtState.Rows[intCnt]["AutoPriority"].ToString();
 
                     // A transition with a rule must not have priority 0. Priority is compared as
                     // text, so null gives "" and passes.
-                    if (dtState.Rows[intCnt]["AutoRules"].ToString() != "" && strTemp == "0")
+                    if (dtState.Rows[intCnt]["AutoRules"].ToString() != "" && autoPriority == "0")
                     {
                         return false;
                     }
@@ -495,16 +495,16 @@ namespace LWPlatform
         /// </summary>
         public bool CheckPriorityForDefaultAutoTrans(DataTable dtState)
         {
-            string strTemp = "";
+            string autoPriority = "";
             try
             {
                 for (int intCnt = 0; intCnt < dtState.Rows.Count; intCnt++)
                 {
-                    strTemp = dtState.Rows[intCnt]["AutoPriority"].ToString();
+                    autoPriority = dtState.Rows[intCnt]["AutoPriority"].ToString();
 
                     if (dtState.Rows[intCnt]["AutoRules"].ToString() == "")
                     {
-                        if (strTemp != "0")
+                        if (autoPriority != "0")
                         {
                             return false;
                         }
@@ -548,23 +548,23 @@ namespace LWPlatform
         public bool CheckConsistency(string strStateName)
         {
             string strSQL = "";
-            string strTemp = "";
+            string foundStateName = "";
             DataSet objDS = new DataSet();
             try
             {
                 // Matches the state name across all object types, since the query has no object
                 // type filter.
                 strSQL = "Select StateName from StateMaster Where StateName = '" + strStateName.Replace("'", "''") + "'";
-                strTemp = "";
+                foundStateName = "";
                 using (objDS = db.ExecuteDataSet(CommandType.Text, strSQL))
                 {
                     if (objDS.Tables[0].Rows.Count > 0)
                     {
-                        strTemp = objDS.Tables[0].Rows[0]["StateName"].ToString();
+                        foundStateName = objDS.Tables[0].Rows[0]["StateName"].ToString();
                     }
                 }
 
-                if (strTemp != "")
+                if (foundStateName != "")
                 {
                     return true;
                 }

@@ -202,7 +202,7 @@ namespace LWPlatform
             bool blnRuleResult = false;
             string strRuleResult = " ";
             string[] arrRule;
-            ArrayList Temp = new ArrayList();
+            ArrayList ruleTokens = new ArrayList();
             bool hasCustomRule = false;
 
             try
@@ -220,16 +220,16 @@ namespace LWPlatform
                     switch (arrRule[i].ToString().ToUpper())
                     {
                         case "(":
-                            Temp.Add(arrRule[i].ToString());
+                            ruleTokens.Add(arrRule[i].ToString());
                             break;
                         case ")":
-                            Temp.Add(arrRule[i].ToString());
+                            ruleTokens.Add(arrRule[i].ToString());
                             break;
                         case "AND":
-                            Temp.Add(arrRule[i].ToString());
+                            ruleTokens.Add(arrRule[i].ToString());
                             break;
                         case "OR":
-                            Temp.Add(arrRule[i].ToString());
+                            ruleTokens.Add(arrRule[i].ToString());
                             break;
                         default:
                             // For QAQCBATCH records, each rule name is replaced by its criteria
@@ -239,13 +239,13 @@ namespace LWPlatform
                             if (LWObject.getType.ToUpper().Equals("QAQCBATCH"))
                             {
                               hasCustomRule = true;
-                              Temp.Add(this.LWRules.GetRuleCriteria(arrRule[i].ToString().ToUpper(), LWObject));
+                              ruleTokens.Add(this.LWRules.GetRuleCriteria(arrRule[i].ToString().ToUpper(), LWObject));
                             }
                             else
                             {
                               blnRuleResult = this.LWRules.CheckRule(arrRule[i].ToString().ToUpper(), LWObject);
                               strRuleResult = (blnRuleResult ? "1" : "0");
-                              Temp.Add(strRuleResult);
+                              ruleTokens.Add(strRuleResult);
                             }
                             break;
                     }
@@ -253,7 +253,7 @@ namespace LWPlatform
 
                 if (hasCustomRule)
                 {
-                  string criteria = String.Join(" ", Temp.ToArray());
+                  string criteria = String.Join(" ", ruleTokens.ToArray());
                   // The joined criteria keep the original AND, OR and parenthesis tokens in order,
                   // separated by single spaces.
                   FinalResult = this.LWRules.CheckRule(String.Empty, this.LWObject, criteria, data);
@@ -261,7 +261,7 @@ namespace LWPlatform
                 else
                 {
                   strRuleResult = "";
-                  strRuleResult = EvaluateRuleArray(Temp);
+                  strRuleResult = EvaluateRuleArray(ruleTokens);
                   // FinalResult is also kept on the instance, so it holds the outcome of the most
                   // recent evaluation.
                   FinalResult = (strRuleResult == "1" ? true : false);

@@ -125,7 +125,7 @@ namespace LWPlatform
         protected internal string[] BreakRuleInArray(string Rule)
         {
             string strRule = "";
-            string strTemp = "";
+            string ruleWord = "";
             int intPos = -1;
             strRule = Rule;
             ArrayList RuleArrayList = new ArrayList();
@@ -136,10 +136,10 @@ namespace LWPlatform
                     intPos = strRule.IndexOf(" ");
                     if (intPos >= 0)
                     {
-                        strTemp = strRule.Substring(0, intPos);
-                        strTemp = strTemp.Replace("(", "");
-                        strTemp = strTemp.Replace(")", "");
-                        RuleArrayList.Add(strTemp);
+                        ruleWord = strRule.Substring(0, intPos);
+                        ruleWord = ruleWord.Replace("(", "");
+                        ruleWord = ruleWord.Replace(")", "");
+                        RuleArrayList.Add(ruleWord);
                         strRule = strRule.Substring(intPos, strRule.Length - intPos);
                         strRule = strRule.Trim();
                     }
