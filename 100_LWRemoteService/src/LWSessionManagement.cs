@@ -673,7 +673,7 @@ namespace LWRemoteService
             DataTable dtSessionProcesses = null;
             DbDataAdapter da = null;
             DataRow dr = null;
-            DataRow drTemp = null;
+            DataRow storedRow = null;
             DbCommandBuilder cb = null;
             Database dbName = null;
             List<int> removeIndex = new List<int>();
@@ -710,11 +710,11 @@ namespace LWRemoteService
                     {
                         if (dtSessionProcesses.Rows.Contains(tPK))
                         {
-                            drTemp = dtSessionProcesses.Rows.Find(tPK);
+                            storedRow = dtSessionProcesses.Rows.Find(tPK);
 
-                            if (drTemp.ItemArray.Length > 0)
+                            if (storedRow.ItemArray.Length > 0)
                             {
-                                int index = dtSessionProcesses.Rows.IndexOf(drTemp);
+                                int index = dtSessionProcesses.Rows.IndexOf(storedRow);
 
                                 if (dtSessionProcess.Rows[i]["IsActive"].ToString().Trim().Equals("1"))
                                 {
@@ -812,7 +812,7 @@ namespace LWRemoteService
                 if (cb != null) cb.Dispose();
                 if (da != null) da.Dispose();
                 if (dtSessionProcesses != null) dtSessionProcesses.Dispose();
-                drTemp = null;
+                storedRow = null;
                 dr = null;
                 dbName = null;
             }
@@ -825,7 +825,7 @@ namespace LWRemoteService
             DbDataAdapter da = null;
             DbCommandBuilder cb = null;
             DataRow dr = null;
-            DataRow drTemp = null;
+            DataRow storedRow = null;
             Database dbName = null;
             List<int> removeIndex = new List<int>();
 
@@ -858,11 +858,11 @@ namespace LWRemoteService
                     {
                         if (dtSessions.Rows.Contains(tPK))
                         {
-                            drTemp = dtSessions.Rows.Find(tPK);
+                            storedRow = dtSessions.Rows.Find(tPK);
 
-                            if (drTemp.ItemArray.Length > 0)
+                            if (storedRow.ItemArray.Length > 0)
                             {
-                                int index = dtSessions.Rows.IndexOf(drTemp);
+                                int index = dtSessions.Rows.IndexOf(storedRow);
 
                                 if (dtSession.Rows[i]["IsActive"].ToString().Trim().Equals("1"))
                                 {
@@ -950,7 +950,7 @@ namespace LWRemoteService
                 if (cb != null) cb.Dispose();
                 if (da != null) da.Dispose();
                 if (dtSessions != null) dtSessions.Dispose();
-                drTemp = null;
+                storedRow = null;
                 dr = null;
                 dbName = null;
             }
