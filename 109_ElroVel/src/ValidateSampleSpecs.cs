@@ -1921,11 +1921,11 @@ namespace ElroVel
                     // The priority and severity are written to the first spec row with this name
                     // only; if one name appears twice, the second row keeps empty PRIORITY and
                     // SEVERITY.
-                    DataRow[] drtemp = ds_SpecName.Tables[0].Select("SPECNAME = '" + Specname + "'");
-                    if (drtemp.Length > 0)
+                    DataRow[] specRows = ds_SpecName.Tables[0].Select("SPECNAME = '" + Specname + "'");
+                    if (specRows.Length > 0)
                     {
-                        drtemp[0]["PRIORITY"] = drSpecMaster[0]["PRIORITY"].ToString();
-                        drtemp[0]["SEVERITY"] = drSpecMaster[0]["SEVERITY"].ToString();
+                        specRows[0]["PRIORITY"] = drSpecMaster[0]["PRIORITY"].ToString();
+                        specRows[0]["SEVERITY"] = drSpecMaster[0]["SEVERITY"].ToString();
                         // strSpecType is only updated when a matching spec row is found in
                         // ds_SpecName; otherwise ValidateSpecType runs with the type left over
                         // from the previous spec.
@@ -1939,11 +1939,11 @@ namespace ElroVel
                     dsSpecTypeSeverity = theConnection.ExecuteDataSet(CommandType.Text, strSql);
                     if (dsSpecTypeSeverity != null && dsSpecTypeSeverity.Tables[0].Rows.Count != 0)
                     {
-                        DataRow[] drtemp = ds_SpecName.Tables[0].Select("SPECNAME = '" + Specname + "'");
-                        if (drtemp.Length > 0)
+                        DataRow[] specRows = ds_SpecName.Tables[0].Select("SPECNAME = '" + Specname + "'");
+                        if (specRows.Length > 0)
                         {
-                            drtemp[0]["PRIORITY"] = dsSpecTypeSeverity.Tables[0].Rows[0]["PRIORITY"].ToString();
-                            drtemp[0]["SEVERITY"] = dsSpecTypeSeverity.Tables[0].Rows[0]["SEVERITY"].ToString();
+                            specRows[0]["PRIORITY"] = dsSpecTypeSeverity.Tables[0].Rows[0]["PRIORITY"].ToString();
+                            specRows[0]["SEVERITY"] = dsSpecTypeSeverity.Tables[0].Rows[0]["SEVERITY"].ToString();
                             strSpecType = dsSpecTypeSeverity.Tables[0].Rows[0]["SPECTYPE"].ToString();
 
                         }
