@@ -32,7 +32,7 @@ namespace PRILETOR.PostResults6Lib
         {
             DataTable dt = new DataTable();
             DataRow dr = null;
-            DataTable dtTemp = null;
+            DataTable dtParsedFile = null;
             try
             {
                 if (System.IO.File.Exists(strFileName))
@@ -45,7 +45,7 @@ namespace PRILETOR.PostResults6Lib
                         if(Enum.TryParse<LWCSVParser.FileFormat>(Parameters.INFORMAT, out ff))
                         using (StreamReader sr = new StreamReader(strFileName))
                         {
-                            dtTemp = new LWCSVParser.CSVParser().Parse(sr, ff); 
+                            dtParsedFile = new LWCSVParser.CSVParser().Parse(sr, ff); 
                         }
                     }
                     catch (Exception ex)
@@ -54,62 +54,62 @@ namespace PRILETOR.PostResults6Lib
                         LWErrorHandler.LogErrorToDB(Localize.GetLocalText(0, "Invalid file format!"), Error.SECURITY_LEVEL.MSG.ToString(), Error.LOG_TYPE.CONFIG.ToString(), "POSTRESULTS6", "", "", "CSVReader", "LoadCSV");
                     }
 
-                    if (dtTemp != null && dtTemp.Columns.Count > 0)
+                    if (dtParsedFile != null && dtParsedFile.Columns.Count > 0)
                     {
                         PostResult r = new PostResult();
                         // Check Input Format
                         if (Parameters.INFORMAT.ToUpper().Equals("POSTSCRO"))
                         {
-                            if (dtTemp.Columns.Count == EightFieldsForPOSTSCRO.Count())
+                            if (dtParsedFile.Columns.Count == EightFieldsForPOSTSCRO.Count())
                             {
                                 for (int k = 0; k < EightFieldsForPOSTSCRO.Count(); k++)
                                 {
                                     dt.Columns.Add(EightFieldsForPOSTSCRO[k]);
                                 }
-                                for (int nRow = 0; nRow < dtTemp.Rows.Count; nRow++)
+                                for (int nRow = 0; nRow < dtParsedFile.Rows.Count; nRow++)
                                 {
-                                    if(!String.IsNullOrEmpty(Convert.ToString(dtTemp.Rows[nRow][1])) && r.IsMultiComponent(Convert.ToString(dtTemp.Rows[nRow][1]))) 
+                                    if(!String.IsNullOrEmpty(Convert.ToString(dtParsedFile.Rows[nRow][1])) && r.IsMultiComponent(Convert.ToString(dtParsedFile.Rows[nRow][1]))) 
                                     {
                                         LWErrorHandler.LogErrorToFile(Localize.GetLocalText(10923, "Invalid file format") + "!", Error.SECURITY_LEVEL.MSG.ToString(), Error.LOG_TYPE.CONFIG.ToString(), "POSTRESULTS6", "", "", "CSVReader", "LoadCSV");
                                         return new DataTable();
                                     }
                                     dr = dt.NewRow();
-                                    dr[0] = dtTemp.Rows[nRow][0];
-                                    dr[1] = dtTemp.Rows[nRow][1];
-                                    dr[2] = dtTemp.Rows[nRow][2];
-                                    dr[3] = dtTemp.Rows[nRow][3];
-                                    dr[4] = dtTemp.Rows[nRow][4];
-                                    dr[5] = dtTemp.Rows[nRow][5];
-                                    dr[6] = dtTemp.Rows[nRow][6];
-                                    dr[7] = dtTemp.Rows[nRow][7];
+                                    dr[0] = dtParsedFile.Rows[nRow][0];
+                                    dr[1] = dtParsedFile.Rows[nRow][1];
+                                    dr[2] = dtParsedFile.Rows[nRow][2];
+                                    dr[3] = dtParsedFile.Rows[nRow][3];
+                                    dr[4] = dtParsedFile.Rows[nRow][4];
+                                    dr[5] = dtParsedFile.Rows[nRow][5];
+                                    dr[6] = dtParsedFile.Rows[nRow][6];
+                                    dr[7] = dtParsedFile.Rows[nRow][7];
                                     dt.Rows.Add(dr);
                                 }
                             }
-                            else if (dtTemp.Columns.Count == ElevenFieldsForPOSTSCRO.Count())
+                            else if (dtParsedFile.Columns.Count == ElevenFieldsForPOSTSCRO.Count())
                             {
                                 for (int k = 0; k < ElevenFieldsForPOSTSCRO.Count(); k++)
                                 {
                                     dt.Columns.Add(ElevenFieldsForPOSTSCRO[k]);
                                 }
-                                for (int nRow = 0; nRow < dtTemp.Rows.Count; nRow++)
+                                for (int nRow = 0; nRow < dtParsedFile.Rows.Count; nRow++)
                                 {
-                                    if (!String.IsNullOrEmpty(Convert.ToString(dtTemp.Rows[nRow][1])) && r.IsMultiComponent(Convert.ToString(dtTemp.Rows[nRow][1]))) 
+                                    if (!String.IsNullOrEmpty(Convert.ToString(dtParsedFile.Rows[nRow][1])) && r.IsMultiComponent(Convert.ToString(dtParsedFile.Rows[nRow][1]))) 
                                     {
                                         LWErrorHandler.LogErrorToFile(Localize.GetLocalText(10923, "Invalid file format") + "!", Error.SECURITY_LEVEL.MSG.ToString(), Error.LOG_TYPE.CONFIG.ToString(), "POSTRESULTS6", "", "", "CSVReader", "LoadCSV");
                                         return new DataTable();
                                     }
                                     dr = dt.NewRow();
-                                    dr[0] = dtTemp.Rows[nRow][0];
-                                    dr[1] = dtTemp.Rows[nRow][1];
-                                    dr[2] = dtTemp.Rows[nRow][2];
-                                    dr[3] = dtTemp.Rows[nRow][3];
-                                    dr[4] = dtTemp.Rows[nRow][4];
-                                    dr[5] = dtTemp.Rows[nRow][5];
-                                    dr[6] = dtTemp.Rows[nRow][6];
-                                    dr[7] = dtTemp.Rows[nRow][7];
-                                    dr[8] = dtTemp.Rows[nRow][8];
-                                    dr[9] = dtTemp.Rows[nRow][9];
-                                    dr[10] = dtTemp.Rows[nRow][10];
+                                    dr[0] = dtParsedFile.Rows[nRow][0];
+                                    dr[1] = dtParsedFile.Rows[nRow][1];
+                                    dr[2] = dtParsedFile.Rows[nRow][2];
+                                    dr[3] = dtParsedFile.Rows[nRow][3];
+                                    dr[4] = dtParsedFile.Rows[nRow][4];
+                                    dr[5] = dtParsedFile.Rows[nRow][5];
+                                    dr[6] = dtParsedFile.Rows[nRow][6];
+                                    dr[7] = dtParsedFile.Rows[nRow][7];
+                                    dr[8] = dtParsedFile.Rows[nRow][8];
+                                    dr[9] = dtParsedFile.Rows[nRow][9];
+                                    dr[10] = dtParsedFile.Rows[nRow][10];
                                     dt.Rows.Add(dr);
                                 }
                             }
@@ -125,7 +125,7 @@ namespace PRILETOR.PostResults6Lib
                             {
                                 dt.Columns.Add(FifteenFieldsForPOSTMCRO[k]);
                             }
-                            if (dtTemp.Columns.Count > 1)
+                            if (dtParsedFile.Columns.Count > 1)
                             {
                                 LWErrorHandler.LogErrorToFile(Localize.GetLocalText(10923, "Invalid file format") + "!", Error.SECURITY_LEVEL.MSG.ToString(), Error.LOG_TYPE.CONFIG.ToString(), "POSTRESULTS6", "", "", "CSVReader", "LoadCSV");
                                 return new DataTable();
@@ -134,14 +134,14 @@ namespace PRILETOR.PostResults6Lib
                             {
                                 //Formatting the data to match CSV
                                 int record = 0;
-                                while (record < dtTemp.Rows.Count)
+                                while (record < dtParsedFile.Rows.Count)
                                 {
-                                    String sidn = Convert.ToString(dtTemp.Rows[record][0]);
+                                    String sidn = Convert.ToString(dtParsedFile.Rows[record][0]);
                                     String[] commonFields = new String[9];
                                     record = record + 1;
                                     for (int rowItem = record, count = 0; rowItem < record + 9; rowItem++, count++)
                                     {
-                                        commonFields[count] = Convert.ToString(dtTemp.Rows[rowItem][0]);
+                                        commonFields[count] = Convert.ToString(dtParsedFile.Rows[rowItem][0]);
                                     }
                                     record = record + 9;
                                     int noOfComponents = Convert.ToInt32(commonFields[8]);
@@ -160,7 +160,7 @@ namespace PRILETOR.PostResults6Lib
                                         dr[9] = commonFields[8];
                                         for (int rowItem = record, count = 10; rowItem < record + 5; rowItem++, count++)
                                         {
-                                            dr[count] = dtTemp.Rows[rowItem][0];
+                                            dr[count] = dtParsedFile.Rows[rowItem][0];
                                         }
                                         dt.Rows.Add(dr);
                                         record = record + 5; //5 fields per component
@@ -170,12 +170,12 @@ namespace PRILETOR.PostResults6Lib
                         }
                         else
                         {
-                            if (!dtTemp.Columns.Contains("SIDN") && !dtTemp.Columns.Contains("SAMPLE_ID"))
+                            if (!dtParsedFile.Columns.Contains("SIDN") && !dtParsedFile.Columns.Contains("SAMPLE_ID"))
                             {
                                 LWErrorHandler.LogErrorToFile(Localize.GetLocalText(10923, "Invalid file format") + "!", Error.SECURITY_LEVEL.MSG.ToString(), Error.LOG_TYPE.CONFIG.ToString(), "POSTRESULTS6", "", "", "CSVReader", "LoadCSV");
                                 return new DataTable();
                             }
-                            dt = dtTemp;
+                            dt = dtParsedFile;
                         }
                     }
                 }
