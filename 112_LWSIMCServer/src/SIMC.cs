@@ -865,8 +865,8 @@ namespace LWSIMCServer
                 {
                     foreach (DataRow row in SIMCDataRepository.Instance().TheSIMCDataStore.Tables["SYSMGR"].Rows)
                     {
-                        string val = row["SYSMGROPT"].ToString().ToUpperInvariant();
-                        switch (val)
+                        string optionName = row["SYSMGROPT"].ToString().ToUpperInvariant();
+                        switch (optionName)
                         {
                             case "USE_62_PLATFORM":
                                 use_62_platform = CommonFunctions.ConvertIntToBool(Convert.ToInt32(row["SYSMGRBVAL"].ToString()));
