@@ -1535,7 +1535,7 @@ namespace LWNGIISIMCGenerator
         /// <param name="distinctACodesArray">List containing distict Analysis Codes</param>
         private Sample UpdateSampleStatus(Sample theSample, List<string> distinctACodesArray)
         {
-            bool flag = false;
+            bool hasPendingAnalysis = false;
             int analysisCount = 0;
             string ndValue = string.Empty;
 
@@ -1583,7 +1583,7 @@ namespace LWNGIISIMCGenerator
 
                         if (theSample.Analyses[i].Status == AnalysisStatus.AN_NONSTARTED)
                         {
-                            flag = true;
+                            hasPendingAnalysis = true;
                         }
                     }
 
@@ -1597,7 +1597,7 @@ namespace LWNGIISIMCGenerator
 
                 // The sample moves from "I" to "C" only when every analysis has status above 0 and
                 // none of the posted analyses is still at 0.
-                if (!flag && analysisCount > 0)
+                if (!hasPendingAnalysis && analysisCount > 0)
                 {
                     if (theSample.SStatus == "I" && analysisCount == theSample.Analyses.Count)
                     {
