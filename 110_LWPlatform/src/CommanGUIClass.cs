@@ -26,7 +26,7 @@ namespace LWPlatform
             int Nextlocation = 0;
             try
             {
-                int temp;
+                int controlBottom;
                 //Loop to get the y coordinates to place the next state
                 foreach (Control controls in TabToolBox.Controls)
                 {
@@ -34,10 +34,10 @@ namespace LWPlatform
                     // adds a 10-pixel gap. For example, Y=100 and Height=40, going from 800 to
                     // 600, gives 75+30+10=115. Integer division truncates each term separately,
                     // and a ScreenHeight of 0 throws and returns the maximum found so far.
-                    temp = controls.Location.Y * screenHt / ScreenHeight + controls.Height * screenHt / ScreenHeight + n_ConstDist;
-                    if (Nextlocation < temp)
+                    controlBottom = controls.Location.Y * screenHt / ScreenHeight + controls.Height * screenHt / ScreenHeight + n_ConstDist;
+                    if (Nextlocation < controlBottom)
                     {
-                        Nextlocation = temp;
+                        Nextlocation = controlBottom;
                     }
                 }
             }
