@@ -105,18 +105,18 @@ namespace LWBatchNumberGenerator
 
         public override bool CheckBatchNumModifySetting(Database theConnection)
         { 
-            bool blnFlag=false;
+            bool isModifyAllowed=false;
             string strSQL=string.Empty;
 
             try
             {
                 strSQL = "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT = 'LOGINBATCHID_MODIFY'";
-                object obj = theConnection.ExecuteScalar(CommandType.Text, strSQL);
-                if (obj != null && obj != DBNull.Value)
+                object storedValue = theConnection.ExecuteScalar(CommandType.Text, strSQL);
+                if (storedValue != null && storedValue != DBNull.Value)
                 {
                     // Only a stored -1 counts as true; any other number gives false. A null result
                     // leaves the flag false.
-                    blnFlag = Convert.ToInt16(obj) == -1 ? true : false;
+                    isModifyAllowed = Convert.ToInt16(storedValue) == -1 ? true : false;
                 }
             }
             catch (Exception ex)
@@ -134,12 +134,12 @@ namespace LWBatchNumberGenerator
                 }
                 throw ex;
             }
-            return blnFlag;
+            return isModifyAllowed;
         }
 
         public override bool SaveLoginBatchID(Database theConnection, string strBatchNumVal)
         {
-            bool blnFlag = false;
+            bool isSaved = false;
             string strSQL = string.Empty;
 
             try
@@ -150,7 +150,7 @@ namespace LWBatchNumberGenerator
                     // value is saved as an empty string.
                     strSQL = "UPDATE SYSMGR SET SYSMGRVAL='" + (strBatchNumVal ?? string.Empty).Replace("'", "''") + "' WHERE SYSMGROPT='LOGINBATCHNAME'";
                     theConnection.ExecuteNonQuery(CommandType.Text, strSQL);
-                    blnFlag = true;
+                    isSaved = true;
                 }
             }
             catch (Exception ex)
@@ -166,7 +166,7 @@ namespace LWBatchNumberGenerator
                 }
                 throw ex;
             }
-            return blnFlag;
+            return isSaved;
         }
     }
 }
