@@ -741,8 +741,7 @@ namespace LWPlatform
                 // The stored value must be an integer string. A missing row makes ExecuteScalar
                 // return null, and a non-numeric value fails the parse; both end in the general
                 // handler and return 0.
-                int timeOut = int.Parse(databaseConnection.ExecuteScalar(CommandType.Text, strSql).ToString());
-                return timeOut;
+                return int.Parse(databaseConnection.ExecuteScalar(CommandType.Text, strSql).ToString());
 
             }
             catch (System.ServiceModel.FaultException<LWError> e)

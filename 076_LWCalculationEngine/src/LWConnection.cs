@@ -21,8 +21,7 @@ namespace LWCalculationEngine
         /// </summary>
         public static Database GetConnection(string connString, Boolean compatibility)
         {
-            Database db = new GenericDatabase(connString, OleDbFactory.Instance);
-            return db;
+            return new GenericDatabase(connString, OleDbFactory.Instance);
         }
     }
 }
