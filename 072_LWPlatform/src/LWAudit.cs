@@ -587,9 +587,7 @@ namespace LWPlatform
                 System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
                 asciiEncoding.GetBytes(character, 0, 1, bytes, 0);
 
-                int key = (int)bytes[0];
-
-                return key;
+                return bytes[0];
             }
             else
             {
