@@ -1069,7 +1069,7 @@ namespace LWPlatform
         private void AuditChecksumViewer_KeyDown(object sender, KeyEventArgs e)
         {
             // for Esc key pressed
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
                 Close();
         }
 
