@@ -149,11 +149,11 @@ namespace LWPlatform
 
         private void txtSenderAddr_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            int x =(int) e.KeyChar;
+            int charCode = e.KeyChar;
             // Lets through only ASCII digits (48–57), upper- and lower-case letters (65–90,
             // 97–122), '_', '-', '.', backspace (8) and '@' (64). Every other typed character is
             // swallowed.
-            if ((x>47 && x<58) || (x>64 && x<91)||(x>96 && x<123) || (e.KeyChar == '_' || e.KeyChar == '-'|| e.KeyChar == '.' || x==8 || x==64))
+            if ((charCode>47 && charCode<58) || (charCode>64 && charCode<91)||(charCode>96 && charCode<123) || (e.KeyChar == '_' || e.KeyChar == '-'|| e.KeyChar == '.' || charCode==8 || charCode==64))
             {
                 e.Handled = false;
             }
@@ -165,7 +165,7 @@ namespace LWPlatform
 
         private void frmEmailServerConfig_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if(e.KeyValue == 27)
+            if(e.KeyValue == (int)Keys.Escape)
             {
                 Form.ActiveForm.Close();
             }
