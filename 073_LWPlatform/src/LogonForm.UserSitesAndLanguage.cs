@@ -73,12 +73,12 @@ namespace LWPlatform
                         // "CN=LabUsers,OU=Groups,DC=corp,DC=local" splits on '=' to give
                         // "LabUsers,OU" as the second piece, and the text before its first comma,
                         // "LabUsers", is the group name that gets compared.
-                        string[] str = resultStr.ToString().Split('=');
+                        string[] nameParts = resultStr.ToString().Split('=');
 
-                        string[] object1 = str[1].Split(',');
+                        string[] groupNameParts = nameParts[1].Split(',');
                         // Only the group's own name is compared, trimmed and ignoring case. Groups
                         // with the same name under different parents therefore match equally.
-                        if (object1[0].Trim().Equals(groupName.Trim().ToString(), StringComparison.OrdinalIgnoreCase))
+                        if (groupNameParts[0].Trim().Equals(groupName.Trim().ToString(), StringComparison.OrdinalIgnoreCase))
                         {
                             IsValid = true;
                             break;
