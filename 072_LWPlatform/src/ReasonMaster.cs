@@ -105,8 +105,8 @@ namespace LWPlatform
             try
             {
                 strSQL = "SELECT REASONID FROM REASONMASTER WHERE REASONDESC = '" + strReason.Replace("'", "''") + "'";
-                object obj = theConnection.ExecuteScalar(CommandType.Text, strSQL);
-                if (obj != null && obj != DBNull.Value)
+                object reasonId = theConnection.ExecuteScalar(CommandType.Text, strSQL);
+                if (reasonId != null && reasonId != DBNull.Value)
                 {
                     return true;
                 }
@@ -125,14 +125,14 @@ namespace LWPlatform
         public int GetReasonSetting(string strReasonSettingOption)
         {
             string strSQL = string.Empty;
-            int iVal = 0;
+            int reasonSetting = 0;
             try
             {
                 strSQL = "SELECT SYSMGRBVAL FROM SYSMGR WHERE  SYSMGROPT = '" + (strReasonSettingOption ?? string.Empty).Replace("'", "''") + "'";
-                object obj = theConnection.ExecuteScalar(CommandType.Text, strSQL);
-                if (obj != DBNull.Value && obj != null)
+                object settingValue = theConnection.ExecuteScalar(CommandType.Text, strSQL);
+                if (settingValue != DBNull.Value && settingValue != null)
                 {
-                    iVal = Convert.ToInt32(obj);
+                    reasonSetting = Convert.ToInt32(settingValue);
                 }            
             }
             catch (Exception ex)
@@ -140,7 +140,7 @@ namespace LWPlatform
                 LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.WINDOW.ToString());
                
             }
-            return iVal;
+            return reasonSetting;
         }
         /// <summary>
         /// Only updates an existing option row. An unknown option changes nothing, and no row is
