@@ -1025,10 +1025,10 @@ namespace LWPlatform
             {
                 strCommentQuery = "SELECT REASONID FROM REASONMASTER WHERE REASONDESC = '" + (strComment ?? string.Empty).Replace("'", "''") + "'";
 
-                object obj = theConnection.ExecuteScalar(CommandType.Text, strCommentQuery);
+                object reasonId = theConnection.ExecuteScalar(CommandType.Text, strCommentQuery);
 
                 // A NULL REASONID counts as absent, just like no row at all.
-                if (obj != null && obj != DBNull.Value)
+                if (reasonId != null && reasonId != DBNull.Value)
                 {
                     return true;
                 }
@@ -1054,9 +1054,9 @@ namespace LWPlatform
                 OleDbCommand cmd = new OleDbCommand(strCommentQuery, theConnection);
                 cmd.CommandType = CommandType.Text;
                 cmd.Parameters.AddWithValue("REASONDESC", strComment ?? string.Empty);
-                object obj = cmd.ExecuteScalar();
+                object reasonId = cmd.ExecuteScalar();
 
-                if (obj != null && obj != DBNull.Value)
+                if (reasonId != null && reasonId != DBNull.Value)
                 {
                     return true;
                 }
@@ -1146,9 +1146,9 @@ namespace LWPlatform
                 if (!ISWrapperCalling) // For normal esign
                 {
                     db = LogonInfo.CreateDatabase();
-                    object obj = db.ExecuteScalar(CommandType.Text, strQuery);
-                    if (obj != DBNull.Value && obj != null)
-                        nAllow = Convert.ToInt32(obj);
+                    object settingValue = db.ExecuteScalar(CommandType.Text, strQuery);
+                    if (settingValue != DBNull.Value && settingValue != null)
+                        nAllow = Convert.ToInt32(settingValue);
                 }
                 else // For wrapper esign
                 {
