@@ -758,10 +758,10 @@ namespace LWArchiveTasks
                         oCommand.Connection = destConn;
                         oCommand.CommandType = CommandType.Text;
                         oCommand.Transaction = destTrans;
-                        object obj = oCommand.ExecuteScalar();
+                        object recordCount = oCommand.ExecuteScalar();
                         // A null or DBNull scalar counts as no record. Any count above zero,
                         // duplicates included, counts as existing.
-                        if (obj != null && obj != DBNull.Value && Convert.ToInt32(obj, System.Globalization.CultureInfo.InvariantCulture) > 0)
+                        if (recordCount != null && recordCount != DBNull.Value && Convert.ToInt32(recordCount, System.Globalization.CultureInfo.InvariantCulture) > 0)
                         {
                             isRecExist = true;
                         }
