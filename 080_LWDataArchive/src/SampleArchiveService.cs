@@ -412,13 +412,13 @@ namespace LWDataArchive
                         sqlString.Append("SELECT CATALOG_ID FROM CATALOG_MASTER WHERE CATALOG_NAME =");
                         sqlString.Append("?");
 
-                        using (OleDbCommand cmd1 = new OleDbCommand(sqlString.ToString(), conn))
+                        using (OleDbCommand catalogIdCommand = new OleDbCommand(sqlString.ToString(), conn))
                         {
-                            cmd1.Parameters.AddWithValue("@CATALOG_NAME", catalogName);
-                            object obj = cmd1.ExecuteScalar();
-                            if (obj != null && obj != DBNull.Value)
+                            catalogIdCommand.Parameters.AddWithValue("@CATALOG_NAME", catalogName);
+                            object catalogIdValue = catalogIdCommand.ExecuteScalar();
+                            if (catalogIdValue != null && catalogIdValue != DBNull.Value)
                             {
-                                catalogID = Convert.ToInt32(obj, CultureInfo.InvariantCulture);
+                                catalogID = Convert.ToInt32(catalogIdValue, CultureInfo.InvariantCulture);
                                 for (int i = 0; i < sampleArchiveCatalogList.Count; i++)
                                 {
                                     archiveCatalog = sampleArchiveCatalogList[i];
@@ -427,28 +427,28 @@ namespace LWDataArchive
                                     sqlString.Append("INSERT INTO CATALOG_TRANSACTION (CATALOG_ID,SAMPNO) VALUES (");
                                     sqlString.Append(catalogID+ ",");
                                     sqlString.Append("?)");
-                                    using (OleDbCommand cmd2 = new OleDbCommand(sqlString.ToString(), conn))
+                                    using (OleDbCommand catalogTransactionCommand = new OleDbCommand(sqlString.ToString(), conn))
                                     {
-                                        cmd2.Parameters.AddWithValue("@SAMPNO", sampNo);
-                                        cmd2.ExecuteNonQuery();
+                                        catalogTransactionCommand.Parameters.AddWithValue("@SAMPNO", sampNo);
+                                        catalogTransactionCommand.ExecuteNonQuery();
                                         sqlString.Length = 0;
                                         sqlString.Append("SELECT CATALOG_ID FROM ARCHIVED_SAMPLE_STATE WHERE SAMPNO =");
                                         sqlString.Append("?");
 
-                                        using (OleDbCommand cmd3 = new OleDbCommand(sqlString.ToString(), conn))
+                                        using (OleDbCommand sampleStateLookupCommand = new OleDbCommand(sqlString.ToString(), conn))
                                         {
-                                            cmd3.Parameters.AddWithValue("@SAMPNO", sampNo);
-                                            object obj1 = cmd3.ExecuteScalar();
-                                            if (obj1 != null && obj1 != DBNull.Value)
+                                            sampleStateLookupCommand.Parameters.AddWithValue("@SAMPNO", sampNo);
+                                            object archivedCatalogId = sampleStateLookupCommand.ExecuteScalar();
+                                            if (archivedCatalogId != null && archivedCatalogId != DBNull.Value)
                                             {
                                                 sqlString.Length = 0;
                                                 sqlString.Append("UPDATE ARCHIVED_SAMPLE_STATE SET CATALOG_ID =");
                                                 sqlString.Append(catalogID + " ");
                                                 sqlString.Append("WHERE SAMPNO = ?");
-                                                using (OleDbCommand cmd4 = new OleDbCommand(sqlString.ToString(), conn))
+                                                using (OleDbCommand sampleStateWriteCommand = new OleDbCommand(sqlString.ToString(), conn))
                                                 {
-                                                    cmd4.Parameters.AddWithValue("@SAMPNO", sampNo);
-                                                    cmd4.ExecuteNonQuery();
+                                                    sampleStateWriteCommand.Parameters.AddWithValue("@SAMPNO", sampNo);
+                                                    sampleStateWriteCommand.ExecuteNonQuery();
                                                     continue;
                                                 }
                                             }
@@ -456,10 +456,10 @@ namespace LWDataArchive
                                             sqlString.Append("INSERT INTO ARCHIVED_SAMPLE_STATE (CATALOG_ID,SAMPNO) VALUES (");
                                             sqlString.Append(catalogID + ",");
                                             sqlString.Append("?)");
-                                            using (OleDbCommand cmd4 = new OleDbCommand(sqlString.ToString(), conn))
+                                            using (OleDbCommand sampleStateWriteCommand = new OleDbCommand(sqlString.ToString(), conn))
                                             {
-                                                cmd4.Parameters.AddWithValue("@SAMPNO", sampNo);
-                                                cmd4.ExecuteNonQuery();
+                                                sampleStateWriteCommand.Parameters.AddWithValue("@SAMPNO", sampNo);
+                                                sampleStateWriteCommand.ExecuteNonQuery();
                                             }
                                         }
                                     }
