@@ -745,14 +745,14 @@ namespace PRILETOR.LWALSService
                             { return false; }
 
                             bool insideAD = false;
-                            ResultPropertyValueCollection urC = result.Properties["memberOf"];
-                            if (urC.Count > 0)
+                            ResultPropertyValueCollection memberOfValues = result.Properties["memberOf"];
+                            if (memberOfValues.Count > 0)
                             {
-                                foreach (object uRO in urC)
+                                foreach (object groupEntry in memberOfValues)
                                 {
-                                    String[] RM1 = uRO.ToString().Split(new char[] { '=' });
-                                    String[] RM2 = RM1[1].Split(new char[] { ',' });
-                                    if (RM2[0].Trim().Equals(strAuthGroup.Trim(), StringComparison.OrdinalIgnoreCase))
+                                    String[] nameParts = groupEntry.ToString().Split(new char[] { '=' });
+                                    String[] groupNameParts = nameParts[1].Split(new char[] { ',' });
+                                    if (groupNameParts[0].Trim().Equals(strAuthGroup.Trim(), StringComparison.OrdinalIgnoreCase))
                                     {
                                         insideAD = true;
                                         break;
@@ -815,14 +815,14 @@ namespace PRILETOR.LWALSService
                             { return false; }
 
                             bool insideAD = false;
-                            ResultPropertyValueCollection urC = result.Properties["memberOf"];
-                            if (urC.Count > 0)
+                            ResultPropertyValueCollection memberOfValues = result.Properties["memberOf"];
+                            if (memberOfValues.Count > 0)
                             {
-                                foreach (object uRO in urC)
+                                foreach (object groupEntry in memberOfValues)
                                 {
-                                    String[] RM1 = uRO.ToString().Split(new char[] { '=' });
-                                    String[] RM2 = RM1[1].Split(new char[] { ',' });
-                                    if (RM2[0].Trim().Equals(strAuthGroup.Trim(), StringComparison.OrdinalIgnoreCase))
+                                    String[] nameParts = groupEntry.ToString().Split(new char[] { '=' });
+                                    String[] groupNameParts = nameParts[1].Split(new char[] { ',' });
+                                    if (groupNameParts[0].Trim().Equals(strAuthGroup.Trim(), StringComparison.OrdinalIgnoreCase))
                                     {
                                         insideAD = true;
                                         break;
