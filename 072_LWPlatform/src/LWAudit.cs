@@ -177,30 +177,30 @@ namespace LWPlatform
                             break;
                     }
                     //create a db comm to perform insert
-                    System.Data.Common.DbCommand dbCommand0;
+                    System.Data.Common.DbCommand insertCommand;
                     //Set the Command string 
-                    dbCommand0 = db.DbProviderFactory.CreateCommand();
+                    insertCommand = db.DbProviderFactory.CreateCommand();
 
 
-                    dbCommand0 = db.GetSqlStringCommand(strSQL);
-                    dbCommand0.CommandType = System.Data.CommandType.Text;
-                    dbCommand0.Connection = Con;
+                    insertCommand = db.GetSqlStringCommand(strSQL);
+                    insertCommand.CommandType = System.Data.CommandType.Text;
+                    insertCommand.Connection = Con;
                     //Parameters
-                    System.Data.Common.DbParameter P0;
-                    P0 = dbCommand0.CreateParameter();
-                    P0.ParameterName = "";
-                    P0.Value = sOriginalValue;
-                    dbCommand0.Parameters.Add(P0);
-                    System.Data.Common.DbParameter P1;
-                    P1 = dbCommand0.CreateParameter();
-                    P1.ParameterName = "";
-                    P1.Value = sNewValue;
-                    dbCommand0.Parameters.Add(P1);
+                    System.Data.Common.DbParameter oldValueParameter;
+                    oldValueParameter = insertCommand.CreateParameter();
+                    oldValueParameter.ParameterName = "";
+                    oldValueParameter.Value = sOriginalValue;
+                    insertCommand.Parameters.Add(oldValueParameter);
+                    System.Data.Common.DbParameter newValueParameter;
+                    newValueParameter = insertCommand.CreateParameter();
+                    newValueParameter.ParameterName = "";
+                    newValueParameter.Value = sNewValue;
+                    insertCommand.Parameters.Add(newValueParameter);
 
                     #endregion
 
                     //ExecuteNonQuery
-                    dbCommand0.ExecuteNonQuery();
+                    insertCommand.ExecuteNonQuery();
                 }
 
             }
@@ -359,31 +359,31 @@ namespace LWPlatform
                             break;
                     }
                     //create a db comm to perform insert
-                    System.Data.Common.DbCommand dbCommand0;
+                    System.Data.Common.DbCommand insertCommand;
                     //Set the Command string 
-                    dbCommand0 = db.DbProviderFactory.CreateCommand();
+                    insertCommand = db.DbProviderFactory.CreateCommand();
 
-                    dbCommand0 = db.GetSqlStringCommand(strSQL);
-                    dbCommand0.CommandType = System.Data.CommandType.Text;
-                    dbCommand0.Connection = Con;
+                    insertCommand = db.GetSqlStringCommand(strSQL);
+                    insertCommand.CommandType = System.Data.CommandType.Text;
+                    insertCommand.Connection = Con;
                     //Parameters
-                    System.Data.Common.DbParameter P0;
-                    P0 = dbCommand0.CreateParameter();
-                    P0.ParameterName = "";
-                    P0.DbType = dbType;
-                    P0.Value = sOriginalValue;
-                    dbCommand0.Parameters.Add(P0);
-                    System.Data.Common.DbParameter P1;
-                    P1 = dbCommand0.CreateParameter();
-                    P1.ParameterName = "";
-                    P1.DbType = dbType;
-                    P1.Value = sNewValue;
-                    dbCommand0.Parameters.Add(P1);
+                    System.Data.Common.DbParameter oldValueParameter;
+                    oldValueParameter = insertCommand.CreateParameter();
+                    oldValueParameter.ParameterName = "";
+                    oldValueParameter.DbType = dbType;
+                    oldValueParameter.Value = sOriginalValue;
+                    insertCommand.Parameters.Add(oldValueParameter);
+                    System.Data.Common.DbParameter newValueParameter;
+                    newValueParameter = insertCommand.CreateParameter();
+                    newValueParameter.ParameterName = "";
+                    newValueParameter.DbType = dbType;
+                    newValueParameter.Value = sNewValue;
+                    insertCommand.Parameters.Add(newValueParameter);
 
                     #endregion
 
                     //ExecuteNonQuery
-                    dbCommand0.ExecuteNonQuery();
+                    insertCommand.ExecuteNonQuery();
 
                 }
 
@@ -545,10 +545,10 @@ namespace LWPlatform
                     //create a db comm to perform insert
                     Cmd = new System.Data.OleDb.OleDbCommand(strSQL, (System.Data.OleDb.OleDbConnection)Con);
                     Cmd.CommandType = System.Data.CommandType.Text;
-                    System.Data.OleDb.OleDbParameter prm0 = new System.Data.OleDb.OleDbParameter("p1", sOriginalValue);
-                    System.Data.OleDb.OleDbParameter prm1 = new System.Data.OleDb.OleDbParameter("p2", sNewValue);
-                    Cmd.Parameters.Add(prm0);
-                    Cmd.Parameters.Add(prm1);
+                    System.Data.OleDb.OleDbParameter oldValueParameter = new System.Data.OleDb.OleDbParameter("p1", sOriginalValue);
+                    System.Data.OleDb.OleDbParameter newValueParameter = new System.Data.OleDb.OleDbParameter("p2", sNewValue);
+                    Cmd.Parameters.Add(oldValueParameter);
+                    Cmd.Parameters.Add(newValueParameter);
                     #endregion
 
                     //ExecuteNonQuery
