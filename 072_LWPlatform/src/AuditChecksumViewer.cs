@@ -1001,8 +1001,8 @@ namespace LWPlatform
         private void BuildCriteria()
         {
             Criteria = string.Empty;
-            var whereString5 = string.Empty;
-            var whereString6 = string.Empty;
+            var startDateCondition = string.Empty;
+            var endDateCondition = string.Empty;
 
             var sDay = dtpStartDate.Value;
             var startDay = Convert.ToDateTime(sDay.ToShortDateString());
@@ -1025,38 +1025,38 @@ namespace LWPlatform
                     if (LogonInfo.DatabaseType.ToUpperInvariant() == "SQLSERVER")
                     {
                         if (!string.IsNullOrEmpty(cmb5thAndOr.Text))
-                            whereString5 = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) BETWEEN " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + cmb5thAndOr.Text + LogonInfo.QueryDateTime(endDay, LogonInfo.DatabaseType) + ")";
+                            startDateCondition = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) BETWEEN " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + cmb5thAndOr.Text + LogonInfo.QueryDateTime(endDay, LogonInfo.DatabaseType) + ")";
                         else
-                            whereString5 = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
+                            startDateCondition = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
                     }
                     else if (LogonInfo.DatabaseType.ToUpperInvariant() == "ORACLE")
                     {
                         if (!string.IsNullOrEmpty(cmb5thAndOr.Text))
-                            whereString5 = "(CHANGEDATETIME BETWEEN " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + cmb5thAndOr.Text + LogonInfo.QueryDateTime(endDay.AddDays(1), LogonInfo.DatabaseType) + ")";
+                            startDateCondition = "(CHANGEDATETIME BETWEEN " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + cmb5thAndOr.Text + LogonInfo.QueryDateTime(endDay.AddDays(1), LogonInfo.DatabaseType) + ")";
                         else
-                            whereString5 = "(CHANGEDATETIME " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
+                            startDateCondition = "(CHANGEDATETIME " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
                     }
                 }
                 else
                 {
                     if (LogonInfo.DatabaseType.ToUpperInvariant() == "SQLSERVER")
-                        whereString5 = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
+                        startDateCondition = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
                     else if (LogonInfo.DatabaseType.ToUpperInvariant() == "ORACLE")
-                        whereString5 = "(CHANGEDATETIME " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
+                        startDateCondition = "(CHANGEDATETIME " + cmb5thCriteria.Text + " " + LogonInfo.QueryDateTime(startDay, LogonInfo.DatabaseType) + ")";
                 }
                 // end - condition for Start Date Criteria
 
-                Criteria += whereString5;
+                Criteria += startDateCondition;
             }
             else
             {
                 // For an end date of the 14th, SQL Server compares dates up to the 14th and Oracle compares against the 15th at midnight.
                 if (LogonInfo.DatabaseType.ToUpperInvariant() == "SQLSERVER")
-                    whereString6 = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) <= " + LogonInfo.QueryDateTime(endDay, LogonInfo.DatabaseType) + ")";
+                    endDateCondition = "(CONVERT(DATETIME, CONVERT(varchar(10), CHANGEDATETIME, 101), 101) <= " + LogonInfo.QueryDateTime(endDay, LogonInfo.DatabaseType) + ")";
                 else if (LogonInfo.DatabaseType.ToUpperInvariant() == "ORACLE")
-                    whereString6 = "(CHANGEDATETIME <= " + LogonInfo.QueryDateTime(endDay.AddDays(1), LogonInfo.DatabaseType) + ")";
+                    endDateCondition = "(CHANGEDATETIME <= " + LogonInfo.QueryDateTime(endDay.AddDays(1), LogonInfo.DatabaseType) + ")";
 
-                Criteria += whereString6;
+                Criteria += endDateCondition;
             }
         }
 
