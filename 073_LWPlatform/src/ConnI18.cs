@@ -12,9 +12,9 @@ namespace LWPlatform
         internal static string Read()
         {
 
-            RegistryKey localmacine = Registry.ClassesRoot;
+            RegistryKey classesRoot = Registry.ClassesRoot;
             string path = @"CLSID\{0923C1E1-BBFD-4945-BEF3-AE6E17592902}\LocalServer32";
-            RegistryKey key = localmacine;
+            RegistryKey key = classesRoot;
             RegistryKey rkSubKey = key.OpenSubKey(path);
             if (rkSubKey == null)
             {
@@ -26,27 +26,27 @@ namespace LWPlatform
 
                 string strPath = "";
                 string AddInServer = (string)rkSubKey.GetValue("");
-                string strPath1 = AddInServer;
+                string candidatePath = AddInServer;
                 int i = 0;
                 for (i = 0; i < 3; i++)
                 {
-                    int pos1 = strPath1.LastIndexOf("\\");
-                    strPath1 = strPath1.Substring(0, pos1);
+                    int lastSeparator = candidatePath.LastIndexOf("\\");
+                    candidatePath = candidatePath.Substring(0, lastSeparator);
                 }
-                strPath1 = strPath1 + @"\" + "LWI18NRES.mdb";
-                if (File.Exists(strPath1) == true)
+                candidatePath = candidatePath + @"\" + "LWI18NRES.mdb";
+                if (File.Exists(candidatePath) == true)
                 {
-                    strPath = strPath1;
+                    strPath = candidatePath;
                 }
                 else
                 {
-                    strPath1 = AddInServer;
-                    int pos1 = strPath1.LastIndexOf("\\");
-                    strPath1 = strPath1.Substring(0, pos1);
-                    strPath1 = strPath1 + @"\" + "LWMainExePath.txt";
-                    if (File.Exists(strPath1) == true)
+                    candidatePath = AddInServer;
+                    int lastSeparator = candidatePath.LastIndexOf("\\");
+                    candidatePath = candidatePath.Substring(0, lastSeparator);
+                    candidatePath = candidatePath + @"\" + "LWMainExePath.txt";
+                    if (File.Exists(candidatePath) == true)
                     {
-                        StreamReader streamReader = File.OpenText(strPath1);
+                        StreamReader streamReader = File.OpenText(candidatePath);
                         while (!streamReader.EndOfStream)
                         {
                             string itemString = streamReader.ReadLine();
