@@ -30,8 +30,8 @@ namespace LWPlatform
                 //      SYSCFG.dat is in WinServer/System/SYSCFG/
                 for (int i = 0; i < 2; i++)
                 {
-                    int pos = strTempPath.LastIndexOf("\\");
-                    strTempPath = strTempPath.Substring(0, pos);
+                    int lastSeparator = strTempPath.LastIndexOf("\\");
+                    strTempPath = strTempPath.Substring(0, lastSeparator);
                 }
                 strTempPath += "\\System\\SYSCFG\\SYSCFG.DAT";
                 if (File.Exists(strTempPath))
@@ -41,8 +41,8 @@ namespace LWPlatform
                 else
                 {
                     strTempPath = strWinPath;
-                    int pos2 = strTempPath.LastIndexOf("\\");
-                    strTempPath = strTempPath.Substring(0, pos2);
+                    int lastSeparator = strTempPath.LastIndexOf("\\");
+                    strTempPath = strTempPath.Substring(0, lastSeparator);
                     strTempPath += "\\LWMainExePath.txt";
                     if (File.Exists(strTempPath))
                     {
