@@ -24,18 +24,18 @@ namespace LWCalculationEngine
         {
             int iCount = 0;
             int sCnt = 0;
-            Char ch1 = '(';
-            Char ch2 = ')';
+            Char openBracket = '(';
+            Char closeBracket = ')';
             string chrString = string.Empty;
             try
             {
                 while (sCnt < sExpression.Length)
                 {
-                    if (sExpression[sCnt] == ch1)
+                    if (sExpression[sCnt] == openBracket)
                     {
                         iCount += 1;
                     }
-                    if (sExpression[sCnt] == ch2)
+                    if (sExpression[sCnt] == closeBracket)
                     {
                         iCount -= 1;
                     }
@@ -57,12 +57,12 @@ namespace LWCalculationEngine
 
                 for (; sCnt < sExpression.Length; sCnt++)
                 {
-                    if (sExpression[sCnt] == ch1)
+                    if (sExpression[sCnt] == openBracket)
                     {
                         // The scan runs to the first ")" after each "(", which the balance pass
                         // above guarantees exists. The final char kept is that ")", and it is
                         // trimmed off below.
-                        while (sExpression[sCnt] != ch2)
+                        while (sExpression[sCnt] != closeBracket)
                         {
                             sCnt++;
                             chrString += sExpression[sCnt];
