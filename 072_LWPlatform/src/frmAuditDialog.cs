@@ -189,10 +189,10 @@ namespace LWPlatform
                 // Quotes are doubled so the option name stays one SQL string literal.
                 strSQL = "SELECT SYSMGRBVAL FROM SYSMGR WHERE  SYSMGROPT = '" + strAuditReason.Replace("'", "''") + "'";
                 db = LogonInfo.CreateDatabase();
-                object s = db.ExecuteScalar(CommandType.Text, strSQL);
-                if ((s != DBNull.Value) && (s != null))
+                object settingValue = db.ExecuteScalar(CommandType.Text, strSQL);
+                if ((settingValue != DBNull.Value) && (settingValue != null))
                 {
-                    intResult = Convert.ToInt32(s);
+                    intResult = Convert.ToInt32(settingValue);
                 }
             }
             catch (Exception e)
