@@ -330,8 +330,8 @@ namespace LWPlatform
                         // and assigning -1 clears the selection.
                         if (LanguageListBox.SelectedIndex >= 0 && !string.IsNullOrEmpty(SelectedLanguage))
                         {
-                            int s = LanguageListBox.FindString(SelectedLanguage.Trim());
-                            LanguageListBox.SelectedIndex = s;
+                            int languageIndex = LanguageListBox.FindString(SelectedLanguage.Trim());
+                            LanguageListBox.SelectedIndex = languageIndex;
                         }
                     }
                     else
