@@ -513,10 +513,10 @@ namespace LWCalculationEngine
         {
             // Accepts an optional sign and then an integer or decimal with digits after the point,
             // so "5", "-.5" and "3.25" pass but "5." and "1e3" do not.
-            string s = @"^[-+]?([0-9]*\.[0-9]+|[0-9]+)$";
+            string numberPattern = @"^[-+]?([0-9]*\.[0-9]+|[0-9]+)$";
             try
             {
-                Regex r = new Regex(s);
+                Regex r = new Regex(numberPattern);
                 Match m = r.Match(sExpression);
                 if (m.Success)
                 {
