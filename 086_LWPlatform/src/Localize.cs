@@ -147,8 +147,8 @@ namespace LWPlatform
                             //// delete for the same LangIDs
                             foreach (DataRow d in dr)
                             {
-                                int n = dsLocal.Tables["I18NStrings"].Rows.IndexOf(d);
-                                dsLocal.Tables["I18NStrings"].Rows[n].Delete();
+                                int rowIndex = dsLocal.Tables["I18NStrings"].Rows.IndexOf(d);
+                                dsLocal.Tables["I18NStrings"].Rows[rowIndex].Delete();
                             }
                             //clearing previous data of the datable
                             dsLocal.Tables["I18NStrings"].AcceptChanges();
