@@ -156,7 +156,7 @@ namespace LWCalculationEngine
                 int sStart;
                 int InnerCnt = 0, Cnt = 0;
                 int sEnd,
-                iCnt2;
+                entryIndex;
                 int diff = 0;
                 string valStr;
                 string pStr = string.Empty;
@@ -167,9 +167,9 @@ namespace LWCalculationEngine
 
 
 
-                for (iCnt2 = 0; iCnt2 < objSortedList.Count; iCnt2++)
+                for (entryIndex = 0; entryIndex < objSortedList.Count; entryIndex++)
                 {
-                    valStr = Convert.ToString(objSortedList.GetByIndex(iCnt2));
+                    valStr = Convert.ToString(objSortedList.GetByIndex(entryIndex));
                     StrCnvrt = valStr;
 
                     for (int charCnt = 0; charCnt < valStr.Length; charCnt++)
@@ -223,7 +223,7 @@ namespace LWCalculationEngine
                         InnerCnt = 0;
                     }
 
-                    cnvrtdSortedList.Add(objSortedList.GetKey(iCnt2), StrCnvrt);
+                    cnvrtdSortedList.Add(objSortedList.GetKey(entryIndex), StrCnvrt);
 
                 }
 
@@ -246,7 +246,7 @@ namespace LWCalculationEngine
             SortedList slparseRoundBrackets = new SortedList();
             
             string strData;
-            int iCnt3;
+            int bracketEntryIndex;
 
             string key;
             string[] split = new string[2];
@@ -260,19 +260,19 @@ namespace LWCalculationEngine
 
 
 
-                iCnt3 = 0;
+                bracketEntryIndex = 0;
 
-                iCnt3 = 0;
+                bracketEntryIndex = 0;
 
-                for (; iCnt3 < roundBracketsDataSortedList.Count; iCnt3++)
+                for (; bracketEntryIndex < roundBracketsDataSortedList.Count; bracketEntryIndex++)
                 {
-                    strData = Convert.ToString(roundBracketsDataSortedList.GetByIndex(iCnt3));
+                    strData = Convert.ToString(roundBracketsDataSortedList.GetByIndex(bracketEntryIndex));
 
 
 
                     if (strData == string.Empty)
                     {
-                        key = Convert.ToString(roundBracketsDataSortedList.GetKey(iCnt3));
+                        key = Convert.ToString(roundBracketsDataSortedList.GetKey(bracketEntryIndex));
                         split = key.Split(delimiterChars);
                         // Parses the start position from the "start,end" key; a key that is not a
                         // number throws here.
@@ -290,33 +290,33 @@ namespace LWCalculationEngine
                     {
                         return false;
                     }
-                    int iCnt4;
+                    int charIndex;
 
-                    for (iCnt4 = 0; iCnt4 < strData.Length; iCnt4++)
+                    for (charIndex = 0; charIndex < strData.Length; charIndex++)
                     {
-                        if (strData[iCnt4] == '+' || strData[iCnt4] == '-' || strData[iCnt4] == '*' || strData[iCnt4] == '/' || strData[iCnt4] == '^')
+                        if (strData[charIndex] == '+' || strData[charIndex] == '-' || strData[charIndex] == '*' || strData[charIndex] == '/' || strData[charIndex] == '^')
                         {
-                            iCnt4++;
+                            charIndex++;
 
-                            if ((strData.Length - 1) < iCnt4)
+                            if ((strData.Length - 1) < charIndex)
                             {
                                 return false;
                             }
 
                             // After an operator, only "(" or a digit passes without the nested
                             // check. Letters and "v" masks fall through and are allowed.
-                            if (strData[iCnt4] != '(' && !Char.IsDigit(strData[iCnt4]))
+                            if (strData[charIndex] != '(' && !Char.IsDigit(strData[charIndex]))
                             {
-                                if (strData[iCnt4] == '+' || strData[iCnt4] == '-' || strData[iCnt4] == '*' || strData[iCnt4] == '/' || strData[iCnt4] == '^')
+                                if (strData[charIndex] == '+' || strData[charIndex] == '-' || strData[charIndex] == '*' || strData[charIndex] == '/' || strData[charIndex] == '^')
                                 {
-                                    if ((strData.Length - 1) < iCnt4)
+                                    if ((strData.Length - 1) < charIndex)
                                     {
                                         return false;
                                     }
 
-                                    if (strData[iCnt4] == '+' || strData[iCnt4] == '-' || strData[iCnt4] == '*' || strData[iCnt4] == '/' || strData[iCnt4] == '^')
+                                    if (strData[charIndex] == '+' || strData[charIndex] == '-' || strData[charIndex] == '*' || strData[charIndex] == '/' || strData[charIndex] == '^')
                                     {
-                                        if (strData[iCnt4] != '-' || (strData[iCnt4 - 1] != '/' && strData[iCnt4 - 1] != '*'))
+                                        if (strData[charIndex] != '-' || (strData[charIndex - 1] != '/' && strData[charIndex - 1] != '*'))
                                         {
                                             return false;
                                         }
