@@ -102,21 +102,21 @@ namespace LWFaultDataContract
         public static LWFaultException GetLWFaultException(Exception ex)
         {
             LWFaultException lwException = new LWFaultException();
-            string stackTrace = string.Empty;
-            int idx = 0;
-            int idx1 = 0;
+            string assemblyVersion = string.Empty;
+            int versionIndex = 0;
+            int commaIndex = 0;
 
             if (ex != null)
             {
-                stackTrace = ex.TargetSite.DeclaringType.Assembly.FullName;
-                idx = stackTrace.IndexOf("Version", StringComparison.OrdinalIgnoreCase);
-                stackTrace = stackTrace.Substring(idx + "Version=".Length, stackTrace.Length - idx - "Version=".Length);
-                idx1 = stackTrace.IndexOf(",", StringComparison.OrdinalIgnoreCase);
-                stackTrace = stackTrace.Substring(0, idx1);
+                assemblyVersion = ex.TargetSite.DeclaringType.Assembly.FullName;
+                versionIndex = assemblyVersion.IndexOf("Version", StringComparison.OrdinalIgnoreCase);
+                assemblyVersion = assemblyVersion.Substring(versionIndex + "Version=".Length, assemblyVersion.Length - versionIndex - "Version=".Length);
+                commaIndex = assemblyVersion.IndexOf(",", StringComparison.OrdinalIgnoreCase);
+                assemblyVersion = assemblyVersion.Substring(0, commaIndex);
 
                 lwException.ErrorMessage = ex.Message;
                 lwException.ErrorAssembly = ex.TargetSite.DeclaringType.Assembly.FullName;
-                lwException.ErrorAssmblyVersion = stackTrace;
+                lwException.ErrorAssmblyVersion = assemblyVersion;
                 lwException.ErrorClass = ex.TargetSite.DeclaringType.Name;
                 lwException.ErrorMethod = GetErrorMethodName(ex);
 
