@@ -132,10 +132,10 @@ namespace LWPlatform
                         db = LogonInfo.CreateDatabase();
                         // Edit language = Language id + 1000 (1097)
                        
-                        string strQuery1 = "Select * from I18NLocalStrings Where  LangID =" + LanguageID + " OR LangID =" + EditLanguageID; 
+                        string strQuery = "Select * from I18NLocalStrings Where  LangID =" + LanguageID + " OR LangID =" + EditLanguageID; 
                         DbConnection oConn = db.CreateConnection();
                         DbDataAdapter dap = db.GetDataAdapter();
-                        DbCommand sqlComm = db.GetSqlStringCommand(strQuery1);
+                        DbCommand sqlComm = db.GetSqlStringCommand(strQuery);
                         sqlComm.Connection = oConn;
                         dap.SelectCommand = sqlComm;
                         dap.Fill(data);
