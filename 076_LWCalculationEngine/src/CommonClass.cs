@@ -358,22 +358,22 @@ namespace LWCalculationEngine
                             decimal part2 = decimal.Parse(inputDecimal.ToString().Substring(ftNumber), CultureInfo.InvariantCulture);
                             int decimalposition = inputDecimal.ToString().Length - 1 - ftNumber;
 
-                            string mid_35 = "5";
+                            string midpointText = "5";
                             if (decimalposition != 0)
                             {
                                 for (int i = 0; i < decimalposition; i++)
-                                    mid_35 += "0";
+                                    midpointText += "0";
                             }
-                            decimal mid_35_val = decimal.Parse(mid_35, CultureInfo.InvariantCulture);
+                            decimal midpointValue = decimal.Parse(midpointText, CultureInfo.InvariantCulture);
 
-                            if (mid_35_val == part2)
+                            if (midpointValue == part2)
                             {
                                 if (part1 % 2 != 0)
                                 {
                                     part1 += 1;
                                 }
                             }
-                            else if (mid_35_val < part2)
+                            else if (midpointValue < part2)
                                 part1 += 1;
 
                             string strWhole = part1.ToString();
