@@ -165,14 +165,14 @@ namespace LWArchiveTasks
                                         // included. All other types are bound as strings.
                                         dbcmdPara.Value = dr[dc];
                                     }
-                                    #region Defect 73378
+                                    #region Empty decimal value
                                     else if (dc.DataType.FullName.Equals("System.Decimal") && string.IsNullOrEmpty(CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dc]))))
                                     {
                                         // An empty decimal value is bound as "0.0" instead of an
                                         // empty string.
                                         dbcmdPara.Value = "0.0";
                                     }
-                                    #endregion Defect 73378
+                                    #endregion Empty decimal value
                                     else
                                     {
                                         dbcmdPara.Value = Convert.ToString(dr[dc]);

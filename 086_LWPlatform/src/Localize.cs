@@ -117,7 +117,7 @@ namespace LWPlatform
                 {
                     if (LogonInfo.DatabaseName != "" && LogonInfo.DatabaseName != null && dsLocal != null && dsLocal.Tables.Count > 0)
                     {
-                        #region EventID 3618 - 
+                        #region Reload when the database holds more rows than the cache
                         //Query Task- objective is to check Number of Rows in Dataset and Number of Records for Selected Language Id in database match.
 
                         int EditLanguageID = 1000 + LanguageID;
