@@ -551,7 +551,7 @@ namespace LWPlatform
                     tick = theSessionProxy.GetActivityIdleTime(WorkStationName, LogonInfo.DatabaseName);
                 }
 
-                // Without callBack the tick ends here, and neither the lock nor the b callback
+                // Without callBack the tick ends here, and neither the lock nor the time-out handlers
                 // runs.
                 if (callBack == false)
                 {
@@ -560,9 +560,9 @@ namespace LWPlatform
                 }              
                 else if (isSystemTimeOut == true)
                 {
-                    if (b != null)
+                    if (systemTimeOutHandlers != null)
                     {
-                        b(true);
+                        systemTimeOutHandlers(true);
                     }
                     
                 }
@@ -575,9 +575,9 @@ namespace LWPlatform
 
                     if (theSessionProxy.IsApplicationSessionAllreadyStarted(LWSessionManagement.WorkStationID, LWSessionManagement.ApplicationName, LogonInfo.DatabaseName))
                     {
-                        if (b != null)
+                        if (systemTimeOutHandlers != null)
                         {
-                            b(true);
+                            systemTimeOutHandlers(true);
                         }
 
                         IsTimeOut = true;
@@ -587,7 +587,7 @@ namespace LWPlatform
 
                         // ShowDialog blocks this tick until the user answers. Cancel closes the
                         // session's applications. Signing in again clears the server flag, calls
-                        // b(false) and resets IsTimeOut.
+                        // systemTimeOutHandlers(false) and resets IsTimeOut.
                         if (theReAuthenticationForm.ShowDialog() == DialogResult.Cancel)
                         {
                             KillProcess();
@@ -595,9 +595,9 @@ namespace LWPlatform
                         else
                         {
                             theSessionProxy.UpdateSystemTimeOut(WorkStationName, LogonInfo.DatabaseName, false);
-                            if (b != null)
+                            if (systemTimeOutHandlers != null)
                             {
-                                b(false);
+                                systemTimeOutHandlers(false);
                             }
 
                             IsTimeOut = false;
@@ -606,9 +606,9 @@ namespace LWPlatform
                 }
                 else
                 {
-                    if (b != null)
+                    if (systemTimeOutHandlers != null)
                     {
-                        b(false);
+                        systemTimeOutHandlers(false);
                     }
                 }
             }

@@ -25,7 +25,7 @@ namespace LWPlatform
         /// <summary>
         /// The subscribers of RaiseSystemTimeOutForClient, which the time-out check calls.
         /// </summary>
-        private SystemTimeOutForClient b
+        private SystemTimeOutForClient systemTimeOutHandlers
         {
             get { return this.RaiseSystemTimeOutForClient; }
         }
