@@ -552,7 +552,7 @@ namespace LWPlatform
                 }
 
                 // Without callBack the tick ends here, and neither the lock nor the time-out handlers
-                // runs.
+                // run.
                 if (callBack == false)
                 {
                    
