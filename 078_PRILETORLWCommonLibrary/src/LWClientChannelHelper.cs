@@ -21,7 +21,7 @@ namespace PRILETOR.LWCommonLibrary
             lock (syncLock)
             {               
                 // Check to see if the channel is still open           
-                switch (((IClientChannel)(object)proxy).State)
+                switch (((IClientChannel)proxy).State)
                 {
                     case CommunicationState.Closing:
                     case CommunicationState.Closed:
