@@ -603,7 +603,7 @@ namespace LWCalculationEngine
         /// </summary>
         public SortedList GetStringFromRoundBrackets(String sExpression)
         {
-            SortedList sox = new SortedList();
+            SortedList bracketContents = new SortedList();
 
             try
             {
@@ -638,7 +638,7 @@ namespace LWCalculationEngine
 
                                     rString = sExpression.Substring(sStart + 1, sEnd - (sStart + 1));
 
-                                    sox.Add(Convert.ToString(sStart) + "," + Convert.ToString(sEnd), rString);
+                                    bracketContents.Add(Convert.ToString(sStart) + "," + Convert.ToString(sEnd), rString);
 
                                     break;
                                 }
@@ -661,7 +661,7 @@ namespace LWCalculationEngine
                 throw e;
             }
 
-            return sox;
+            return bracketContents;
         }
 
         public List<string> GetOperatorsFromExpression(string exp)
@@ -704,15 +704,15 @@ namespace LWCalculationEngine
         /// </summary>
         public string RemoveOperandBrackets(string sExpression)
         {
-            SortedList sox = new SortedList();
+            SortedList bracketContents = new SortedList();
             
             try
             {
-                sox = GetStringFromRoundBrackets(sExpression);
+                bracketContents = GetStringFromRoundBrackets(sExpression);
 
-                for (int cnt = 0; cnt < sox.Count; cnt++)
+                for (int cnt = 0; cnt < bracketContents.Count; cnt++)
                 {
-                    string value = sox[sox.GetKey(cnt).ToString()].ToString();
+                    string value = bracketContents[bracketContents.GetKey(cnt).ToString()].ToString();
 
                     if (!value.Contains("(") && !value.Contains(")") && CheckItIsNumber(value))
                     {
