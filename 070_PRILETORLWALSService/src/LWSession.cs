@@ -169,20 +169,20 @@ namespace PRILETOR.LWALSService
         {
             try
             {
-                List<Session> ss = new List<Session>();
+                List<Session> danglingSessions = new List<Session>();
                 lock (sessionLock)
                 foreach (var item in this.sessionList)
                 {
                     if (GetDiffBetweenActiveNotifyDateTimeAndCurrentDateTime(item.WorkstationID, item.DatabaseName) > item.ActivityNotifyTimeInterval)
                     {
-                        ss.Add(item);
+                        danglingSessions.Add(item);
                     }
                 }
 
                 using (var channelFactory = new ChannelFactory<ILWLicense>("netTcpLWLicenseServiceEndpoint"))
                 {
                     licenseProxy = channelFactory.CreateChannel();
-                    foreach (Session item in ss)
+                    foreach (Session item in danglingSessions)
                     {
                         DeleteSession(item.WorkstationID, item.DatabaseName, item.SessionType);
                         licenseProxy.DeleteSiteSession(item.WorkstationID, item.DatabaseName, item.SessionType, item.UserId, item.SiteName);
