@@ -970,7 +970,7 @@ namespace LWPlatform
         {
             string strQuery = "";
             string databaseName = "";
-            object lstr = null;
+            object authenticationType = null;
             DataSet dstSysconfig = new DataSet();
             try
             {
@@ -984,24 +984,24 @@ namespace LWPlatform
                 odbDataAdapter.SelectCommand.Parameters.AddWithValue("WorkstationID", Environment.MachineName);
                 odbDataAdapter.SelectCommand.Parameters.AddWithValue("DatabaseName", databaseName ?? string.Empty);
                 odbDataAdapter.Fill(dstSysconfig);
-                // If several workstation rows match, the loop leaves the last one in lstr. When no
-                // row matches, lstr stays null and the LWREGISTRY value is used instead.
+                // If several workstation rows match, the loop leaves the last one in authenticationType. When no
+                // row matches, authenticationType stays null and the LWREGISTRY value is used instead.
                 foreach (DataRow dr in dstSysconfig.Tables[0].Rows)
                 {
-                    lstr = dr["WSRegistryValue"].ToString();
+                    authenticationType = dr["WSRegistryValue"].ToString();
                 }
-                if (lstr != null)
+                if (authenticationType != null)
                 {
                     con.Close();
-                    return lstr.ToString();
+                    return authenticationType.ToString();
                 }
                 strQuery = "SELECT AUTHENTICATIONTYPE FROM LWREGISTRY WHERE DATABASENAME = ?";
                 Cmd = new OleDbCommand(strQuery, con);
                 Cmd.CommandType = CommandType.Text;
                 Cmd.Parameters.AddWithValue("DATABASENAME", databaseName ?? string.Empty);
-                lstr = Cmd.ExecuteScalar().ToString();
+                authenticationType = Cmd.ExecuteScalar().ToString();
                 con.Close();
-                return lstr.ToString();
+                return authenticationType.ToString();
             }
             catch (Exception ex)
             {
@@ -1010,7 +1010,7 @@ namespace LWPlatform
                 this.DialogResult = DialogResult.Cancel;
                 // Returns whatever was read before the failure. The dialog has already been set to
                 // cancel.
-                return lstr == null ? null : lstr.ToString();
+                return authenticationType == null ? null : authenticationType.ToString();
             }
         }
 
