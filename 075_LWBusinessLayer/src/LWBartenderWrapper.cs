@@ -233,12 +233,12 @@ namespace LWBusinessLayer
             {
                 this.cmdString.Length = 0;
                 this.cmdString.Append("SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT = 'BARCODE_TEXTCOPY'");
-                object objval = this.TheConnection.ExecuteScalar(CommandType.Text, this.cmdString.ToString());
+                object settingValue = this.TheConnection.ExecuteScalar(CommandType.Text, this.cmdString.ToString());
                 // No row, NULL or an empty value all leave the option off. Only the text -1 turns
                 // it on.
-                if ((objval != DBNull.Value) && (!string.IsNullOrEmpty(Convert.ToString(objval))))
+                if ((settingValue != DBNull.Value) && (!string.IsNullOrEmpty(Convert.ToString(settingValue))))
                 {
-                    isGenerateText = (Convert.ToString(objval).Equals("-1")) ? true : false;
+                    isGenerateText = (Convert.ToString(settingValue).Equals("-1")) ? true : false;
                 }
             }
             catch {
@@ -776,10 +776,10 @@ namespace LWBusinessLayer
                                 // ExecuteScalar yields the first row's CONT_ID. With no container
                                 // of this type for the sample, the field is empty.
                                 cmdStringCommDesc.Append("SELECT CONT_ID FROM CONTAINER_HEADER WHERE CONT_TYPE = '" + Convert.ToString(DrSampAnalysis[j]["bottlecode"], CultureInfo.InvariantCulture).Replace("'", "''") + "' AND SAMPNO = '" + Convert.ToString(DrSampleInfo["SAMPNO"], CultureInfo.InvariantCulture).Replace("'", "''") + "'");
-                                object objrVal = TheConnection.ExecuteScalar(CommandType.Text, cmdStringCommDesc.ToString());
-                                if ((objrVal != DBNull.Value) && (!string.IsNullOrEmpty(Convert.ToString(objrVal))))
+                                object containerId = TheConnection.ExecuteScalar(CommandType.Text, cmdStringCommDesc.ToString());
+                                if ((containerId != DBNull.Value) && (!string.IsNullOrEmpty(Convert.ToString(containerId))))
                                 {
-                                    strCID = Convert.ToString(objrVal);
+                                    strCID = Convert.ToString(containerId);
                                 }
 
                                 theStreamWriter.Write("\"" + strCID.Trim() + "\",");
