@@ -405,18 +405,18 @@ namespace LWDbSchemaCompare
                 // keys. newDiffs is cleared before each call so nothing is added twice.
                 foreach (DatabaseObject dbObjectTemp in ht1.Values)
                 {
-                    DatabaseObject dbObject2;
-                    dbObject2 = ht2[dbObjectTemp.Name] as DatabaseObject;
-                    if (dbObject2 != null)
+                    DatabaseObject secondDbObject;
+                    secondDbObject = ht2[dbObjectTemp.Name] as DatabaseObject;
+                    if (secondDbObject != null)
                     {
                         newDiffs.Clear();
-                        if (!dbObjectTemp.CompareTo(dbObject2, newDiffs))
+                        if (!dbObjectTemp.CompareTo(secondDbObject, newDiffs))
                         {
                             diffs.AddRange(newDiffs);
                         }
 
                         newDiffs.Clear();
-                        if (!dbObjectTemp.ComparePrimaryKeysTo(dbObject2, newDiffs))
+                        if (!dbObjectTemp.ComparePrimaryKeysTo(secondDbObject, newDiffs))
                         {
                             diffs.AddRange(newDiffs);
                         }
@@ -466,20 +466,20 @@ namespace LWDbSchemaCompare
                 foreach (DatabaseObject dbObjectTemp in ht1.Values)
                 {
                     currentProgress++;
-                    DatabaseObject dbObject2;
-                    dbObject2 = ht2[dbObjectTemp.Name] as DatabaseObject;
-                    if (dbObject2 != null)
+                    DatabaseObject secondDbObject;
+                    secondDbObject = ht2[dbObjectTemp.Name] as DatabaseObject;
+                    if (secondDbObject != null)
                     {
                         // compare objects
                         newDiffs.Clear();
-                        if (!dbObjectTemp.CompareTo(dbObject2, newDiffs))
+                        if (!dbObjectTemp.CompareTo(secondDbObject, newDiffs))
                         {
                             diffs.AddRange(newDiffs);
                         }
 
                         // compare primary keys
                         newDiffs.Clear();
-                        if (!dbObjectTemp.ComparePrimaryKeysTo(dbObject2, newDiffs))
+                        if (!dbObjectTemp.ComparePrimaryKeysTo(secondDbObject, newDiffs))
                         {
                             diffs.AddRange(newDiffs);
                         }

@@ -288,10 +288,10 @@ namespace LWDbSchemaCompare
                 foreach (Column columnTemp in Columns.Values)
                 {
                     newDiffs.Clear();
-                    Column column2;
+                    Column otherColumn;
 
-                    column2 = obj.Columns[columnTemp.Name] as Column;
-                    if (column2 == null)
+                    otherColumn = obj.Columns[columnTemp.Name] as Column;
+                    if (otherColumn == null)
                     {
                         diffs.Add(new DBDifferences(EntityType.Field, Name, "'" + columnTemp.Name + "' field is missing in '" + Name + "' table", DatabaseCategory.DESTINATION));
                         result = false;
@@ -299,7 +299,7 @@ namespace LWDbSchemaCompare
 
                     // newDiffs is cleared for each column, so only this column's differences are
                     // tagged and copied.
-                    if (!columnTemp.CompareTo(column2, newDiffs))
+                    if (!columnTemp.CompareTo(otherColumn, newDiffs))
                     {
                         // Each diff is renamed to this table and its status gets a suffix. For
                         // example, "Primary key count is mismatch in" becomes "Primary key count
