@@ -276,8 +276,8 @@ namespace LWArchiveTasks
                         cmd.Connection = destConn;
                         cmd.CommandType = CommandType.Text;
                         cmd.Transaction = destTrans;
-                        object retValObj = cmd.ExecuteScalar();
-                        if (retValObj != null && retValObj != DBNull.Value && Convert.ToInt32(retValObj, CultureInfo.InvariantCulture) > 0)
+                        object recordCount = cmd.ExecuteScalar();
+                        if (recordCount != null && recordCount != DBNull.Value && Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
                         {
                             result = true;
                         }

@@ -311,8 +311,8 @@ namespace LWArchiveTasks
                         cmd.CommandType = CommandType.Text;
                         cmd.Transaction = destTrans;
                         cmd.Parameters.Add(new OleDbParameter { Value = objectId ?? string.Empty });
-                        object theObj = cmd.ExecuteScalar();
-                        if (theObj != null && theObj != DBNull.Value && Convert.ToInt32(theObj, CultureInfo.InvariantCulture) > 0)
+                        object recordCount = cmd.ExecuteScalar();
+                        if (recordCount != null && recordCount != DBNull.Value && Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
                         {
                             ret = true;
                         }

@@ -188,8 +188,8 @@ namespace LWArchiveTasks
                     cmd.Parameters.Add(new OleDbParameter { Value = sampNo ?? string.Empty });
                     cmd.CommandType = CommandType.Text;
                     cmd.Transaction = destTrans;
-                    object theObj = cmd.ExecuteScalar();
-                    return theObj != null && theObj != DBNull.Value && Convert.ToInt32(theObj, CultureInfo.InvariantCulture) > 0;
+                    object recordCount = cmd.ExecuteScalar();
+                    return recordCount != null && recordCount != DBNull.Value && Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0;
                 }
             }
             catch (Exception ex)
