@@ -472,20 +472,20 @@ namespace LWIMCService
             {
                 sysMgrQueryStr = "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT=?";
             }
-            string temp = string.Empty;
+            string optionValue = string.Empty;
             System.Data.Common.DbCommand sysMgrQueryCmd = theConnection.GetSqlStringCommand(sysMgrQueryStr);
             theConnection.AddInParameter(sysMgrQueryCmd, "SYSMGROPT", System.Data.DbType.String, sysMgrOptValue);
-            using(System.Data.DataSet resultTable = theConnection.ExecuteDataSet(sysMgrQueryCmd))
+            using(System.Data.DataSet resultDataSet = theConnection.ExecuteDataSet(sysMgrQueryCmd))
             {
-                resultTable.Locale = CultureInfo.CurrentCulture;
+                resultDataSet.Locale = CultureInfo.CurrentCulture;
                 
                 // A missing option gives an empty string, not null.
-                if (resultTable.Tables[0].Rows.Count > 0)
+                if (resultDataSet.Tables[0].Rows.Count > 0)
                 {
-                    temp = resultTable.Tables[0].Rows[0][0].ToString();
+                    optionValue = resultDataSet.Tables[0].Rows[0][0].ToString();
                 }
             }
-                return temp.Trim();
+                return optionValue.Trim();
 
         }
 
