@@ -631,7 +631,6 @@ namespace LWPlatform
                 int startRow = 11;
                 long strID = 0;
                 String strLocal = "";
-                String strtemp = "";
 
                 // Reading stops at the first row whose column A is empty, so a gap in the ID
                 // column ends the import at that point.
@@ -639,15 +638,14 @@ namespace LWPlatform
                 {
                     strID = Convert.ToInt64(oSheet.get_Range("A" + startRow.ToString(), "A" + startRow.ToString()).Value2.ToString());
                     strLocal = oSheet.get_Range("C" + startRow.ToString(), "C" + startRow.ToString()).Value2 != null ? oSheet.get_Range("C" + startRow.ToString(), "C" + startRow.ToString()).Value2.ToString() : "";
-                    strtemp = strLocal;
 
                     // Rows with ID 0 or an empty translation are skipped, so strings left
                     // untranslated get no row for the new language.
-                    if (strID != 0 && strtemp != "")
+                    if (strID != 0 && strLocal != "")
                     {
                         command.Parameters[0].Value = strID;
                         command.Parameters[1].Value = langid_;
-                        command.Parameters[2].Value = strtemp;
+                        command.Parameters[2].Value = strLocal;
                         command.Prepare();
                         command.ExecuteNonQuery();
                     }
@@ -754,7 +752,6 @@ namespace LWPlatform
                 String strExcelConn = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFile + ";Extended Properties=\"Excel 8.0;HDR=YES;\"";
                 String strQuery = "select StrID,LocalText from I18NLocalStrings where LangID =" + langvalue + " Order by StrID";
                 String langstring = string.Empty;
-                String strtemp = string.Empty;
                 using (OleDbConnection cn = new OleDbConnection(strExcelConn))
                 {
                     //use OleDB for Export
@@ -776,9 +773,8 @@ namespace LWPlatform
                                     while (dr.Read())
                                     {
                                         langstring = dr["LocalText"].ToString();
-                                        strtemp = langstring;
                                         command.Parameters[0].Value = dr["StrID"].ToString();
-                                        command.Parameters[1].Value = strtemp;
+                                        command.Parameters[1].Value = langstring;
                                         command.ExecuteNonQuery();
                                     }
                                     dr.Close();
