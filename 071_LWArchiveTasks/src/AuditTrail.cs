@@ -199,7 +199,7 @@ namespace LWArchiveTasks
             {
                 if (ds != null)
                 {
-                    TablePrimaryColumns tc = TheTableSchemaHolder["AUDITTRAIL"];
+                    TablePrimaryColumns primaryColumns = TheTableSchemaHolder["AUDITTRAIL"];
 
                     strSQL.Append("UPDATE AUDITTRAIL SET ");
                     foreach (DataColumn dc in ds.Tables["AUDITTRAIL"].Columns)
@@ -225,7 +225,7 @@ namespace LWArchiveTasks
                             {
                                 criteria.Length = 0;
 
-                                foreach (string primarycolumn in tc.Columns)
+                                foreach (string primarycolumn in primaryColumns.Columns)
                                 {
                                     criteria.Append(" " + primarycolumn + "= '" + CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(ro[primarycolumn], CultureInfo.InvariantCulture)) + "' AND");
                                 }

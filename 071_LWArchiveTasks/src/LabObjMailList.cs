@@ -317,7 +317,7 @@ namespace LWArchiveTasks
                 {
                     // TheTableSchemaHolder must be set before UpdateCommand runs. Its key columns
                     // for LABOBJMAILLIST form the sample-row criteria.
-                    TablePrimaryColumns tpc = TheTableSchemaHolder["LABOBJMAILLIST"];
+                    TablePrimaryColumns primaryColumns = TheTableSchemaHolder["LABOBJMAILLIST"];
 
                     #region Construct the update command
                     sbUpdateCommand.Append("UPDATE LABOBJMAILLIST SET ");
@@ -351,7 +351,7 @@ namespace LWArchiveTasks
                             {
                                 //Construct the criteria
                                 sbCriteria.Length = 0;
-                                foreach (string col in tpc.Columns)
+                                foreach (string col in primaryColumns.Columns)
                                 {
                                     // Each key column becomes "col= 'value' AND". For example,
                                     // OBJTYPE and OBJID give " OBJTYPE= 'SAMPLE' AND OBJID= 'S1'
