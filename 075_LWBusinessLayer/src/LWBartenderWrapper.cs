@@ -331,13 +331,13 @@ namespace LWBusinessLayer
                 }
 
                 // bartender object
-                Type btApp_App;
+                Type bartenderType;
 
                 try
                 {
                     // With throwOnError set, a missing ProgID throws, and this is reported as -1
                     // rather than passed up.
-                    btApp_App = Type.GetTypeFromProgID("Bartender.Application", true);
+                    bartenderType = Type.GetTypeFromProgID("Bartender.Application", true);
                 }
                 catch
                 {
@@ -345,7 +345,7 @@ namespace LWBusinessLayer
                 }
                 try
                 {
-                    this.btApp_Late = Activator.CreateInstance(btApp_App);
+                    this.btApp_Late = Activator.CreateInstance(bartenderType);
                 }
                 catch
                 {
