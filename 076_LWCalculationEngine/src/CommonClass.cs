@@ -326,14 +326,14 @@ namespace LWCalculationEngine
                 {
                     if (inputDecimal.ToString(CultureInfo.InvariantCulture).StartsWith("0."))
                     {
-                        string tmpRes = string.Empty;
-                        int resCnt = 0;
-                        tmpRes = inputDecimal.ToString(CultureInfo.InvariantCulture).Substring(2);
-                        for (int i = 0; i < tmpRes.Length; i++)
+                        string fractionDigits = string.Empty;
+                        int leadingZeroCount = 0;
+                        fractionDigits = inputDecimal.ToString(CultureInfo.InvariantCulture).Substring(2);
+                        for (int i = 0; i < fractionDigits.Length; i++)
                         {
-                            if (tmpRes[i].ToString() != "0")
+                            if (fractionDigits[i].ToString() != "0")
                                 break;
-                            resCnt++;
+                            leadingZeroCount++;
                         }
                         result = Math.Round(inputDecimal, ftNumber + resCnt, MidpointRounding.ToEven);// DO NOT CHANGE MIDPOINT ROUNDING EVEN
                         //this part is done in order to maintain for e.g, 0.00e00 ,this value when data formatted after diluent/column conposition 
