@@ -305,15 +305,15 @@ namespace LWNextGenerationIISO
         /// </summary>
         public LW_INTF_DATA_SET SelectDataSet(string thisFilePath)
         {
-            LW_INTF_DATA_SET fset = null;
+            LW_INTF_DATA_SET matchingDataSet = null;
 
             try
             {                
                 IEnumerable<LW_INTF_DATA_SET> query =  theDataSetList.Where(fs => fs.FilePath.Equals(thisFilePath));
 
-                foreach (LW_INTF_DATA_SET filesp in query)
+                foreach (LW_INTF_DATA_SET dataSet in query)
                 {
-                   fset = filesp;                   
+                   matchingDataSet = dataSet;                   
                 }    
             }
             catch (Exception ex)
@@ -323,7 +323,7 @@ namespace LWNextGenerationIISO
                 exception.AddException(objCurrException);
             }
 
-            return fset;
+            return matchingDataSet;
         }
 
         /// <summary>
