@@ -335,7 +335,7 @@ namespace LWCalculationEngine
                                 break;
                             leadingZeroCount++;
                         }
-                        result = Math.Round(inputDecimal, ftNumber + resCnt, MidpointRounding.ToEven);// DO NOT CHANGE MIDPOINT ROUNDING EVEN
+                        result = Math.Round(inputDecimal, ftNumber + leadingZeroCount, MidpointRounding.ToEven);// DO NOT CHANGE MIDPOINT ROUNDING EVEN
                         //this part is done in order to maintain for e.g, 0.00e00 ,this value when data formatted after diluent/column conposition 
                         //if we do not do this the value was coming as 0E+7 after dealing with decimals and exponents, what we did was to increase the significant 
                         //digit so that it wont cross to 0 eventhough the value is zero, it will behave as e.g: 0.000000e00, helped us with the problem
