@@ -136,16 +136,16 @@ namespace LWPlatform
                 if (ChkServerConfigPriv())
                 {
                     string sSQLStatement = string.Empty;
-                    Object objServNm = null;
-                    Object objSenAddr = null;
-                    Object objSendPwd = null;
+                    Object storedServerName = null;
+                    Object storedSenderAddress = null;
+                    Object storedSenderPassword = null;
                     sSQLStatement = "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SERVER_NAME'";
-                    objServNm = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
+                    storedServerName = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
 
                     // Each option is written as an upsert: a SELECT for the row, then an INSERT if
                     // it is absent or an UPDATE if it exists. The steps are not in one
                     // transaction, so a failure partway through leaves the earlier options saved.
-                    if (objServNm == null)
+                    if (storedServerName == null)
                     {
                         sSQLStatement = "INSERT INTO SYSMGR (SYSMGROPT,SYSMGRVAL,SYSFIELDTYPE) " +
                             "VALUES('EMAIL_SERVER_NAME','" + EscapeSqlValue(strServerNm) + "','IT')";
@@ -162,9 +162,9 @@ namespace LWPlatform
 
 
                     sSQLStatement = "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SENDER_ADDR'";
-                    objSenAddr = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
+                    storedSenderAddress = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
 
-                    if (objSenAddr == null)
+                    if (storedSenderAddress == null)
                     {
                         sSQLStatement = "INSERT INTO SYSMGR (SYSMGROPT,SYSMGRVAL,SYSFIELDTYPE) " +
                             "VALUES('EMAIL_SENDER_ADDR','" + EscapeSqlValue(strSenderAddr) + "','IT')";
@@ -180,9 +180,9 @@ namespace LWPlatform
                     }
 
                     sSQLStatement = "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SENDER_PWD'";
-                    objSendPwd = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
+                    storedSenderPassword = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
 
-                    if (objSendPwd == null)
+                    if (storedSenderPassword == null)
                     {
                         // Only the encrypted password is stored. It is escaped after encryption,
                         // because the encrypted text may itself contain quotes.
@@ -233,16 +233,16 @@ namespace LWPlatform
                 if (ChkServerConfigPriv())
                 {
                     string sSQLStatement = string.Empty;
-                    Object objServPort = null;
-                    Object objSendSSL = null;
+                    Object storedServerPort = null;
+                    Object storedUseSsl = null;
                     // The port is parsed before anything is written, so a non-numeric port throws
                     // into the catch and nothing is saved.
                     int iPort = Int32.Parse(strServerPort);
 
                     sSQLStatement = "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SERVER_PORT'";
-                    objServPort = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
+                    storedServerPort = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
 
-                    if (objServPort == null)
+                    if (storedServerPort == null)
                     {
                         sSQLStatement = "INSERT INTO SYSMGR (SYSMGROPT,SYSMGRLVAL,SYSFIELDTYPE) " +
                             "VALUES('EMAIL_SERVER_PORT'," + iPort + ",'IL')";
@@ -259,9 +259,9 @@ namespace LWPlatform
 
 
                     sSQLStatement = "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_USE_SSL'";
-                    objSendSSL = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
+                    storedUseSsl = theConnection.ExecuteScalar(CommandType.Text, sSQLStatement);
 
-                    if (objSendSSL == null)
+                    if (storedUseSsl == null)
                     {
                         // The boolean is written as -1 for true and 0 for false. GetServerConfig
                         // reads only "-1" as true.
@@ -305,40 +305,40 @@ namespace LWPlatform
                 // All five settings are read before any property is set. If one query throws, the
                 // catch leaves every property at its previous value. A missing row returns null
                 // and also leaves that property unchanged.
-                object objSerName = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SERVER_NAME'");
-                object objSenderAdd = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SENDER_ADDR'");
-                object objSenderPwd = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SENDER_PWD'");
-                object objServerPort = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRLVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SERVER_PORT'");
-                object objSSlSend = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_USE_SSL'");
+                object storedServerName = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SERVER_NAME'");
+                object storedSenderAddress = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SENDER_ADDR'");
+                object storedSenderPassword = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SENDER_PWD'");
+                object storedServerPort = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRLVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_SERVER_PORT'");
+                object storedUseSsl = theConnection.ExecuteScalar(CommandType.Text, "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT='EMAIL_USE_SSL'");
 
-                if (objSerName != null)
+                if (storedServerName != null)
                 {
-                    this.ServerName = Convert.ToString(objSerName);
+                    this.ServerName = Convert.ToString(storedServerName);
                 }
 
-                if (objSenderAdd != null)
+                if (storedSenderAddress != null)
                 {
-                    this.SenderAddress = Convert.ToString(objSenderAdd);
+                    this.SenderAddress = Convert.ToString(storedSenderAddress);
                 }
 
-                if (objSenderPwd != null)
+                if (storedSenderPassword != null)
                 {
                     // The password is stored encrypted, and the second argument here matches the
                     // one passed when encrypting in SetServerConfig. Both must change together or
                     // stored passwords can no longer be read.
                     this.SenderPassword = EncryptPW.DecryptPassword(
-                        Convert.ToString(objSenderPwd), true);
+                        Convert.ToString(storedSenderPassword), true);
                 }
-                if (objServerPort != null)
+                if (storedServerPort != null)
                 {
                     // A stored value that does not parse leaves the port at 0, not at the default
                     // of 25, because TryParse writes its out argument on failure.
-                    Int32.TryParse(Convert.ToString(objServerPort), out iServerPort);
+                    Int32.TryParse(Convert.ToString(storedServerPort), out iServerPort);
                 }
-                if (objSSlSend != null)
+                if (storedUseSsl != null)
                 {
                     // -1 means SSL is used; 0 or empty means it is not.
-                    IsUseSSL = Convert.ToString(objSSlSend).Equals("-1") ? true : false;
+                    IsUseSSL = Convert.ToString(storedUseSsl).Equals("-1") ? true : false;
                 }
 
 
