@@ -339,9 +339,9 @@ namespace LWArchiveTasks
                         cmd.Connection = destConn;
                         cmd.CommandType = CommandType.Text;
                         cmd.Transaction = destTrans;
-                        object objReturned = cmd.ExecuteScalar();
+                        object recordCount = cmd.ExecuteScalar();
 
-                        if (objReturned != null && objReturned != DBNull.Value && Convert.ToInt32(objReturned, CultureInfo.InvariantCulture) > 0)
+                        if (recordCount != null && recordCount != DBNull.Value && Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
                         {
                             retVal = true;
                         }
