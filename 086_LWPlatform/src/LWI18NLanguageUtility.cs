@@ -335,8 +335,8 @@ namespace LWPlatform
                 String strQuery = "select LangName from I18NLanguages where LangName=?";
                 DbCommand command = db.GetSqlStringCommand(strQuery);
                 command.Parameters.Add(new OleDbParameter("LangName", txtLangName.Text.Trim()));
-                object objScalar = db.ExecuteScalar(command);
-                if (objScalar != null && !String.IsNullOrEmpty(Convert.ToString(objScalar)))
+                object existingLanguageName = db.ExecuteScalar(command);
+                if (existingLanguageName != null && !String.IsNullOrEmpty(Convert.ToString(existingLanguageName)))
                 {
                     MessageBox.Show(Localize.GetLocalText(0, "This language name is currently in use. Please rename."), Localize.GetLocalText(0, "I18N"));
                     this.btnAdd.Enabled = false;
