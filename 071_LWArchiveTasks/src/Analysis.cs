@@ -390,8 +390,8 @@ namespace LWArchiveTasks
                         validateCmd.CommandType = CommandType.Text;
                         validateCmd.Transaction = destTrans;
 
-                        object testObj = validateCmd.ExecuteScalar();
-                        if (null != testObj && testObj != DBNull.Value && Convert.ToInt32(testObj, CultureInfo.InvariantCulture) > 0)
+                        object recordCount = validateCmd.ExecuteScalar();
+                        if (null != recordCount && recordCount != DBNull.Value && Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
                         {
                             exist = true;
                         }

@@ -435,9 +435,9 @@ namespace LWArchiveTasks
                         existCommand.CommandType = CommandType.Text;
                         existCommand.Transaction = destTrans;
 
-                        var result = existCommand.ExecuteScalar();
+                        var recordCount = existCommand.ExecuteScalar();
 
-                        if (result != null && result != DBNull.Value && Convert.ToInt32(result, CultureInfo.InvariantCulture) > 0)
+                        if (recordCount != null && recordCount != DBNull.Value && Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
                         {
                             recordExist = true;
                         }

@@ -437,10 +437,10 @@ namespace LWArchiveTasks
                         strCommand.Connection = destConn;
                         strCommand.CommandType = CommandType.Text;
                         strCommand.Transaction = destTrans;
-                        object val = strCommand.ExecuteScalar();
-                        if (val != null && val != System.DBNull.Value)
+                        object recordCount = strCommand.ExecuteScalar();
+                        if (recordCount != null && recordCount != System.DBNull.Value)
                         {
-                            if (Convert.ToInt32(val, CultureInfo.InvariantCulture) > 0)
+                            if (Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
                             {
                                 status = true;
                             }

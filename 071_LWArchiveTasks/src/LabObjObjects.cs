@@ -434,8 +434,8 @@ namespace LWArchiveTasks
                         cmd.Connection = destConn;
                         cmd.CommandType = CommandType.Text;
                         cmd.Transaction = destTrans;
-                        object res = cmd.ExecuteScalar();
-                        if (!(res == null || res == DBNull.Value) && Convert.ToInt32(res, CultureInfo.InvariantCulture) > 0)
+                        object recordCount = cmd.ExecuteScalar();
+                        if (!(recordCount == null || recordCount == DBNull.Value) && Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
                         {
                             ret = true;
                         }
