@@ -119,7 +119,7 @@ namespace LWArchiveTasks
                         {
                             cnt++;
 
-                            using (OleDbCommand strCommand = new OleDbCommand(strSQL.ToString(), destConn))
+                            using (OleDbCommand command = new OleDbCommand(strSQL.ToString(), destConn))
                             {
                                 foreach (DataColumn dc in ds.Tables["AUDITTRAIL"].Columns)
                                 {
@@ -139,13 +139,13 @@ namespace LWArchiveTasks
                                         {
                                             param.Value = Convert.ToString(ro[dc]);
                                         }
-                                        strCommand.Parameters.Add(param);
+                                        command.Parameters.Add(param);
                                     }
                                 }
 
-                                strCommand.CommandType = CommandType.Text;
-                                strCommand.Transaction = destTrans;
-                                strCommand.ExecuteNonQuery();
+                                command.CommandType = CommandType.Text;
+                                command.Transaction = destTrans;
+                                command.ExecuteNonQuery();
 
                                 percent = (100 * cnt) / totalRec;
 
@@ -315,12 +315,12 @@ namespace LWArchiveTasks
             try
             {
                 strSQL.Append("DELETE FROM AUDITTRAIL WHERE OBJECTTYPE = 'SAMPLE' AND OBJECTID = ? ");
-                using (OleDbCommand strCommand = new OleDbCommand(strSQL.ToString(), sourceConn))
+                using (OleDbCommand command = new OleDbCommand(strSQL.ToString(), sourceConn))
                 {
-                    strCommand.Parameters.Add(new OleDbParameter() { Value = sampNo });
-                    strCommand.CommandType = CommandType.Text;
-                    strCommand.Transaction = sourceTrans;
-                    strCommand.ExecuteNonQuery();
+                    command.Parameters.Add(new OleDbParameter() { Value = sampNo });
+                    command.CommandType = CommandType.Text;
+                    command.Transaction = sourceTrans;
+                    command.ExecuteNonQuery();
                 }
             }
             catch (Exception ex)
@@ -431,13 +431,13 @@ namespace LWArchiveTasks
                     strSQL.Append("SELECT COUNT(*) FROM AUDITTRAIL ");
                     strSQL.Append(" WHERE " + criteria);
 
-                    using (OleDbCommand strCommand = new OleDbCommand())
+                    using (OleDbCommand command = new OleDbCommand())
                     {
-                        strCommand.CommandText = strSQL.ToString();
-                        strCommand.Connection = destConn;
-                        strCommand.CommandType = CommandType.Text;
-                        strCommand.Transaction = destTrans;
-                        object recordCount = strCommand.ExecuteScalar();
+                        command.CommandText = strSQL.ToString();
+                        command.Connection = destConn;
+                        command.CommandType = CommandType.Text;
+                        command.Transaction = destTrans;
+                        object recordCount = command.ExecuteScalar();
                         if (recordCount != null && recordCount != System.DBNull.Value)
                         {
                             if (Convert.ToInt32(recordCount, CultureInfo.InvariantCulture) > 0)
