@@ -24,14 +24,14 @@ public partial class ResultsEntry_QueryConfiguration : Page, IRequiresSessionSta
     {
         try
         {
-            var obj = (WebAuthentication) HttpContext.Current.Session["authenticateObject"];
+            var authenticateObject = (WebAuthentication) HttpContext.Current.Session["authenticateObject"];
 
             // The object is null when the user never authenticated or the session expired; then
             // nothing is deleted.
-            if (obj != null)
+            if (authenticateObject != null)
             {
                 // If WorkStationId is missing, ToString throws and the catch below only logs it.
-                obj.DeleteSession(HttpContext.Current.Session["WorkStationId"].ToString(), obj.DatabaseName);
+                authenticateObject.DeleteSession(HttpContext.Current.Session["WorkStationId"].ToString(), authenticateObject.DatabaseName);
             }
         }
         catch (Exception error)
