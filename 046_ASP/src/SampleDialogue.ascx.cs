@@ -372,11 +372,11 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
     protected void btnDeleteQuery_Click(object sender, EventArgs e)
     {
-        LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+        LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
         try
         {
-            strSQL = "Delete from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + (SteppedTreeView.SelectedNode.Parent.Value.ToString() == "Shared" ? "ALL_USERS" : obj.UserInitials.ToString().ToUpper().Replace("'", "''")) + "' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
-            theConn.ExecuteNonQuery(CommandType.Text, CommonFunctions.GetCommandString(strSQL,obj.DatabaseType));
+            strSQL = "Delete from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + (SteppedTreeView.SelectedNode.Parent.Value.ToString() == "Shared" ? "ALL_USERS" : authenticateObject.UserInitials.ToString().ToUpper().Replace("'", "''")) + "' and Key3='" + SteppedTreeView.SelectedNode.Value.ToString().Replace("'", "''") + "'";
+            theConn.ExecuteNonQuery(CommandType.Text, CommonFunctions.GetCommandString(strSQL,authenticateObject.DatabaseType));
 
             btnViewSelection.ImageUrl = "~/images/" + Convert.ToString(Session["SelLanguage"]).ToUpper() + "/View_Selection_Fad.gif";
             btnDeleteQuery.ImageUrl = "~/images/" + Convert.ToString(Session["SelLanguage"]).ToUpper() + "/Delete_query_Fad.gif";
@@ -478,7 +478,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
     private void FillSteppedQueryTreeView()
     {
 
-        LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+        LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
 
         try
         {
@@ -487,8 +487,8 @@ public partial class SampleDialogue : System.Web.UI.UserControl
             SteppedTreeView.Nodes.Clear();
 
             strSQL = "Select Distinct Key3,'Y' as Shared from DATASTORE where Key1='STEPPED_QUERY' and Key2='ALL_USERS' " +
-                     "Union Select Key3,'N' as Shared from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + obj.UserInitials.ToString().ToUpper().Replace("'", "''") + "' and Created_By='" +
-                     obj.UserInitials.ToString().ToUpper().Replace("'", "''") + "' order by Key3";
+                     "Union Select Key3,'N' as Shared from DATASTORE where Key1='STEPPED_QUERY' and Key2='" + authenticateObject.UserInitials.ToString().ToUpper().Replace("'", "''") + "' and Created_By='" +
+                     authenticateObject.UserInitials.ToString().ToUpper().Replace("'", "''") + "' order by Key3";
             DataSet dsSteppedQueryNames = theConn.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(strSQL));
  
             DataRow[] RowsShared = dsSteppedQueryNames.Tables[0].Select(" Shared='Y'");
@@ -521,13 +521,13 @@ public partial class SampleDialogue : System.Web.UI.UserControl
         {
             if (!ex.Data.Contains("LASTSQL"))
             {
-                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
             }
             else
             {
                 if (ex.Data["LASTSQL"] == null)
                 {
-                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, obj.DatabaseType);
+                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType);
                 }
             }
             throw ex;
@@ -566,7 +566,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
     private void FillSampleBasedOnQuery()
     {
-        LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+        LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
         try
         {
             Session["dsSampleResult"] = null;
@@ -596,20 +596,20 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
             if (strWhere != "")
             {
-                theConn = obj.CreateDatabase();
+                theConn = authenticateObject.CreateDatabase();
 
                 #region "Newly Added"
                 string strUserfield = "";
-                strUserfield = theParseXML.GetFirstuserField(obj.DatabaseName, obj.DatabaseType);
+                strUserfield = theParseXML.GetFirstuserField(authenticateObject.DatabaseName, authenticateObject.DatabaseType);
                 #endregion "Newly Added"
                 strWhere = " WHERE " + strWhere.Substring(0, strWhere.LastIndexOf("and")).Trim();
-                string strSampOwnWhere = theParseXML.GetSampleOwnershipString(obj.UserID);
+                string strSampOwnWhere = theParseXML.GetSampleOwnershipString(authenticateObject.UserID);
                 if (strSampOwnWhere != "")
                 {
                     strWhere = strWhere + " and " + strSampOwnWhere;
                 }
 
-                if (obj.DatabaseType.ToUpper() == "SQLSERVER")
+                if (authenticateObject.DatabaseType.ToUpper() == "SQLSERVER")
                 {
                      strSQL = "Select Distinct SAMPLE.SAMPNO as SampleId," +
                         "case when SStatus='I' then 'Pending' " +
@@ -634,7 +634,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
 
 
-                dsSampleResult = theConn.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+                dsSampleResult = theConn.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
                 Session["dsSampleResult"] = dsSampleResult;
                 if (dsSampleResult.Tables[0].Rows.Count == 0)
                 {
@@ -673,13 +673,13 @@ public partial class SampleDialogue : System.Web.UI.UserControl
         {
             if (!ex.Data.Contains("LASTSQL"))
             {
-                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
             }
             else
             {
                 if (ex.Data["LASTSQL"] == null)
                 {
-                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, obj.DatabaseType);
+                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType);
                 }
             }
             throw ex;
@@ -704,7 +704,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
     private void SaveRecentAccessSteppedQuery()
     {
-        LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+        LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
 
         try
         {
@@ -737,22 +737,22 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
                     );
 
-                    strSQL = "Select Count(*) as TotalCount  from Datastore where key1='CNF' and key2='SAMPSELCOMP' and Key3 ='" + obj.UserInitials.ToString().ToUpper().Replace("'", "''") + "'";
-                    object exCount = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+                    strSQL = "Select Count(*) as TotalCount  from Datastore where key1='CNF' and key2='SAMPSELCOMP' and Key3 ='" + authenticateObject.UserInitials.ToString().ToUpper().Replace("'", "''") + "'";
+                    object exCount = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
                     if (Convert.ToString(exCount) == "" || Convert.ToString(exCount) == "0")
                     {
                         strSQL = "Insert into DATASTORE (Key1,Key2,Key3,Version,Data,DateTime_Created,Created_By,DateTime_Modified,Modified_By,hsec) " +
-                           "values  ('CNF','SAMPSELCOMP','" + obj.UserInitials.ToString().Replace("'", "''") + "','1','" + xmlAppCNFInfo.ToString() + "'," + CommonFunctions.QueryDateTime(DateTime.Now.Date, obj.DatabaseType) + ",'" + obj.UserInitials.ToString().Replace("'", "''") + "'," + CommonFunctions.QueryDateTime(DateTime.Now.Date, obj.DatabaseType) + ",'" + obj.UserInitials.ToString().Replace("'", "''") + "'," + obj.HSec + ")";
+                           "values  ('CNF','SAMPSELCOMP','" + authenticateObject.UserInitials.ToString().Replace("'", "''") + "','1','" + xmlAppCNFInfo.ToString() + "'," + CommonFunctions.QueryDateTime(DateTime.Now.Date, authenticateObject.DatabaseType) + ",'" + authenticateObject.UserInitials.ToString().Replace("'", "''") + "'," + CommonFunctions.QueryDateTime(DateTime.Now.Date, authenticateObject.DatabaseType) + ",'" + authenticateObject.UserInitials.ToString().Replace("'", "''") + "'," + authenticateObject.HSec + ")";
                     }
                     else
                     {
                         strSQL = "Update DATASTORE set Data ='" + xmlAppCNFInfo.ToString() + "'" +
-                            ",DateTime_Created=" + CommonFunctions.QueryDateTime(DateTime.Now.Date, obj.DatabaseType) + ",Created_By='" + obj.UserInitials.ToString().Replace("'", "''") + "'" +
-                            ",DateTime_Modified=" + CommonFunctions.QueryDateTime(DateTime.Now.Date, obj.DatabaseType) + ",Modified_By='" + obj.UserInitials.ToString().Replace("'", "''") + "', hsec = " + obj.HSec + " where " +
-                            " Key1='CNF' and Key2='SAMPSELCOMP' and Key3='" + obj.UserInitials.ToString().Replace("'", "''") + "'";
+                            ",DateTime_Created=" + CommonFunctions.QueryDateTime(DateTime.Now.Date, authenticateObject.DatabaseType) + ",Created_By='" + authenticateObject.UserInitials.ToString().Replace("'", "''") + "'" +
+                            ",DateTime_Modified=" + CommonFunctions.QueryDateTime(DateTime.Now.Date, authenticateObject.DatabaseType) + ",Modified_By='" + authenticateObject.UserInitials.ToString().Replace("'", "''") + "', hsec = " + authenticateObject.HSec + " where " +
+                            " Key1='CNF' and Key2='SAMPSELCOMP' and Key3='" + authenticateObject.UserInitials.ToString().Replace("'", "''") + "'";
                     }
 
-                    theConn.ExecuteNonQuery(CommandType.Text, CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+                    theConn.ExecuteNonQuery(CommandType.Text, CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
                 }
 
             }
@@ -763,13 +763,13 @@ public partial class SampleDialogue : System.Web.UI.UserControl
         {
             if (!ex.Data.Contains("LASTSQL"))
             {
-                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
             }
             else
             {
                 if (ex.Data["LASTSQL"] == null)
                 {
-                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, obj.DatabaseType);
+                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType);
                 }
             }
             throw ex;
@@ -778,7 +778,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
     private void FillUserDefaultSteppedQuery()
     {
-        LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+        LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
         try
         {
             strSQL = "";
@@ -787,8 +787,8 @@ public partial class SampleDialogue : System.Web.UI.UserControl
             gridSample.DataBind();
             LblSampleFound.Text = string.Empty;
 
-            strSQL = "Select Data from DATASTORE where Key1='CNF' and Key2='SAMPSELCOMP' and Key3='" + obj.UserInitials.ToString().ToUpper().Replace("'", "''") + "'";
-            object stsstepedQueryCriteria = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+            strSQL = "Select Data from DATASTORE where Key1='CNF' and Key2='SAMPSELCOMP' and Key3='" + authenticateObject.UserInitials.ToString().ToUpper().Replace("'", "''") + "'";
+            object stsstepedQueryCriteria = theConn.ExecuteScalar(CommandType.Text, CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
             XmlDocument xmlDocstepedQueryCriteria = new XmlDocument();
 
             if (stsstepedQueryCriteria != null)
@@ -854,13 +854,13 @@ public partial class SampleDialogue : System.Web.UI.UserControl
         {
             if (!ex.Data.Contains("LASTSQL"))
             {
-                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, obj.DatabaseType));
+                ex.Data.Add("LASTSQL", CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType));
             }
             else
             {
                 if (ex.Data["LASTSQL"] == null)
                 {
-                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, obj.DatabaseType);
+                    ex.Data["LASTSQL"] = CommonFunctions.GetCommandString(strSQL, authenticateObject.DatabaseType);
                 }
             }
             throw ex;
@@ -881,11 +881,11 @@ public partial class SampleDialogue : System.Web.UI.UserControl
             btnSaveQuery.Enabled = false;
             btnDeleteQuery.Enabled = false;
 
-            LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+            LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
             SampleDialogueClass theParseXML = new SampleDialogueClass(theConn);
-            ViewState["HasConfigurePrivs"] = theParseXML.IsUserPrivileged("SQ_CONFIGURE", obj.UserID);
-            Session["HasPrivatePrivs"] = theParseXML.IsUserPrivileged("SQ_SAVE_PRIVATE", obj.UserID);
-            Session["HasPublicPrivs"] = theParseXML.IsUserPrivileged("SQ_SAVE_PUBLIC", obj.UserID);
+            ViewState["HasConfigurePrivs"] = theParseXML.IsUserPrivileged("SQ_CONFIGURE", authenticateObject.UserID);
+            Session["HasPrivatePrivs"] = theParseXML.IsUserPrivileged("SQ_SAVE_PRIVATE", authenticateObject.UserID);
+            Session["HasPublicPrivs"] = theParseXML.IsUserPrivileged("SQ_SAVE_PUBLIC", authenticateObject.UserID);
             if (Convert.ToBoolean(ViewState["HasConfigurePrivs"]))
             {
                 btnNewQuery.Enabled = true;
@@ -1002,9 +1002,9 @@ public partial class SampleDialogue : System.Web.UI.UserControl
         }
         else
         {
-            LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
-            Database theConn = obj.CreateDatabase();
-            WebExceptionHandler ExHandler = new WebExceptionHandler(ex, theConn, "LWWebTop", "", "", obj);
+            LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+            Database theConn = authenticateObject.CreateDatabase();
+            WebExceptionHandler ExHandler = new WebExceptionHandler(ex, theConn, "LWWebTop", "", "", authenticateObject);
         }
     }
 
@@ -1055,20 +1055,20 @@ public partial class SampleDialogue : System.Web.UI.UserControl
         try
         {
             SampleDialogueClass clsSampleDialogue = new SampleDialogueClass(theConn);
-            LWPlatform.WebAuthentication obj = (LWPlatform.WebAuthentication)Session["authenticateObject"];
+            LWPlatform.WebAuthentication authenticateObject = (LWPlatform.WebAuthentication)Session["authenticateObject"];
             string[] strKeyWordsArray = strKeyword.Split(new string[] { "AND" }, StringSplitOptions.None);
             if (strKeyWordsArray.Length > 0)
             {
                 string strFrom = GetKeywordToken(strKeyWordsArray[0]);
                 if (strFrom != "")
                 {
-                    strKeyWordsArray[0] = strKeyWordsArray[0].Replace(strFrom, QueryDateTime(DateTime.Parse(clsSampleDialogue.GetDateFromKeyword(strFrom), CultureInfo.CurrentCulture), obj.DatabaseType));
+                    strKeyWordsArray[0] = strKeyWordsArray[0].Replace(strFrom, QueryDateTime(DateTime.Parse(clsSampleDialogue.GetDateFromKeyword(strFrom), CultureInfo.CurrentCulture), authenticateObject.DatabaseType));
                 }
 
                 string strTo = GetKeywordToken(strKeyWordsArray[1]);
                 if (strTo != "")
                 {
-                    strKeyWordsArray[1] = strKeyWordsArray[1].Replace(strTo, CommonFunctions.QueryDateTime(DateTime.Parse(clsSampleDialogue.GetDateFromKeyword(strTo), CultureInfo.CurrentCulture).AddHours(23.9999), obj.DatabaseType));
+                    strKeyWordsArray[1] = strKeyWordsArray[1].Replace(strTo, CommonFunctions.QueryDateTime(DateTime.Parse(clsSampleDialogue.GetDateFromKeyword(strTo), CultureInfo.CurrentCulture).AddHours(23.9999), authenticateObject.DatabaseType));
                 }
             }
             return strKeyWordsArray[0] + " and " + strKeyWordsArray[1];
