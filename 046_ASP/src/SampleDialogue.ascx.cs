@@ -213,7 +213,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
                 SetPrevillege();
             }
 
-            Session["SelecetdQuery"] = (object)SteppedTreeView.SelectedNode.Value.ToString();
+            Session["SelecetdQuery"] = SteppedTreeView.SelectedNode.Value.ToString();
             ChkSelectAll.Checked = false;
             SaveRecentAccessSteppedQuery();
             //Delete img event
