@@ -189,7 +189,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page, IRequiresSessionSt
             dtSamples = SampleDialogueForResult1.GetSelectedSamples();
 
             strTemplateName = SampleDialogueForResult1.GetSelectedResultTemplate();
-            int num = dtSamples.Rows.Count;
+            int sampleCount = dtSamples.Rows.Count;
 
             lstSamples = new List<string>();
             for (int i = 0; i < dtSamples.Rows.Count; i++)
@@ -197,7 +197,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page, IRequiresSessionSt
                 lstSamples.Add(dtSamples.Rows[i][0].ToString());
             }
 
-            Session["NumberOfSamples"] = num;
+            Session["NumberOfSamples"] = sampleCount;
 
             theSIMC = new SIMC(strUserInitial, DBName, DBType, theWebAuthentication.CreateDatabase());
             theSIMC.TheUserInfo.DataFolderPath = strDataFolderPath;
