@@ -1465,7 +1465,7 @@ public partial class SampleLogin : System.Web.UI.Page
     {
         try
         {
-            bool flag = false;
+            bool allSelected = false;
             // The grid is chosen by table name, and "SEELCTEDANALYSIS" is spelled the way its
             // DataTable is named.
             if (!string.IsNullOrEmpty(source))
@@ -1474,30 +1474,30 @@ public partial class SampleLogin : System.Web.UI.Page
                 {
                     case "SEELCTEDANALYSIS":
                         {
-                            flag = true;
+                            allSelected = true;
                             // Select-all stays ticked only when no row reads False. An empty grid
                             // therefore ticks it.
                             foreach (GridRecord gRow in SelectTestGridView.Rows)
                             {
                                 if (((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("Select"))).Value.ToString().ToUpper().Equals("FALSE"))
                                 {
-                                    flag = false;
+                                    allSelected = false;
                                 }
                             }
-                            chkSelectAll.Checked = flag;
+                            chkSelectAll.Checked = allSelected;
                             break;
                         }
                     case "ANALYSIS":
                         {
-                            flag = true;
+                            allSelected = true;
                             foreach (GridRecord gRow in AvailTestGridView.Rows)
                             {
                                 if (((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("Select"))).Value.ToString().ToUpper().Equals("FALSE"))
                                 {
-                                    flag = false;
+                                    allSelected = false;
                                 }
                             }
-                            chkAvailSelectAll.Checked = flag;
+                            chkAvailSelectAll.Checked = allSelected;
                             break;
                         }
                 }
