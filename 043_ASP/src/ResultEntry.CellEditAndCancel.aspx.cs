@@ -244,7 +244,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
             #region PerformReasonAudit
             // Column 0 holds the sample number and column 1 holds the row's serial number. The
             // audit section below runs only when these two match.
-            string smpNum = ((object)gridSampleRes.Rows[rowIndex].Items[0].Value).ToString();
+            string smpNum = gridSampleRes.Rows[rowIndex].Items[0].Value.ToString();
             string FirstCellGridSrNo = Convert.ToString(gridSampleRes.Rows[rowIndex].Items[1].Value);
             theSIMC = (SIMC)Session["SIMCOBJ"];
             theCurrentSample = theSIMC.SampGroup.Samps.GetItem(smpNum);
