@@ -107,7 +107,7 @@ namespace ExplorerBusiness
         private void GetDisplayColumns(int UserNo)
         {
             string theSql = string.Empty;
-            object obj = null;
+            object queryResult = null;
 
             try
             {
@@ -116,22 +116,22 @@ namespace ExplorerBusiness
                     if (UserNo != 0)
                     {
                         theSql = "SELECT URDATA FROM URESOURCE WHERE URTYPE = 'WNEXPTMP' AND UNUMBER=" + UserNo;
-                        obj = theConn.ExecuteScalar(CommandType.Text, theSql);
-                        if (obj == null)
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
+                        if (queryResult == null)
                         {
                             theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WINEXPLORER'";
-                            obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                            queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
                         }
                     }
                     else
                     {
                         theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WINEXPLORER'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
                     }
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
-                        XElement xeRoot = XElement.Parse(obj.ToString());
+                        XElement xeRoot = XElement.Parse(queryResult.ToString());
                         IEnumerable<XElement> xeColumns = xeRoot.Descendants(XName.Get("USERFIELD"));
 
                         foreach (String name in from c in xeColumns
@@ -167,11 +167,11 @@ namespace ExplorerBusiness
                 if (theConn != null)
                 {
                     theSql = "SELECT URDATA FROM URESOURCE WHERE URTYPE='EXP_WIN' AND URVALUE='USERFLDS_DEFAULT' AND UNUMBER =" + UserNo;
-                    object obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                    object queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
-                        XElement xeRoot = XElement.Parse(obj.ToString());
+                        XElement xeRoot = XElement.Parse(queryResult.ToString());
                         IEnumerable<XElement> xeColumns = xeRoot.Descendants(XName.Get("USERFIELD"));
 
                         foreach (String name in from c in xeColumns
@@ -205,16 +205,16 @@ namespace ExplorerBusiness
                 if (theConn != null)
                 {
                     theSql = "SELECT URDATA FROM URESOURCE WHERE URTYPE = 'WBEXPTMP' AND UNUMBER =" + UserId;
-                    object obj = theConn.ExecuteScalar(CommandType.Text, theSql);
-                    if (obj == null)
+                    object queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
+                    if (queryResult == null)
                     {
                         theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WEBEXPLORER'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
                     }
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
-                        XElement xeRoot = XElement.Parse(obj.ToString());
+                        XElement xeRoot = XElement.Parse(queryResult.ToString());
                         IEnumerable<XElement> xeColumns = xeRoot.Descendants(XName.Get("USERFIELD"));
 
                         foreach (String name in from c in xeColumns
@@ -247,7 +247,7 @@ namespace ExplorerBusiness
         {
             bool blnIsDone = false;
             string theSql = string.Empty;
-            object obj = null;
+            object queryResult = null;
 
             try
             {
@@ -260,8 +260,8 @@ namespace ExplorerBusiness
                     {
                         //delete this template first
                         theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE' AND KEY2 = 'WINEXPLORER' AND KEY3 ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
-                        if (obj != null)
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                        if (queryResult != null)
                         {
                             theSql = "DELETE FROM DATASTORE WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE' AND KEY2 = 'WINEXPLORER' AND KEY3 ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
                             theConn.ExecuteNonQuery(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
@@ -270,9 +270,9 @@ namespace ExplorerBusiness
                         }
 
                         theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WINEXPLORER'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                        if (obj != null)
+                        if (queryResult != null)
                         {
                             theSql = "UPDATE DATASTORE SET KEY3='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "', DATA ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "', DATETIME_MODIFIED = " +
                                     LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now,databaseType)+ ", MODIFIED_BY = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(UserName.ToUpper()) +
@@ -300,9 +300,9 @@ namespace ExplorerBusiness
                     {
 
                         theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE' AND KEY2 = 'WINEXPLORER' AND KEY3 = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                        if (obj != null)
+                        if (queryResult != null)
                         {
                             theSql = "UPDATE DATASTORE SET DATA ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "', DATETIME_MODIFIED = " + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", MODIFIED_BY = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(UserName.ToUpper()) +
                                         "', hSec = " + hSec + " WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE' AND KEY2 = 'WINEXPLORER' AND KEY3 = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
@@ -328,29 +328,29 @@ namespace ExplorerBusiness
                     else
                     {
                         theSql = "SELECT URVALUE FROM URESOURCE WHERE UNUMBER = " + UserId + " AND URTYPE = 'WNEXPTMP'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                        if (obj != null)
+                        if (queryResult != null)
                         {
-                            theSql = "UPDATE URESOURCE SET URDATA = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "', UMODDATE =" + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", hSec =" + hSec + " WHERE UNUMBER = " + UserId + " AND URTYPE = 'WNEXPTMP' AND URVALUE = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(obj)) + "'";
+                            theSql = "UPDATE URESOURCE SET URDATA = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "', UMODDATE =" + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", hSec =" + hSec + " WHERE UNUMBER = " + UserId + " AND URTYPE = 'WNEXPTMP' AND URVALUE = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(queryResult)) + "'";
                             theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
                             blnIsDone = true;
                         }
                         else
                         {
                             theSql = "SELECT KEY3 FROM DATASTORE WHERE KEY1 = 'WINEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WINEXPLORER'";
-                            obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                            queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                            if (obj != null)
+                            if (queryResult != null)
                             {
                                 theSql = "INSERT INTO URESOURCE (UNUMBER,URTYPE,URVALUE,UMODDATE,HSEC,URDATA)  VALUES (" +
-                                            UserId + ", 'WNEXPTMP', '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(obj)) + "' , " + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + "," + hSec + ", '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "')";
+                                            UserId + ", 'WNEXPTMP', '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(queryResult)) + "' , " + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + "," + hSec + ", '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "')";
                                 theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
                                 blnIsDone = true;
                             }
                         }
 
-                        theTemplateName = Convert.ToString(obj);
+                        theTemplateName = Convert.ToString(queryResult);
                     }
 
                     if (blnApplyToAll)
@@ -360,8 +360,8 @@ namespace ExplorerBusiness
                         foreach (DataRow dr in dsUser.Tables[0].Rows)
                         {
                             theSql = "SELECT URDATA FROM URESOURCE WHERE UNUMBER = " + Convert.ToInt32(dr["UNUMBER"]) + " AND URTYPE = 'WNEXPTMP' ";
-                            obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
-                            if (obj != null)
+                            queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                            if (queryResult != null)
                             {
                                 theSql = "DELETE FROM URESOURCE WHERE UNUMBER = " + Convert.ToInt32(dr["UNUMBER"]) + " AND URTYPE = 'WNEXPTMP' ";
                                 theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
@@ -377,8 +377,8 @@ namespace ExplorerBusiness
                     else
                     {
                         theSql = "SELECT URDATA FROM URESOURCE WHERE UNUMBER = " + UserId + " AND URTYPE = 'WNEXPTMP'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
-                        if (obj != null)
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                        if (queryResult != null)
                         {
                             theSql = "DELETE FROM URESOURCE WHERE UNUMBER = " + UserId + " AND URTYPE = 'WNEXPTMP'";
                             theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
@@ -420,8 +420,8 @@ namespace ExplorerBusiness
                                                         select new XElement("USERFIELD", c),
                                                         new XElement("USEDEFAULT", strUseDefault));
 
-                    object obj = theConn.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM URESOURCE WHERE URTYPE='EXP_WIN' AND URVALUE='USERFLDS_DEFAULT' AND UNUMBER=" + UserNo);
-                    if (obj != null && Convert.ToInt32(obj.ToString()) > 0)
+                    object queryResult = theConn.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM URESOURCE WHERE URTYPE='EXP_WIN' AND URVALUE='USERFLDS_DEFAULT' AND UNUMBER=" + UserNo);
+                    if (queryResult != null && Convert.ToInt32(queryResult.ToString()) > 0)
                     {
                         theSql = "UPDATE URESOURCE SET URDATA='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xeRoot.ToString()) + "',UMODDATE=" + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + " WHERE URTYPE='EXP_WIN' AND URVALUE='USERFLDS_DEFAULT' AND UNUMBER =" + UserNo;
                     }
@@ -525,11 +525,11 @@ namespace ExplorerBusiness
                 if (theConn != null)
                 {
                     theSql = "SELECT URDATA FROM URESOURCE WHERE URTYPE='EXP_WIN' AND URVALUE='OPTIONS' AND UNUMBER =" + UserNo;
-                    object obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                    object queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
-                        XElement xeRoot = XElement.Parse(obj.ToString());
+                        XElement xeRoot = XElement.Parse(queryResult.ToString());
                         noOfDays = Convert.ToInt32(xeRoot.Element("NOOFDAYS").Value);
                         isDisplayFullDate = Convert.ToBoolean(xeRoot.Element("FULLDATEFORMAT").Value);
                         isReportableAnalysis = Convert.ToBoolean(xeRoot.Element("NONREPANALYSIS").Value);
@@ -566,23 +566,23 @@ namespace ExplorerBusiness
                 if (theConn != null)
                 {
                     theSql = "SELECT URDATA FROM URESOURCE WHERE URTYPE = 'WBEXPTMP' AND UNUMBER =" + UserId;
-                    object obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                    object queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
 
-                    if (obj == null)
+                    if (queryResult == null)
                     {
                         theSql = "SELECT URDATA FROM URESOURCE WHERE URTYPE = 'EXP_WEB' AND URVALUE = 'WEBEXPLORER' AND UNUMBER =" + UserId;
-                        obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
                     }
 
-                    if (obj == null)
+                    if (queryResult == null)
                     {
                         theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WEBEXPLORER'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, theSql);
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, theSql);
                     }
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
-                        XElement xeRoot = XElement.Parse(obj.ToString());
+                        XElement xeRoot = XElement.Parse(queryResult.ToString());
                         noOfDays = Convert.ToInt32(xeRoot.Element("OPTIONS").Element("NOOFDAYS").Value);
                         isDisplayFullDate = Convert.ToBoolean(xeRoot.Element("OPTIONS").Element("FULLDATEFORMAT").Value);
                         isReportableAnalysis = Convert.ToBoolean(xeRoot.Element("OPTIONS").Element("NONREPANALYSIS").Value);
@@ -625,9 +625,9 @@ namespace ExplorerBusiness
                                                         new XElement("FULLDATEFORMAT", IsDisplyFullDate),
                                                         new XElement("NONREPANALYSIS", IsReportableAnalysis));
 
-                    object obj = theConn.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM URESOURCE WHERE URTYPE='EXP_WIN' AND URVALUE='OPTIONS' AND UNUMBER=" + UserNo);
+                    object queryResult = theConn.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM URESOURCE WHERE URTYPE='EXP_WIN' AND URVALUE='OPTIONS' AND UNUMBER=" + UserNo);
 
-                    if (obj != null && Convert.ToInt32(obj.ToString()) > 0)
+                    if (queryResult != null && Convert.ToInt32(queryResult.ToString()) > 0)
                     {
                         theSql = "UPDATE URESOURCE SET URDATA='" + xeRoot.ToString() +
                             "',UMODDATE=" + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", hSec= " + hSec +
@@ -708,7 +708,7 @@ namespace ExplorerBusiness
                                            bool blnMakeDefaultTemplate, string theTemplateName, XElement xe)
         {
             string theSql = string.Empty;
-            object obj = null;
+            object queryResult = null;
 
             try
             {
@@ -716,8 +716,8 @@ namespace ExplorerBusiness
                 {
                     //delete this template first
                     theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY2 = 'WEBEXPLORER' AND KEY3 ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
-                    obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
-                    if (obj != null)
+                    queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                    if (queryResult != null)
                     {
                         theSql = "DELETE FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY2 = 'WEBEXPLORER' AND KEY3 ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
                         theConn.ExecuteNonQuery(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
@@ -726,9 +726,9 @@ namespace ExplorerBusiness
                     }
                     
                     theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WEBEXPLORER'";
-                    obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                    queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
                         theSql = "UPDATE DATASTORE  SET KEY3='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "', " +
                                     "DATA ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xe.ToString()) + "', DATETIME_MODIFIED = " + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", " +
@@ -748,9 +748,9 @@ namespace ExplorerBusiness
                 else if (!string.IsNullOrEmpty(theTemplateName))
                 {
                     theSql = "SELECT DATA FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY2 = 'WEBEXPLORER' AND KEY3 = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
-                    obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                    queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
                         theSql = "UPDATE DATASTORE SET DATA ='" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xe.ToString()) + "', DATETIME_MODIFIED = " + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", " +
                                     "MODIFIED_BY = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(UserName.ToUpper()) + "', hSec = " + hSec + " WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE' AND KEY2 = 'WEBEXPLORER' AND KEY3 = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(theTemplateName.ToUpper()) + "'";
@@ -769,26 +769,26 @@ namespace ExplorerBusiness
                 {
 
                     theSql = "SELECT URVALUE FROM URESOURCE WHERE UNUMBER = " + UserId + " AND URTYPE = 'WBEXPTMP'";
-                    obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                    queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                    if (obj != null)
+                    if (queryResult != null)
                     {
-                        theSql = "UPDATE URESOURCE SET URDATA = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xe.ToString()) + "', UMODDATE =" + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", hSec =" + hSec + " WHERE UNUMBER = " + UserId + " AND URTYPE = 'WBEXPTMP' AND URVALUE = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(obj)) + "'";
+                        theSql = "UPDATE URESOURCE SET URDATA = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xe.ToString()) + "', UMODDATE =" + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + ", hSec =" + hSec + " WHERE UNUMBER = " + UserId + " AND URTYPE = 'WBEXPTMP' AND URVALUE = '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(queryResult)) + "'";
                         theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
                     }
                     else
                     {
                         theSql = "SELECT KEY3 FROM DATASTORE WHERE KEY1 = 'WEBEXP_CONFIG_TEMPLATE_DEFAULT' AND KEY2 = 'WEBEXPLORER'";
-                        obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
 
-                        if (obj != null)
+                        if (queryResult != null)
                         {
                             theSql = "INSERT INTO URESOURCE (UNUMBER,URTYPE,URVALUE,UMODDATE,HSEC,URDATA) VALUES (" + UserId + ", " +
-                                    "'WBEXPTMP', '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(obj)) + "' , " + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + "," + hSec + ", '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xe.ToString()) + "')";
+                                    "'WBEXPTMP', '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(queryResult)) + "' , " + LWBusinessLayer.CommonFunctions.QueryDateTime(DateTime.Now, databaseType) + "," + hSec + ", '" + LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(xe.ToString()) + "')";
                             theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
                         }
                     }
-                    theTemplateName = Convert.ToString(obj);
+                    theTemplateName = Convert.ToString(queryResult);
                 }
                 if (blnApplyToAll)
                 {
@@ -798,8 +798,8 @@ namespace ExplorerBusiness
                     foreach (DataRow dr in dsUser.Tables[0].Rows)
                     {
                         theSql = "SELECT URDATA FROM URESOURCE WHERE UNUMBER = " + Convert.ToInt32(dr["UNUMBER"]) + " AND ((URTYPE = 'WBEXPTMP') OR ( URTYPE = 'EXP_WEB' AND URVALUE = 'WEBEXPLORER'))";
-                        obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
-                        if (obj != null)
+                        queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                        if (queryResult != null)
                         {
                             theSql = "DELETE FROM URESOURCE WHERE UNUMBER = " + Convert.ToInt32(dr["UNUMBER"]) + " AND ((URTYPE = 'WBEXPTMP') OR ( URTYPE = 'EXP_WEB' AND URVALUE = 'WEBEXPLORER'))";
                             theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
@@ -814,8 +814,8 @@ namespace ExplorerBusiness
                 else
                 {
                     theSql = "SELECT URDATA FROM URESOURCE WHERE UNUMBER = " + UserId + " AND ((URTYPE = 'WBEXPTMP') OR ( URTYPE = 'EXP_WEB' AND URVALUE = 'WEBEXPLORER'))";
-                    obj = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
-                    if (obj != null)
+                    queryResult = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
+                    if (queryResult != null)
                     {
                         theSql = "DELETE FROM URESOURCE WHERE UNUMBER = " + UserId + " AND ((URTYPE = 'WBEXPTMP') OR ( URTYPE = 'EXP_WEB' AND URVALUE = 'WEBEXPLORER'))";
                         theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(theSql, databaseType));
