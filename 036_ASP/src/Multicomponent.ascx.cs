@@ -382,7 +382,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
                     theCAnl.Results[0].Analyst = TxtAnalyst.Text;
                 }
 
-                        theAssignedAnalysis.Status = 1;
+                        theAssignedAnalysis.Status = AnalysisStatus.AN_STARTED;
                     }
                     else
                     {
@@ -399,12 +399,12 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
                         theCompRes.Result = strResult;
                         
                         theCompRes.Analyst = TxtAnalyst.Text;
-                        theAssignedAnalysis.Status = 1;
+                        theAssignedAnalysis.Status = AnalysisStatus.AN_STARTED;
                     }
                             else
                             {
                         theCompRes.Result = strEnterLimitResults;
-                        theAssignedAnalysis.Status = 1;
+                        theAssignedAnalysis.Status = AnalysisStatus.AN_STARTED;
                     }
                         theCompRes.Result2 = "";
 

@@ -369,7 +369,7 @@ public class MultiComponent : System.Web.UI.Page, System.Web.SessionState.IRequi
 
                             theCAnl.Results[0].Analyst = TxtAnalyst.Text;
                         }
-                        theAssignedAnalysis.Status = 1;
+                        theAssignedAnalysis.Status = LWSIMCServer.AnalysisStatus.AN_STARTED;
                     }
                     else {
                         LWSIMCServer.ComponentResult newCResult = new LWSIMCServer.ComponentResult(theUserInfo, theConn);
@@ -384,11 +384,11 @@ public class MultiComponent : System.Web.UI.Page, System.Web.SessionState.IRequi
 
                             newCResult.Result = resultExact;
                             newCResult.Analyst = TxtAnalyst.Text;
-                            theAssignedAnalysis.Status = 1;
+                            theAssignedAnalysis.Status = LWSIMCServer.AnalysisStatus.AN_STARTED;
                         }
                         else {
                             newCResult.Result = strLLOQConstant;
-                            theAssignedAnalysis.Status = 1;
+                            theAssignedAnalysis.Status = LWSIMCServer.AnalysisStatus.AN_STARTED;
                         }
                         newCResult.Result2 = "";
 

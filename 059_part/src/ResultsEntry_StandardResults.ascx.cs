@@ -231,7 +231,7 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
                                 "REPL_001", specs, theUserInfo);
                                 // Status and both dates are set only when a new result row is
                                 // created. Filling an existing blank result leaves them unchanged.
-                                theCurrentSample.Analyses[icount].Status = 1;
+                                theCurrentSample.Analyses[icount].Status = LWSIMCServer.AnalysisStatus.AN_STARTED;
                                 theCurrentSample.Analyses[icount].ASDate = DateTime.Now;
                                 theCurrentSample.Analyses[icount].AEDate = DateTime.Now;
                             }
