@@ -60,24 +60,24 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                     // are not read.
                     for (int i = rowIndex; i < gridSampleRes.Rows.Count; i++)
                     { 
-                        string x = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[0]).Value.ToString();
+                        string rowSampleNo = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[0]).Value.ToString();
                         // Rows of the same sample are handled by their label in column 2. The
                         // first row with another sample number lands in the else branch, which
                         // fills in any unset dates and then ends the loop.
-                        if (x == strSampNo)
+                        if (rowSampleNo == strSampNo)
                         {
                             // Labels are compared upper-cased with the invariant culture, so the
                             // grid's label casing does not matter.
                             switch (Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[2]).Value).ToUpperInvariant())
                             {
                                 case "ANALYSIS START DATE":
-                                    string strStart1 = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
-                                    DateTime dtmStartTime1;
+                                    string strStartDate = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    DateTime dtmStartDate;
                                     // Text that is empty is not an error; it falls through to the
                                     // session or current-date default. Only text that is present
                                     // and cannot be parsed raises the alert and restores the
                                     // stored date.
-                                    if (!DateTime.TryParse(strStart1, out dtmStartTime1) && !string.IsNullOrEmpty(strStart1))
+                                    if (!DateTime.TryParse(strStartDate, out dtmStartDate) && !string.IsNullOrEmpty(strStartDate))
                                     {
                                         // The alert text is placed inside single quotes in a
                                         // script string. A translated message that contains a
@@ -91,12 +91,12 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        if (string.IsNullOrEmpty(strStart1))
+                                        if (string.IsNullOrEmpty(strStartDate))
                                         {
                                             if (Session["Detail_StartDate"] == null)
-                                                strStart1 = DateTime.Now.ToShortDateString();
+                                                strStartDate = DateTime.Now.ToShortDateString();
                                             else
-                                                strStart1 = Convert.ToString(Session["Detail_StartDate"]);
+                                                strStartDate = Convert.ToString(Session["Detail_StartDate"]);
                                         }
 
 
@@ -105,9 +105,9 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                         // taken from dtmCurTime, so a value of 01/05/2020 entered
                                         // at 14:30 is stored as 01/05/2020 14:30. A time row
                                         // processed later in this loop replaces that time part.
-                                        theAssignedAnalysis.ASDate = Convert.ToDateTime(strStart1 + " " + dtmCurTime.ToShortTimeString());
+                                        theAssignedAnalysis.ASDate = Convert.ToDateTime(strStartDate + " " + dtmCurTime.ToShortTimeString());
 
-                                        theAssignedAnalysis.Analytes[0].Results[0].StartDate = Convert.ToDateTime(strStart1 + " " + dtmCurTime.ToShortTimeString());
+                                        theAssignedAnalysis.Analytes[0].Results[0].StartDate = Convert.ToDateTime(strStartDate + " " + dtmCurTime.ToShortTimeString());
                                     }
 
                                     // The raw cell text is remembered even when it was rejected or
@@ -123,9 +123,9 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 
                                     break;
                                 case "ANALYSIS START TIME":
-                                    string strStart2 = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
-                                    DateTime dtmStartTime2;
-                                    if (!DateTime.TryParse(strStart2, out dtmStartTime2) && !string.IsNullOrEmpty(strStart2))
+                                    string strStartTime = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    DateTime dtmStartTime;
+                                    if (!DateTime.TryParse(strStartTime, out dtmStartTime) && !string.IsNullOrEmpty(strStartTime))
                                     {
 
                                         ScriptManager.RegisterStartupScript(this, GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12527, "Please enter valid Analysis start time") + "');", true);
@@ -137,12 +137,12 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        if (string.IsNullOrEmpty(strStart2))
+                                        if (string.IsNullOrEmpty(strStartTime))
                                         {
                                             if (Session["Detail_StartTime"] == null)
-                                                strStart2 = DateTime.Now.ToShortTimeString();
+                                                strStartTime = DateTime.Now.ToShortTimeString();
                                             else
-                                                strStart2 = Convert.ToString(Session["Detail_StartTime"]);
+                                                strStartTime = Convert.ToString(Session["Detail_StartTime"]);
                                         }
 
                                         // If the date is still the minDate placeholder, today's
@@ -150,22 +150,22 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                         // date keeps its day and takes the entered time. Because
                                         // the start date row is assumed to come first, the date
                                         // set there is kept.
-                                        theAssignedAnalysis.ASDate = theAssignedAnalysis.ASDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strStart2) : Convert.ToDateTime(theAssignedAnalysis.ASDate.ToShortDateString() + " " + strStart2);
+                                        theAssignedAnalysis.ASDate = theAssignedAnalysis.ASDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strStartTime) : Convert.ToDateTime(theAssignedAnalysis.ASDate.ToShortDateString() + " " + strStartTime);
                                         // This is evaluated after ASDate has been reassigned, so
                                         // the comparison always sees the new date. When minDate
                                         // was replaced, the result matches ASDate only because
                                         // both use the same dtmCurTime.
-                                        theAssignedAnalysis.Analytes[0].Results[0].StartDate = theAssignedAnalysis.ASDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strStart2) : Convert.ToDateTime(theAssignedAnalysis.ASDate.ToShortDateString() + " " + strStart2);
+                                        theAssignedAnalysis.Analytes[0].Results[0].StartDate = theAssignedAnalysis.ASDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strStartTime) : Convert.ToDateTime(theAssignedAnalysis.ASDate.ToShortDateString() + " " + strStartTime);
                                     }
                                     Session["Detail_StartTime"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString();
                                     if (stranalysisname == string.Empty)
                                         stranalysisname = "ANALYSIS START TIME";
                                     break;
                                 case "ANALYSIS END DATE":
-                                    string strStart3 = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
-                                    DateTime dtmStartTime3;
+                                    string strEndDate = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    DateTime dtmEndDate;
 
-                                    if (!DateTime.TryParse(strStart3, out dtmStartTime3) && !string.IsNullOrEmpty(strStart3))
+                                    if (!DateTime.TryParse(strEndDate, out dtmEndDate) && !string.IsNullOrEmpty(strEndDate))
                                     {
                                         ScriptManager.RegisterStartupScript(this, GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12526, "Please enter valid Analysis end date") + "');", true);
                                         if (theAssignedAnalysis1 != null && theAssignedAnalysis1.Analytes[0].Results.Count > 0)
@@ -176,30 +176,30 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        if (string.IsNullOrEmpty(strStart3))
+                                        if (string.IsNullOrEmpty(strEndDate))
                                         {
                                             if (Session["Detail_EndDate"] == null)
-                                                strStart3 = DateTime.Now.ToShortDateString();
+                                                strEndDate = DateTime.Now.ToShortDateString();
                                             else
-                                                strStart3 = Convert.ToString(Session["Detail_EndDate"]);
+                                                strEndDate = Convert.ToString(Session["Detail_EndDate"]);
 
                                         }
 
                                         // Same rule as the start date: the date comes from the
                                         // cell and the time of day from dtmCurTime.
-                                        theAssignedAnalysis.AEDate = Convert.ToDateTime(strStart3 + " " + dtmCurTime.ToShortTimeString());
+                                        theAssignedAnalysis.AEDate = Convert.ToDateTime(strEndDate + " " + dtmCurTime.ToShortTimeString());
 
-                                        theAssignedAnalysis.Analytes[0].Results[0].EndDate = Convert.ToDateTime(strStart3 + " " + dtmCurTime.ToShortTimeString());
+                                        theAssignedAnalysis.Analytes[0].Results[0].EndDate = Convert.ToDateTime(strEndDate + " " + dtmCurTime.ToShortTimeString());
                                     }
                                     Session["Detail_EndDate"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString();
                                     if (stranalysisname == string.Empty)
                                         stranalysisname = "ANALYSIS END DATE";
                                     break;
                                 case "ANALYSIS END TIME":
-                                    string strStart4 = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
-                                    DateTime dtmStartTime4;
+                                    string strEndTime = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    DateTime dtmEndTime;
 
-                                    if (!DateTime.TryParse(strStart4, out dtmStartTime4) && !string.IsNullOrEmpty(strStart4))
+                                    if (!DateTime.TryParse(strEndTime, out dtmEndTime) && !string.IsNullOrEmpty(strEndTime))
                                     {
                                         ScriptManager.RegisterStartupScript(this, GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12528, "Please enter valid Analysis end time") + "');", true);
                                         if (theAssignedAnalysis1 != null && theAssignedAnalysis1.Analytes[0].Results.Count > 0)
@@ -209,20 +209,20 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        if (string.IsNullOrEmpty(strStart4))
+                                        if (string.IsNullOrEmpty(strEndTime))
                                         {
                                             if (Session["Detail_EndTime"] == null)
-                                                strStart4 = DateTime.Now.ToShortTimeString();
+                                                strEndTime = DateTime.Now.ToShortTimeString();
                                             else
-                                                strStart4 = Convert.ToString(Session["Detail_EndTime"]);
+                                                strEndTime = Convert.ToString(Session["Detail_EndTime"]);
                                         }
 
                                         // Same rule as the start time, applied to AEDate. The date
                                         // part is kept unless it is still minDate.
-                                        theAssignedAnalysis.AEDate = theAssignedAnalysis.AEDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strStart4) : Convert.ToDateTime(theAssignedAnalysis.AEDate.ToShortDateString() + " " + strStart4);
+                                        theAssignedAnalysis.AEDate = theAssignedAnalysis.AEDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strEndTime) : Convert.ToDateTime(theAssignedAnalysis.AEDate.ToShortDateString() + " " + strEndTime);
                                         // As with StartDate above, this reads AEDate after it has
                                         // already been updated.
-                                        theAssignedAnalysis.Analytes[0].Results[0].EndDate = theAssignedAnalysis.AEDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strStart4) : Convert.ToDateTime(theAssignedAnalysis.AEDate.ToShortDateString() + " " + strStart4);
+                                        theAssignedAnalysis.Analytes[0].Results[0].EndDate = theAssignedAnalysis.AEDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strEndTime) : Convert.ToDateTime(theAssignedAnalysis.AEDate.ToShortDateString() + " " + strEndTime);
                                     }
 
                                     Session["Detail_EndTime"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString();
