@@ -287,8 +287,8 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 
                                     // Status 0 is raised to 1 once a result row is seen. Any other
                                     // status is left as it is.
-                                    if (theAssignedAnalysis.Status.Equals(0))
-                                        theAssignedAnalysis.Status = 1;
+                                    if (theAssignedAnalysis.Status.Equals(LWSIMCServer.AnalysisStatus.AN_NONSTARTED))
+                                        theAssignedAnalysis.Status = LWSIMCServer.AnalysisStatus.AN_STARTED;
                                     break;
 
                             }
@@ -316,7 +316,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                      // analysis dates are set to now, and the status becomes 1. The detail rows
                      // are not read on this path.
                      theAssignedAnalysis.Analytes[0].Results.Add(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[rowIndex].Items[colIndex]).Value.ToString(), "", "", "", 0, "", DateTime.Now, "", 0, DateTime.Now, "", 0, "", DateTime.Now, DateTime.Now, strUserInitial, "", "", "", "", "", "REPL_001", theResultSpecs, theUserInfo);
-                    theAssignedAnalysis.Status = 1;
+                    theAssignedAnalysis.Status = LWSIMCServer.AnalysisStatus.AN_STARTED;
                     theAssignedAnalysis.ASDate = DateTime.Now;
                     theAssignedAnalysis.AEDate = DateTime.Now;
                 }
