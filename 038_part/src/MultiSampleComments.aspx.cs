@@ -25,12 +25,12 @@ public partial class ResultsEntry_MultiSampleComments : System.Web.UI.Page
     protected override void InitializeCulture()
     {
         //Getting culture info from session
-        string str = (string)Session["CultureName"];
-        if (!String.IsNullOrEmpty(str))
+        string cultureName = (string)Session["CultureName"];
+        if (!String.IsNullOrEmpty(cultureName))
         {
             //Setting current culture info to thread               
-            Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(str);
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(str);
+            Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(cultureName);
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureName);
         }
         //Initializing the page culture 
         base.InitializeCulture();

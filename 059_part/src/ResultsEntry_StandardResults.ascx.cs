@@ -94,7 +94,7 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
     {
         LWPlatform.WebAuthentication webauthenticate;
         ResultTemplateClass TheTemplateClass;
-        DataSet dt;
+        DataSet dsStandardResults;
         webauthenticate = (LWPlatform.WebAuthentication)Session["authenticateObject"];
         theConnection = webauthenticate.CreateDatabase();
         DBName = webauthenticate.DatabaseName.ToString();
@@ -122,15 +122,15 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
         }
 
         TheTemplateClass = new ResultTemplateClass();
-        dt = new DataSet();
-        dt = TheTemplateClass.PopulateStandradResults(DBName, DBType);
-        if (dt != null)
+        dsStandardResults = new DataSet();
+        dsStandardResults = TheTemplateClass.PopulateStandradResults(DBName, DBType);
+        if (dsStandardResults != null)
         {
             // The grid is rebound only when rows exist, so with no standard results it keeps
             // whatever it showed before.
-            if (dt.Tables[0].Rows.Count >= 1)
+            if (dsStandardResults.Tables[0].Rows.Count >= 1)
             {
-                StdRltsGridView.DataSource = dt;
+                StdRltsGridView.DataSource = dsStandardResults;
                 StdRltsGridView.DataBind();
                 foreach (GridField gridf in StdRltsGridView.Columns)
                 {

@@ -28,40 +28,40 @@ namespace UserSelector
         }
         public static void SetCurrentCulture(string language)
         {
-            string temp = "";
+            string cultureName = "";
             // Matching ignores case. Any unlisted name falls back to en-US, and a null name
             // throws.
             switch (language.ToUpper())
             {
                 case "ENGLISH":
-                    temp = "en-US";
+                    cultureName = "en-US";
                     break;
                 case "FRENCH":
-                    temp = "fr";
+                    cultureName = "fr";
                     break;
                 case "CHINESE":
-                    temp = "zh";
+                    cultureName = "zh";
                     break;
                 case "SPANISH":
-                    temp = "es";
+                    cultureName = "es";
                     break;
                 case "JAPANESE":
-                    temp = "ja";
+                    cultureName = "ja";
                     break;
                 case "GERMAN":
-                    temp = "de-DE";
+                    cultureName = "de-DE";
                     break;
                 case "ITALIAN":
-                    temp = "it";
+                    cultureName = "it";
                     break;
                 case "CHINESE-TRADITIONAL":
-                    temp = "zh";
+                    cultureName = "zh";
                     break;
                 default:
-                    temp = "en-US";
+                    cultureName = "en-US";
                     break;
             }
-            strCultureName = temp;
+            strCultureName = cultureName;
             // Only the calling thread's culture changes. If the culture cannot be created, the
             // error is swallowed and the thread keeps its old culture, even though strCultureName
             // already holds the new name.
