@@ -26,7 +26,7 @@ public partial class ResultsEntry_NarrativeText : System.Web.UI.UserControl
     LWSIMCServer.SIMC theSIMC;
     Microsoft.Practices.EnterpriseLibrary.Data.Database theConnection;
     LWSIMCServer.Sample theCurrentSample;
-    LWSIMCServer.AssignedAnalysis theAssignedAnl1;
+    LWSIMCServer.AssignedAnalysis theAssignedAnalysis;
     #endregion
 
     public event NarrativeClicked ButtonClicked;
@@ -63,20 +63,20 @@ public partial class ResultsEntry_NarrativeText : System.Web.UI.UserControl
             
             // Compared as-is against the upper-cased code, so a lower-case component name never
             // matches and the text box keeps its previous text.
-            theAssignedAnl1 = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => { return theAnl1.AnalysisCode.ToUpper() == ComponentName ? true : false; });
+            theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => { return theAnl1.AnalysisCode.ToUpper() == ComponentName ? true : false; });
 
-            if(theAssignedAnl1 != null)
+            if(theAssignedAnalysis != null)
             {
 
                 // An existing result is shown only once the analysis status is above zero.
                 // Otherwise the analysis default narrative is shown, even if a result row exists.
-                if (theAssignedAnl1.Analytes[0].Results.Count > 0 && theAssignedAnl1.Status > 0)
+                if (theAssignedAnalysis.Analytes[0].Results.Count > 0 && theAssignedAnalysis.Status > 0)
                 {
-                    NarrativeTextBox.Text = theAssignedAnl1.Analytes[0].Results[0].Result;
+                    NarrativeTextBox.Text = theAssignedAnalysis.Analytes[0].Results[0].Result;
                 }
                 else
                 {
-                    NarrativeTextBox.Text = theAssignedAnl1.NarrativeDefaultText;
+                    NarrativeTextBox.Text = theAssignedAnalysis.NarrativeDefaultText;
                 }
             }
 
@@ -126,7 +126,7 @@ public partial class ResultsEntry_NarrativeText : System.Web.UI.UserControl
             // Matches when the upper-cased analysis code equals the session component name
             // exactly, so the name must already be stored in upper case. If no analysis matches,
             // nothing is written and the page is still told the save went through.
-            theAssignedAnl1 = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => { return theAnl1.AnalysisCode.ToUpper() == ComponentName ? true : false; });
+            theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => { return theAnl1.AnalysisCode.ToUpper() == ComponentName ? true : false; });
             LWSIMCServer.UserInfo theUser = theSIMC.TheUserInfo;
 
             // The spec collection is passed to the new result below. theConnection is set only in
@@ -140,16 +140,16 @@ public partial class ResultsEntry_NarrativeText : System.Web.UI.UserControl
             theResSpec.SpecType = "";
             theResSpec.TextValue = "";
 
-            if (theAssignedAnl1 != null)
+            if (theAssignedAnalysis != null)
             {
                 // Only the first analyte and its first result hold the narrative text. Other
                 // analytes and results are never read or written here.
-                if (theAssignedAnl1.Analytes[0].Results.Count > 0)
+                if (theAssignedAnalysis.Analytes[0].Results.Count > 0)
                 {
-                    theAssignedAnl1.Analytes[0].Results[0].Result = NarrativeTextBox.Text;
-                    theAssignedAnl1.Status = (int)Status.INPROGRESS;
-                    theAssignedAnl1.ASDate = DateTime.Now;
-                    theAssignedAnl1.AEDate = DateTime.Now;
+                    theAssignedAnalysis.Analytes[0].Results[0].Result = NarrativeTextBox.Text;
+                    theAssignedAnalysis.Status = (int)Status.INPROGRESS;
+                    theAssignedAnalysis.ASDate = DateTime.Now;
+                    theAssignedAnalysis.AEDate = DateTime.Now;
                 }
                 else
                 {
@@ -157,11 +157,11 @@ public partial class ResultsEntry_NarrativeText : System.Web.UI.UserControl
                     // unchanged. An existing result is overwritten even when the box is empty.
                     if (NarrativeTextBox.Text != "")
                     {
-                        theAssignedAnl1.Analytes[0].Results.Add(NarrativeTextBox.Text, "", "", "", 0, "", DateTime.Now, "", 0, DateTime.Now, "", 0, "", DateTime.Now, DateTime.Now, "", "", "", "", "", "", "REPL_001", theResultSpecs, theUser);
+                        theAssignedAnalysis.Analytes[0].Results.Add(NarrativeTextBox.Text, "", "", "", 0, "", DateTime.Now, "", 0, DateTime.Now, "", 0, "", DateTime.Now, DateTime.Now, "", "", "", "", "", "", "REPL_001", theResultSpecs, theUser);
 
-                        theAssignedAnl1.Status = (int)Status.INPROGRESS;
-                        theAssignedAnl1.ASDate = DateTime.Now;
-                        theAssignedAnl1.AEDate = DateTime.Now;
+                        theAssignedAnalysis.Status = (int)Status.INPROGRESS;
+                        theAssignedAnalysis.ASDate = DateTime.Now;
+                        theAssignedAnalysis.AEDate = DateTime.Now;
 
                     }
                 }

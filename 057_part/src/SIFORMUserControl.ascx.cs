@@ -10,7 +10,7 @@ public partial class UserControls_SIFORMUserControl : System.Web.UI.UserControl
     /// <summary>
     /// Holds the analysis found by code on the last populate. It stays null for the sample form.
     /// </summary>
-    private LWSIMCServer.AssignedAnalysis theAssignedAnl1;
+    private LWSIMCServer.AssignedAnalysis theAssignedAnalysis;
     protected System.Web.Profile.DefaultProfile Profile
     {
         get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
@@ -52,11 +52,11 @@ public partial class UserControls_SIFORMUserControl : System.Web.UI.UserControl
                 // The analysis code is upper-cased before comparing but Analysis_Code is not, so a
                 // match needs Analysis_Code to be in upper case already. FirstOrDefault gives null
                 // when nothing matches, and the next check then draws nothing.
-                this.theAssignedAnl1 = TheCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == this.Analysis_Code);
-                if (theAssignedAnl1 != null && theAssignedAnl1.AnlSIForms.Count > 0 && theAssignedAnl1.AnlSIForms[0].TheSIFields.Count > 0)
+                this.theAssignedAnalysis = TheCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == this.Analysis_Code);
+                if (theAssignedAnalysis != null && theAssignedAnalysis.AnlSIForms.Count > 0 && theAssignedAnalysis.AnlSIForms[0].TheSIFields.Count > 0)
                 {
                     //RE-DRAW THE SIFORM CONTROLS
-                    this.ReDrawSIFORMControls(theAssignedAnl1.AnlSIForms[0].TheSIFields);
+                    this.ReDrawSIFORMControls(theAssignedAnalysis.AnlSIForms[0].TheSIFields);
                 }
             }
         }

@@ -42,7 +42,7 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
     /// <summary>
     /// This is set only when an analysis is shown.
     /// </summary>
-    LWSIMCServer.AssignedAnalysis theAssignedAnl1;
+    LWSIMCServer.AssignedAnalysis theAssignedAnalysis;
     
     LWSIMCServer.UserInfo theUserInfo;
 
@@ -337,154 +337,154 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
             // it came from the query string. A match happens only when CompName is already in
             // upper case. For example "PH" matches an analysis coded "ph", but "ph" matches
             // nothing. The first matching analysis wins, and no match leaves the table empty.
-            theAssignedAnl1 = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == ComponentName);
+            theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == ComponentName);
             // A null sample is not checked in this method. The lookup above throws in that case,
             // and the exception reaches the catch in Page_Load, where it is logged.
-            if (theAssignedAnl1 != null)
+            if (theAssignedAnalysis != null)
             {
                 // Only the first SI form of the analysis is read. An analysis with no forms throws
                 // here instead of showing an empty table.
-                if (theAssignedAnl1.AnlSIForms[0].TheSIFields.Count > 0)
+                if (theAssignedAnalysis.AnlSIForms[0].TheSIFields.Count > 0)
                 {
-                    for (int counter = 0; counter < theAssignedAnl1.AnlSIForms[0].TheSIFields.Count; counter++)
+                    for (int counter = 0; counter < theAssignedAnalysis.AnlSIForms[0].TheSIFields.Count; counter++)
                     {
                         // An LC field with FieldNo 0 is the form heading. It is shown in the
                         // page's own SpecialInfoHeaderLabel rather than a new label. Adding that
                         // label to a row moves it into the table, so a second heading field in the
                         // same form would move it again and only its last text would show.
-                        if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "LC" && theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo == 0)
+                        if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LC" && theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo == 0)
                         {
                             //Special as opposed to other common SpecInfo types. 
                             //First row with information regarding SI field is displayed in this row
-                            SpecialInfoHeaderLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            SpecialInfoHeaderLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
                             // The heading text is the field's own label.
-                            SpecialInfoHeaderLabel.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            SpecialInfoHeaderLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             SpecialInfoHeaderLabel.CssClass = "DefaultFont";
                             AddTableRow(SpecialInfoHeaderLabel, null);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "LC" && theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo != 0)
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LC" && theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo != 0)
                         {
                             //Label field, Readonly textbox
                             Label label1 = new Label();
-                            label1.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label1.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            label1.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            label1.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox txtLabel1 = new TextBox();
                             txtLabel1.ID = "txt_" + counter.ToString();
-                            txtLabel1.ToolTip = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtLabel1.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtLabel1.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel1.TabIndex = (short)theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel1.Text = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            txtLabel1.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            txtLabel1.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            txtLabel1.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            txtLabel1.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            txtLabel1.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
                             txtLabel1.Enabled = false;
                             txtLabel1.CssClass = "DefaultFont";
                             AddTableRow(label1, txtLabel1);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "FT")
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "FT")
                         {
                             //Free Text field, displays information as a Label
                             Label label2 = new Label();
-                            label2.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            label2.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
                             // A free-text field has no value control, only its label text.
-                            label2.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            label2.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             label2.CssClass = "DefaultFont";
                             AddTableRow(label2, null);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "UC")
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "UC")
                         {
                             //Upper case field, Textbox with readonly = false, set maxlength from the SI field length.
                             Label label3 = new Label();
-                            label3.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label3.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            label3.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            label3.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox txtlabel3 = new TextBox();
                             txtlabel3.ID = "txt_" + counter.ToString();
-                            txtlabel3.ToolTip = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtlabel3.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtlabel3.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel3.TabIndex = (short)theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel3.Text = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            txtlabel3.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            txtlabel3.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            txtlabel3.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            txtlabel3.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            txtlabel3.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
                             txtlabel3.Enabled = false;
                             label3.CssClass = "DefaultFont";
                             txtlabel3.CssClass = "DefaultFont";
                             AddTableRow(label3, txtlabel3);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "LO")
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LO")
                         {
                             //Yes/No, Textbox with readonly = false, set maxlength from the SI field length.
                             Label lbl4 = new Label();
-                            lbl4.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            lbl4.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            lbl4.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            lbl4.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox txtLabel4 = new TextBox();
                             txtLabel4.ID = "txt_" + counter.ToString();
-                            txtLabel4.ToolTip = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtLabel4.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtLabel4.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel4.TabIndex = (short)theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel4.Text = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            txtLabel4.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            txtLabel4.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            txtLabel4.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            txtLabel4.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            txtLabel4.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
                             txtLabel4.Enabled = false;
                             lbl4.CssClass = "DefaultFont";
                             txtLabel4.CssClass = "DefaultFont";
                             AddTableRow(lbl4, txtLabel4);
                         }
 
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "SI")
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "SI")
                         {
                             //Signed Integer field, Textbox with readonly = false, set maxlength from the SI field length.
 
                             Label label5 = new Label();
-                            label5.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label5.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            label5.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            label5.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox txtlabel5 = new TextBox();
                             txtlabel5.ID = "txt_" + counter.ToString();
-                            txtlabel5.ToolTip = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtlabel5.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtlabel5.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel5.TabIndex = (short)theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel5.Text = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            txtlabel5.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            txtlabel5.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            txtlabel5.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            txtlabel5.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            txtlabel5.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
                             txtlabel5.Enabled = false;
                             label5.CssClass = "DefaultFont";
                             txtlabel5.CssClass = "DefaultFont";
                             AddTableRow(label5, txtlabel5);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "DA")
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "DA")
                         {
                             Label label6 = new Label();
-                            label6.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label6.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            label6.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            label6.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox txtlabel6 = new TextBox();
                             txtlabel6.ID = "txt_" + counter.ToString();
                             AjaxControlToolkit.CalendarExtender ccl6 = new AjaxControlToolkit.CalendarExtender();
                             ccl6.ID = "ccl1" + counter.ToString();
                             ccl6.TargetControlID = txtlabel6.ID;
-                            txtlabel6.ToolTip = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtlabel6.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtlabel6.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel6.TabIndex = (short)theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel6.Text = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            txtlabel6.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            txtlabel6.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            txtlabel6.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            txtlabel6.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            txtlabel6.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
                             txtlabel6.Enabled = false;
                             label6.CssClass = "DefaultFont";
                             txtlabel6.CssClass = "DefaultFont";
                             AddTableRow(label6, txtlabel6);
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "DT")
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "DT")
                         {
                             Label label7 = new Label();
-                            label7.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label7.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            label7.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            label7.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox txtLabel7 = new TextBox();
                             txtLabel7.ID = "txt_" + counter.ToString();
                             AjaxControlToolkit.CalendarExtender cl7 = new AjaxControlToolkit.CalendarExtender();
                             cl7.ID = "ccl1" + counter.ToString();
                             cl7.TargetControlID = txtLabel7.ID;
-                            txtLabel7.ToolTip = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtLabel7.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtLabel7.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel7.TabIndex = (short)theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel7.Text = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            txtLabel7.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            txtLabel7.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            txtLabel7.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            txtLabel7.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            txtLabel7.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
                             txtLabel7.Enabled = false;
                             label7.CssClass = "DefaultFont";
                             txtLabel7.CssClass = "DefaultFont";
@@ -493,24 +493,24 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             // rendered later in the page life cycle.
                             txtLabel7.ReadOnly = true; 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType == "PT")
+                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "PT")
                         {
                             Label label8 = new Label();
-                            label8.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label8.Text = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
+                            label8.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            label8.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             DropDownList theDropDownList = new DropDownList();
                             // The dropdown holds only the current value. Setting Text then selects
                             // that item, which works because the item was just added. The value is
                             // shown, but no other choice is offered.
                             theDropDownList.ID = "DDL" + counter; 
-                            theDropDownList.ToolTip = theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].Label;
-                            theDropDownList.TabIndex = (short)theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            theDropDownList.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            theDropDownList.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
                             // The current value is the only list item.
-                            theDropDownList.Items.Add(((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue); 
+                            theDropDownList.Items.Add(((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue); 
                             // Setting Text to a value not in Items would throw, so this line must
                             // stay after the Items.Add above.
-                            theDropDownList.Text= ((LWSIMCServer.CustomField)(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
-                            theDropDownList.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnl1.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            theDropDownList.Text= ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            theDropDownList.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
                             theDropDownList.Enabled = false;
                             label8.CssClass = "DefaultFont";
                             theDropDownList.CssClass = "DefaultFont";

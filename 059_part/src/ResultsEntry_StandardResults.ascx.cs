@@ -59,7 +59,7 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
     LWSIMCServer.SIMC theSIMC;
     Database theConnection;
     private LWSIMCServer.Sample theCurrentSample;
-    LWSIMCServer.AssignedAnalysis theAssignedAnl1;
+    LWSIMCServer.AssignedAnalysis theAssignedAnalysis;
     LWSIMCServer.UserInfo theUserInfo;
 
     public event StandardResultClicked ButtonClicked;
@@ -118,7 +118,7 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
         if (ComponentName != "_SAMPLE_")
         {
             // A null here leaves the field null. DisplayWindow itself does not use it further.
-            theAssignedAnl1 = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == ComponentName);
+            theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == ComponentName);
         }
 
         TheTemplateClass = new ResultTemplateClass();
@@ -182,24 +182,24 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
                 // Only the stored code is upper-cased, so this matches only when the session name
                 // is already in upper case. With no match, nothing is written but the pop-up still
                 // closes and listeners are still told.
-                theAssignedAnl1 = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == ComponentName);
+                theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == ComponentName);
 
-                if (theAssignedAnl1 != null && theAssignedAnl1.Analytes.Count > 0)
+                if (theAssignedAnalysis != null && theAssignedAnalysis.Analytes.Count > 0)
                 {
-                    if (theAssignedAnl1.Analytes[0].Results.Count > 0)
+                    if (theAssignedAnalysis.Analytes[0].Results.Count > 0)
                     {
                         // An existing first result is overwritten even if it already holds a value
                         // or the chosen value is empty. Only the first analyte's first result is
                         // touched.
-                        theAssignedAnl1.Analytes[0].Results[0].Result = theResult;
+                        theAssignedAnalysis.Analytes[0].Results[0].Result = theResult;
 
                     }
                     else if (theResult != "")
                     {
-                        theAssignedAnl1.Analytes[0].Results.Add(theResult, "", "", "", 0, "", DateTime.Now, "",
+                        theAssignedAnalysis.Analytes[0].Results.Add(theResult, "", "", "", 0, "", DateTime.Now, "",
                                       0, DateTime.Now, "", 0, "", DateTime.Now, DateTime.Now, strUserInitial, "", "", "", "", "",
                                       "REPL_001", specs, theUserInfo);
-                        theAssignedAnl1.Analyst = strUserInitial;
+                        theAssignedAnalysis.Analyst = strUserInitial;
                     }
                 }
             }
