@@ -278,7 +278,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
     {
         WebAuthentication theWebAuthentication;
         string strEnterLimitResults;
-        DataTable strEnterLimitResults1;
+        DataTable dtEnterLimitResults;
         ComponentAnalyte theCAnl;
         Dictionary<string, string> MSTDResults;
         decimal number;
@@ -304,16 +304,16 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
 
 
             strEnterLimitResults = string.Empty;
-            strEnterLimitResults1 = LWBusinessLayer.SysMgrSettings.GetSysMgrValueBySYSMGROPT(theConn, "MCND");
+            dtEnterLimitResults = LWBusinessLayer.SysMgrSettings.GetSysMgrValueBySYSMGROPT(theConn, "MCND");
 
            
 
-            if (strEnterLimitResults1 != null && strEnterLimitResults1.Rows.Count > 0)
+            if (dtEnterLimitResults != null && dtEnterLimitResults.Rows.Count > 0)
             {
-                strEnterLimitResults = string.IsNullOrEmpty(strEnterLimitResults1.Rows[0]["SYSMGRVAL"].ToString()) ? "Not detected" : strEnterLimitResults1.Rows[0]["SYSMGRVAL"].ToString();
+                strEnterLimitResults = string.IsNullOrEmpty(dtEnterLimitResults.Rows[0]["SYSMGRVAL"].ToString()) ? "Not detected" : dtEnterLimitResults.Rows[0]["SYSMGRVAL"].ToString();
 
 
-                strEnterLimitResults1 = null;
+                dtEnterLimitResults = null;
             }
 
             theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => theAnl1.AnalysisCode.ToUpper() == ComponentName);
