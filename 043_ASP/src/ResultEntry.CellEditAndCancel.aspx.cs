@@ -19,10 +19,10 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 {
     /// <summary>
     /// Decides whether the audit-reason dialog must be shown by comparing the stored SIMC
-    /// (theOldSIMC1) with the edited one (theNewSIMC2). Samples and analyses are matched by
+    /// (theOldSIMC) with the edited one (theNewSIMC). Samples and analyses are matched by
     /// position, not by number or code, so both objects must list them in the same order.
     /// </summary>
-    private bool ChkAuditDialogShow(SIMC theOldSIMC1, SIMC theNewSIMC2)
+    private bool ChkAuditDialogShow(SIMC theOldSIMC, SIMC theNewSIMC)
     {
         // Stays false unless a qualifying change is found; once set to true, later iterations
         // never reset it.
@@ -33,16 +33,16 @@ public partial class Result_ResultEntry : System.Web.UI.Page
             // The loop bound comes from the old object's sample count while the new object is
             // indexed with the same j, so the new object needs at least as many samples as the
             // old.
-            for (int i = theOldSIMC1.SampGroup.Samps.Count, j = 0; j < i; j++)
+            for (int i = theOldSIMC.SampGroup.Samps.Count, j = 0; j < i; j++)
             {
                 // Analyses at positions at or beyond this count exist only in the new object and
                 // are treated as newly added.
-                int DbAnlSize = theOldSIMC1.SampGroup.Samps[j].Analyses.Count;
-                for (int k = theNewSIMC2.SampGroup.Samps[j].Analyses.Count, l = 0; l < k; l++)
+                int DbAnlSize = theOldSIMC.SampGroup.Samps[j].Analyses.Count;
+                for (int k = theNewSIMC.SampGroup.Samps[j].Analyses.Count, l = 0; l < k; l++)
                 {
-                    if (theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes.Count > 0)
+                    if (theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes.Count > 0)
                     {
-                        string theAssignedAnalysisCode = theNewSIMC2.SampGroup.Samps[j].Analyses[l].AnalysisCode;
+                        string theAssignedAnalysisCode = theNewSIMC.SampGroup.Samps[j].Analyses[l].AnalysisCode;
                         bool IsMultiComp = false;
                         // A leading "$" marks a multi-component analysis. Only these analyses set
                         // IsShow in the analyte loop below.
@@ -50,9 +50,9 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                         {
                             IsMultiComp = true;
                         }
-                        for (int m = 0; m < theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes.Count; m++)
+                        for (int m = 0; m < theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes.Count; m++)
                         {
-                            if (theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[m].Results.Count > 0)
+                            if (theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[m].Results.Count > 0)
                             {
                                 // An analysis that also exists in the old object is compared
                                 // result by result. A newly added one is handled in the else
@@ -60,7 +60,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                 // setting.
                                 if (l < DbAnlSize)
                                 {
-                                    if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Analytes.Count < 0)
+                                    if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes.Count < 0)
                                     {
                                         if (Convert.ToBoolean(this.ViewState["Is_Audit_From_Null_Transaction"]))
                                         {
@@ -71,20 +71,20 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                                 // several changed analytes produces one audit entry.
                                                 if (lstSortedMultiCompAuditResultList[theAssignedAnalysisCode] == null)
                                                 {
-                                                    lstSortedMultiCompAuditResultList.Add(theAssignedAnalysisCode, theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[l].AnalysisCode);
+                                                    lstSortedMultiCompAuditResultList.Add(theAssignedAnalysisCode, theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[l].AnalysisCode);
                                                 }
                                                 IsShow = true;
                                             }
                                         }
                                     }
-                                    else if (theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[m].Results.Count > 0
-                                    && (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Analytes[m].Results[0].Result != theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[m].Results[0].Result))
+                                    else if (theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[m].Results.Count > 0
+                                    && (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes[m].Results[0].Result != theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[m].Results[0].Result))
                                     {
                                         if (IsMultiComp)
                                         {
                                             if (lstSortedMultiCompAuditResultList[theAssignedAnalysisCode] == null)
                                             {
-                                                lstSortedMultiCompAuditResultList.Add(theAssignedAnalysisCode, theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[l].AnalysisCode);
+                                                lstSortedMultiCompAuditResultList.Add(theAssignedAnalysisCode, theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[l].AnalysisCode);
                                             }
                                             IsShow = true;
                                         }
@@ -96,7 +96,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     {
                                         if (lstSortedMultiCompAuditResultList[theAssignedAnalysisCode] == null)
                                         {
-                                            lstSortedMultiCompAuditResultList.Add(theAssignedAnalysisCode, theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[l].AnalysisCode);
+                                            lstSortedMultiCompAuditResultList.Add(theAssignedAnalysisCode, theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[l].AnalysisCode);
                                         }
                                         IsShow = true;
                                     }
@@ -112,32 +112,32 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                             {
                                 IsShow = true;
                             }
-                            else if (theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes.Count > 0 && theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[0].Results.Count > 0)
+                            else if (theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes.Count > 0 && theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results.Count > 0)
                             {
-                                if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Result2 == theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Result2)
+                                if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Result2 == theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Result2)
                                 {
                                     // Start and end dates are compared twice, once as their full
                                     // string form and once as their short time string, and both
                                     // forms must match.
-                                    if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].ASDate.ToString() == theNewSIMC2.SampGroup.Samps[j].Analyses[l].ASDate.ToString())
+                                    if (theOldSIMC.SampGroup.Samps[j].Analyses[l].ASDate.ToString() == theNewSIMC.SampGroup.Samps[j].Analyses[l].ASDate.ToString())
                                     {
-                                        if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].ASDate.ToShortTimeString() == theNewSIMC2.SampGroup.Samps[j].Analyses[l].ASDate.ToShortTimeString())
+                                        if (theOldSIMC.SampGroup.Samps[j].Analyses[l].ASDate.ToShortTimeString() == theNewSIMC.SampGroup.Samps[j].Analyses[l].ASDate.ToShortTimeString())
                                         {
-                                            if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].AEDate.ToString() == theNewSIMC2.SampGroup.Samps[j].Analyses[l].AEDate.ToString())
+                                            if (theOldSIMC.SampGroup.Samps[j].Analyses[l].AEDate.ToString() == theNewSIMC.SampGroup.Samps[j].Analyses[l].AEDate.ToString())
                                             {
-                                                if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].AEDate.ToShortTimeString() == theNewSIMC2.SampGroup.Samps[j].Analyses[l].AEDate.ToShortTimeString())
+                                                if (theOldSIMC.SampGroup.Samps[j].Analyses[l].AEDate.ToShortTimeString() == theNewSIMC.SampGroup.Samps[j].Analyses[l].AEDate.ToShortTimeString())
                                                 {
-                                                    if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].MDL == theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].MDL)
+                                                    if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].MDL == theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].MDL)
                                                     {
-                                                        if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].PQL == theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].PQL)
+                                                        if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].PQL == theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].PQL)
                                                         {
-                                                            if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Qualify == theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Qualify)
+                                                            if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Qualify == theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].Qualify)
                                                             {
-                                                                if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].DILFactor.ToString() == theNewSIMC2.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].DILFactor.ToString())
+                                                                if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].DILFactor.ToString() == theNewSIMC.SampGroup.Samps[j].Analyses[l].Analytes[0].Results[0].DILFactor.ToString())
                                                                 {
-                                                                    if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].Validator == theNewSIMC2.SampGroup.Samps[j].Analyses[l].Validator)
+                                                                    if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Validator == theNewSIMC.SampGroup.Samps[j].Analyses[l].Validator)
                                                                     {
-                                                                        if (theOldSIMC1.SampGroup.Samps[j].Analyses[l].ValDate == theNewSIMC2.SampGroup.Samps[j].Analyses[l].ValDate)
+                                                                        if (theOldSIMC.SampGroup.Samps[j].Analyses[l].ValDate == theNewSIMC.SampGroup.Samps[j].Analyses[l].ValDate)
                                                                         {
                                                                             // Every compared field is unchanged, so this
                                                                             // analysis needs no audit and the next analysis is

@@ -9,7 +9,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
     /// list them in the same order. Any exception is logged and swallowed, so saving goes on even
     /// if auditing fails.
     /// </summary>
-    public void ApplyAuditTrial(global::LWSIMCServer.SIMC theOldSIMC1, global::LWSIMCServer.SIMC theNewSIMC2, bool blnDialogShow) {
+    public void ApplyAuditTrial(global::LWSIMCServer.SIMC theOldSIMC, global::LWSIMCServer.SIMC theNewSIMC, bool blnDialogShow) {
         try {
             // Perform no action if audit trail not required
             if (!Convert.ToBoolean(ViewState["Is_Audit_Trail_Required"]))
@@ -26,15 +26,15 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
             // The bound is the old sample count, and the new data is indexed with the same j. The
             // new object must therefore have at least as many samples as the old one. Samples
             // added only to the new object are not visited.
-            for (int i = theOldSIMC1.SampGroup.Samps.Count, j = 0; j < i; j++) {
+            for (int i = theOldSIMC.SampGroup.Samps.Count, j = 0; j < i; j++) {
                 // Analyses at index k or above exist only in the new data. They have no old value,
                 // so they are logged with null as the old value.
-                int k = theOldSIMC1.SampGroup.Samps[j].Analyses.Count;
+                int k = theOldSIMC.SampGroup.Samps[j].Analyses.Count;
                 // Analyses with no analytes are skipped entirely, including their secondary
                 // fields.
-                for (int l = theNewSIMC2.SampGroup.Samps[j].Analyses.Count, m = 0; m < l; m++) {
-                    if (theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes.Count > 0) {
-                        string strAnalysisCode = theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode;
+                for (int l = theNewSIMC.SampGroup.Samps[j].Analyses.Count, m = 0; m < l; m++) {
+                    if (theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes.Count > 0) {
+                        string strAnalysisCode = theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode;
                         bool blnLoginAudit = false;
 
                         // An empty code starts with neither prefix, so it goes to objAudit1.
@@ -42,17 +42,17 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                             blnLoginAudit = true;
                         }
 
-                        for (int n = 0; n < theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes.Count; n++) {
-                            if (theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results.Count > 0) {
+                        for (int n = 0; n < theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes.Count; n++) {
+                            if (theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results.Count > 0) {
                                 // Old values are read only while m is below the old analysis
                                 // count. Beyond that, the entry counts as newly created.
                                 if (m < k) {
-                                    if (theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes.Count <= n || theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[n].Results.Count == 0) {
+                                    if (theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes.Count <= n || theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results.Count == 0) {
                                         // New entries with a null old value are logged only when
                                         // Is_Audit_From_Null_Transaction is set in ViewState.
                                         // Otherwise, first-time results leave no audit trace.
                                         if (blnLoginAudit == true && Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
-                                            objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                            objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                         }
                                         else if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
                                             // "$" analyses are keyed down to the analyte, so each
@@ -62,27 +62,27 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                                             // analysis, so several analytes share the
                                             // "SAMPLE|ANALYSIS" key.
                                             if (strAnalysisCode.StartsWith("$")) {
-                                                objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS|ANALYTE", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].AnalyteName, true);
+                                                objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS|ANALYTE", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].AnalyteName, true);
                                             }
                                             else {
-                                                objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                                objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                             }
                                         }
                                     }
                                     else {
-                                        if (theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results.Count > 0) {
+                                        if (theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results.Count > 0) {
                                             if (blnLoginAudit) {
                                                 // Only the first result of each analyte is compared.
                                                 // The old side is read at the same analyte index n
                                                 // and needs at least one result there.
-                                                objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                                objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                             }
                                             else {
                                                 if (strAnalysisCode.StartsWith("$")) {
-                                                    objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS|ANALYTE", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].AnalyteName, true);
+                                                    objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS|ANALYTE", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].AnalyteName, true);
                                                 }
                                                 else {
-                                                    objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                                    objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                                 }
                                             }
                                         }
@@ -93,14 +93,14 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                                     // applies the same routing rules as above, with null as the
                                     // old value.
                                     if (blnLoginAudit && Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
-                                        objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                        objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                     }
                                     else if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
                                         if (strAnalysisCode.StartsWith("$")) {
-                                            objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS|ANALYTE", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].AnalyteName, true);
+                                            objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS|ANALYTE", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].AnalyteName, true);
                                         }
                                         else {
-                                            objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                            objAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                         }
                                     }
                                 }
@@ -110,40 +110,40 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                         // The secondary fields below belong to the analysis and come from the
                         // first analyte's first result. They are written once per analysis, not
                         // once per analyte, and always go to objAudit, whatever the code prefix.
-                        if (m >= k || theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes.Count == 0 || theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count == 0) {
-                            if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"]) && theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count > 0) {
-                                objAudit.AddToAuditPropertyList("SecondaryResult", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Result2, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                        if (m >= k || theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes.Count == 0 || theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count == 0) {
+                            if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"]) && theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count > 0) {
+                                objAudit.AddToAuditPropertyList("SecondaryResult", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Result2, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                 // Date and time come from the same DateTime. The date entry uses
                                 // the full ToString() and the time entry uses ToShortTimeString(),
                                 // both formatted with the current culture. A change of culture
                                 // therefore changes the text being compared.
-                                objAudit.AddToAuditPropertyList("AnalysisStartDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].ASDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("AnalysisStartTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].ASDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("AnalysisEndDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].AEDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("AnalysisEndTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].AEDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("MDL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].MDL, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("PQL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].PQL, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("Qualifier", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Qualify, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisStartDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].ASDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisStartTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].ASDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisEndDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].AEDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisEndTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].AEDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("MDL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].MDL, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("PQL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].PQL, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("Qualifier", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Qualify, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                 // DILFactor is stored as text in a NUMBER entry, so its formatting
                                 // also follows the current culture.
-                                objAudit.AddToAuditPropertyList("DilutionFactor", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.NUMBER, null, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].DILFactor.ToString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("DilutionFactor", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.NUMBER, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].DILFactor.ToString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                             }
                         }
                         else {
                             // This guard lets an analysis whose first analyte has no result skip
                             // the secondary fields instead of indexing Results[0].
-                            if (theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes.Count > 0 && theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count > 0) {
+                            if (theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes.Count > 0 && theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results.Count > 0) {
                                 // Every field is added with both old and new values, whether or
                                 // not they differ.
-                                objAudit.AddToAuditPropertyList("SecondaryResult", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Result2, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Result2, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("AnalysisStartDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC1.SampGroup.Samps[j].Analyses[m].ASDate.ToString(), theNewSIMC2.SampGroup.Samps[j].Analyses[m].ASDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("AnalysisStartTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC1.SampGroup.Samps[j].Analyses[m].ASDate.ToShortTimeString(), theNewSIMC2.SampGroup.Samps[j].Analyses[m].ASDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("AnalysisEndDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC1.SampGroup.Samps[j].Analyses[m].AEDate.ToString(), theNewSIMC2.SampGroup.Samps[j].Analyses[m].AEDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("AnalysisEndTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC1.SampGroup.Samps[j].Analyses[m].AEDate.ToShortTimeString(), theNewSIMC2.SampGroup.Samps[j].Analyses[m].AEDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("MDL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].MDL, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].MDL, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("PQL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].PQL, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].PQL, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("Qualifier", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Qualify, theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Qualify, "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
-                                objAudit.AddToAuditPropertyList("DilutionFactor", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.NUMBER, theOldSIMC1.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].DILFactor.ToString(), theNewSIMC2.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].DILFactor.ToString(), "SAMPLE|ANALYSIS", theNewSIMC2.SampGroup.Samps[j].SampNo + "|" + theNewSIMC2.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("SecondaryResult", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Result2, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Result2, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisStartDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC.SampGroup.Samps[j].Analyses[m].ASDate.ToString(), theNewSIMC.SampGroup.Samps[j].Analyses[m].ASDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisStartTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC.SampGroup.Samps[j].Analyses[m].ASDate.ToShortTimeString(), theNewSIMC.SampGroup.Samps[j].Analyses[m].ASDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisEndDate", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC.SampGroup.Samps[j].Analyses[m].AEDate.ToString(), theNewSIMC.SampGroup.Samps[j].Analyses[m].AEDate.ToString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("AnalysisEndTime", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.DATETIME, theOldSIMC.SampGroup.Samps[j].Analyses[m].AEDate.ToShortTimeString(), theNewSIMC.SampGroup.Samps[j].Analyses[m].AEDate.ToShortTimeString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("MDL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].MDL, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].MDL, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("PQL", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].PQL, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].PQL, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("Qualifier", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Qualify, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].Qualify, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                objAudit.AddToAuditPropertyList("DilutionFactor", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.NUMBER, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].DILFactor.ToString(), theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[0].Results[0].DILFactor.ToString(), "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                             }
                         }
                     }
