@@ -21,7 +21,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
             LWBusinessLayer.BusinessAuditMgmt objAudit = new LWBusinessLayer.BusinessAuditMgmt();
             // Collects result entries for analyses whose code starts with neither "$" nor "!". It
             // is written with the per-component reasons from Session["SingleCompAuditReasons"].
-            LWBusinessLayer.BusinessAuditMgmt objAudit1 = new LWBusinessLayer.BusinessAuditMgmt();
+            LWBusinessLayer.BusinessAuditMgmt objComponentAudit = new LWBusinessLayer.BusinessAuditMgmt();
 
             // The bound is the old sample count, and the new data is indexed with the same j. The
             // new object must therefore have at least as many samples as the old one. Samples
@@ -37,7 +37,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                         string strAnalysisCode = theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode;
                         bool blnLoginAudit = false;
 
-                        // An empty code starts with neither prefix, so it goes to objAudit1.
+                        // An empty code starts with neither prefix, so it goes to objComponentAudit.
                         if (!strAnalysisCode.StartsWith("$") && !strAnalysisCode.StartsWith("!")) {
                             blnLoginAudit = true;
                         }
@@ -52,7 +52,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                                         // Is_Audit_From_Null_Transaction is set in ViewState.
                                         // Otherwise, first-time results leave no audit trace.
                                         if (blnLoginAudit == true && Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
-                                            objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                            objComponentAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                         }
                                         else if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
                                             // "$" analyses are keyed down to the analyte, so each
@@ -75,7 +75,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                                                 // Only the first result of each analyte is compared.
                                                 // The old side is read at the same analyte index n
                                                 // and needs at least one result there.
-                                                objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                                objComponentAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, theOldSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                             }
                                             else {
                                                 if (strAnalysisCode.StartsWith("$")) {
@@ -93,7 +93,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                                     // applies the same routing rules as above, with null as the
                                     // old value.
                                     if (blnLoginAudit && Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
-                                        objAudit1.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
+                                        objComponentAudit.AddToAuditPropertyList("Result", LWPlatform.LWAuditFactory.PropertyDataTypeEnum.STRING, null, theNewSIMC.SampGroup.Samps[j].Analyses[m].Analytes[n].Results[0].Result, "SAMPLE|ANALYSIS", theNewSIMC.SampGroup.Samps[j].SampNo + "|" + theNewSIMC.SampGroup.Samps[j].Analyses[m].AnalysisCode, true);
                                     }
                                     else if (Convert.ToBoolean(ViewState["Is_Audit_From_Null_Transaction"])) {
                                         if (strAnalysisCode.StartsWith("$")) {
@@ -151,7 +151,7 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
             }
 
             // When no per-component reasons are in session, an empty list is used, and the
-            // objAudit1 entries are not written.
+            // objComponentAudit entries are not written.
             if (Session["SingleCompAuditReasons"] == null) {
                 lstSortedAuditReasonList = new System.Collections.SortedList();
             }
@@ -159,10 +159,10 @@ public partial class Result_ResultEntry : global::System.Web.UI.Page, global::Sy
                 lstSortedAuditReasonList = (System.Collections.SortedList)Session["SingleCompAuditReasons"];
             }
 
-            // objAudit1 is written before objAudit. If the second write throws, the first has
+            // objComponentAudit is written before objAudit. If the second write throws, the first has
             // already been recorded.
             if (lstSortedAuditReasonList.Count > 0) {
-                objAudit1.PerformAuditForWeb(lstSortedAuditReasonList, "Attended");
+                objComponentAudit.PerformAuditForWeb(lstSortedAuditReasonList, "Attended");
             }
 
             // If no dialog was shown, the entries collected in objAudit are discarded without
