@@ -80,21 +80,21 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
 
             // Each row has two cells. The label goes in a right-aligned cell that does not wrap,
             // and the value control goes in a left-aligned cell.
-            TableRow newSpecInfo1 = new TableRow();
-            newSpecInfo1.Cells.Add(new TableCell()); 
-            newSpecInfo1.Cells[0].HorizontalAlign = HorizontalAlign.Right; 
-            newSpecInfo1.Cells.Add(new TableCell());
-            newSpecInfo1.Cells[1].HorizontalAlign = HorizontalAlign.Left;
-            newSpecInfo1.Cells[0].Controls.Add(displayLabel);
-            newSpecInfo1.Cells[0].Wrap = false;
+            TableRow specInfoRow = new TableRow();
+            specInfoRow.Cells.Add(new TableCell()); 
+            specInfoRow.Cells[0].HorizontalAlign = HorizontalAlign.Right; 
+            specInfoRow.Cells.Add(new TableCell());
+            specInfoRow.Cells[1].HorizontalAlign = HorizontalAlign.Left;
+            specInfoRow.Cells[0].Controls.Add(displayLabel);
+            specInfoRow.Cells[0].Wrap = false;
             // A null control leaves the second cell empty. Heading and free-text rows rely on
             // this.
             if (ctrl != null)
             {
-                newSpecInfo1.Cells[1].Controls.Add(ctrl); //Only LC type object is supplied as NULL
+                specInfoRow.Cells[1].Controls.Add(ctrl); //Only LC type object is supplied as NULL
             }
             // Rows are appended, so the display order is the order of the calls.
-            SpecInfoTable.Rows.Add(newSpecInfo1); 
+            SpecInfoTable.Rows.Add(specInfoRow); 
 
         }
         catch (Exception Owin)
@@ -148,150 +148,150 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "LC" && theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo != 0)
                         {
                             //Label field, Readonly textbox
-                            Label label1 = new Label();
+                            Label fieldLabel = new Label();
                             // The tooltip shows the raw data type code of the field.
-                            label1.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
-                            label1.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtLabel1 = new TextBox();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
                             // Control IDs are built from the loop index rather than from FieldNo.
                             // This keeps them unique within the table even when two fields share a
                             // FieldNo. For example the fourth field gets "txt_3".
-                            txtLabel1.ID = "txt_" + counter.ToString();
-                            txtLabel1.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             // The pixel width is the field length divided by 15. For example a
                             // FieldLength of 300 gives a box 20 pixels wide.
-                            txtLabel1.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
                             // MaxLength comes from the field's Width, while the pixel width comes
                             // from FieldLength.
-                            txtLabel1.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
                             // The tab order follows FieldNo, cast to short as TabIndex requires. A
                             // FieldNo outside the short range would wrap around.
-                            txtLabel1.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel1.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
                             // Every value control is disabled, which keeps the page display-only.
                             // Disabled inputs are also not posted back.
-                            txtLabel1.Enabled = false;
-                            txtLabel1.CssClass = "DefaultFont";
-                            AddTableRow(label1, txtLabel1);
+                            fieldTextBox.Enabled = false;
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
 
                         }
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "FT")
                         {
                             //Free Text field, displays information as a Label
-                            Label label2 = new Label();
-                            label2.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
                             // A free-text field has no value control, only its label text.
-                            label2.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            label2.CssClass = "DefaultFont";
-                            AddTableRow(label2, null);
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            fieldLabel.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, null);
 
                         }
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "UC")
                         {
                             //Upper case field, Textbox with readonly = false, set maxlength from the SI field length.
-                            Label label3 = new Label();
-                            label3.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
-                            label3.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtlabel3 = new TextBox();
-                            txtlabel3.ID = "txt_" + counter.ToString();
-                            txtlabel3.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            txtlabel3.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtlabel3.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel3.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel3.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtlabel3.Enabled = false;
-                            label3.CssClass = "DefaultFont";
-                            txtlabel3.CssClass = "DefaultFont";
-                            AddTableRow(label3, txtlabel3);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
                        
                         }
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "LO")
                         {
                             //Yes/No, Textbox with readonly = false, set maxlength from the SI field length.
-                            Label lbl4 = new Label();
-                            lbl4.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
-                            lbl4.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtLabel4 = new TextBox();
-                            txtLabel4.ID = "txt_" + counter.ToString();
-                            txtLabel4.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            txtLabel4.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtLabel4.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel4.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel4.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtLabel4.Enabled = false;
-                            lbl4.CssClass = "DefaultFont";
-                            txtLabel4.CssClass = "DefaultFont";
-                            AddTableRow(lbl4, txtLabel4);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
                         }
 
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "SI")
                         {
                             //Signed Integer field, Textbox with readonly = false, set maxlength from the SI field length.
 
-                            Label label5 = new Label();
-                            label5.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
-                            label5.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtlabel5 = new TextBox();
-                            txtlabel5.ID = "txt_" + counter.ToString();
-                            txtlabel5.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            txtlabel5.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtlabel5.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel5.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel5.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtlabel5.Enabled = false;
-                            label5.CssClass = "DefaultFont";
-                            txtlabel5.CssClass = "DefaultFont";
-                            AddTableRow(label5, txtlabel5);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
 
                         }
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "DA")
                         {
-                            Label label6 = new Label();
-                            label6.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
-                            label6.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtlabel6 = new TextBox();
-                            txtlabel6.ID = "txt_" + counter.ToString();
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
                             // The calendar extender is given an ID derived from the same index as
                             // its text box, and its target is set to that box's ID.
-                            AjaxControlToolkit.CalendarExtender ccl6 = new AjaxControlToolkit.CalendarExtender();
-                            ccl6.ID = "ccl1" + counter.ToString();
-                            ccl6.TargetControlID = txtlabel6.ID;
-                            txtlabel6.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            txtlabel6.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtlabel6.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel6.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel6.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtlabel6.Enabled = false;
-                            label6.CssClass = "DefaultFont";
-                            txtlabel6.CssClass = "DefaultFont";
-                            AddTableRow(label6, txtlabel6);
+                            AjaxControlToolkit.CalendarExtender calendarExtender = new AjaxControlToolkit.CalendarExtender();
+                            calendarExtender.ID = "ccl1" + counter.ToString();
+                            calendarExtender.TargetControlID = fieldTextBox.ID;
+                            fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
                         }
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "DT")
                         {
-                            Label label7 = new Label();
-                            label7.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
-                            label7.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtLabel7 = new TextBox();
-                            txtLabel7.ID = "txt_" + counter.ToString();
-                            AjaxControlToolkit.CalendarExtender cl7 = new AjaxControlToolkit.CalendarExtender();
-                            cl7.ID = "ccl1" + counter.ToString();
-                            cl7.TargetControlID = txtLabel7.ID;
-                            txtLabel7.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
-                            txtLabel7.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtLabel7.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel7.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel7.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtLabel7.Enabled = false;
-                            label7.CssClass = "DefaultFont";
-                            txtLabel7.CssClass = "DefaultFont";
-                            AddTableRow(label7, txtLabel7);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            AjaxControlToolkit.CalendarExtender calendarExtender = new AjaxControlToolkit.CalendarExtender();
+                            calendarExtender.ID = "ccl1" + counter.ToString();
+                            calendarExtender.TargetControlID = fieldTextBox.ID;
+                            fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
                         
                         }
                         else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "PT")
                         {
-                            Label label8 = new Label();
-                            label8.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
-                            label8.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             DropDownList theDropDownList = new DropDownList();
                             // The dropdown holds only the current value. Setting Text then selects
                             // that item, which works because the item was just added. The value is
@@ -306,9 +306,9 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             theDropDownList.Text= ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
                             theDropDownList.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
                             theDropDownList.Enabled = false;
-                            label8.CssClass = "DefaultFont";
+                            fieldLabel.CssClass = "DefaultFont";
                             theDropDownList.CssClass = "DefaultFont";
-                            AddTableRow(label8, theDropDownList);
+                            AddTableRow(fieldLabel, theDropDownList);
                         }
                     }
                 }
@@ -366,138 +366,138 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LC" && theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo != 0)
                         {
                             //Label field, Readonly textbox
-                            Label label1 = new Label();
-                            label1.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label1.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtLabel1 = new TextBox();
-                            txtLabel1.ID = "txt_" + counter.ToString();
-                            txtLabel1.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtLabel1.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtLabel1.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel1.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel1.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtLabel1.Enabled = false;
-                            txtLabel1.CssClass = "DefaultFont";
-                            AddTableRow(label1, txtLabel1);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
 
                         }
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "FT")
                         {
                             //Free Text field, displays information as a Label
-                            Label label2 = new Label();
-                            label2.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
                             // A free-text field has no value control, only its label text.
-                            label2.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            label2.CssClass = "DefaultFont";
-                            AddTableRow(label2, null);
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            fieldLabel.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, null);
 
                         }
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "UC")
                         {
                             //Upper case field, Textbox with readonly = false, set maxlength from the SI field length.
-                            Label label3 = new Label();
-                            label3.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label3.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtlabel3 = new TextBox();
-                            txtlabel3.ID = "txt_" + counter.ToString();
-                            txtlabel3.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtlabel3.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtlabel3.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel3.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel3.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtlabel3.Enabled = false;
-                            label3.CssClass = "DefaultFont";
-                            txtlabel3.CssClass = "DefaultFont";
-                            AddTableRow(label3, txtlabel3);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
 
                         }
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LO")
                         {
                             //Yes/No, Textbox with readonly = false, set maxlength from the SI field length.
-                            Label lbl4 = new Label();
-                            lbl4.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            lbl4.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtLabel4 = new TextBox();
-                            txtLabel4.ID = "txt_" + counter.ToString();
-                            txtLabel4.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtLabel4.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            txtLabel4.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel4.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel4.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtLabel4.Enabled = false;
-                            lbl4.CssClass = "DefaultFont";
-                            txtLabel4.CssClass = "DefaultFont";
-                            AddTableRow(lbl4, txtLabel4);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
                         }
 
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "SI")
                         {
                             //Signed Integer field, Textbox with readonly = false, set maxlength from the SI field length.
 
-                            Label label5 = new Label();
-                            label5.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label5.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtlabel5 = new TextBox();
-                            txtlabel5.ID = "txt_" + counter.ToString();
-                            txtlabel5.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtlabel5.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtlabel5.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel5.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel5.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtlabel5.Enabled = false;
-                            label5.CssClass = "DefaultFont";
-                            txtlabel5.CssClass = "DefaultFont";
-                            AddTableRow(label5, txtlabel5);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
 
                         }
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "DA")
                         {
-                            Label label6 = new Label();
-                            label6.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label6.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtlabel6 = new TextBox();
-                            txtlabel6.ID = "txt_" + counter.ToString();
-                            AjaxControlToolkit.CalendarExtender ccl6 = new AjaxControlToolkit.CalendarExtender();
-                            ccl6.ID = "ccl1" + counter.ToString();
-                            ccl6.TargetControlID = txtlabel6.ID;
-                            txtlabel6.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtlabel6.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtlabel6.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtlabel6.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtlabel6.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtlabel6.Enabled = false;
-                            label6.CssClass = "DefaultFont";
-                            txtlabel6.CssClass = "DefaultFont";
-                            AddTableRow(label6, txtlabel6);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            AjaxControlToolkit.CalendarExtender calendarExtender = new AjaxControlToolkit.CalendarExtender();
+                            calendarExtender.ID = "ccl1" + counter.ToString();
+                            calendarExtender.TargetControlID = fieldTextBox.ID;
+                            fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
                         }
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "DT")
                         {
-                            Label label7 = new Label();
-                            label7.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label7.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            TextBox txtLabel7 = new TextBox();
-                            txtLabel7.ID = "txt_" + counter.ToString();
-                            AjaxControlToolkit.CalendarExtender cl7 = new AjaxControlToolkit.CalendarExtender();
-                            cl7.ID = "ccl1" + counter.ToString();
-                            cl7.TargetControlID = txtLabel7.ID;
-                            txtLabel7.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
-                            txtLabel7.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            txtLabel7.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
-                            txtLabel7.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            txtLabel7.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
-                            txtLabel7.Enabled = false;
-                            label7.CssClass = "DefaultFont";
-                            txtLabel7.CssClass = "DefaultFont";
-                            AddTableRow(label7, txtLabel7);
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            TextBox fieldTextBox = new TextBox();
+                            fieldTextBox.ID = "txt_" + counter.ToString();
+                            AjaxControlToolkit.CalendarExtender calendarExtender = new AjaxControlToolkit.CalendarExtender();
+                            calendarExtender.ID = "ccl1" + counter.ToString();
+                            calendarExtender.TargetControlID = fieldTextBox.ID;
+                            fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
+                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
+                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Enabled = false;
+                            fieldLabel.CssClass = "DefaultFont";
+                            fieldTextBox.CssClass = "DefaultFont";
+                            AddTableRow(fieldLabel, fieldTextBox);
                             // This still takes effect after AddTableRow, because properties are
                             // rendered later in the page life cycle.
-                            txtLabel7.ReadOnly = true; 
+                            fieldTextBox.ReadOnly = true; 
                         }
                         else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "PT")
                         {
-                            Label label8 = new Label();
-                            label8.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
-                            label8.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
+                            Label fieldLabel = new Label();
+                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             DropDownList theDropDownList = new DropDownList();
                             // The dropdown holds only the current value. Setting Text then selects
                             // that item, which works because the item was just added. The value is
@@ -512,9 +512,9 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             theDropDownList.Text= ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
                             theDropDownList.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
                             theDropDownList.Enabled = false;
-                            label8.CssClass = "DefaultFont";
+                            fieldLabel.CssClass = "DefaultFont";
                             theDropDownList.CssClass = "DefaultFont";
-                            AddTableRow(label8, theDropDownList);
+                            AddTableRow(fieldLabel, theDropDownList);
                         }
                     }
                 }
