@@ -175,10 +175,10 @@ public partial class Result_ResultEntry : System.Web.UI.Page
         try
         {
             strSql = "SELECT SYSMGRBVAL FROM SYSMGR WHERE SYSMGROPT='@CODE_IN_RESULTS'";
-            object theVar = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(strSql, DBType));
+            object codeInResults = theConn.ExecuteScalar(CommandType.Text, LWBusinessLayer.CommonFunctions.GetCommandString(strSql, DBType));
 
             // If the query returns no row, container codes are not shown.
-            ContainerAvailable = (theVar != null) ? LWBusinessLayer.CommonFunctions.ConvertIntToBool(Convert.ToInt32(theVar)) : false;
+            ContainerAvailable = (codeInResults != null) ? LWBusinessLayer.CommonFunctions.ConvertIntToBool(Convert.ToInt32(codeInResults)) : false;
 
         }
         catch (Exception ex)

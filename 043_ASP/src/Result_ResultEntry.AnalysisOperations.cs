@@ -460,11 +460,11 @@ public partial class Result_ResultEntry : System.Web.UI.Page
             string strMDResult;
             string strSampNo;
             strSampNo = SampleNo;
-            ResultTemplateClass theME = new ResultTemplateClass();
+            ResultTemplateClass theResultTemplateClass = new ResultTemplateClass();
             string strFieldName;
             // The field name is looked up for CriteriaCode and also serves as the XML attribute
             // name and the label at the front of the result.
-            strFieldName = theME.GetFieldNameSampleNSuserFlds(DBType, DBName, CriteriaCode);
+            strFieldName = theResultTemplateClass.GetFieldNameSampleNSuserFlds(DBType, DBName, CriteriaCode);
             strMDResult=strFieldName;
 
             // The whole SIMC object is serialized to XML and parsed on every call, so the cost
