@@ -865,14 +865,14 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
     {
         try
         {
-            Localize theLS = new Localize();
+            Localize theLocalize = new Localize();
             int currLangId = Convert.ToInt32(Session["SelLanguageId"]);
-            optEnterSampleNo.Text = theLS.GetLocalText(currLangId, 12325, "Enter Sample Id");
-            optSampleByQuery.Text = theLS.GetLocalText(currLangId, 12326, "Search Samples by Query");
-            Label1.Text = theLS.GetLocalText(currLangId, 12125, "Stepped query criteria") + ":";
-            LblTotSample.Text = theLS.GetLocalText(currLangId, 12321, "Total Samples") + ":";
-            LblAvailTemplate.Text = theLS.GetLocalText(currLangId, 12327, "Available Templates");
-            ChkSelectAll.Text = theLS.GetLocalText(currLangId, 12328, "Select All");
+            optEnterSampleNo.Text = theLocalize.GetLocalText(currLangId, 12325, "Enter Sample Id");
+            optSampleByQuery.Text = theLocalize.GetLocalText(currLangId, 12326, "Search Samples by Query");
+            Label1.Text = theLocalize.GetLocalText(currLangId, 12125, "Stepped query criteria") + ":";
+            LblTotSample.Text = theLocalize.GetLocalText(currLangId, 12321, "Total Samples") + ":";
+            LblAvailTemplate.Text = theLocalize.GetLocalText(currLangId, 12327, "Available Templates");
+            ChkSelectAll.Text = theLocalize.GetLocalText(currLangId, 12328, "Select All");
            
         }
         catch (Exception ex)
@@ -975,7 +975,7 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
         { 
             WebAuthentication theAuth = (WebAuthentication)Session["authenticateObject"];
             Database db = theAuth.CreateDatabase();
-            WebExceptionHandler object1 = new WebExceptionHandler(ex, db, "LWWebTop", "", "", theAuth);
+            WebExceptionHandler webExceptionHandler = new WebExceptionHandler(ex, db, "LWWebTop", "", "", theAuth);
         }
         
     }
