@@ -613,7 +613,7 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
             // The prefix is trimmed and upper-cased before the LIKE match, so lookups ignore case
             // only when the stored ACODE values are upper case. For example, " ab" becomes "ACODE
             // LIKE 'AB%'".
-            string WC = " ACODE LIKE '" + EscapeSqlValue(prefixText.Trim().ToUpper()) + "%'";
+            string whereClause = " ACODE LIKE '" + EscapeSqlValue(prefixText.Trim().ToUpper()) + "%'";
             sbSQL.Length = 0;
             sbSQL.Append("SELECT ACODE, ANAME FROM ANL_LIST ");
 
@@ -625,20 +625,20 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
                 if (!string.IsNullOrEmpty(ActiveAnalysisQuery))
                 {
                     sbSQL.Append(string.Format(" WHERE ( {0} OR {1} ) AND ({2}) AND ({3}) ORDER BY ACODE ", ZalnoTiaOwnerQuery,
-                                                    CustomOwnerQuery, ActiveAnalysisQuery, WC));
+                                                    CustomOwnerQuery, ActiveAnalysisQuery, whereClause));
                 }
                 else
                 {
-                    sbSQL.Append(string.Format(" WHERE ( {0} OR {1} ) AND ({2}) ORDER BY ACODE ", ZalnoTiaOwnerQuery, CustomOwnerQuery, WC));
+                    sbSQL.Append(string.Format(" WHERE ( {0} OR {1} ) AND ({2}) ORDER BY ACODE ", ZalnoTiaOwnerQuery, CustomOwnerQuery, whereClause));
                 }
             }
             else if (!string.IsNullOrEmpty(ActiveAnalysisQuery))
             {
-                sbSQL.Append(string.Format(" WHERE {0} AND {1} ORDER BY ACODE ", ActiveAnalysisQuery, WC));
+                sbSQL.Append(string.Format(" WHERE {0} AND {1} ORDER BY ACODE ", ActiveAnalysisQuery, whereClause));
             }
             else
             {
-                sbSQL.Append(string.Format(" WHERE {0} ORDER BY ACODE ", WC));
+                sbSQL.Append(string.Format(" WHERE {0} ORDER BY ACODE ", whereClause));
             }
             DataSet dsACode = databaseWEBLIMS.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(sbSQL.ToString(), AuthenticateObject.DatabaseType));
             
