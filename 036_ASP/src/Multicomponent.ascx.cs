@@ -770,7 +770,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
         int intRESULT = 2;
         string objAnalyte;
         string objACode;
-        int objViolationType = 0;
+        int intViolType = 0;
         string strViolationValue = "";
     
         try
@@ -815,12 +815,12 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
                     theResult.RESULT = Convert.ToString(multiCompResultGridView.Rows[rowIndex].Items[intRESULT].Value);
                     objLocationSpecs.TheResultList.Add(theResult);
 
-                    objViolationType = 0;
+                    intViolType = 0;
 
                     if (objLocationSpecs.Validate())
                     {
                         strViolationValue = objLocationSpecs.TheResultList[0].VIOLVALUE;
-                        objViolationType = objLocationSpecs.TheResultList[0].VIOLTYPE;
+                        intViolType = objLocationSpecs.TheResultList[0].VIOLTYPE;
                         objLocationSpecs.TheResultList[0].EnumSeverity.ToString();
                     }
                 }
@@ -834,12 +834,12 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
                     theResult.RESULT = Convert.ToString(multiCompResultGridView.Rows[rowIndex].Items[intRESULT].Value);
                     objAnalysisSpecs.TheResultList.Add(theResult);
 
-                    objViolationType = 0;
+                    intViolType = 0;
 
                     if (objAnalysisSpecs.Validate())
                     {
                         strViolationValue = objAnalysisSpecs.TheResultList[0].VIOLVALUE;
-                        objViolationType = objAnalysisSpecs.TheResultList[0].VIOLTYPE;
+                        intViolType = objAnalysisSpecs.TheResultList[0].VIOLTYPE;
                         objAnalysisSpecs.TheResultList[0].EnumSeverity.ToString();
                     }
 
@@ -849,7 +849,7 @@ public partial class ResultsEntry_MultiComponent : System.Web.UI.UserControl
                 {
                     DataTable objslData = multiCompResultGridView.DataSource as DataTable;
                     DataRow objEditedRow = objslData.Rows.Find(objAnalyte);
-                    objEditedRow[1] = objViolationType;
+                    objEditedRow[1] = intViolType;
                     objEditedRow[4] = strViolationValue;
                     Session["MCResultDataTable"] = objslData;
                     multiCompResultGridView.DataSource = objslData;
