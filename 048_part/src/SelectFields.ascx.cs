@@ -77,10 +77,10 @@ public partial class Result_UserControls_SelectFields1 : System.Web.UI.UserContr
                 {
                     foreach (DataRow DR in DTFiledTemp.Rows)
                     {
-                        GridRecordItem GRI = GR.Items.FindItemByKey("DispCriteria");
+                        GridRecordItem dispCriteriaItem = GR.Items.FindItemByKey("DispCriteria");
                         // Column 2 of a criteria row holds the display name written by
                         // GetSelectedCriteria; the match ignores case and surrounding spaces.
-                        if (GRI.Value.ToString().Trim().ToUpper() == DR.ItemArray[2].ToString().Trim().ToUpper())
+                        if (dispCriteriaItem.Value.ToString().Trim().ToUpper() == DR.ItemArray[2].ToString().Trim().ToUpper())
                         {
                             GR.Items.FindItemByKey("Select").Value = true;
                         }
@@ -105,23 +105,23 @@ public partial class Result_UserControls_SelectFields1 : System.Web.UI.UserContr
             DTFiledTemp = (DataTable)Session["DtCriteria"];
             DTFiledTemp.Clear();
 
-            DataRow DErowT;
+            DataRow criteriaRow;
 
             foreach (GridRecord Row in ConfigGridView.Rows)
             {
                 if (Row.Items.FindItemByKey("Select").Value.ToString().ToUpper() == "TRUE")
                 {
-                    DErowT = DTFiledTemp.NewRow();
-                    DErowT[0] = Row.Items.FindItemByKey("CritCode").Value.ToString();
-                    DErowT[1] = Row.Items.FindItemByKey("TableName").Value.ToString();
-                    DErowT[2] = Row.Items.FindItemByKey("DispCriteria").Value.ToString();
-                    DErowT[3] = 0;
-                    DErowT[4] = "";
-                    DErowT[5] = Row.Items.FindItemByKey("CritType").Value.ToString();
-                    DErowT[6] = "";
+                    criteriaRow = DTFiledTemp.NewRow();
+                    criteriaRow[0] = Row.Items.FindItemByKey("CritCode").Value.ToString();
+                    criteriaRow[1] = Row.Items.FindItemByKey("TableName").Value.ToString();
+                    criteriaRow[2] = Row.Items.FindItemByKey("DispCriteria").Value.ToString();
+                    criteriaRow[3] = 0;
+                    criteriaRow[4] = "";
+                    criteriaRow[5] = Row.Items.FindItemByKey("CritType").Value.ToString();
+                    criteriaRow[6] = "";
                     // Column 7 holds the qualified name in the form "Table.Criteria".
-                    DErowT[7] = Row.Items.FindItemByKey("TableName").Value.ToString() + "." + Row.Items.FindItemByKey("Criteria").Value.ToString();
-                    DTFiledTemp.Rows.Add(DErowT);
+                    criteriaRow[7] = Row.Items.FindItemByKey("TableName").Value.ToString() + "." + Row.Items.FindItemByKey("Criteria").Value.ToString();
+                    DTFiledTemp.Rows.Add(criteriaRow);
 
                 }
             }
