@@ -244,10 +244,10 @@ public partial class ResultsEntry_SampleInfo : System.Web.UI.UserControl
             // Built fresh on each call, with one row per user field in collection order. The
             // grid's column keys must match "FieldName" and "Value".
             System.Data.DataTable dt = new System.Data.DataTable();
-            System.Data.DataColumn dc1 = new System.Data.DataColumn("FieldName");
-            System.Data.DataColumn dc2 = new System.Data.DataColumn("Value");
-            dt.Columns.Add(dc1);
-            dt.Columns.Add(dc2);
+            System.Data.DataColumn dcFieldName = new System.Data.DataColumn("FieldName");
+            System.Data.DataColumn dcValue = new System.Data.DataColumn("Value");
+            dt.Columns.Add(dcFieldName);
+            dt.Columns.Add(dcValue);
             for (int i = 0; i < theCurrentSample.SampleUserFields.Count; i++)
             {
                 System.Data.DataRow newrow = dt.NewRow();
