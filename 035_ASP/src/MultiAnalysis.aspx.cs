@@ -565,11 +565,11 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
             {
                 // Only ticked rows are removed. Each matching DTLocAnalysis row is copied to
                 // MultiAvailableTest and then marked as deleted.
-                bool chkSelect = Convert.ToBoolean(((ControlDataItem)row.Items.FindItemByKey("Select")).Value);
+                bool chkSelect = Convert.ToBoolean(row.Items.FindItemByKey("Select").Value);
                 if (chkSelect)
                 {
                     DataRow[] DR = DTLocAnalysis.Select(" SNo = '" + Convert.ToString(ViewState["SNo"]) + "' AND LocCode = '" + Convert.ToString(ViewState["SelectedLocCode"]) +
-                                                    "' AND ACode = '" + ((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value.ToString() + "'");
+                                                    "' AND ACode = '" + row.Items.FindItemByKey("ACODE").Value.ToString() + "'");
                     foreach (DataRow dr in DR)
                     {
                         DataRow NewDR = dtMultiAvailable.NewRow();
@@ -742,12 +742,12 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
 
             foreach (GridRecord row in AvailTestGridView.Rows)
             {
-                bool chkSelect = Convert.ToBoolean(((ControlDataItem)row.Items.FindItemByKey("Select")).Value);
+                bool chkSelect = Convert.ToBoolean(row.Items.FindItemByKey("Select").Value);
                 if (chkSelect)
                 {
                     DataRow drNew = DtACode.NewRow();
-                    drNew["ACode"] = ((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value.ToString();
-                    drNew["AName"] = ((ControlDataItem)row.Items.FindItemByKey("ANAME")).Value.ToString();
+                    drNew["ACode"] = row.Items.FindItemByKey("ACODE").Value.ToString();
+                    drNew["AName"] = row.Items.FindItemByKey("ANAME").Value.ToString();
                     DtACode.Rows.Add(drNew);
                 }
             }
@@ -1187,7 +1187,7 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
                         {
                             // "Select all" stays checked only if no row on the grid reports False.
                             // An empty grid leaves it checked.
-                            if (((ControlDataItem)row.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("FALSE"))
+                            if (row.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("FALSE"))
                             {
                                 bVal = false;
                             }
@@ -1199,7 +1199,7 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
                         bVal = true;
                         foreach (GridRecord row in AvailTestGridView.Rows)
                         {
-                            if (((ControlDataItem)row.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("FALSE"))
+                            if (row.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("FALSE"))
                             {
                                 bVal = false;
                             }
@@ -1229,15 +1229,15 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
             {
                 // The list is brought in line with the rows on the current grid page. Codes on
                 // other pages keep their earlier state.
-                if (((ControlDataItem)row.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE"))
+                if (row.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                 {
-                    if (!lstSelectedTest.Contains(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value)))
-                        lstSelectedTest.Add(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value));
+                    if (!lstSelectedTest.Contains(Convert.ToString(row.Items.FindItemByKey("ACODE").Value)))
+                        lstSelectedTest.Add(Convert.ToString(row.Items.FindItemByKey("ACODE").Value));
                 }
                 else
                 {
-                    if (lstSelectedTest.Contains(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value)))
-                        lstSelectedTest.Remove(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value));
+                    if (lstSelectedTest.Contains(Convert.ToString(row.Items.FindItemByKey("ACODE").Value)))
+                        lstSelectedTest.Remove(Convert.ToString(row.Items.FindItemByKey("ACODE").Value));
                 }
             }
             this.ViewState["SelectedTestList"] = lstSelectedTest;
@@ -1260,15 +1260,15 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
             foreach (GridRecord row in AvailTestGridView.Rows)
             {
                 
-                if (((ControlDataItem)row.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE"))
+                if (row.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                 {
-                    if (!lstAvailableTest.Contains(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value)))
-                        lstAvailableTest.Add(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value));
+                    if (!lstAvailableTest.Contains(Convert.ToString(row.Items.FindItemByKey("ACODE").Value)))
+                        lstAvailableTest.Add(Convert.ToString(row.Items.FindItemByKey("ACODE").Value));
                 }
                 else
                 {
-                    if (lstAvailableTest.Contains(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value)))
-                        lstAvailableTest.Remove(Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value));
+                    if (lstAvailableTest.Contains(Convert.ToString(row.Items.FindItemByKey("ACODE").Value)))
+                        lstAvailableTest.Remove(Convert.ToString(row.Items.FindItemByKey("ACODE").Value));
                 }
             }
             this.ViewState["AvailableTestList"] = lstAvailableTest;
@@ -1512,8 +1512,8 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
                 foreach (GridRecord row in SelectTestGridView.Rows)
                 {
                     DataRow DtNewRow = DTLocAnalysis.NewRow();
-                    DtNewRow["ACode"] = Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ACODE")).Value.ToString());
-                    DtNewRow["AName"] = Convert.ToString(((ControlDataItem)row.Items.FindItemByKey("ANAME")).Value.ToString());
+                    DtNewRow["ACode"] = Convert.ToString(row.Items.FindItemByKey("ACODE").Value.ToString());
+                    DtNewRow["AName"] = Convert.ToString(row.Items.FindItemByKey("ANAME").Value.ToString());
                     DtNewRow["LocCode"] = Convert.ToString(ViewState["SelectedLocCode"]);
                     DtNewRow["ShowColor"] = true;
                     DtNewRow["SNo"] = Convert.ToString(ViewState["SNo"]);
