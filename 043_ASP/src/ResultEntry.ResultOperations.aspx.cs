@@ -44,8 +44,8 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                     objResultValue = standardResults[Convert.ToString(objResultValue)];
                 }
             }
-            string strSampNumber = ((ControlDataItem)(gridSampleRes.Rows[rowIndex]).Items[0]).Value.ToString();
-            string strLocCode = Convert.ToString(((ControlDataItem)(gridSampleRes.Rows[rowIndex]).Items[1]).Value);
+            string strSampNumber = (gridSampleRes.Rows[rowIndex]).Items[0].Value.ToString();
+            string strLocCode = Convert.ToString((gridSampleRes.Rows[rowIndex]).Items[1].Value);
             theSIMC = (LWSIMCServer.SIMC)Session["SIMCOBJ"];
             theCurrentSample = theSIMC.SampGroup.Samps.GetItem(strSampNumber);
 

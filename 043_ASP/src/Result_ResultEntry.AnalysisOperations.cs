@@ -24,11 +24,11 @@ public partial class Result_ResultEntry : System.Web.UI.Page
             string stranalysisname = string.Empty;
             theSIMC = (LWSIMCServer.SIMC)Session["SIMCOBJ"];
 
-            string strSampNo = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[rowIndex].Items[0]).Value.ToString();
+            string strSampNo = gridSampleRes.Rows[rowIndex].Items[0].Value.ToString();
 
             string strSampleNO;
 
-            strSampleNO = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[rowIndex].Items[0]).Value.ToString();
+            strSampleNO = gridSampleRes.Rows[rowIndex].Items[0].Value.ToString();
 
             LWSIMCServer.SIMC theSIMC_1 = (LWSIMCServer.SIMC)Session["SIMCOBJ"];
 
@@ -40,7 +40,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
             // held on theAssignedAnalysis1.
             LWSIMCServer.AssignedAnalysis theAssignedAnalysis1 = theCurrentSample_1.Analyses.FirstOrDefault(theAnl1 => (theAnl1.AnalysisCode.ToUpper() == gridSampleRes.Rows[rowIndex].Items[colIndex].Column.Key));
 
-            string strSampNo1 = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[rowIndex].Items[0]).Value.ToString();
+            string strSampNo1 = gridSampleRes.Rows[rowIndex].Items[0].Value.ToString();
 
             theSIMC = (LWSIMCServer.SIMC)Session["SIMCOBJ"];
 
@@ -60,7 +60,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                     // are not read.
                     for (int i = rowIndex; i < gridSampleRes.Rows.Count; i++)
                     { 
-                        string rowSampleNo = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[0]).Value.ToString();
+                        string rowSampleNo = gridSampleRes.Rows[i].Items[0].Value.ToString();
                         // Rows of the same sample are handled by their label in column 2. The
                         // first row with another sample number lands in the else branch, which
                         // fills in any unset dates and then ends the loop.
@@ -68,10 +68,10 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                         {
                             // Labels are compared upper-cased with the invariant culture, so the
                             // grid's label casing does not matter.
-                            switch (Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[2]).Value).ToUpperInvariant())
+                            switch (Convert.ToString(gridSampleRes.Rows[i].Items[2].Value).ToUpperInvariant())
                             {
                                 case "ANALYSIS START DATE":
-                                    string strStartDate = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    string strStartDate = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     DateTime dtmStartDate;
                                     // Text that is empty is not an error; it falls through to the
                                     // session or current-date default. Only text that is present
@@ -113,7 +113,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     // The raw cell text is remembered even when it was rejected or
                                     // empty, and it becomes the default for the next empty entry
                                     // in this session.
-                                    Session["Detail_StartDate"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString();
+                                    Session["Detail_StartDate"] = gridSampleRes.Rows[i].Items[colIndex].Value.ToString();
                                     // stranalysisname keeps only the first date, time or analyst
                                     // label met in the loop. The session fix-up after the loop
                                     // works from that label alone.
@@ -123,7 +123,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 
                                     break;
                                 case "ANALYSIS START TIME":
-                                    string strStartTime = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    string strStartTime = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     DateTime dtmStartTime;
                                     if (!DateTime.TryParse(strStartTime, out dtmStartTime) && !string.IsNullOrEmpty(strStartTime))
                                     {
@@ -157,12 +157,12 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                         // both use the same dtmCurTime.
                                         theAssignedAnalysis.Analytes[0].Results[0].StartDate = theAssignedAnalysis.ASDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strStartTime) : Convert.ToDateTime(theAssignedAnalysis.ASDate.ToShortDateString() + " " + strStartTime);
                                     }
-                                    Session["Detail_StartTime"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString();
+                                    Session["Detail_StartTime"] = gridSampleRes.Rows[i].Items[colIndex].Value.ToString();
                                     if (stranalysisname == string.Empty)
                                         stranalysisname = "ANALYSIS START TIME";
                                     break;
                                 case "ANALYSIS END DATE":
-                                    string strEndDate = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    string strEndDate = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     DateTime dtmEndDate;
 
                                     if (!DateTime.TryParse(strEndDate, out dtmEndDate) && !string.IsNullOrEmpty(strEndDate))
@@ -191,12 +191,12 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 
                                         theAssignedAnalysis.Analytes[0].Results[0].EndDate = Convert.ToDateTime(strEndDate + " " + dtmCurTime.ToShortTimeString());
                                     }
-                                    Session["Detail_EndDate"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString();
+                                    Session["Detail_EndDate"] = gridSampleRes.Rows[i].Items[colIndex].Value.ToString();
                                     if (stranalysisname == string.Empty)
                                         stranalysisname = "ANALYSIS END DATE";
                                     break;
                                 case "ANALYSIS END TIME":
-                                    string strEndTime = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    string strEndTime = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     DateTime dtmEndTime;
 
                                     if (!DateTime.TryParse(strEndTime, out dtmEndTime) && !string.IsNullOrEmpty(strEndTime))
@@ -225,7 +225,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                         theAssignedAnalysis.Analytes[0].Results[0].EndDate = theAssignedAnalysis.AEDate.ToShortDateString() == LWSIMCServer.SIMC.minDate.ToShortDateString() ? Convert.ToDateTime(dtmCurTime.ToShortDateString() + " " + strEndTime) : Convert.ToDateTime(theAssignedAnalysis.AEDate.ToShortDateString() + " " + strEndTime);
                                     }
 
-                                    Session["Detail_EndTime"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString();
+                                    Session["Detail_EndTime"] = gridSampleRes.Rows[i].Items[colIndex].Value.ToString();
 
                                     if (stranalysisname == string.Empty)
                                         stranalysisname = "ANALYSIS END TIME";
@@ -234,10 +234,10 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     // Calling ToString on the cell value here assumes it is
                                     // non-null. A null value throws before the fallback is
                                     // reached.
-                                    if (!string.IsNullOrEmpty(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value.ToString()))
+                                    if (!string.IsNullOrEmpty(gridSampleRes.Rows[i].Items[colIndex].Value.ToString()))
                                     {
-                                        theAssignedAnalysis.Analyst = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
-                                        theAssignedAnalysis.Analytes[0].Results[0].Analyst = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                        theAssignedAnalysis.Analyst = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
+                                        theAssignedAnalysis.Analytes[0].Results[0].Analyst = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     }
                                     else
                                     {
@@ -263,23 +263,23 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                     break;
                                 case "SECONDARY RESULT":
 
-                                    theAssignedAnalysis.Analytes[0].Results[0].Result2 = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    theAssignedAnalysis.Analytes[0].Results[0].Result2 = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     break;
                                 case "QUALIFIER":
 
-                                    theAssignedAnalysis.Analytes[0].Results[0].Qualify = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    theAssignedAnalysis.Analytes[0].Results[0].Qualify = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     break;
                                 case "DILUTION FACTOR":
 
-                                    theAssignedAnalysis.Analytes[0].Results[0].DILFactor = Convert.ToDouble(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    theAssignedAnalysis.Analytes[0].Results[0].DILFactor = Convert.ToDouble(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     break;
                                 case "ANALYSIS MDL":
 
-                                    theAssignedAnalysis.Analytes[0].Results[0].MDL = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    theAssignedAnalysis.Analytes[0].Results[0].MDL = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     break;
                                 case "METHOD PQL":
 
-                                    theAssignedAnalysis.Analytes[0].Results[0].PQL = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[i].Items[colIndex]).Value);
+                                    theAssignedAnalysis.Analytes[0].Results[0].PQL = Convert.ToString(gridSampleRes.Rows[i].Items[colIndex].Value);
                                     break;
 
 
@@ -315,7 +315,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                      // This is the first result for the analysis. Its value is the cell text, both
                      // analysis dates are set to now, and the status becomes 1. The detail rows
                      // are not read on this path.
-                     theAssignedAnalysis.Analytes[0].Results.Add(((Infragistics.Web.UI.GridControls.ControlDataItem)gridSampleRes.Rows[rowIndex].Items[colIndex]).Value.ToString(), "", "", "", 0, "", DateTime.Now, "", 0, DateTime.Now, "", 0, "", DateTime.Now, DateTime.Now, strUserInitial, "", "", "", "", "", "REPL_001", theResultSpecs, theUserInfo);
+                     theAssignedAnalysis.Analytes[0].Results.Add(gridSampleRes.Rows[rowIndex].Items[colIndex].Value.ToString(), "", "", "", 0, "", DateTime.Now, "", 0, DateTime.Now, "", 0, "", DateTime.Now, DateTime.Now, strUserInitial, "", "", "", "", "", "REPL_001", theResultSpecs, theUserInfo);
                     theAssignedAnalysis.Status = LWSIMCServer.AnalysisStatus.AN_STARTED;
                     theAssignedAnalysis.ASDate = DateTime.Now;
                     theAssignedAnalysis.AEDate = DateTime.Now;
