@@ -208,18 +208,18 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
             SampleDialogueClass theParseXML = new SampleDialogueClass(theConnection);
             foreach (GridRecord item in gridCriteria.Rows)
             {
-                if (!string.IsNullOrEmpty(((ControlDataItem)item.Items.FindItemByKey(I18N.GetLocalText(12482,"SQL Where"))).Value.ToString()))
+                if (!string.IsNullOrEmpty(item.Items.FindItemByKey(I18N.GetLocalText(12482,"SQL Where")).Value.ToString()))
                 {
-                    strCombineSQL = strCombineSQL + theParseXML.ReverseParseXml(((ControlDataItem)item.Items.FindItemByKey(I18N.GetLocalText(12482,"SQL Where"))).Value.ToString()) + " and ";
+                    strCombineSQL = strCombineSQL + theParseXML.ReverseParseXml(item.Items.FindItemByKey(I18N.GetLocalText(12482,"SQL Where")).Value.ToString()) + " and ";
                 }
-                strArtFieldName = ((ControlDataItem)item.Items.FindItemByKey(I18N.GetLocalText(12485,"ActFieldName"))).Value.ToString().ToUpper();
+                strArtFieldName = item.Items.FindItemByKey(I18N.GetLocalText(12485,"ActFieldName")).Value.ToString().ToUpper();
                 if ((strArtFieldName != "SAMPLE.SSTATUS") && (strArtFieldName != "SAMPLE.LOCCODE") && (strArtFieldName != "USERFIELD1") &&
                    (strArtFieldName != "SAMPLE.SUBDATE") && (strArtFieldName != "SAMPLE.COLDATE") && (strArtFieldName != "SAMPLE.LOCDESCR") && (strArtFieldName != "ANALYSIS.ACODE"))
                 {
-                    strColumns = strColumns + "," + ((ControlDataItem)item.Items.FindItemByKey(I18N.GetLocalText(12485,"ActFieldName"))).Value.ToString() + " AS \"" +
-                                                    theParseXML.GetDisplayColumnName(((ControlDataItem)item.Items.FindItemByKey(I18N.GetLocalText(12485,"ActFieldName"))).Value.ToString()) + "\"";
+                    strColumns = strColumns + "," + item.Items.FindItemByKey(I18N.GetLocalText(12485,"ActFieldName")).Value.ToString() + " AS \"" +
+                                                    theParseXML.GetDisplayColumnName(item.Items.FindItemByKey(I18N.GetLocalText(12485,"ActFieldName")).Value.ToString()) + "\"";
                 }
-                if (((ControlDataItem)item.Items.FindItemByKey(I18N.GetLocalText(12479,"Table Name"))).Value.ToString() == "ANALYSIS")
+                if (item.Items.FindItemByKey(I18N.GetLocalText(12479,"Table Name")).Value.ToString() == "ANALYSIS")
                 {
                     strJoin = " SAMPLE INNER JOIN ANALYSIS ON SAMPLE.SAMPNO=ANALYSIS.SAMPNO LEFT OUTER JOIN SUSERFLDS ON SAMPLE.SAMPNO=SUSERFLDS.SAMPNO ";
                 }
@@ -897,16 +897,16 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
             {
                 foreach (GridRecord samplerecord in gridSample.Rows)
                 {
-                    ((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value = false;
+                    samplerecord.Items.FindItemByKey("Select").Value = false;
                 }
 
                 foreach (GridRecord samplerecord in gridSample.Rows)
                 {
                     for (int i = 0; i < lstSampleNo.Count; i++)
                     {
-                        if (Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value) == Convert.ToString(lstSampleNo[i]))
+                        if (Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value) == Convert.ToString(lstSampleNo[i]))
                         {
-                            ((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value = true;
+                            samplerecord.Items.FindItemByKey("Select").Value = true;
                             break;
                         }
                     }
@@ -1472,23 +1472,23 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
                 hdnSelectAll.Value = "true";
                 foreach (GridRecord samplerecord in gridSample.Rows)
                 {
-                    ((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value = true;
+                    samplerecord.Items.FindItemByKey("Select").Value = true;
                 }
             }
             else
             {
                 foreach (GridRecord samplerecord in gridSample.Rows)
                 {
-                    ((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value = false;
+                    samplerecord.Items.FindItemByKey("Select").Value = false;
                 }
             }
             if (ChkSelectAll.Checked == true)
             {
                 foreach (GridRecord samplerecord in gridSample.Rows)
                 {
-                    if (!lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                    if (!lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Add(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                        lstSampleNo.Add(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                     }
                 }
             }
@@ -1496,18 +1496,18 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
             {
                 foreach (GridRecord samplerecord in gridSample.Rows)
                 {
-                    if (((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE"))
+                    if (samplerecord.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                     {
-                        if (!lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                        if (!lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                         {
-                            lstSampleNo.Add(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                            lstSampleNo.Add(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                         }
                     }
                     else
                     {
-                        if (lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                        if (lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                         {
-                            lstSampleNo.Remove(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                            lstSampleNo.Remove(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                         }
                     }
                 }
@@ -1532,18 +1532,18 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
 
             foreach (GridRecord samplerecord in gridSample.Rows)
             {
-                if ((((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value != null) && (((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE")))
+                if ((samplerecord.Items.FindItemByKey("Select").Value != null) && (samplerecord.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE")))
                 {
-                    if (!lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                    if (!lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Add(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value.ToString());
+                        lstSampleNo.Add(samplerecord.Items.FindItemByKey("SampleID").Value.ToString());
                     }
                 }
                 else
                 {
-                    if (lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                    if (lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Remove(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value.ToString());
+                        lstSampleNo.Remove(samplerecord.Items.FindItemByKey("SampleID").Value.ToString());
                     }
                 }
             }
@@ -1742,19 +1742,19 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
             foreach (GridRecord samplerecord in gridSample.Rows)
             {
 
-                if (((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE"))
+                if (samplerecord.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                 {
-                    if (!lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                    if (!lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Add(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                        lstSampleNo.Add(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                         intIncCount = intIncCount + 1;
                     }
                 }
                 else
                 {
-                    if (lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                    if (lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Remove(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                        lstSampleNo.Remove(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                         intIncCount = intIncCount - 1;
                     }
                 }
@@ -1796,20 +1796,20 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
         {
             if (e.CurrentSelectedRows.Count > 0)
             {
-                if (((ControlDataItem)e.CurrentSelectedRows[0].Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE"))
+                if (e.CurrentSelectedRows[0].Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                 {
-                    AddSampleNoToList(Convert.ToString(((ControlDataItem)e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID")).Value), false);
-                    if (!lstSampleNo.Contains(Convert.ToString(((ControlDataItem)e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID")).Value)))
+                    AddSampleNoToList(Convert.ToString(e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID").Value), false);
+                    if (!lstSampleNo.Contains(Convert.ToString(e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Add(((ControlDataItem)e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID")).Value.ToString());
+                        lstSampleNo.Add(e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID").Value.ToString());
                     }
                 }
                 else
                 {
-                    AddSampleNoToList(Convert.ToString(((ControlDataItem)e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID")).Value), false);
-                    if (lstSampleNo.Contains(Convert.ToString(((ControlDataItem)e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID")).Value)))
+                    AddSampleNoToList(Convert.ToString(e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID").Value), false);
+                    if (lstSampleNo.Contains(Convert.ToString(e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Remove(((ControlDataItem)e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID")).Value.ToString());
+                        lstSampleNo.Remove(e.CurrentSelectedRows[0].Items.FindItemByKey("SampleID").Value.ToString());
                     }
                 }
                 Session["SAMPLENOLIST"] = lstSampleNo;
@@ -1837,9 +1837,9 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
         {
             foreach (GridRecord samplerecord in gridSample.Rows)
             {
-                if (!lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                if (!lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                 {
-                    lstSampleNo.Add(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                    lstSampleNo.Add(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                 }
             }
         }
@@ -1848,18 +1848,18 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
             foreach (GridRecord samplerecord in gridSample.Rows)
             {
 
-                if (((ControlDataItem)samplerecord.Items.FindItemByKey("Select")).Value.ToString().ToUpper().Equals("TRUE"))
+                if (samplerecord.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                 {
-                    if (!lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                    if (!lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Add(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                        lstSampleNo.Add(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                     }
                 }
                 else
                 {
-                    if (lstSampleNo.Contains(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value)))
+                    if (lstSampleNo.Contains(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value)))
                     {
-                        lstSampleNo.Remove(Convert.ToString(((ControlDataItem)samplerecord.Items.FindItemByKey("SampleID")).Value));
+                        lstSampleNo.Remove(Convert.ToString(samplerecord.Items.FindItemByKey("SampleID").Value));
                     }
                 }
             }
