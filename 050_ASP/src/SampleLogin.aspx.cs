@@ -532,11 +532,11 @@ public partial class SampleLogin : System.Web.UI.Page
             {
                 // Only rows with the Select box ticked are copied, and only those bound in the
                 // grid on this request.
-                if (Convert.ToBoolean(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("Select"))).Value))
+                if (Convert.ToBoolean(gRow.Items.FindItemByKey("Select").Value))
                 {
                     dRow = DtACode.NewRow();
-                    dRow["ACode"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value.ToString();
-                    dRow["AName"] = ((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ANAME"))).Value.ToString();
+                    dRow["ACode"] = gRow.Items.FindItemByKey("ACODE").Value.ToString();
+                    dRow["AName"] = gRow.Items.FindItemByKey("ANAME").Value.ToString();
                     DtACode.Rows.Add(dRow);
                 }
             }
@@ -1479,7 +1479,7 @@ public partial class SampleLogin : System.Web.UI.Page
                             // therefore ticks it.
                             foreach (GridRecord gRow in SelectTestGridView.Rows)
                             {
-                                if (((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("Select"))).Value.ToString().ToUpper().Equals("FALSE"))
+                                if (gRow.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("FALSE"))
                                 {
                                     allSelected = false;
                                 }
@@ -1492,7 +1492,7 @@ public partial class SampleLogin : System.Web.UI.Page
                             allSelected = true;
                             foreach (GridRecord gRow in AvailTestGridView.Rows)
                             {
-                                if (((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("Select"))).Value.ToString().ToUpper().Equals("FALSE"))
+                                if (gRow.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("FALSE"))
                                 {
                                     allSelected = false;
                                 }
@@ -1525,18 +1525,18 @@ public partial class SampleLogin : System.Web.UI.Page
             foreach (GridRecord gRow in SelectTestGridView.Rows)
             {
 
-                if (((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("Select"))).Value.ToString().ToUpper().Equals("TRUE"))
+                if (gRow.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                 {
-                    if (!lstSelectedTest.Contains(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value)))
+                    if (!lstSelectedTest.Contains(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value)))
                     {
-                        lstSelectedTest.Add(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value));
+                        lstSelectedTest.Add(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value));
                     }
                 }
                 else
                 {
-                    if (lstSelectedTest.Contains(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value)))
+                    if (lstSelectedTest.Contains(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value)))
                     {
-                        lstSelectedTest.Remove(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value));
+                        lstSelectedTest.Remove(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value));
                     }
                 }
             }
@@ -1559,18 +1559,18 @@ public partial class SampleLogin : System.Web.UI.Page
             foreach (GridRecord gRow in AvailTestGridView.Rows)
             {
 
-                if (((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("Select"))).Value.ToString().ToUpper().Equals("TRUE"))
+                if (gRow.Items.FindItemByKey("Select").Value.ToString().ToUpper().Equals("TRUE"))
                 {
-                    if (!lstAvailableTest.Contains(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value)))
+                    if (!lstAvailableTest.Contains(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value)))
                     {
-                        lstAvailableTest.Add(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value));
+                        lstAvailableTest.Add(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value));
                     }
                 }
                 else
                 {
-                    if (lstAvailableTest.Contains(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value)))
+                    if (lstAvailableTest.Contains(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value)))
                     {
-                        lstAvailableTest.Remove(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value));
+                        lstAvailableTest.Remove(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value));
                     }
                 }
             }
@@ -2200,7 +2200,7 @@ public partial class SampleLogin : System.Web.UI.Page
                     theAssignedAnalyses.Clear();
                     foreach (GridRecord gRow in SelectTestGridView.Rows)
                     {
-                        theAssignedAnalyses.Add(Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(gRow.Items.FindItemByKey("ACODE"))).Value.ToString()));
+                        theAssignedAnalyses.Add(Convert.ToString(gRow.Items.FindItemByKey("ACODE").Value.ToString()));
                     }
                     Session["logSamps"] = logSamps;
                 }
