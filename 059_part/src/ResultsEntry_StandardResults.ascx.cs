@@ -173,7 +173,7 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
             // The chosen value is taken from the second cell of the first selected grid row. With
             // no row selected, this throws. The catch below then only logs it, so the pop-up stays
             // open and listeners are not told.
-            string theResult = Convert.ToString(((Infragistics.Web.UI.GridControls.ControlDataItem)(StdRltsGridView.Behaviors.Selection.SelectedRows)[0].Items[1]).Value);
+            string theResult = Convert.ToString((StdRltsGridView.Behaviors.Selection.SelectedRows)[0].Items[1].Value);
 
             // "_SAMPLE_" and "UserInfo" both mean the whole sample. Any other name is treated as
             // one test code.
