@@ -134,23 +134,23 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                         // page's own SpecialInfoHeaderLabel rather than a new label. Adding that
                         // label to a row moves it into the table, so a second heading field in the
                         // same form would move it again and only its last text would show.
-                        if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "LC" && theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo == 0)
+                        if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "LC" && theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo == 0)
                         {
                             //Special as opposed to other common SpecInfo types. 
                             //First row with information regarding SI field is displayed in this row
-                            SpecialInfoHeaderLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            SpecialInfoHeaderLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             // The heading text is the field's own label.
                             SpecialInfoHeaderLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             SpecialInfoHeaderLabel.CssClass = "DefaultFont";
                             AddTableRow(SpecialInfoHeaderLabel, null);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "LC" && theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo != 0)
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "LC" && theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo != 0)
                         {
                             //Label field, Readonly textbox
                             Label fieldLabel = new Label();
                             // The tooltip shows the raw data type code of the field.
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             // Control IDs are built from the loop index rather than from FieldNo.
@@ -163,11 +163,11 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
                             // MaxLength comes from the field's Width, while the pixel width comes
                             // from FieldLength.
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Width;
                             // The tab order follows FieldNo, cast to short as TabIndex requires. A
                             // FieldNo outside the short range would wrap around.
                             fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue;
                             // Every value control is disabled, which keeps the page display-only.
                             // Disabled inputs are also not posted back.
                             fieldTextBox.Enabled = false;
@@ -175,79 +175,79 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             AddTableRow(fieldLabel, fieldTextBox);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "FT")
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "FT")
                         {
                             //Free Text field, displays information as a Label
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             // A free-text field has no value control, only its label text.
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             fieldLabel.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, null);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "UC")
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "UC")
                         {
                             //Upper case field, Textbox with readonly = false, set maxlength from the SI field length.
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
                             fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
                        
                         }
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "LO")
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "LO")
                         {
                             //Yes/No, Textbox with readonly = false, set maxlength from the SI field length.
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
                             fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
                         }
 
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "SI")
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "SI")
                         {
                             //Signed Integer field, Textbox with readonly = false, set maxlength from the SI field length.
 
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
                             fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "DA")
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "DA")
                         {
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
@@ -258,18 +258,18 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             calendarExtender.TargetControlID = fieldTextBox.ID;
                             fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
                         }
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "DT")
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "DT")
                         {
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
@@ -278,19 +278,19 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             calendarExtender.TargetControlID = fieldTextBox.ID;
                             fieldTextBox.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
                         
                         }
-                        else if (((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType == "PT")
+                        else if (theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType == "PT")
                         {
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             DropDownList theDropDownList = new DropDownList();
                             // The dropdown holds only the current value. Setting Text then selects
@@ -300,10 +300,10 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             theDropDownList.ToolTip = theCurrentSample.SampleSIForms[0].TheSIFields[counter].Label;
                             theDropDownList.TabIndex = (short)theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldNo;
                             // The current value is the only list item.
-                            theDropDownList.Items.Add(((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue); 
+                            theDropDownList.Items.Add(theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue); 
                             // Setting Text to a value not in Items would throw, so this line must
                             // stay after the Items.Add above.
-                            theDropDownList.Text= ((LWSIMCServer.CustomField)(theCurrentSample.SampleSIForms[0].TheSIFields[counter])).CurrentValue;
+                            theDropDownList.Text= theCurrentSample.SampleSIForms[0].TheSIFields[counter].CurrentValue;
                             theDropDownList.Width = System.Web.UI.WebControls.Unit.Pixel(theCurrentSample.SampleSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
                             theDropDownList.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
@@ -352,108 +352,108 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                         // page's own SpecialInfoHeaderLabel rather than a new label. Adding that
                         // label to a row moves it into the table, so a second heading field in the
                         // same form would move it again and only its last text would show.
-                        if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LC" && theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo == 0)
+                        if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "LC" && theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo == 0)
                         {
                             //Special as opposed to other common SpecInfo types. 
                             //First row with information regarding SI field is displayed in this row
-                            SpecialInfoHeaderLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            SpecialInfoHeaderLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             // The heading text is the field's own label.
                             SpecialInfoHeaderLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             SpecialInfoHeaderLabel.CssClass = "DefaultFont";
                             AddTableRow(SpecialInfoHeaderLabel, null);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LC" && theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo != 0)
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "LC" && theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo != 0)
                         {
                             //Label field, Readonly textbox
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
                             fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "FT")
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "FT")
                         {
                             //Free Text field, displays information as a Label
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             // A free-text field has no value control, only its label text.
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             fieldLabel.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, null);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "UC")
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "UC")
                         {
                             //Upper case field, Textbox with readonly = false, set maxlength from the SI field length.
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
                             fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "LO")
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "LO")
                         {
                             //Yes/No, Textbox with readonly = false, set maxlength from the SI field length.
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
                             fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
                         }
 
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "SI")
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "SI")
                         {
                             //Signed Integer field, Textbox with readonly = false, set maxlength from the SI field length.
 
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
                             fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "DA")
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "DA")
                         {
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
@@ -462,18 +462,18 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             calendarExtender.TargetControlID = fieldTextBox.ID;
                             fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
                             AddTableRow(fieldLabel, fieldTextBox);
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "DT")
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "DT")
                         {
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             TextBox fieldTextBox = new TextBox();
                             fieldTextBox.ID = "txt_" + counter.ToString();
@@ -482,9 +482,9 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             calendarExtender.TargetControlID = fieldTextBox.ID;
                             fieldTextBox.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             fieldTextBox.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15);
-                            fieldTextBox.MaxLength = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).Width;
+                            fieldTextBox.MaxLength = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Width;
                             fieldTextBox.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
-                            fieldTextBox.Text = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            fieldTextBox.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue;
                             fieldTextBox.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
                             fieldTextBox.CssClass = "DefaultFont";
@@ -493,10 +493,10 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             // rendered later in the page life cycle.
                             fieldTextBox.ReadOnly = true; 
                         }
-                        else if (((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType == "PT")
+                        else if (theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType == "PT")
                         {
                             Label fieldLabel = new Label();
-                            fieldLabel.ToolTip = ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).DataType;
+                            fieldLabel.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].DataType;
                             fieldLabel.Text = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             DropDownList theDropDownList = new DropDownList();
                             // The dropdown holds only the current value. Setting Text then selects
@@ -506,10 +506,10 @@ public partial class ResultsEntry_SpecInfo : System.Web.UI.Page
                             theDropDownList.ToolTip = theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].Label;
                             theDropDownList.TabIndex = (short)theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldNo;
                             // The current value is the only list item.
-                            theDropDownList.Items.Add(((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue); 
+                            theDropDownList.Items.Add(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue); 
                             // Setting Text to a value not in Items would throw, so this line must
                             // stay after the Items.Add above.
-                            theDropDownList.Text= ((LWSIMCServer.CustomField)(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter])).CurrentValue;
+                            theDropDownList.Text= theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].CurrentValue;
                             theDropDownList.Width = System.Web.UI.WebControls.Unit.Pixel(theAssignedAnalysis.AnlSIForms[0].TheSIFields[counter].FieldLength / 15); //set field length of the component
                             theDropDownList.Enabled = false;
                             fieldLabel.CssClass = "DefaultFont";
