@@ -469,7 +469,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 
             // The whole SIMC object is serialized to XML and parsed on every call, so the cost
             // grows with the size of the sample group.
-            using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(((LWSIMCServer.SIMCOperations)theSIMC).SaveAsXML()),
+            using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(theSIMC.SaveAsXML()),
                        new XmlReaderSettings()))
             {
                 var xRoot = XElement.Load(reader);
