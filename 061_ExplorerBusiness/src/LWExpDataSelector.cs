@@ -195,13 +195,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery, databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery, databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery, databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery, databaseType);
                 }
                 throw ex;
             }
@@ -274,13 +274,13 @@ namespace ExplorerBusiness
                     }
                     catch (Exception ex)
                     {
-                        if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                        if (!ex.Data.Contains(@"LASTSQL"))
                         {
-                            ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
+                            ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
                         }
-                        else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                        else if (ex.Data[@"LASTSQL"] == null)
                         {
-                            ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
+                            ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
                         }
                         throw ex;
                     }
@@ -299,13 +299,13 @@ namespace ExplorerBusiness
                     }
                     catch (Exception ex)
                     {
-                        if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                        if (!ex.Data.Contains(@"LASTSQL"))
                         {
-                            ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
+                            ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
                         }
-                        else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                        else if (ex.Data[@"LASTSQL"] == null)
                         {
-                            ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
+                            ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
                         }
                         throw ex;
                     }
@@ -338,13 +338,13 @@ namespace ExplorerBusiness
                     }
                     catch (Exception ex)
                     {
-                        if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                        if (!ex.Data.Contains(@"LASTSQL"))
                         {
-                            ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
+                            ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
                         }
-                        else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                        else if (ex.Data[@"LASTSQL"] == null)
                         {
-                            ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
+                            ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
                         }
                         throw ex;
                     }
@@ -363,13 +363,13 @@ namespace ExplorerBusiness
                     }
                     catch (Exception ex)
                     {
-                        if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                        if (!ex.Data.Contains(@"LASTSQL"))
                         {
-                            ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
+                            ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType));
                         }
-                        else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                        else if (ex.Data[@"LASTSQL"] == null)
                         {
-                            ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
+                            ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQueryGetUserFlds, databaseType);
                         }
                         throw ex;
                     }
@@ -471,13 +471,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -555,13 +555,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -646,13 +646,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -735,13 +735,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -769,13 +769,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw;
             }
@@ -839,13 +839,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -1454,13 +1454,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -1944,13 +1944,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -1994,13 +1994,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw;
             }
@@ -2130,13 +2130,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
@@ -2168,13 +2168,13 @@ namespace ExplorerBusiness
             }
             catch (Exception ex)
             {
-                if (!((Exception)(ex)).Data.Contains(@"LASTSQL"))
+                if (!ex.Data.Contains(@"LASTSQL"))
                 {
-                    ((Exception)(ex)).Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
+                    ex.Data.Add(@"LASTSQL", CommonFunctions.GetCommandString(strQuery.ToString(), databaseType));
                 }
-                else if (((Exception)(ex)).Data[@"LASTSQL"] == null)
+                else if (ex.Data[@"LASTSQL"] == null)
                 {
-                    ((Exception)(ex)).Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
+                    ex.Data[@"LASTSQL"] = CommonFunctions.GetCommandString(strQuery.ToString(), databaseType);
                 }
                 throw ex;
             }
