@@ -52,9 +52,8 @@ public class ResultsEntry_ResultCheckSum : System.Web.UI.UserControl
                 BindGrid(dtCheckSum);
                 foreach (GridField field in ResultCheckSumView.Columns)
                 {
-                    // The cast throws if a column is not a ControlDataField. The column Key
-                    // doubles as the lookup key for the translated header.
-                    field.Header.Text = UICommonFunctions.GetI18NString(((ControlDataField)field).Key);
+                    // The column Key doubles as the lookup key for the translated header.
+                    field.Header.Text = UICommonFunctions.GetI18NString(field.Key);
                 }
                 CheckSumPopUp.Show();
             }
