@@ -2330,7 +2330,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                         {
 
                  
-                            string strFieldValue = Convert.ToString(record.Items.FindItemByKey(((ControlDataField)MultiSampleGrid.Columns[i]).Key).Value);
+                            string strFieldValue = Convert.ToString(record.Items.FindItemByKey(MultiSampleGrid.Columns[i].Key).Value);
                     if (string.IsNullOrEmpty(strFieldValue))
                     {
 
@@ -2479,7 +2479,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
 
             for (int i = 0; i < MultiSampleGrid.Columns.Count; i++)
             {
-                if (((GridField)MultiSampleGrid.Columns[i]).Key == "SNo")
+                if (MultiSampleGrid.Columns[i].Key == "SNo")
                 {
                     dataTable.Rows[RowIndexToPaste][i] = Convert.ToInt32(dataTable.Rows[RowIndexToPaste][i]);
                 }
