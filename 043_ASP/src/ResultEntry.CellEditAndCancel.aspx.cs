@@ -260,7 +260,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
             {
                 // The column key is compared with the upper-cased analysis code, so grid keys must
                 // be upper case for a match. If nothing matches, the audit step is skipped.
-                theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => (theAnl1.AnalysisCode.ToUpper() == (((Infragistics.Web.UI.GridControls.ControlDataField)gridSampleRes.Rows[rowIndex].Items[colIndex].Column).Key)));
+                theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => (theAnl1.AnalysisCode.ToUpper() == (gridSampleRes.Rows[rowIndex].Items[colIndex].Column.Key)));
                 // Analyses whose codes begin with "$" or "!" never raise the per-cell audit dialog
                 // here.
                 if (theAssignedAnalysis!=null && !theAssignedAnalysis.AnalysisCode.StartsWith("$") && !theAssignedAnalysis.AnalysisCode.StartsWith("!"))

@@ -66,7 +66,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                 // Matching is against the upper-cased analysis code, so the grid column keys are
                 // expected to be upper case. If no analysis matches, nothing is validated or
                 // written for this cell.
-                this.theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => (theAnl1.AnalysisCode.ToUpper() == ((ControlDataField)(gridSampleRes.Rows[rowIndex]).Items[colIndex].Column).Key) ? true : false);
+                this.theAssignedAnalysis = theCurrentSample.Analyses.FirstOrDefault(theAnl1 => (theAnl1.AnalysisCode.ToUpper() == (gridSampleRes.Rows[rowIndex]).Items[colIndex].Column.Key) ? true : false);
                 if (theAssignedAnalysis != null)
                 {
                     ElroVel.Result theCurResult = null;
@@ -90,7 +90,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                         theCurResult = new ElroVel.Result();
                         LocationSpecs theLocSpecs = new LocationSpecs(theConn);
 
-                        theCurResult.ACODE = ((ControlDataField)(gridSampleRes.Rows[rowIndex]).Items[colIndex].Column).Key;
+                        theCurResult.ACODE = (gridSampleRes.Rows[rowIndex]).Items[colIndex].Column.Key;
                         theCurResult.ANALYTE = strAnalysisName;
                         theCurResult.SAMPNO = strObjCode;
                         theCurResult.RESULT = (objResultValue != null ? Convert.ToString(objResultValue) : "");
@@ -111,7 +111,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                         theCurResult = new ElroVel.Result();
                         AnalysisSpecs theAnalysisSpecs = new AnalysisSpecs(theConn);
 
-                        theCurResult.ACODE = ((ControlDataField)(gridSampleRes.Rows[rowIndex]).Items[colIndex].Column).Key;
+                        theCurResult.ACODE = (gridSampleRes.Rows[rowIndex]).Items[colIndex].Column.Key;
                         theCurResult.ANALYTE = strAnalysisName;
                         theCurResult.SAMPNO = "ANALYSIS";
                         theCurResult.RESULT = (objResultValue != null ? Convert.ToString(objResultValue) : "");
@@ -245,7 +245,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 
                     // The recalculated sample returned by the engine replaces the original at the
                     // same index in the sample group.
-                    theSIMC.SampGroup.Samps[theSIMC.SampGroup.Samps.IndexOf(theCurrentSample)] = theCalculation.PerformSamplePendingCalcs(theCurrentSample, ((ControlDataField)(gridSampleRes.Rows[rowIndex]).Items[colIndex].Column).Key);
+                    theSIMC.SampGroup.Samps[theSIMC.SampGroup.Samps.IndexOf(theCurrentSample)] = theCalculation.PerformSamplePendingCalcs(theCurrentSample, (gridSampleRes.Rows[rowIndex]).Items[colIndex].Column.Key);
                 }
             }
             // The SIMC object is written back to session on every path, including rows that were

@@ -33,7 +33,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 		{
 			// HiddenField1 holds the clicked column index and HiddenField2 the sample number, both
 			// set on the client before the menu posts back.
-			string ColName = ((ControlDataField)gridSampleRes.Columns[Convert.ToInt32(this.HiddenField1.Value)]).Key;
+			string ColName = gridSampleRes.Columns[Convert.ToInt32(this.HiddenField1.Value)].Key;
 			string sampno = this.HiddenField2.Value;
 			this.HiddenField3.Value = "true";
 
