@@ -52,7 +52,7 @@ public partial class Result_UserControls_SelectFields1 : System.Web.UI.UserContr
                 // Select checkbox column keeps its header.
                 foreach (GridField gfd in ConfigGridView.Columns) //Column fields
                 {
-                    if (((ControlDataField)gfd).Key != "Select")
+                    if (gfd.Key != "Select")
                     {
                         gfd.Header.Text = UICommonFunctions.GetI18NString(gfd.Header.Text); //UI header in other languages
                     }
