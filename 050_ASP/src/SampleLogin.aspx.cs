@@ -729,8 +729,8 @@ public partial class SampleLogin : System.Web.UI.Page
                         Session["ReportType"] = "SampleReceipt";
                         string repScript = "";
                         repScript = "../Reports/RptViewer.aspx?ReportName=" + this.ViewState["ReportTemplateFileName"].ToString();
-                        string params1 = "OpenPopup('" + repScript + "&Test= RS' + (new Date()).getTime(), 700, 950, false, null, false, true);";
-                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", params1, true);
+                        string popupScript = "OpenPopup('" + repScript + "&Test= RS' + (new Date()).getTime(), 700, 950, false, null, false, true);";
+                        ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", popupScript, true);
                     }
                     else
                     {
