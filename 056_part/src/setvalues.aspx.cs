@@ -796,20 +796,20 @@ public partial class SampleDialog_SetValues : System.Web.UI.Page
     {
         try
         {
-            string datetime_ = "";
+            string sqlDateTime = "";
             if (databaseType == "MSAccess")
             {
-                datetime_ = "#" + dateTime.ToString("MM/dd/yyyy HH:mm:ss") + "#";
+                sqlDateTime = "#" + dateTime.ToString("MM/dd/yyyy HH:mm:ss") + "#";
             }
             if (databaseType == "SQLServer")
             {
-                datetime_ = "'" + dateTime.ToString(CultureInfo.InvariantCulture) + "'";
+                sqlDateTime = "'" + dateTime.ToString(CultureInfo.InvariantCulture) + "'";
             }
             if (databaseType == "Oracle")
             {
-                datetime_ = "TO_DATE('" + string.Format("{0:MM/dd/yyyy HH:mm:ss}", dateTime) + "','mm/dd/yyyy hh24:mi:ss')";
+                sqlDateTime = "TO_DATE('" + string.Format("{0:MM/dd/yyyy HH:mm:ss}", dateTime) + "','mm/dd/yyyy hh24:mi:ss')";
             }
-            return datetime_;
+            return sqlDateTime;
         }
         catch (Exception ex)
         {
