@@ -85,10 +85,10 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
         {
             WebAuthentication loginInfo = (WebAuthentication)Session["authenticateObject"];
 
-            SampleDialogueClass objTemp = new SampleDialogueClass(theConnection);
+            SampleDialogueClass theSampleDialogueClass = new SampleDialogueClass(theConnection);
             DdlResTemplate.DataTextField = "Key3";
             DdlResTemplate.DataValueField = "Key3";
-            DdlResTemplate.DataSource = objTemp.PopulateTemplateInResultEntry(loginInfo.DatabaseName, loginInfo.DatabaseType);
+            DdlResTemplate.DataSource = theSampleDialogueClass.PopulateTemplateInResultEntry(loginInfo.DatabaseName, loginInfo.DatabaseType);
             DdlResTemplate.DataBind();
         }
         catch (Exception ex)
