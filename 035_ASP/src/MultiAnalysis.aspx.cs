@@ -1536,8 +1536,7 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
     {
         try
         {
-            DataTable DtAvilSelectAll = new DataTable();
-            DtAvilSelectAll = this.ViewState["AvailableTest"] as DataTable;
+            DataTable DtAvilSelectAll = this.ViewState["AvailableTest"] as DataTable;
             if (sender != null && DtAvilSelectAll != null && DtAvilSelectAll.Rows.Count > 0)
             {
                 for (int i = 0; i < DtAvilSelectAll.Rows.Count; i++)
@@ -1570,8 +1569,7 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
     {
         try
         {
-            DataTable dtSelectedAnalysis = new DataTable();
-            dtSelectedAnalysis = this.ViewState["SelectedTest"] as DataTable;
+            DataTable dtSelectedAnalysis = this.ViewState["SelectedTest"] as DataTable;
             if (sender != null && dtSelectedAnalysis != null && dtSelectedAnalysis.Rows.Count > 0)
             {
                 for (int i = 0; i < dtSelectedAnalysis.Rows.Count; i++)
@@ -1600,8 +1598,7 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
     {
         try
         {
-            DataTable AvailableTable = new DataTable();
-            AvailableTable = (DataTable)AvailTestGridView.DataSource;
+            DataTable AvailableTable = (DataTable)AvailTestGridView.DataSource;
             lstAvailableTest = this.ViewState["AvailableTestList"] as List<string>;
             if (SelectAvailChkVal != null && !string.IsNullOrEmpty(SelectAvailChkVal.Value) && AvailableTable != null && lstAvailableTest != null)
             {
@@ -1638,8 +1635,7 @@ public partial class SampleLogin_MultiAnalysis : System.Web.UI.Page, System.Web.
     {
         try
         {
-            DataTable SelectTestTable = new DataTable();
-            SelectTestTable = (DataTable)SelectTestGridView.DataSource;
+            DataTable SelectTestTable = (DataTable)SelectTestGridView.DataSource;
             lstSelectedTest = this.ViewState["SelectedTestList"] as List<string>;
             if (SelectTestChkVal != null && !string.IsNullOrEmpty(SelectTestChkVal.Value) && SelectTestTable != null && lstSelectedTest != null)
             {
