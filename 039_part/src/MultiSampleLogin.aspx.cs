@@ -320,8 +320,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                 case "System.String":
                     if (template.PickList != "")
                     {
-                        DataTable dtPickList = new DataTable();
-                        dtPickList = GetPickupList(template.PickList);
+                        DataTable dtPickList = GetPickupList(template.PickList);
                         if (dtPickList != null)
                         {
                        
