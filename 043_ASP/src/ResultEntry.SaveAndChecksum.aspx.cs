@@ -149,8 +149,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page, IRequiresSessionSt
     {
         try
         {
-            DataTable dtSamples = new DataTable();
-            dtSamples = SampleDialogueForResult1.GetSelectedSamples();
+            DataTable dtSamples = SampleDialogueForResult1.GetSelectedSamples();
             strTemplateName = SampleDialogueForResult1.GetSelectedResultTemplate();
             lstSamples = new List<string>();
             for (int i = 0; i < dtSamples.Rows.Count; i++)
@@ -184,9 +183,8 @@ public partial class Result_ResultEntry : System.Web.UI.Page, IRequiresSessionSt
     {
         try
         {
-            DataTable dtSamples = new DataTable();
 
-            dtSamples = SampleDialogueForResult1.GetSelectedSamples();
+            DataTable dtSamples = SampleDialogueForResult1.GetSelectedSamples();
 
             strTemplateName = SampleDialogueForResult1.GetSelectedResultTemplate();
             int sampleCount = dtSamples.Rows.Count;
@@ -569,8 +567,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page, IRequiresSessionSt
             ApplyAuditTrial(objOldSimc, newOne, blnShowAuditDialog);
             SIMC newCopy = new SIMC(strUserInitial, DBName, DBType, theWebAuthentication.CreateDatabase());
             newCopy.TheUserInfo.DataFolderPath = newOne.TheUserInfo.DataFolderPath;
-            DataTable dtSamples = new DataTable();
-            dtSamples = SampleDialogueForResult1.GetSelectedSamples();
+            DataTable dtSamples = SampleDialogueForResult1.GetSelectedSamples();
             lstSamples = new List<string>();
             for (int i = 0; i < dtSamples.Rows.Count; i++)
             {

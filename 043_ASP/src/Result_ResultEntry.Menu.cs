@@ -66,8 +66,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 			else if (e.Item.Text == LWBusinessLayer.I18N.GetLocalText(1144, "Standard Results"))
 			{
 				ResultTemplateClass resultTemp = new ResultTemplateClass();
-				DataSet InItems = new DataSet();
-				InItems = resultTemp.PopulateStandradResults(DBName, DBType);
+				DataSet InItems = resultTemp.PopulateStandradResults(DBName, DBType);
 
 				// Standard results are offered only for single-component columns, and only when at
 				// least one standard result exists.
