@@ -711,8 +711,7 @@ public partial class SampleDialogue : System.Web.UI.UserControl
 
             if (Session["DtCriteria"] != null)
             {
-                DataTable dtCriteria = new DataTable();
-                dtCriteria = (DataTable)Session["DtCriteria"];
+                DataTable dtCriteria = (DataTable)Session["DtCriteria"];
                 if (dtCriteria.Rows.Count > 0)
                 {
                     SampleDialogueClass theParseXML = new SampleDialogueClass(theConn);
