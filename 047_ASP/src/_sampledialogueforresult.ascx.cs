@@ -381,8 +381,7 @@ public class SampleDialogueForResult : System.Web.UI.UserControl
         {
             if (Session["DtCriteria"] != null)
             {
-                DataTable dtCriteria = new DataTable();
-                dtCriteria = (DataTable)Session["DtCriteria"];
+                DataTable dtCriteria = (DataTable)Session["DtCriteria"];
                 if (dtCriteria.Rows.Count > 0)
                 {
 
