@@ -1858,8 +1858,7 @@ public partial class SampleLogin : System.Web.UI.Page
     {
         try
         {
-            DataTable dt = new DataTable();
-            dt = ViewState["AvailableTest"] as DataTable;
+            DataTable dt = ViewState["AvailableTest"] as DataTable;
             if (sender != null && dt != null && dt.Rows.Count > 0)
             {
                 for (int value = 0; value < dt.Rows.Count; value++)
@@ -1895,8 +1894,7 @@ public partial class SampleLogin : System.Web.UI.Page
     {
         try
         {
-            DataTable dt = new DataTable();
-            dt = ViewState["SelectedTest"] as DataTable;
+            DataTable dt = ViewState["SelectedTest"] as DataTable;
             if (sender != null && dt != null && dt.Rows.Count > 0)
             {
                 for (int value = 0; value < dt.Rows.Count; value++)
@@ -2777,8 +2775,7 @@ public partial class SampleLogin : System.Web.UI.Page
     {
         try
         {
-            DataTable dt = new DataTable();
-            dt = (DataTable)((WebDataGrid)SelectTestGridView).DataSource;
+            DataTable dt = (DataTable)((WebDataGrid)SelectTestGridView).DataSource;
             lstSelectedTest = ViewState["SelectedTestList"] as List<string>;
             if (SelectTestChkVal != null && !string.IsNullOrEmpty(SelectTestChkVal.Value) && dt != null && lstSelectedTest != null)
             {
