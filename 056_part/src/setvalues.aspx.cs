@@ -154,8 +154,7 @@ public partial class SampleDialog_SetValues : System.Web.UI.Page
 
             strSQL = "Select distinct " + DtCriteria.Rows[intRowPos].ItemArray[7].ToString() + " AS \"" + DtCriteria.Rows[intRowPos].ItemArray[2].ToString() + "\" from " + strTableName + " (" + DtCriteria.Rows[intRowPos].ItemArray[7].ToString() + " is not null) " + strAllCriteria + " order by " + DtCriteria.Rows[intRowPos].ItemArray[7].ToString();
 
-            DataSet DtValues = new DataSet();
-            DtValues = theConn.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(strSQL, theWebAuthentication.DatabaseType));
+            DataSet DtValues = theConn.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(strSQL, theWebAuthentication.DatabaseType));
 
             Session["QueryValues"] = DtValues;
             //sample number field does not have a distinct name in which it may be bound to a keyfield hence , it gets bound 
@@ -295,8 +294,7 @@ public partial class SampleDialog_SetValues : System.Web.UI.Page
             SampleDialogueClass theSampDialog = new SampleDialogueClass(theConn);
             strSQL = "Select distinct " + DtCriteria.Rows[intRowPos].ItemArray[7].ToString() + " AS \"" + DtCriteria.Rows[intRowPos].ItemArray[2].ToString() + "\" from sample where (" + DtCriteria.Rows[intRowPos].ItemArray[7].ToString() + " is not null) " + strAllCriteria;
 
-            DataSet DtValues = new DataSet();
-            DtValues = theConn.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(strSQL, theWebAuthentication.DatabaseType));
+            DataSet DtValues = theConn.ExecuteDataSet(CommandType.Text, CommonFunctions.GetCommandString(strSQL, theWebAuthentication.DatabaseType));
             foreach (DataRow DR in DtValues.Tables[0].Rows)
             {
                 if (Convert.ToString(DR.ItemArray[0]) == "I")
