@@ -2775,7 +2775,7 @@ public partial class SampleLogin : System.Web.UI.Page
     {
         try
         {
-            DataTable dt = (DataTable)((WebDataGrid)SelectTestGridView).DataSource;
+            DataTable dt = (DataTable)SelectTestGridView.DataSource;
             lstSelectedTest = ViewState["SelectedTestList"] as List<string>;
             if (SelectTestChkVal != null && !string.IsNullOrEmpty(SelectTestChkVal.Value) && dt != null && lstSelectedTest != null)
             {
