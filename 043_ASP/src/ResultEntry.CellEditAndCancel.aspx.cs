@@ -277,8 +277,8 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                             }
                             else
                             {
-                                int DIFF_REASON_COUNT = ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).GetAuditReasonSetting("ALLOW_PREVIOUS_REASON");
-                                int USER_MAINTAINED = ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).GetAuditReasonSetting("ALLOW_CUSTOM_REASON");
+                                int DIFF_REASON_COUNT = AuditTrailDialogWindow.GetAuditReasonSetting("ALLOW_PREVIOUS_REASON");
+                                int USER_MAINTAINED = AuditTrailDialogWindow.GetAuditReasonSetting("ALLOW_CUSTOM_REASON");
                                 // When both reason options are disabled, a reason can never be
                                 // given, so the edit is refused. The return also skips
                                 // recalculation and the grid rebuild.
@@ -289,16 +289,16 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ComponentType = "S";
+                                    AuditTrailDialogWindow.ComponentType = "S";
                                     // The component type is kept in ViewState as well, so that it
                                     // remains available on a later postback.
                                     ViewState["ComponentType"] = "S";
-                                    ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ObjectType = "SAMPLE|ANALYSIS";
-                                    ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ObjectId = smpNum + "|" + theAssignedAnalysis.AnalysisCode;
-                                    ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).OldValue = theAssignedAnalysis.Analytes[0].Results[0].Result.ToString();
-                                    ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).NewValue = Convert.ToString(cellValueHiddenField.Value);
-                                    ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ClearControls();
-                                    ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).Display();
+                                    AuditTrailDialogWindow.ObjectType = "SAMPLE|ANALYSIS";
+                                    AuditTrailDialogWindow.ObjectId = smpNum + "|" + theAssignedAnalysis.AnalysisCode;
+                                    AuditTrailDialogWindow.OldValue = theAssignedAnalysis.Analytes[0].Results[0].Result.ToString();
+                                    AuditTrailDialogWindow.NewValue = Convert.ToString(cellValueHiddenField.Value);
+                                    AuditTrailDialogWindow.ClearControls();
+                                    AuditTrailDialogWindow.Display();
                                 }
                             }
                         }
@@ -306,8 +306,8 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                         {
                             // When null-transaction auditing is on, every change asks for a
                             // reason, including a first entry into an empty result.
-                            int DIFF_REASON_COUNT = ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).GetAuditReasonSetting("ALLOW_PREVIOUS_REASON");
-                            int USER_MAINTAINED = ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).GetAuditReasonSetting("ALLOW_CUSTOM_REASON");
+                            int DIFF_REASON_COUNT = AuditTrailDialogWindow.GetAuditReasonSetting("ALLOW_PREVIOUS_REASON");
+                            int USER_MAINTAINED = AuditTrailDialogWindow.GetAuditReasonSetting("ALLOW_CUSTOM_REASON");
                             if (DIFF_REASON_COUNT == 0 && USER_MAINTAINED == 0)
                             {
                                 ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12372, "Results can not be saved.") + UICommonFunctions.GetI18NString(12391, "Please set Audit Trail reason configuration.") + "');", true);
@@ -315,14 +315,14 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                             }
                             else
                             {
-                                ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ComponentType = "S";
+                                AuditTrailDialogWindow.ComponentType = "S";
                                 ViewState["ComponentType"] = "S";
-                                ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ObjectType = "SAMPLE|ANALYSIS";
-                                ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ObjectId = smpNum + "|" + theAssignedAnalysis.AnalysisCode;
-                                ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).OldValue = theAssignedAnalysis.Analytes[0].Results[0].Result.ToString();
-                                ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).NewValue = Convert.ToString(cellValueHiddenField.Value);
-                                ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).ClearControls();
-                                ((ResultsEntry_UserControls_AuditTrailDialog)AuditTrailDialogWindow).Display();
+                                AuditTrailDialogWindow.ObjectType = "SAMPLE|ANALYSIS";
+                                AuditTrailDialogWindow.ObjectId = smpNum + "|" + theAssignedAnalysis.AnalysisCode;
+                                AuditTrailDialogWindow.OldValue = theAssignedAnalysis.Analytes[0].Results[0].Result.ToString();
+                                AuditTrailDialogWindow.NewValue = Convert.ToString(cellValueHiddenField.Value);
+                                AuditTrailDialogWindow.ClearControls();
+                                AuditTrailDialogWindow.Display();
                             }
                         }
                     }

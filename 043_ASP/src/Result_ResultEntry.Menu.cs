@@ -50,17 +50,17 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 				if (ColName.Substring(0, 1) == "$")
 				{
 					this.MultyView.SetActiveView(MultiComponentView);
-					((ResultsEntry_MultiComponent)MultiComponentWindow).DisplayWindow();
+					MultiComponentWindow.DisplayWindow();
 				}
 				else if (ColName.Substring(0, 1) == "!")
 				{
 					this.MultyView.SetActiveView(NarrativeTextView);
-					((ResultsEntry_NarrativeText)NarrativeTextWindow).DisplayWindow();
+					NarrativeTextWindow.DisplayWindow();
 				}
 				else
 				{
 					this.MultyView.SetActiveView(DetailResultView);
-					((ResultsEntry_DetailResultEntry)DetailResultEntryWindow).DisplayWindow();
+					DetailResultEntryWindow.DisplayWindow();
 				}
 			}
 			else if (e.Item.Text == LWBusinessLayer.I18N.GetLocalText(1144, "Standard Results"))
@@ -72,7 +72,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 				// least one standard result exists.
 				if (!(ColName.Substring(0, 1) == "$") && !(ColName.Substring(0, 1) == "!") &&  InItems.Tables[0].Rows.Count >= 1)
 				{
-					((ResultsEntry_StandardResults)StandardResultsWindow).DisplayWindow();
+					StandardResultsWindow.DisplayWindow();
 				}
 			}
 			else if (e.Item.Text == LWBusinessLayer.I18N.GetLocalText(12507, "Load Objects"))
@@ -85,7 +85,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 			else if (e.Item.Text == LWBusinessLayer.I18N.GetLocalText(1032, "Sample Info"))
 			{
 				this.MultyView.SetActiveView(SampleInfoView);
-				((ResultsEntry_SampleInfo)SampleInfoWindow).DisplayWindow();
+				SampleInfoWindow.DisplayWindow();
 			}
 			else if (e.Item.Text == LWBusinessLayer.I18N.GetLocalText(995, "Analysis Info"))
 			{
@@ -173,7 +173,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
 				// "_SAMPLE_" in place of a component name asks the standard results window to fill
 				// every pending single-component result of the sample.
 				Session["CompName"] = "_SAMPLE_";
-				((ResultsEntry_StandardResults)StandardResultsWindow).DisplayWindow();
+				StandardResultsWindow.DisplayWindow();
 			}
 
 			// Runs after every menu action to reselect the results tab on the client.
