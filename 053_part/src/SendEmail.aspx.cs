@@ -28,7 +28,7 @@ public partial class EmailConnector_SendEmail : System.Web.UI.Page, IRequiresSes
             {
                 Session["PageName"] = "Send Email";
                 Session["MainMenu"] = "Email Connector";
-                ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "aaaa", "SetSizeSendEmail();", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "aaaa", "SetSizeSendEmail();", true);
                 strServerFilePath = MapPath("Attached_Files");
                 if (!IsPostBack)
                 {
@@ -91,12 +91,12 @@ public partial class EmailConnector_SendEmail : System.Web.UI.Page, IRequiresSes
                         System.IO.File.Delete(AttachListBox.Items[i].Value.ToString());
                     }
                 }
-                ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12100, "Message has been sent successfully") + "');", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12100, "Message has been sent successfully") + "');", true);
                 AttachListBox.Items.Clear();
             }
             else
             {
-                ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12101, "Failure in sending Message") + "');", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "Information", "alert('" + UICommonFunctions.GetI18NString(12101, "Failure in sending Message") + "');", true);
             }
         }
         catch (Exception ex)
