@@ -2325,7 +2325,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                         // A column is mandatory when its header contains "*", which BindGrid
                         // appends. A mandatory field left empty on any filled row stops the login
                         // and shows a message.
-                        if (((FieldCaption)MultiSampleGrid.Columns[i].Header).Text.Contains('*'))
+                        if (MultiSampleGrid.Columns[i].Header.Text.Contains('*'))
                         {
 
                  
@@ -2333,7 +2333,7 @@ public class SampleLogin_MultiSampleLogin : System.Web.UI.Page
                     if (string.IsNullOrEmpty(strFieldValue))
                     {
 
-                                MessageBox.Show(UICommonFunctions.GetI18NString(12380,"Please enter value for <b>' " + Convert.ToString(((FieldCaption)MultiSampleGrid.Columns[i].Header).Text)).Replace("*", "").Trim() + " '</b>");
+                                MessageBox.Show(UICommonFunctions.GetI18NString(12380,"Please enter value for <b>' " + Convert.ToString(MultiSampleGrid.Columns[i].Header.Text)).Replace("*", "").Trim() + " '</b>");
                                     return;
                     }
                 }
