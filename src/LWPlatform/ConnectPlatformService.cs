@@ -312,8 +312,8 @@ namespace LWPlatform
             ILWAuthentication OpenChannel()
             {
                 NetTcpBinding tcp = new NetTcpBinding();
-                tcp.MaxBufferPoolSize = 2147483647;
-                tcp.MaxReceivedMessageSize = 2147483647;
+                tcp.MaxBufferPoolSize = int.MaxValue;
+                tcp.MaxReceivedMessageSize = int.MaxValue;
                 tcp.SendTimeout = TimeSpan.FromMinutes(20);
                 tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
                 tcp.Security.Mode = SecurityMode.None;
@@ -360,8 +360,8 @@ namespace LWPlatform
             ILWSession OpenChannel()
             {
                 NetTcpBinding tcp = new NetTcpBinding();
-                tcp.MaxBufferPoolSize = 2147483647;
-                tcp.MaxReceivedMessageSize = 2147483647;
+                tcp.MaxBufferPoolSize = int.MaxValue;
+                tcp.MaxReceivedMessageSize = int.MaxValue;
                 tcp.SendTimeout = TimeSpan.FromMinutes(20);
                 tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
                 tcp.Security.Mode = SecurityMode.None;
@@ -406,8 +406,8 @@ namespace LWPlatform
             ILWLicense OpenChannel()
             {
                 NetTcpBinding tcp = new NetTcpBinding();
-                tcp.MaxBufferPoolSize = 2147483647;
-                tcp.MaxReceivedMessageSize = 2147483647;
+                tcp.MaxBufferPoolSize = int.MaxValue;
+                tcp.MaxReceivedMessageSize = int.MaxValue;
                 tcp.SendTimeout = TimeSpan.FromMinutes(20);
                 tcp.ReceiveTimeout = TimeSpan.FromMinutes(20);
                 tcp.Security.Mode = SecurityMode.None;

@@ -14,7 +14,7 @@ namespace LWPlatform
         /// <summary>
         /// Starts at int.MaxValue (2147483647).
         /// </summary>
-        private int m_sInvoiceDescription = 2147483647;
+        private int m_sInvoiceDescription = int.MaxValue;
         public int InvoiceDescription
         {
             get
