@@ -125,11 +125,7 @@ namespace LWArchiveTasks
                                 {
                                     var theInsertCommandParameter = new OleDbParameter("@" + theDataColumn.ColumnName, theDataColumn.DataType);
 
-                                    if (theDataColumn.DataType.FullName.Equals("System.DateTime"))
-                                    {
-                                        theInsertCommandParameter.Value = objectRecord[theDataColumn];
-                                    }
-                                    else if (theDataColumn.DataType.FullName.Equals("System.Decimal"))
+                                    if (theDataColumn.DataType.FullName.Equals("System.Decimal"))
                                     {
                                         if (string.IsNullOrEmpty(CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(objectRecord[theDataColumn]))))
                                         {

@@ -108,11 +108,7 @@ namespace LWArchiveTasks
                                 foreach (DataColumn dcColumn in ds.Tables["SAMPLE"].Columns)
                                 {
                                     OleDbParameter myParameter = new OleDbParameter("@" + dcColumn.ColumnName, dcColumn.DataType);
-                                    if (dcColumn.DataType.FullName.Equals("System.DateTime"))
-                                    {
-                                        myParameter.Value = dr[dcColumn];
-                                    }
-                                    else if (dcColumn.DataType.FullName.Equals("System.Decimal") && String.IsNullOrEmpty(LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dcColumn]))))
+                                    if (dcColumn.DataType.FullName.Equals("System.Decimal") && String.IsNullOrEmpty(LWBusinessLayer.CommonFunctions.FixSingleQuotes4SQL(Convert.ToString(dr[dcColumn]))))
                                     {
                                         myParameter.Value = "0.0";
                                     }
@@ -203,14 +199,7 @@ namespace LWArchiveTasks
                                      foreach (DataColumn dc in ds.Tables["SAMPLE"].Columns)
                                      {
                                         OleDbParameter myParameter = new OleDbParameter("@" + dc.ColumnName, dc.DataType);   
-                                        if (dc.DataType.FullName.Equals("System.DateTime"))
-                                        {
-                                            myParameter.Value = dr[dc];
-                                        }                                        
-                                        else
-                                        {                                        
-                                            myParameter.Value = dr[dc];
-                                        }
+                                        myParameter.Value = dr[dc];
                                         cmdUpdate.Parameters.Add(myParameter);                                        
                                      }
 
