@@ -309,17 +309,9 @@ namespace LWCalculationEngine
                             {
                                 if (strData[charIndex] == '+' || strData[charIndex] == '-' || strData[charIndex] == '*' || strData[charIndex] == '/' || strData[charIndex] == '^')
                                 {
-                                    if ((strData.Length - 1) < charIndex)
+                                    if (strData[charIndex] != '-' || (strData[charIndex - 1] != '/' && strData[charIndex - 1] != '*'))
                                     {
                                         return false;
-                                    }
-
-                                    if (strData[charIndex] == '+' || strData[charIndex] == '-' || strData[charIndex] == '*' || strData[charIndex] == '/' || strData[charIndex] == '^')
-                                    {
-                                        if (strData[charIndex] != '-' || (strData[charIndex - 1] != '/' && strData[charIndex - 1] != '*'))
-                                        {
-                                            return false;
-                                        }
                                     }
                                 }
                             }
