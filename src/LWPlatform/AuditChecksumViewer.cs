@@ -911,6 +911,9 @@ namespace LWPlatform
                     }
                 }
 
+                // Only one fetch may run at a time. A second View click while one is running
+                // throws out of the click handler, before the grid is cleared. The flag is set
+                // only below, on this (the UI) thread, so no second check is needed there.
                 lock (syncLock)
                 {
                     if (isTaskRunning)
@@ -955,13 +958,6 @@ namespace LWPlatform
                 try
                 {
                     Monitor.Enter(syncLock, ref lockTaken);
-
-                    // Only one fetch may run at a time. A second View click while one is running
-                    // throws out of the click handler.
-                    if (isTaskRunning)
-                    {
-                        throw new InvalidOperationException("process is busy");
-                    }
 
                     // This has to be created on the UI thread. It captures that thread's
                     // synchronization context, and the callback later posts completion back
