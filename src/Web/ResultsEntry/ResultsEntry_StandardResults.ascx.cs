@@ -122,7 +122,6 @@ public class ResultsEntry_StandardResults : System.Web.UI.UserControl
         }
 
         TheTemplateClass = new ResultTemplateClass();
-        dsStandardResults = new DataSet();
         dsStandardResults = TheTemplateClass.PopulateStandradResults(DBName, DBType);
         if (dsStandardResults != null)
         {
