@@ -112,18 +112,20 @@ namespace LWPlatform
                     blnChanges = (blnChanges == false) ? b : true;
                     
                 }
-                // Also reset in the catch, so the shared flag does not carry over after a
-                // failed pass.
-                isESignApplyToAll = false;
                
             }
             catch (Exception ex)
             {
                 // A failure ends the loop, so states after the failing one are not processed.
-                isESignApplyToAll = false;
                 LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.EMERGENCY.ToString(), Error.LOG_TYPE.SYS.ToString());
                 // The failure is passed on to the caller.
                 throw;
+            }
+            finally
+            {
+                // Reset after every pass, so the shared flag does not carry over, also after a
+                // failed one.
+                isESignApplyToAll = false;
             }
             return blnChanges;
         }
@@ -153,14 +155,16 @@ namespace LWPlatform
                     blnChanges = (blnChanges == false) ? b : true;
 
                 }
-                isESignApplyToAll = false;
             }
             catch (Exception ex)
             {
-                // A failure ends the loop, resets the shared flag and is passed on to the caller.
-                isESignApplyToAll = false;
+                // A failure ends the loop and is passed on to the caller.
                 LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.EMERGENCY.ToString(), Error.LOG_TYPE.SYS.ToString());
                 throw;
+            }
+            finally
+            {
+                isESignApplyToAll = false;
             }
             return blnChanges;
         }
