@@ -291,8 +291,6 @@ namespace LWSIMCServer.LWPricingEngine
                         }
                     }
 
-                    BillRate = theSample.BillRate;
-
                     // The summed analysis prices already include the rate.
                     // At rate 80, analyses of 160 and 40 give a SamplePrice of 200.
                     if (theSample.SamplePriceIsSet == false)
@@ -357,8 +355,6 @@ namespace LWSIMCServer.LWPricingEngine
 
                     SamplePrice = SamplePrice + APRICE;
                 }
-
-                BillRate = theSample.BillRate;
 
                 theSample.SamplePrice = SamplePrice;
                 
