@@ -49,6 +49,8 @@ namespace PRILETOR.LWScanDaemonService
                     // Only the file name is kept, so a file of the same name from another source
                     // folder lands on the same destination path.
                     string destFilePath = Path.Combine(moveCopyFolderPath, Path.GetFileName(filePath));
+                    // A file moved or copied into its own folder stays where it is.
+                    bool samePath = string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(destFilePath), StringComparison.OrdinalIgnoreCase);
 
                     switch (disposalOption.ToUpperInvariant())
                     {
@@ -57,16 +59,15 @@ namespace PRILETOR.LWScanDaemonService
                             // false; the source file stays where it is.
                             if (Directory.Exists(moveCopyFolderPath))
                             {
-                                bool samePath = string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(destFilePath), StringComparison.OrdinalIgnoreCase);
-                                if (!samePath && File.Exists(destFilePath))
-                                {
-                                    // File.Move fails when the target exists, so an earlier file
-                                    // of the same name is removed first and the newer one wins.
-                                    File.Delete(destFilePath);
-                                }
-
                                 if (!samePath)
                                 {
+                                    if (File.Exists(destFilePath))
+                                    {
+                                        // File.Move fails when the target exists, so an earlier file
+                                        // of the same name is removed first and the newer one wins.
+                                        File.Delete(destFilePath);
+                                    }
+
                                     File.Move(filePath, destFilePath);
                                 }
                                 ret = true;
@@ -88,16 +89,15 @@ namespace PRILETOR.LWScanDaemonService
                         case "COPY":
                             if (Directory.Exists(moveCopyFolderPath))
                             {
-                                bool samePath = string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(destFilePath), StringComparison.OrdinalIgnoreCase);
-                                if (!samePath && File.Exists(destFilePath))
-                                {
-                                    // File.Copy with overwrite set would replace the target
-                                    // anyway; the delete keeps Move and Copy behaving alike.
-                                    File.Delete(destFilePath);
-                                }
-
                                 if (!samePath)
                                 {
+                                    if (File.Exists(destFilePath))
+                                    {
+                                        // File.Copy with overwrite set would replace the target
+                                        // anyway; the delete keeps Move and Copy behaving alike.
+                                        File.Delete(destFilePath);
+                                    }
+
                                     File.Copy(filePath, destFilePath, true);
                                 }
                                 ret = true;
