@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using PRILETOR.LWServiceDataContracts;
 using LWBusinessLayer;
+using LWBusinessLayer.Extensions;
 using SC = LWBusinessLayer.CommonFunctions;
 
 namespace LWSIMCServer
@@ -453,9 +454,7 @@ namespace LWSIMCServer
                     fieldNo,
                     formNumber));
 
-                using (var rdr = theTrans != null
-                    ? TheConnection.ExecuteReader(theTrans, System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType))
-                    : TheConnection.ExecuteReader(System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)))
+                using (var rdr = TheConnection.ExecuteReaderWithOptionalTransaction(TheConnection.GetSqlStringCommand(CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)), theTrans))
                 {
                     if (rdr == null)
                         return string.Empty;
@@ -518,9 +517,7 @@ namespace LWSIMCServer
                        fieldNo,
                        formNumber));
 
-                    using (var rdr = theTrans != null
-                        ? TheConnection.ExecuteReader(theTrans, System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType))
-                        : TheConnection.ExecuteReader(System.Data.CommandType.Text, CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)))
+                    using (var rdr = TheConnection.ExecuteReaderWithOptionalTransaction(TheConnection.GetSqlStringCommand(CommonFunctions.GetCommandString(strBld.ToString(), uInfo.DatabaseType)), theTrans))
                     {
                         if (rdr == null)
                             return string.Empty;
