@@ -1577,12 +1577,9 @@ namespace PRILETOR.LWPSService
                         for (; timeToProcess < this.pStartTime; timeToProcess = timeToProcess.AddHours(Convert.ToInt32(psSchedule.Interval))) ;
                     }
 
-                    // With no start time configured, the stepped value is returned as it is.
-                    if (psSchedule.StartTime.Equals(minDateTime))
-                    {
-                        // No daily window applies, so the stepped time is kept.
-                    }
-                    else
+                    // With no start time configured, no daily window applies and the stepped value is
+                    // returned as it is.
+                    if (!psSchedule.StartTime.Equals(minDateTime))
                     {
                         // This repeats the outer condition, so in practice only the time-of-day
                         // limits below are applied.
