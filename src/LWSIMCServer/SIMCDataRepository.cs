@@ -21,7 +21,6 @@ namespace LWSIMCServer
         private static object locker = new object();
         public DataSet TheSIMCDataStore { get; private set; }
         public bool UseSIMCForCalculation { get { return SIMC.UseSIMCForCalculation; } }
-        private List<string> lstGroupIDs = new List<string>();
 
         private SIMCDataRepository()
         {
@@ -546,13 +545,9 @@ namespace LWSIMCServer
         {
             try
             {
-                string strGroupIDs;
-                lock (this.lstGroupIDs)
-                {
-                    this.lstGroupIDs.Clear();
-                    this.GetGroupIDs(theConnection, uInfo, groupID);
-                    strGroupIDs = String.Join("','", lstGroupIDs.Select(g => EscapeSqlLiteral(g)).ToArray());
-                }
+                List<string> groupIDs = new List<string>();
+                this.GetGroupIDs(theConnection, uInfo, groupID, groupIDs);
+                string strGroupIDs = String.Join("','", groupIDs.Select(g => EscapeSqlLiteral(g)).ToArray());
                 strGroupIDs = "'" + strGroupIDs + "'";
                 StringBuilder sbQuery = new StringBuilder();
                 sbQuery.Length = 0;
@@ -587,15 +582,15 @@ namespace LWSIMCServer
             catch { throw; }
         }
 
-        private void GetGroupIDs(Database theConnection, UserInfo uInfo, string groupID)
+        private void GetGroupIDs(Database theConnection, UserInfo uInfo, string groupID, List<string> groupIDs)
         {
             try
             {
-                if (this.lstGroupIDs.Contains(groupID))
+                if (groupIDs.Contains(groupID))
                 {
                     return;
                 }
-                this.lstGroupIDs.Add(groupID);
+                groupIDs.Add(groupID);
 
                 StringBuilder sbQuery = new StringBuilder();
                 sbQuery.Length = 0;
@@ -609,7 +604,7 @@ namespace LWSIMCServer
                     {
                         foreach (DataRow drow in dsTemp.Tables[0].Rows)
                         {
-                            this.GetGroupIDs(theConnection, uInfo, drow["MEMBID"].ToString());
+                            this.GetGroupIDs(theConnection, uInfo, drow["MEMBID"].ToString(), groupIDs);
                         }
                     }
                 }
