@@ -1723,7 +1723,9 @@ namespace ExplorerBusiness
                                 strQuery.Append(" AND ANL_LIST.NONREP != -1 ");
                             }
 
-                            strQuery.Append(" AND(RESULT.RESULTPART = 'MEAN_AVG' OR RESULT.RESULTPART IS NULL) AND RESULT.SAMPNO = '" + sampNo + "' AND SUBSTR(ANALYSIS.ACODE, 1, 1) != '!' UNION");
+                            strQuery.Append(" AND(RESULT.RESULTPART = 'MEAN_AVG' OR RESULT.RESULTPART IS NULL) AND RESULT.SAMPNO = '" + sampNo + "' AND SUBSTR(ANALYSIS.ACODE, 1, 1) != '!'");
+                            PopulateString(ref strQuery, this.strOGroupsAnalysisFullOwner, this.strOGroupsAnalysisReadOwner);
+                            strQuery.Append(" UNION");
                             strQuery.Append(" SELECT ANALYSIS.ACODE AS AnalysisCode, ANALYTES.ANLNAME AS  Analyte,  ANALYTES.ANLNUM,CASE SUBSTR(ANALYSIS.ACODE, 1, 1) WHEN '!' THEN NULL ELSE 'Pending' END ");
                             strQuery.Append(" AS Result,  '' AS  Unit, '' AS ViolationType, '' AS ViolationValue,(SELECT COUNT(*)");
                             strQuery.Append(" FROM LABOBJCOMMENTS");
@@ -1820,7 +1822,9 @@ namespace ExplorerBusiness
                                 strQuery.Append(" AND ANL_LIST.NONREP != -1 ");
                             }
 
-                            strQuery.Append(" AND (RESULT.RESULTPART = 'MEAN_AVG' OR RESULT.RESULTPART IS NULL) AND RESULT.SAMPNO = '" + sampNo + "' AND SUBSTRING(ANALYSIS.ACODE, 1, 1) != '!' UNION");
+                            strQuery.Append(" AND (RESULT.RESULTPART = 'MEAN_AVG' OR RESULT.RESULTPART IS NULL) AND RESULT.SAMPNO = '" + sampNo + "' AND SUBSTRING(ANALYSIS.ACODE, 1, 1) != '!'");
+                            PopulateString(ref strQuery, this.strOGroupsAnalysisFullOwner, this.strOGroupsAnalysisReadOwner);
+                            strQuery.Append(" UNION");
                             strQuery.Append(" SELECT ANALYSIS.ACODE AS  'AnalysisCode', ANALYTES.ANLNAME AS  'Analyte',  ANALYTES.ANLNUM,CASE SUBSTRING(ANALYSIS.ACODE, 1, 1) WHEN '!' THEN NULL ELSE 'Pending' END ");
                             strQuery.Append(" AS 'Result',  '' AS  'Unit', '' AS 'ViolationType', '' AS 'ViolationValue',(SELECT COUNT(*)");
                             strQuery.Append(" FROM LABOBJCOMMENTS");
