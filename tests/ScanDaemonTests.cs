@@ -93,6 +93,19 @@ public class ScanDaemonTests
         Assert.ThrowsAny<Exception>(() => daemon.ImmediateStartScanningProcess("RESULTS", Token("LWKS")));
     }
 
+    [Fact]
+    public void ImmediateStartWithAWrongTokenIsTurnedAwayUntouched()
+    {
+        NetTcpBinding binding = new NetTcpBinding(SecurityMode.None) { SendTimeout = TimeSpan.FromMinutes(5) };
+        ILWScanDaemonService daemon = ChannelFactory<ILWScanDaemonService>.CreateChannel(binding,
+            new EndpointAddress("net.tcp://127.0.0.1:10025/LWScanDaemonService"));
+
+        // With the service's token the call reaches the scan timer that the unlicensed daemon lacks
+        // (see above) and fails; without it, it returns before it touches the group or the timer.
+        daemon.ImmediateStartScanningProcess("RESULTS", Token("WRONG"));
+        daemon.ImmediateStartScanningProcess("RESULTS", null);
+    }
+
     [Theory]
     [InlineData("RLT")]
     [InlineData("RESULT")]

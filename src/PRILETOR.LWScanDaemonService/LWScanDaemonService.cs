@@ -474,6 +474,11 @@ namespace PRILETOR.LWScanDaemonService
         /// <param name="securityToken"></param>
         public void ImmediateStartScanningProcess(string groupName, ScanDaemonServiceSecurityToken securityToken)
         {
+            if (securityToken == null || !securityToken.SecurityToken.Equals(TokenKey))
+            {
+                return;
+            }
+
             try
             {
                 //Wait the service to hit the timer event.
