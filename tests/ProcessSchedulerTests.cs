@@ -65,6 +65,17 @@ public class ProcessSchedulerTests
     }
 
     [Fact]
+    public void ImmediateRunIsTurnedAwayWithoutTheServiceToken()
+    {
+        ILWPSAutoScheduler scheduler = Connect();
+        DateTime lastRun = scheduler.GetNextUpdateTimeData(Token).LastUpdateTime;
+
+        scheduler.ImmediateScheduleExecution(new PSServiceSecurityToken { SecurityToken = "LWK" });
+
+        Assert.Equal(lastRun, scheduler.GetNextUpdateTimeData(Token).LastUpdateTime);
+    }
+
+    [Fact]
     public void HourlyScheduleWithoutStartTimeLogsItsSlotOfToday()
     {
         // Every hour from yesterday ten minutes after this time, with no start time: its slot ten minutes

@@ -299,6 +299,11 @@ namespace PRILETOR.LWPSService
         /// <param name="securityToken"></param>
         public void ImmediateScheduleExecution(PSServiceSecurityToken securityToken)
         {
+            if (!securityToken.SecurityToken.Equals(TokenKey))
+            {
+                return;
+            }
+
             lock (processTimeLock)
             {
             try
