@@ -36,7 +36,8 @@ namespace PRILETOR.LWScanDaemonService
         }
 
         #region Variable declaration
-            private const string TokenKey = "LWKS";
+            // The security token the clients send, from the host's appSettings.
+            private static readonly string TokenKey = System.Configuration.ConfigurationManager.AppSettings["ServiceSecurityToken"];
             private Timer theScanProcessTimer = null;
             private string selectedScanGroup = string.Empty;
             private ScanGroup theScanGroup = null;
