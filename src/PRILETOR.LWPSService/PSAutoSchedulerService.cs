@@ -20,7 +20,8 @@ namespace PRILETOR.LWPSService
     [ServiceKnownType(typeof(PSServiceData))]
     public partial class PSAutoSchedulerService : ILWPSAutoScheduler
     {
-        private const string TokenKey = "LWKS";
+        // The security token the clients send, from the host's appSettings.
+        private static readonly string TokenKey = System.Configuration.ConfigurationManager.AppSettings["ServiceSecurityToken"];
         private Timer theScheduleExecutorTimer;
         private PSScheduleLoader thePSTaskCreator;
         private PSSampleLogger thePSSampleLogger;
