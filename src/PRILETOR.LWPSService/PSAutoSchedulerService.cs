@@ -20,7 +20,8 @@ namespace PRILETOR.LWPSService
     [ServiceKnownType(typeof(PSServiceData))]
     public partial class PSAutoSchedulerService : ILWPSAutoScheduler
     {
-        private const string TokenKey = "LWKS";
+        // The security token the clients send, from the host's appSettings.
+        private static readonly string TokenKey = System.Configuration.ConfigurationManager.AppSettings["ServiceSecurityToken"];
         private Timer theScheduleExecutorTimer;
         private PSScheduleLoader thePSTaskCreator;
         private PSSampleLogger thePSSampleLogger;
@@ -299,6 +300,11 @@ namespace PRILETOR.LWPSService
         /// <param name="securityToken"></param>
         public void ImmediateScheduleExecution(PSServiceSecurityToken securityToken)
         {
+            if (!securityToken.SecurityToken.Equals(TokenKey))
+            {
+                return;
+            }
+
             lock (processTimeLock)
             {
             try

@@ -36,7 +36,8 @@ namespace PRILETOR.LWScanDaemonService
         }
 
         #region Variable declaration
-            private const string TokenKey = "LWKS";
+            // The security token the clients send, from the host's appSettings.
+            private static readonly string TokenKey = System.Configuration.ConfigurationManager.AppSettings["ServiceSecurityToken"];
             private Timer theScanProcessTimer = null;
             private string selectedScanGroup = string.Empty;
             private ScanGroup theScanGroup = null;
@@ -474,6 +475,11 @@ namespace PRILETOR.LWScanDaemonService
         /// <param name="securityToken"></param>
         public void ImmediateStartScanningProcess(string groupName, ScanDaemonServiceSecurityToken securityToken)
         {
+            if (securityToken == null || !securityToken.SecurityToken.Equals(TokenKey))
+            {
+                return;
+            }
+
             try
             {
                 //Wait the service to hit the timer event.
