@@ -364,10 +364,10 @@ public partial class ResultsEntry_ESignatureDoalog : System.Web.UI.UserControl
        
         try
         {            
-                strSQL = "SELECT UNUMBER FROM USERHEAD WHERE UPPER(INITIALS) = " + theConnection.BuildParameterName("INITIALS") + " AND PASSWORD =" + theConnection.BuildParameterName("PASSWORD");
+                strSQL = "SELECT UNUMBER FROM USERHEAD WHERE UPPER(INITIALS) = " + theConnection.BuildParameterName("INITIALS") + " AND ENCRYPT_PWD =" + theConnection.BuildParameterName("PASSWORD");
                DbCommand objCommand = theConnection.GetSqlStringCommand(LWBusinessLayer.CommonFunctions.GetCommandString(strSQL, webAuth.DatabaseType));
                theConnection.AddInParameter(objCommand, "INITIALS", DbType.String, this.txtUser.Text.Trim().ToUpper());
-               theConnection.AddInParameter(objCommand, "PASSWORD", DbType.String, this.txtPassword.Text.Trim());
+               theConnection.AddInParameter(objCommand, "PASSWORD", DbType.String, EncryptPW.GetMd5Hash(this.txtPassword.Text.Trim()));
                Object objUser = theConnection.ExecuteScalar(objCommand);
                if (objUser != null)
                    return true;
