@@ -32,6 +32,16 @@ public class ResultsEntryPopupTests
     }
 
     [Fact]
+    public void AnalysisInfoShowsAnAnalysisNotFlaggedOtherwiseAsReportableAndInvoicable()
+    {
+        // PH's ANL_LIST row has NONREP 0 and NONINV 0.
+        WebSiteTests.Browser browser = Enter("AA00001").Get("ResultsEntry/AnalysisInfo.aspx?SampNo=AA00001&CompName=PH");
+
+        Assert.Contains("id=\"ReportableLabel\" style=\"color:Blue;\">Yes</span>", browser.Html);
+        Assert.Contains("id=\"InvoiceLabel\" style=\"color:Blue;\">Yes</span>", browser.Html);
+    }
+
+    [Fact]
     public void CalculationSingleCompShowsTheFormulaAndItsVariables()
     {
         WebSiteTests.Browser browser = Enter("AC00001").Get("ResultsEntry/CalculationSingleComp.aspx?SampNo=AC00001&CompName=PHX2");

@@ -214,17 +214,17 @@ public class ResultsEntry_AnalysisInfo : System.Web.UI.Page, System.Web.SessionS
                 // all for this page.
                 USpecLabel.Text = SpecValue(strAnlCode, strAnlName, "USPEC"); 
 
-                // The label shows the IsNonReportable flag itself as Yes or No.
+                // Reportable is the opposite of the IsNonReportable flag (ANL_LIST.NONREP).
                 if (theAssignedAnl1.IsNonReportable == true)
-                    ReportableLabel.Text = "Yes";
-                else
                     ReportableLabel.Text = "No";
-                UWarnLabel.Text = SpecValue(strAnlCode, strAnlName, "UWARN");
-                // The label shows the IsNonInvoiceable flag itself as Yes or No.
-                if (theAssignedAnl1.IsNonInvoiceable ==true)
-                    InvoiceLabel.Text = "Yes";
                 else
+                    ReportableLabel.Text = "Yes";
+                UWarnLabel.Text = SpecValue(strAnlCode, strAnlName, "UWARN");
+                // Invoicable is the opposite of the IsNonInvoiceable flag (ANL_LIST.NONINV).
+                if (theAssignedAnl1.IsNonInvoiceable ==true)
                     InvoiceLabel.Text = "No";
+                else
+                    InvoiceLabel.Text = "Yes";
                 TargetLabel.Text = SpecValue(strAnlCode,strAnlName,"TARGET");
                 // Price is formatted with the thread culture set in InitializeCulture.
                 ListPriceLabel.Text = theAssignedAnl1.Price.ToString();
