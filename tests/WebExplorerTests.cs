@@ -177,6 +177,15 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void SpecialInformationKeepsTheFieldsOfTheFormAfterAPostBack()
+    {
+        // The OK button posts the page back where the window does not close.
+        Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWSpecInfo.aspx?SampNo=AE00001&acode=_SAMPLE_").Post("OKButton1.x", "5", "OKButton1.y", "5");
+
+        Assert.Contains(">Water temperature</span></td><td align=\"left\"><input type=\"text\" value=\"18 C\"", browser.Html);
+    }
+
+    [Fact]
     public void OptionsAreSavedAndReadBackAnEmptyNumberOfDaysIsRefused()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("WebExplorer/LWExpOptions.aspx");

@@ -302,12 +302,9 @@ public partial class UserControls_SIFORMUserControl : System.Web.UI.UserControl
     {
         try
         {
-            // Rows are built only on the first request. A postback does not rebuild them in this
-            // method.
-            if (!IsPostBack)
-            {
-                PopulateSIFORM();
-            }
+            // The rows are added in code, which the view state does not keep, so they are built on
+            // every request, a postback too.
+            PopulateSIFORM();
         }
         catch (Exception ex)
         {
