@@ -60,7 +60,7 @@ public partial class Result_ResultEntry : System.Web.UI.Page
                                 // setting.
                                 if (l < DbAnlSize)
                                 {
-                                    if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes.Count < 0)
+                                    if (theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes.Count <= m || theOldSIMC.SampGroup.Samps[j].Analyses[l].Analytes[m].Results.Count == 0)
                                     {
                                         if (Convert.ToBoolean(this.ViewState["Is_Audit_From_Null_Transaction"]))
                                         {
