@@ -14,10 +14,12 @@ public static class Authenticate
             try
             {
                 Database objDatabase;
-                string sSql = "SELECT UNUMBER FROM USERHEAD WHERE UPPER(INITIALS)= " + "'" + userName.ToUpper().Replace("'", "''") + "'" + "AND CURRENT_STATE='ACTIVE'";
+                string sSql = "SELECT UNUMBER FROM USERHEAD WHERE UPPER(INITIALS)= " + "'" + userName.ToUpper().Replace("'", "''") + "'" + "AND CURRENT_STATE='ACTIVE' AND ENCRYPT_PWD = ?";
                 objDatabase = DatabaseFactory.CreateDatabase("DEFAULT");
+                DbCommand command = objDatabase.GetSqlStringCommand(sSql);
+                objDatabase.AddInParameter(command, "ENCRYPT_PWD", DbType.String, EncryptPW.GetMd5Hash(password));
 
-                object result = objDatabase.ExecuteScalar(System.Data.CommandType.Text, sSql);
+                object result = objDatabase.ExecuteScalar(command);
                 if (result != null)
                 {
                     return true;
