@@ -17,10 +17,10 @@ public class SampleLoginService : System.Web.Services.WebService
         
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public string CreateSampleXML(string locCode, string uName, string pwd, string dbName, string dbType, int userNumber, string connectionString)
     {
-		theSimcServer = new SIMC(uName, pwd, dbName, dbType, userNumber, connectionString);
+		theSimcServer = new SIMC(uName, pwd, dbName, dbType, userNumber, ((LWPlatform.WebAuthentication)Session["authenticateObject"]).ConnectionString);
 		string str = "";
 
 		try
@@ -39,10 +39,10 @@ public class SampleLoginService : System.Web.Services.WebService
         return str;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
 	public String[] DoLogin(string inputXML, string uName, string pwd, string dbName, string dbType, int userNumber, int hSec, string connectionString)
     {
-		theSimcServer = new SIMC(uName, pwd, dbName, dbType, userNumber, connectionString);
+		theSimcServer = new SIMC(uName, pwd, dbName, dbType, userNumber, ((LWPlatform.WebAuthentication)Session["authenticateObject"]).ConnectionString);
 		string[] statusArray = new String[1];
 
 		try
