@@ -31,7 +31,13 @@ public partial class Reports_FileViewer : System.Web.UI.Page
 
             try
             {
-                if (System.IO.File.Exists(documentUrl))
+                string reportFolder = System.IO.Path.GetFullPath(Server.MapPath("~/Reports/"));
+                if (!reportFolder.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+                {
+                    reportFolder += System.IO.Path.DirectorySeparatorChar;
+                }
+                documentUrl = System.IO.Path.GetFullPath(System.IO.Path.Combine(reportFolder, documentUrl));
+                if (documentUrl.StartsWith(reportFolder, StringComparison.OrdinalIgnoreCase) && System.IO.File.Exists(documentUrl))
                 {
                     System.IO.FileStream FileStreamObj =
                            new System.IO.FileStream(documentUrl,
