@@ -106,6 +106,30 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void AMenuSectionIsShownOnlyWithItsPrivilege()
+    {
+        // ANALYST's own web menu: Login needs SAMPLOGIN, which ANALYST lacks; Explorer needs none.
+        var database = new GenericDatabase("Provider=MSDAORA;Data Source=LIMS;User ID=LIMS;Password=LIMS", OleDbFactory.Instance);
+        var command = database.GetSqlStringCommand("INSERT INTO URESOURCE (UNUMBER, URTYPE, URVALUE, UMODDATE, HSEC, URDATA) VALUES (2, 'WEBMENU', 'ENGLISH', SYSDATE, 0, ?)");
+        database.AddInParameter(command, "URDATA", DbType.String, "<WEBMENU><ITEMS>"
+            + "<ITEM NAME=\"Login\" TYPE=\"\" FILESPEC=\"\" COMMANDLINE=\"\" IMAGEINDEX=\"0\" TOOLTIPTEXT=\"\" PRIVS=\"SAMPLOGIN\" VISIBLE=\"true\" ITEMINDEX=\"1\" PARENT=\"MENU GROUP\"/>"
+            + "<ITEM NAME=\"Explorer\" TYPE=\"\" FILESPEC=\"\" COMMANDLINE=\"\" IMAGEINDEX=\"0\" TOOLTIPTEXT=\"\" PRIVS=\"\" VISIBLE=\"true\" ITEMINDEX=\"8\" PARENT=\"MENU GROUP\"/>"
+            + "</ITEMS></WEBMENU>");
+        database.ExecuteNonQuery(command);
+        try
+        {
+            Browser browser = LogIn("ANALYST", "analyst");
+
+            Assert.Contains("id=\"ExplorerMainTd\"", browser.Html);
+            Assert.DoesNotContain("id=\"LoginMainTd\"", browser.Html);
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "DELETE FROM URESOURCE WHERE UNUMBER = 2 AND URTYPE = 'WEBMENU'");
+        }
+    }
+
+    [Fact]
     public void AboutShowsTheDatabaseVersionAndTheBuild()
     {
         Browser browser = LogIn("ADMIN", "admin").Get("LWPages/AboutHelp.aspx");

@@ -1112,9 +1112,13 @@ public class SampleDialogueClass : ResultTemplateClass
     {
         try
         {
-            // Adds the eleven menu columns to this.MenuDataTable. Rows built below index these
-            // columns by name, so this must run before any NewRow call.
-            CreatDataTable();
+            // Adds the eleven menu columns to this.MenuDataTable, unless the user's menu pass
+            // already added them before the fallback pass. Rows built below index these columns by
+            // name, so this must run before any NewRow call.
+            if (this.MenuDataTable.Columns.Count == 0)
+            {
+                CreatDataTable();
+            }
             DataRow menuRow;
             //taking session type from session has to check for user / admin screens
             List<string> lstOfStskscrns = MenuForUserBasedOnSessionType();
@@ -1170,11 +1174,7 @@ public class SampleDialogueClass : ResultTemplateClass
                                 //user privileges based on session type
                                 if (lstOfStskscrns.Contains((string)menuRow["ACTMENUNAME"]))
                                 {
-                                    if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId) && intCounter == 0)
-                                    {
-                                        MenuDataTable.Rows.Add(menuRow);
-                                    }
-                                    else
+                                    if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId))
                                     {
                                         MenuDataTable.Rows.Add(menuRow);
                                     }
