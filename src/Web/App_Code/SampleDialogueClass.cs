@@ -52,11 +52,13 @@ public class SampleDialogueClass : ResultTemplateClass
         LWPlatform.WebAuthentication webAuthObj = (LWPlatform.WebAuthentication)HttpContext.Current.Session["authenticateObject"];
         try
         {
+            MenuList = new List<ConfigMenuItem>();
             //Load WebMenu XML
             if (theConnection != null)
             {
                 //Create datatable for storing menu details.
                 MenuDataTable = new DataTable();
+                CreatDataTable();
 
                 //Read WebMenu Xml for the user
 
@@ -98,11 +100,15 @@ public class SampleDialogueClass : ResultTemplateClass
                             menuRow["VISIBLE"] = bool.Parse(tempNode.Attributes["VISIBLE"].Value.ToString().Trim());
                             menuRow["ITEMINDEX"] = int.Parse(tempNode.Attributes["ITEMINDEX"].Value.ToString().Trim());
                             menuRow["PARENTNAME"] = tempNode.Attributes["PARENT"].Value.ToString().Trim();
+                            entry.AppName = Convert.ToString(menuRow["NAME"]);
+                            entry.AppCmdLine = Convert.ToString(menuRow["COMMANDLINE"]);
+                            entry.AppFolder = Convert.ToString(menuRow["PARENTNAME"]);
 
                             //To check user has appropriate ptivileges to use the menu item.
                             if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId))
                             {
                                 MenuDataTable.Rows.Add(menuRow);
+                                MenuList.Add(entry);
                             }
                         }
                     }
