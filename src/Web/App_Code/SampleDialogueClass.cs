@@ -52,11 +52,13 @@ public class SampleDialogueClass : ResultTemplateClass
         LWPlatform.WebAuthentication webAuthObj = (LWPlatform.WebAuthentication)HttpContext.Current.Session["authenticateObject"];
         try
         {
+            MenuList = new List<ConfigMenuItem>();
             //Load WebMenu XML
             if (theConnection != null)
             {
                 //Create datatable for storing menu details.
                 MenuDataTable = new DataTable();
+                CreatDataTable();
 
                 //Read WebMenu Xml for the user
 
@@ -98,11 +100,15 @@ public class SampleDialogueClass : ResultTemplateClass
                             menuRow["VISIBLE"] = bool.Parse(tempNode.Attributes["VISIBLE"].Value.ToString().Trim());
                             menuRow["ITEMINDEX"] = int.Parse(tempNode.Attributes["ITEMINDEX"].Value.ToString().Trim());
                             menuRow["PARENTNAME"] = tempNode.Attributes["PARENT"].Value.ToString().Trim();
+                            entry.AppName = Convert.ToString(menuRow["NAME"]);
+                            entry.AppCmdLine = Convert.ToString(menuRow["COMMANDLINE"]);
+                            entry.AppFolder = Convert.ToString(menuRow["PARENTNAME"]);
 
                             //To check user has appropriate ptivileges to use the menu item.
                             if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId))
                             {
                                 MenuDataTable.Rows.Add(menuRow);
+                                MenuList.Add(entry);
                             }
                         }
                     }
@@ -1112,9 +1118,13 @@ public class SampleDialogueClass : ResultTemplateClass
     {
         try
         {
-            // Adds the eleven menu columns to this.MenuDataTable. Rows built below index these
-            // columns by name, so this must run before any NewRow call.
-            CreatDataTable();
+            // Adds the eleven menu columns to this.MenuDataTable, unless the user's menu pass
+            // already added them before the fallback pass. Rows built below index these columns by
+            // name, so this must run before any NewRow call.
+            if (this.MenuDataTable.Columns.Count == 0)
+            {
+                CreatDataTable();
+            }
             DataRow menuRow;
             //taking session type from session has to check for user / admin screens
             List<string> lstOfStskscrns = MenuForUserBasedOnSessionType();
@@ -1170,11 +1180,7 @@ public class SampleDialogueClass : ResultTemplateClass
                                 //user privileges based on session type
                                 if (lstOfStskscrns.Contains((string)menuRow["ACTMENUNAME"]))
                                 {
-                                    if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId) && intCounter == 0)
-                                    {
-                                        MenuDataTable.Rows.Add(menuRow);
-                                    }
-                                    else
+                                    if (IsUserPrivileged(Convert.ToString(menuRow["PRIVS"]), strUserId))
                                     {
                                         MenuDataTable.Rows.Add(menuRow);
                                     }
