@@ -759,8 +759,8 @@ namespace Infragistics.Web.UI.DataSourceControls
 				this._relations = this._ownerDataSource.DataRelations.FindByParentDataViewID(_viewId);
 			}
 
-			// k advances only for relations whose child records are cached. It picks which path
-			// segment supplies the parent values, and segment 0 is already parsed above.
+			// k is the index of the relation, and so of the path segment that supplies its parent
+			// values; segment 0 is already parsed above.
 			int k = 0;
 			foreach (DataRelation dataRelation in this._relations)
 			{
@@ -803,8 +803,8 @@ namespace Infragistics.Web.UI.DataSourceControls
 								retObj.Add(new WebHierarchyData(childRecord, dataRelation.ChildDataViewID, _ownerDataSource));
 						}
 					}
-					k++;
 				}
+				k++;
 			}
 
 			return retObj;
