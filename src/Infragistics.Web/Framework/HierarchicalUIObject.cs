@@ -142,8 +142,8 @@ namespace Infragistics.Web.UI.Framework
         /// <value>The full address.</value>
         protected override internal string FullAddress
         {
-            // Root items get an empty address, and descendants join indexes with dots, so the
-            // third child of a root's second child is "1.2".
+            // A root item's address is its index, and descendants join indexes with dots, so the
+            // third child of the second root's second child is "1.1.2".
             get 
             {
                 HierarchicalUIObject parent = this.ParentItem;
@@ -154,8 +154,8 @@ namespace Infragistics.Web.UI.Framework
                     result = parent.FullAddress;
                     if (result.Length > 0)
                         result += ".";
-                    result += this.Index;
                 }
+                result += this.Index;
 
                 return result;
             }
