@@ -444,8 +444,8 @@ namespace Infragistics.Web.UI.GridControls
 						
 						// Define check box state.						
 						attributes["checkId"] = this.Grid.RunBot.GetXAttributeValue("chkState", ((int)state).ToString());
-						// For a header checkbox column, this replaces the id set above.
-						attributes["id"] = this.Grid.RunBot.GetXAttributeValue("val", cf.HeaderChecked.ToString().ToLower());
+						// The checked value goes to the client data attribute, as a checkbox cell's does; the id stays.
+						attributes[this.Grid.RunBot.XAttribute] = this.Grid.RunBot.GetXAttributeValue("val", cf.HeaderChecked.ToString().ToLower());
 					}
 				}
 				else if (this.OwnerField is GroupField)
