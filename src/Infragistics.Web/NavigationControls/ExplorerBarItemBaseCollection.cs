@@ -539,9 +539,8 @@ namespace Infragistics.Web.UI.NavigationControls
 					values.Add( ((IStateManager)item).SaveViewState() );
 				}
 
-				// An empty list produces null rather than an empty Pair.
-				if ( types.Count > 0 )
-					return new Pair( types, values );	
+				// An empty list still produces a Pair, so that a load empties the list as well.
+				return new Pair( types, values );	
 			}
 			else // more complex format where child items were removed or added, not all items may implement view state
 			{
