@@ -150,4 +150,31 @@ public class SimcTests
             db.ExecuteNonQuery(CommandType.Text, "DELETE FROM LABOBJOBJECTS WHERE OBJID = 'AA00002'");
         }
     }
+
+    [Fact]
+    public void DocumentOfAnAnalysisKeepsItsDataThroughXml()
+    {
+        SIMC simc = new SIMC("ADMIN", "LIMS", "ORACLE", Lims.Connect());
+        simc.LoadFromXML(Lims.Load("AA00001").SaveAsXML());
+        Assert.Equal("pH 4.0 / 7.0 / 10.0 buffers", System.Text.Encoding.ASCII.GetString(Lims.Analysis(simc, "PH").DocObjects.Single().Data));
+    }
+
+    [Fact]
+    public void DocumentOfAGroupReadFromXmlGetsItsStoredData()
+    {
+        Database db = Lims.Connect();
+        try
+        {
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LABOBJOBJECTS (OBJID, OBJTYPE, OBJNUMB, OBJDESCR, OBJSPEC, MODDATE, MODUSER, OBJDATA, HSEC) VALUES "
+                + "('G1', 'GROUP', 1, 'Route', 'ROUTE.TXT', SYSDATE, 'ADMIN', 'North', 0)");
+            var documents = new DocumentObjects(ObjectType.Group, "G1", "", Lims.Load("AA00002").TheUserInfo, db);
+            documents.LoadFromXML(System.Xml.Linq.XElement.Parse("<GROUP><DOCUMENTOBJECTS><DOCUMENTOBJECT DOCUMENTDESCRIPTION='Route' ORIGINALFILESPECIFICATION='ROUTE.TXT' "
+                + "DOCUMENTNUMBER='1' DOCOBJECTASSOCIATIONTYPE='IMPORTED' SAMPLENO='' ACODE='' GROUPID='G1' OBJTYPE='GROUP' /></DOCUMENTOBJECTS></GROUP>"));
+            Assert.Equal("North", System.Text.Encoding.ASCII.GetString(documents.Single().Data));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM LABOBJOBJECTS WHERE OBJID = 'G1'");
+        }
+    }
 }

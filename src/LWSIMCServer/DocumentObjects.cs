@@ -623,25 +623,23 @@ namespace LWSIMCServer
                         switch (theObjectType)
                         {
                             case ObjectType.Sample:
-
-                                sb.Length = 0;
-                                sb.Append("SELECT OBJDATA FROM ANLOBJECT WHERE SAMPNO=" + theConnection.BuildParameterName("SAMPNO") +
-                                          " AND ACODE='_SAMPLE_' AND OBJNUMB = " +
-                                    theConnection.BuildParameterName("OBJNUMB"));
-                                break;
                             case ObjectType.Analysis:
+                            case ObjectType.Group:
+                                // On 6.2 a document is the LABOBJOBJECTS row that Load reads and
+                                // Save writes, found by the document's own type: the lists that
+                                // samples and analyses build from XML carry the type Analysis.
                                 sb.Length = 0;
-                                sb.Append("SELECT OBJDATA FROM ANLOBJECT WHERE SAMPNO=" + theConnection.BuildParameterName("SAMPNO") +
-                                          " AND ACODE=" + theConnection.BuildParameterName("ACODE") + " AND OBJNUMB = " + theConnection.BuildParameterName("OBJNUMB"));
+                                sb.Append("SELECT OBJDATA FROM LABOBJOBJECTS WHERE OBJID=" + theConnection.BuildParameterName("OBJID") +
+                                          " AND OBJTYPE=" + theConnection.BuildParameterName("OBJTYPE") + " AND OBJNUMB = " + theConnection.BuildParameterName("OBJNUMB"));
                                 break;
                         }
                         using (DbCommand command = theConnection.GetSqlStringCommand(sb.ToString()))
                         {
-                            if (theObjectType == ObjectType.Sample || theObjectType == ObjectType.Analysis)
+                            if (theObjectType == ObjectType.Sample || theObjectType == ObjectType.Analysis || theObjectType == ObjectType.Group)
                             {
-                                theConnection.AddInParameter(command, "SAMPNO", DbType.String, sampNo.ToUpperInvariant());
-                                if (theObjectType == ObjectType.Analysis)
-                                    theConnection.AddInParameter(command, "ACODE", DbType.String, aCode.ToUpperInvariant());
+                                theConnection.AddInParameter(command, "OBJID", DbType.String, (objType.ToUpperInvariant() == "SAMP_ANALYSIS" ? sampNo + "_|_" + aCode
+                                    : objType.ToUpperInvariant() == "GROUP" ? groupID : sampNo).ToUpperInvariant());
+                                theConnection.AddInParameter(command, "OBJTYPE", DbType.String, objType.ToUpperInvariant());
                                 // The document number is sent as a string parameter.
                                 theConnection.AddInParameter(command, "OBJNUMB", DbType.String, documentNumber.ToString());
                             }
