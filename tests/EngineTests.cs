@@ -28,6 +28,28 @@ public class DueDateEngineTests
         Assert.Equal(new DateTime(2024, 12, 26, 9, 0, 0), ph.DueDate);
         Assert.Equal(new DateTime(2024, 12, 26, 9, 0, 0), ph.RDueDate);
     }
+
+    [Fact]
+    public void SequentialRecalculationGivesAnAnalysisWithoutPrerequisiteItsDueDates()
+    {
+        Database db = Lims.Connect();
+        db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SYSMGR (SYSMGROPT, SYSMGRBVAL, SYSFIELDTYPE, HSEC) VALUES ('SEQUENTIAL_ANALYSIS_DUEDATE_RECALC', -1, 'IB', 0)");
+        try
+        {
+            SIMC simc = Lims.Load("AA00001");
+            AssignedAnalysis ph = Lims.Analysis(simc, "PH");
+            ph.ASDate = new DateTime(2024, 12, 24, 9, 0, 0);
+
+            new DueDateEngine(simc.TheUserInfo, simc.TheConnection).RecomputeDueDatesForSample(simc.SampGroup.Samps[0]);
+
+            Assert.Equal(new DateTime(2024, 12, 26, 9, 0, 0), ph.DueDate);
+            Assert.Equal(new DateTime(2024, 12, 26, 9, 0, 0), ph.RDueDate);
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM SYSMGR WHERE SYSMGROPT = 'SEQUENTIAL_ANALYSIS_DUEDATE_RECALC'");
+        }
+    }
 }
 
 [Collection("LIMS")]

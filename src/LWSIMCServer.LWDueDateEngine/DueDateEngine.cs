@@ -498,10 +498,17 @@ using System.Globalization;
                         analysisBaseDateTime = analysisBaseDateTime.AddMinutes(holdTimeFromPrerequisite);
 
                         theAnalysisDateTime = GetDueDatesForAnalysis(theSample, analysisCode, locationCode, analysisBaseDateTime);
-                        // Only the regulatory date is used here; this path sets no contractual
-                        // date on the current analysis.
+                        // An analysis without a prerequisite gets both dates here; a dependent one
+                        // keeps the regulatory date that its prerequisite's pass (below) handed on.
+                        analysisContractualDueDateTime = Convert.ToDateTime(theAnalysisDateTime["ContractualDueDateTime"], System.Globalization.CultureInfo.CurrentCulture);
                         analysisRegulatoryDueDateTime = Convert.ToDateTime(theAnalysisDateTime["RegulatoryDueDateTime"], 
                             System.Globalization.CultureInfo.CurrentCulture);
+                        analysisContractualDueDateTime = CheckHolidayAndWeekend(analysisBaseDateTime, analysisContractualDueDateTime);
+                        if (string.IsNullOrEmpty(theCurrentAnalysis.PrerequisiteAnalysisCode))
+                        {
+                            theCurrentAnalysis.RDueDate = analysisRegulatoryDueDateTime;
+                            theCurrentAnalysis.DueDate = analysisContractualDueDateTime;
+                        }
 
                         //Assing the AEDate to the temporary variable so that the same can be used for next analysis base date time to start with
                         var analysis = theSample.Analyses.FirstOrDefault(p => p.AnalysisCode.Equals(analysisCode));
