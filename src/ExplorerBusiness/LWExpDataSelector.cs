@@ -1690,6 +1690,7 @@ namespace ExplorerBusiness
                     }
                     else
                     {
+                        strQuery.Append(@"SELECT ANALYSIS.ACODE AS """ + I18N.GetLocalText(2827, "Analysis Code") + @""", CASE SUBSTRING(ANALYSIS.ACODE,1,1) WHEN '$' THEN RESULT.ANALYTE ELSE ANL_LIST.ANAME END AS """ + I18N.GetLocalText(11536, "Analyte") + @""", CASE SUBSTRING(ANALYSIS.ACODE, 1, 1) WHEN '!' THEN CASE WHEN NTRLTS.NTRESULT IS NULL THEN NULL ELSE '-Done-' END ELSE ISNULL(RESULT.RESULT, 'Pending') END AS """ + I18N.GetLocalText(11733, "Result") + @""",");
                         strQuery.Append(@" RESULT.RLTUNIT AS  """ + I18N.GetLocalText(11702, "Unit") + @""", CASE RESULT.VIOLTYPE WHEN 1 THEN 'Lower Spec' WHEN 2 THEN 'Lower Warn' WHEN 3 THEN 'Target' WHEN 4 THEN 'Upper Warn' WHEN 5 THEN 'Upper Spec' END AS """ + I18N.GetLocalText(12151, "Violation Type") + @""", CASE RESULT.VIOLTYPE WHEN 0 THEN '' ELSE RESULT.VIOLVALUE  END AS """ + I18N.GetLocalText(11858, "Violation Value") + @""",(SELECT COUNT(*) FROM COMMENTS WHERE ANALYSIS.ACODE = COMMENTS.ACODE AND ANALYSIS.SAMPNO=COMMENTS.SAMPNO) AS ""ActCommentsCount"",SPECINFO.ACODE AS ""ActSpecInfo"",(SELECT ISNULL(MAX(OBJNUMB),'') FROM  ANLOBJECT WHERE  ANLOBJECT.ACODE=ANALYSIS.ACODE AND ANLOBJECT.SAMPNO=ANALYSIS.SAMPNO) AS ActObjectInfo,ANALYSIS.SAMPNO ");
                         strQuery.Append(" FROM ANALYSIS LEFT OUTER JOIN ANL_LIST ON(ANALYSIS.ACODE = ANL_LIST.ACODE) ");
 
@@ -1900,6 +1901,7 @@ namespace ExplorerBusiness
                     }
                     else
                     {
+                        strQuery.Append(@"SELECT ANALYSIS.ACODE AS """ + I18N.GetLocalText(2827, "Analysis Code") + @""", CASE SUBSTRING(ANALYSIS.ACODE,1,1) WHEN '$' THEN RESULT.ANALYTE ELSE ANL_LIST.ANAME END AS """ + I18N.GetLocalText(11536, "Analyte") + @""", CASE WHEN SAMPLE.SSTATUS IN ('V', 'R', 'B') THEN RESULT.RESULT ELSE CASE SUBSTRING(ANALYSIS.ACODE, 1, 1) WHEN '!' THEN CASE WHEN NTRLTS.NTRESULT IS NULL THEN NULL ELSE '-Done-' END ELSE ISNULL(RESULT.RESULT, 'Pending') END END AS """ + I18N.GetLocalText(11733, "Result") + @""",");
                         strQuery.Append(@" RESULT.RLTUNIT AS  """ + I18N.GetLocalText(11702, "Unit") + @""", CASE RESULT.VIOLTYPE WHEN 1 THEN 'Lower Spec' WHEN 2 THEN 'Lower Warn' WHEN 3 THEN 'Target' WHEN 4 THEN 'Upper Warn' WHEN 5 THEN 'Upper Spec' END AS """ + I18N.GetLocalText(12151, "Violation Type") + @""", CASE RESULT.VIOLTYPE WHEN 0 THEN '' ELSE RESULT.VIOLVALUE  END AS """ + I18N.GetLocalText(11858, "Violation Value") + @""",(SELECT COUNT(*) FROM COMMENTS WHERE ANALYSIS.ACODE = COMMENTS.ACODE AND ANALYSIS.SAMPNO=COMMENTS.SAMPNO) AS ""ActCommentsCount"",SPECINFO.ACODE AS ""ActSpecInfo"",(SELECT ISNULL(MAX(OBJNUMB),'') FROM  ANLOBJECT WHERE (ACODE = ANALYSIS.ACODE) AND (SAMPNO = ANALYSIS.SAMPNO)) AS ActObjectInfo, ANALYSIS.SAMPNO ");
                         strQuery.Append(" FROM SPECINFO RIGHT OUTER JOIN ANALYSIS LEFT OUTER JOIN ANL_LIST ON ANALYSIS.ACODE = ANL_LIST.ACODE ");
                         if (!isReportableAnalysis)
