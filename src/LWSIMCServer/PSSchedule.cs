@@ -30,8 +30,8 @@ namespace LWSIMCServer
         /// </summary>
         private readonly int loginPriority;
         /// <summary>
-        /// Starts empty; the default initial status read from the settings is held separately in
-        /// defaultInitialStatus and is never copied into it here.
+        /// The public constructor sets it to the default initial status read from the settings,
+        /// which defaultInitialStatus keeps.
         /// </summary>
         private string loginInitialStatus;
         private readonly string defaultInitialStatus;
@@ -335,8 +335,10 @@ namespace LWSIMCServer
             this.isOKToCollect = 1;
 
             // Runs after connection and uInfo are assigned because these reads use both; a null
-            // uInfo throws here. The login department read overwrites the empty string set above.
+            // uInfo throws here. The initial status and login department reads overwrite the empty
+            // strings set above.
             this.defaultInitialStatus = LWBusinessLayer.SysMgrSettings.GetInitialLoginStatus(this.theConnection, this.uInfo.DatabaseType);
+            this.loginInitialStatus = this.defaultInitialStatus;
             this.loginDept = LWBusinessLayer.SysMgrSettings.GetLoginDept(this.theConnection, this.uInfo.DatabaseType);
             this.loginPriority = LWBusinessLayer.SysMgrSettings.GetloginPriority(this.theConnection, this.uInfo.DatabaseType);
         }
