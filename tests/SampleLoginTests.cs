@@ -47,6 +47,31 @@ public partial class WebSiteTests
     }
 
     [Fact]
+    public void LocationSearchTakesAQueryWhoseColumnsHaveNeitherTableNorAlias()
+    {
+        Database database = Lims.Connect();
+        database.ExecuteNonQuery(CommandType.Text, "UPDATE DATASTORE SET DATA = 'SELECT LOCCODE, DESCR FROM LOCLIST' WHERE KEY1 = 'WSLTEST' AND KEY2 = 'LOCCODE'");
+        try
+        {
+            Browser browser = LogIn("ADMIN", "admin").Get("SampleLogin/SampleLogin.aspx")
+                .Post("__EVENTTARGET", Content + "TemplateDropDown", Content + "TemplateDropDown", "STANDARD")
+                .Post(Content + "SelectLocCodeButton", "Select");
+            Assert.Contains("<option value=\"DESCR\">DESCR</option>", browser.Html);
+            // The values offered for a column come from the query's table.
+            browser.Post("__EVENTTARGET", Content + "FilterDataGrid$columnDropDown0", Content + "FilterDataGrid$columnDropDown0", "LOCCODE")
+                .Post("__EVENTTARGET", Content + "FilterDataGrid$operatorDropDown0", Content + "FilterDataGrid$operatorDropDown0", "=");
+            Assert.Contains("<option value=\"LOC2\">LOC2</option>", browser.Html);
+            browser.Post(Content + "FilterDataGrid$ShowButton1.x", "5", Content + "FilterDataGrid$ShowButton1.y", "5")
+                .Post("__EVENTTARGET", Content + "FilterDataGrid$DataGrid", "__EVENTARGUMENT", "Select$0");
+            Assert.Contains("value=\"LOC1\" name=\"ctl00$ContentPlaceHolder3$LocCodeTextBox\"", browser.Html);
+        }
+        finally
+        {
+            database.ExecuteNonQuery(CommandType.Text, "UPDATE DATASTORE SET DATA = 'SELECT LOCLIST.LOCCODE AS LOCCODE, LOCLIST.DESCR AS DESCRIPTION FROM LOCLIST' WHERE KEY1 = 'WSLTEST' AND KEY2 = 'LOCCODE'");
+        }
+    }
+
+    [Fact]
     public void SampleLoginWithoutTestsAsksFirstAndStoresTheSampleOnOk()
     {
         Database database = Lims.Connect();

@@ -61,11 +61,16 @@ public class QueryParser
 				{
 					char[] delTables = { '.' };
 					string[] tempacol = selectCols[iInd].Split(delTables);
+					// A column without a table prefix is looked up in the query's FROM tables; one
+					// without an alias is shown under its own name.
+					string tableName = tempacol.Length > 1 ? tempacol[0].Trim() : inputQuery.Substring(iFromInd + "FROM".Length).Trim();
+					string colText = tempacol[tempacol.Length - 1];
+					Match asMatch = Regex.Match(colText, @"\bAS\b");
 
-					string colName = tempacol[1].Substring(0, tempacol[1].IndexOf("AS"));
-					string actualColumnName = tempacol[1].Substring(tempacol[1].IndexOf("AS") + 2);
+					string colName = asMatch.Success ? colText.Substring(0, asMatch.Index) : colText;
+					string actualColumnName = asMatch.Success ? colText.Substring(asMatch.Index + 2) : colText;
 
-					Column c = new Column(tempacol[0].Trim() + "." + colName.Trim(), actualColumnName.Trim(), tempacol[0].Trim(), dr["DataType"].ToString());
+					Column c = new Column((tempacol.Length > 1 ? tableName + "." : "") + colName.Trim(), actualColumnName.Trim(), tableName, dr["DataType"].ToString());
 
 					columnList.Add(c);
 
