@@ -135,7 +135,6 @@ public class SampleLogin_Reports_MenuRptViewer : System.Web.UI.Page, System.Web.
                 if (!IsPostBack)
                 {
                     RptObject = new ReportDocument();
-                    lock (reportQueue) { reportQueue.Enqueue(RptObject); }
                     RptObject.Load(GetReportPath(Convert.ToString(Request.QueryString["ReportName"])));
 
                     for (int index = 0; index < RptObject.DataSourceConnections.Count; index++)
@@ -172,6 +171,12 @@ public class SampleLogin_Reports_MenuRptViewer : System.Web.UI.Page, System.Web.
                                 RptObject.DataSourceConnections[index].SetLogon(userId, password);
                             }
                         }
+                    }
+                    // The report this one replaces in the session is queued for closing, not the
+                    // report still shown in the session (another user's may be paged yet).
+                    if (Session["ReportDocument"] != null)
+                    {
+                        lock (reportQueue) { reportQueue.Enqueue(Session["ReportDocument"]); }
                     }
                     Session["ReportDocument"] = RptObject;
                 }
