@@ -1163,7 +1163,7 @@ public class ResultTemplateClass
             {
                 if (fldName == AllSuserFldsList[i].ToString())
                 {
-                    if (i < 10)
+                    if (i < 9)
                     {
                         CriteriaCode = "US0" + (i + 1);
                     }
@@ -1190,7 +1190,7 @@ public class ResultTemplateClass
             PopulateSuserflds(DBType, DBName);
             for (int i = 0; i < AllSuserFldsList.Count; i++)
             {
-                if (i < 10)
+                if (i < 9)
                 {
                     temp = "US0" + (i + 1);
                 }
