@@ -303,6 +303,10 @@ public static class GraphFunctions
                 Analyte = Analyte.Trim().ToUpper();
                 SORTORD = SORTORD.Trim().ToUpper();
                 SORTOPT = SORTOPT.Trim().ToUpper();
+                if (SORTORD == "A")
+                {
+                    strDIR = "ASC";
+                }
 
                 strRTRN = "(SAMPLE.SAMPNO = RESULT.SAMPNO) AND (ANALYSIS.SAMPNO = RESULT.SAMPNO) AND (ANALYSIS.ACODE = RESULT.ACODE)";
                 strFROM = "FROM RESULT, ANALYSIS, SAMPLE ";
