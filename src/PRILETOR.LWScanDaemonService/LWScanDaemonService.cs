@@ -39,6 +39,8 @@ namespace PRILETOR.LWScanDaemonService
             // The security token the clients send, from the host's appSettings.
             private static readonly string TokenKey = System.Configuration.ConfigurationManager.AppSettings["ServiceSecurityToken"];
             private Timer theScanProcessTimer = null;
+            // Held while a timer tick or an immediate start processes, so ProcessTime never runs twice at once.
+            private readonly object theScanProcessLock = new object();
             private string selectedScanGroup = string.Empty;
             private ScanGroup theScanGroup = null;
             private bool isPauseRequested = false;
@@ -95,6 +97,7 @@ namespace PRILETOR.LWScanDaemonService
         {
             try
             {
+                System.Threading.Monitor.Enter(theScanProcessLock);
                 theScanProcessTimer.Stop();
                 ProcessTime();
             }
@@ -109,6 +112,7 @@ namespace PRILETOR.LWScanDaemonService
                 {
                     theScanProcessTimer.Start();
                 }
+                System.Threading.Monitor.Exit(theScanProcessLock);
             }
         }
 
@@ -482,6 +486,7 @@ namespace PRILETOR.LWScanDaemonService
 
             try
             {
+                System.Threading.Monitor.Enter(theScanProcessLock);
                 //Wait the service to hit the timer event.
                 while (theScanProcessTimer.Enabled == false && isPauseRequested == false)
                 {;}
@@ -535,6 +540,7 @@ namespace PRILETOR.LWScanDaemonService
             }
             finally
             {
+                System.Threading.Monitor.Exit(theScanProcessLock);
                 if (debugMode)
                 {
                     theErrorLogger.LogError("Debug: End group scan process in immediate mode ", ExceptionLogType.EventLog,
