@@ -130,4 +130,28 @@ public class PlatformServicesTests
 
         Assert.Equal(new ArrayList { "LIMS" }, remote.GetDatabaseList());
     }
+
+    [Fact]
+    public void SessionManagementRestoresTheSessionsStoredInTheDatabase()
+    {
+        Database lims = new GenericDatabase(SignedOn.ConnectionString, OleDbFactory.Instance);
+        lims.ExecuteNonQuery(CommandType.Text, "INSERT INTO SESSIONS (WORKSTATIONID, SESSIONTYPE, OPENDATETIME, ACTIVITYNOTIFYDATETIME, USERID, DATABASENAME, ISACTIVE) VALUES ('LABPC02', 'WEBSESSION', SYSDATE, SYSDATE, 1, 'LIMS', 1)");
+        ILWSession session;
+        Assert.True(ConnectPlatformService.CreateInstance().ConnectSessionService(LogonInfo.PlatformServerPath, string.Empty, out session));
+        LWRemoteService.LWSessionManagement management = new LWRemoteService.LWSessionManagement();
+        try
+        {
+            management.InitializeDataTableSchema();
+            management.SetDatabaseConnection(new LWPlatformServiceHelper.BuildConnecionStrings().GetConnectionStrings());
+            management.InitializeTables("LIMS");
+            Assert.True(session.IsWorkstationSessionRunning("LABPC02"));
+        }
+        finally
+        {
+            LWRemoteService.LWSessionManagement.StopTimer();
+            LWRemoteService.LWSessionManagement.StopMessageTimer();
+            session.DeleteSession("LABPC02", "LIMS", "WEBSESSION");
+            lims.ExecuteNonQuery(CommandType.Text, "DELETE FROM SESSIONS WHERE WORKSTATIONID = 'LABPC02'");
+        }
+    }
 }

@@ -412,8 +412,7 @@ namespace LWRemoteService
         /// <param name="DBName"></param> 
         public void InitializeTables(string DBName)
         {
-            // Both tables start as null so the finally block can tell what was built, but it
-            // disposes them without checking for null.
+            // Both tables start as null so the finally block can tell what was built.
             DataTable dtSessionProcessInternal = null;
             DataTable dtSessionInternal = null;
 
@@ -426,11 +425,16 @@ namespace LWRemoteService
                 LWPlatform.LogonInfo.DatabaseName = DBName;
                 LWPlatform.LogonInfo.UserID = 1;
                 LWPlatform.LogonInfo.UserInitials = "UserInitials";
+                db = CreateDatabase(DBName);
 
                 dtSessionProcessInternal = new DataTable("SESSIONPROCESSES");
-                // The schema is built empty and no fill happens, so both loops below run zero
-                // times as shown and only the schema work and the finally block take effect.
+                // The schema without database columns is filled from the database's table, as
+                // updateSessionProcess reads it; each stored row not yet held is added again.
                 dtSessionProcessInternal = CreateSessionProcessTableSchema(false);
+                daSessionProcess = db.GetDataAdapter();
+                daSessionProcess.SelectCommand = db.GetSqlStringCommand("Select * from SESSIONPROCESSES");
+                daSessionProcess.SelectCommand.Connection = db.CreateConnection();
+                daSessionProcess.Fill(dtSessionProcessInternal);
 
                 for (int i = 0; i < dtSessionProcessInternal.Rows.Count; i++)
                 {
@@ -457,6 +461,10 @@ namespace LWRemoteService
 
                 dtSessionInternal = new DataTable("SESSIONS");
                 dtSessionInternal = CreateSessionTableSchema(false);
+                daSession = db.GetDataAdapter();
+                daSession.SelectCommand = db.GetSqlStringCommand("Select * from SESSIONS");
+                daSession.SelectCommand.Connection = db.CreateConnection();
+                daSession.Fill(dtSessionInternal);
 
                 for (int i = 0; i < dtSessionInternal.Rows.Count; i++)
                 {
@@ -485,8 +493,8 @@ namespace LWRemoteService
             }
             finally
             {
-                dtSessionInternal.Dispose();
-                dtSessionProcessInternal.Dispose();
+                dtSessionInternal?.Dispose();
+                dtSessionProcessInternal?.Dispose();
                 // Clears the instance database handle after each run, so any later use must create
                 // it again.
                 this.db = null;
