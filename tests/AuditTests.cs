@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
+using System.Windows.Forms;
 using LWPlatform;
+using PRILETOR.LWALSContract;
 using Xunit;
 
 /// <summary>
 /// The audit trail: rows written by LWAuditFactory carry an MD5 checksum (077) that
-/// AuditChecksumViewer checks.
+/// AuditChecksumViewer checks, and whose fixing it lets through after an e-signature (ESignDialog).
 /// </summary>
 [Collection("LogonInfo")]
 [Trait("Category", "Dialog")]
@@ -32,6 +34,32 @@ public class AuditTests
 
         LogonInfo.CreateDatabase().ExecuteNonQuery(CommandType.Text, "UPDATE AUDITTRAIL SET NEWVALUETEXT = 'Rejected' WHERE KEYCOUNTER = " + key);
         Assert.Contains(key, RowsFailingTheChecksum());
+    }
+
+    [Fact]
+    public void SignedOnUserSignsWithTheirPasswordWhereNoAuthenticationTypeIsKnown()
+    {
+        SignedOn.Admin();
+        LogonInfo.Password = "admin";
+        ILWAuthentication proxy = LogonInfo.TheAuthenticationProxy;
+        LogonInfo.TheAuthenticationProxy = null;   // no registry or workstation exception to read
+        try
+        {
+            using (ESignDialog dialog = new ESignDialog())
+            {
+                dialog.Show();
+                Dialogs.Field<TextBox>(dialog, "txtUser").Text = "ADMIN";
+                Dialogs.Field<TextBox>(dialog, "txtPassword").Text = "admin";
+                Dialogs.Field<ComboBox>(dialog, "cmbComments").Text = "Data entry error";
+                Dialogs.Click(dialog, "btnOk_Click");
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("Data entry error", dialog.ESignComments);
+            }
+        }
+        finally
+        {
+            LogonInfo.TheAuthenticationProxy = proxy;
+        }
     }
 
     /// <summary>

@@ -205,7 +205,7 @@ namespace LWPlatform
                             // return.
                             this.Cursor =   Cursors.WaitCursor;
                             string strAuthenticationType = "";
-                            strAuthenticationType = GetAuthenticationType();
+                            strAuthenticationType = GetAuthenticationType() ?? "";
                             if (strAuthenticationType.Trim() == "AD")
                             {
                                 // Only the user already logged on may sign. The typed name must
