@@ -57,6 +57,9 @@ namespace LWPlatform
         public bool AuthenticateUser(ref LWUser theLWUser, string strAuthenticationType, int strUserID = 0)
         {
             bool retValue = false;
+            // A retry after a reconnect runs with the proxies that the reconnect put in LogonInfo.
+            theSessionProxy = LogonInfo.TheSessionProxy;
+            theAuthenticationProxy = LogonInfo.TheAuthenticationProxy;
             try
             {
                 try
@@ -67,7 +70,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = LogonInfo.TheSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else 
                     {
@@ -88,7 +91,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = LogonInfo.TheSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else
                     {
@@ -102,7 +105,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = LogonInfo.TheSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else
                     {
@@ -116,7 +119,7 @@ namespace LWPlatform
                 {
                     if (theConnectPlatformService.ReConnectedSessionServiceIfFaulted(theSessionProxy))
                     {
-                        LogonInfo.ConnectionString = theSessionProxy.GetConnectionString(theLWUser.DatabaseName);
+                        LogonInfo.ConnectionString = LogonInfo.TheSessionProxy.GetConnectionString(theLWUser.DatabaseName);
                     }
                     else
                     {
