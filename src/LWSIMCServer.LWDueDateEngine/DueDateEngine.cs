@@ -500,12 +500,12 @@ using System.Globalization;
                         theAnalysisDateTime = GetDueDatesForAnalysis(theSample, analysisCode, locationCode, analysisBaseDateTime);
                         // An analysis without a prerequisite gets both dates here; a dependent one
                         // keeps the regulatory date that its prerequisite's pass (below) handed on.
-                        analysisContractualDueDateTime = Convert.ToDateTime(theAnalysisDateTime["ContractualDueDateTime"], System.Globalization.CultureInfo.CurrentCulture);
                         analysisRegulatoryDueDateTime = Convert.ToDateTime(theAnalysisDateTime["RegulatoryDueDateTime"], 
                             System.Globalization.CultureInfo.CurrentCulture);
-                        analysisContractualDueDateTime = CheckHolidayAndWeekend(analysisBaseDateTime, analysisContractualDueDateTime);
                         if (string.IsNullOrEmpty(theCurrentAnalysis.PrerequisiteAnalysisCode))
                         {
+                            analysisContractualDueDateTime = Convert.ToDateTime(theAnalysisDateTime["ContractualDueDateTime"], System.Globalization.CultureInfo.CurrentCulture);
+                            analysisContractualDueDateTime = CheckHolidayAndWeekend(analysisBaseDateTime, analysisContractualDueDateTime);
                             theCurrentAnalysis.RDueDate = analysisRegulatoryDueDateTime;
                             theCurrentAnalysis.DueDate = analysisContractualDueDateTime;
                         }
