@@ -95,9 +95,10 @@ namespace PRILETOR.LWScanDaemonService
         /// <param name="e"></param>
         private void theScanProcessTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            lock (theScanProcessLock)
+            {
             try
             {
-                System.Threading.Monitor.Enter(theScanProcessLock);
                 theScanProcessTimer.Stop();
                 ProcessTime();
             }
@@ -112,7 +113,7 @@ namespace PRILETOR.LWScanDaemonService
                 {
                     theScanProcessTimer.Start();
                 }
-                System.Threading.Monitor.Exit(theScanProcessLock);
+            }
             }
         }
 
@@ -484,9 +485,10 @@ namespace PRILETOR.LWScanDaemonService
                 return;
             }
 
+            lock (theScanProcessLock)
+            {
             try
             {
-                System.Threading.Monitor.Enter(theScanProcessLock);
                 //Wait the service to hit the timer event.
                 while (theScanProcessTimer.Enabled == false && isPauseRequested == false)
                 {;}
@@ -540,12 +542,12 @@ namespace PRILETOR.LWScanDaemonService
             }
             finally
             {
-                System.Threading.Monitor.Exit(theScanProcessLock);
                 if (debugMode)
                 {
                     theErrorLogger.LogError("Debug: End group scan process in immediate mode ", ExceptionLogType.EventLog,
                                 "LWScanDaemonService", "ImmediateStartScanningProcess");
                 }
+            }
             }
         }
         #endregion
