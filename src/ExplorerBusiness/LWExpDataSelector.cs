@@ -1740,7 +1740,7 @@ namespace ExplorerBusiness
                                 strQuery.Append(" AND ANL_LIST.NONREP != -1 ");
                             }
 
-                            strQuery.Append(" AND ANALYSIS.SAMPNO NOT IN(SELECT SAMPNO FROM RESULT) AND SUBSTR(ANALYSIS.ACODE, 1, 1) != '!'");
+                            strQuery.Append(" AND ANALYSIS.ACODE NOT IN(SELECT ACODE FROM RESULT WHERE RESULT.SAMPNO = ANALYSIS.SAMPNO) AND SUBSTR(ANALYSIS.ACODE, 1, 1) != '!'");
                             if (IsDisplayContainerTest() == false)
                             {
                                 strQuery.Append(" AND ANALYSIS.ACODE NOT LIKE '@%' ");
@@ -1842,7 +1842,7 @@ namespace ExplorerBusiness
                                 strQuery.Append(" AND ANL_LIST.NONREP != -1 ");
                             }
 
-                            strQuery.Append(" AND ANALYSIS.SAMPNO NOT IN(SELECT SAMPNO FROM RESULT) AND SUBSTRING(ANALYSIS.ACODE, 1, 1) != '!'");
+                            strQuery.Append(" AND ANALYSIS.ACODE NOT IN(SELECT ACODE FROM RESULT WHERE RESULT.SAMPNO = ANALYSIS.SAMPNO) AND SUBSTRING(ANALYSIS.ACODE, 1, 1) != '!'");
 
                             PopulateString(ref strQuery, this.strOGroupsAnalysisFullOwner, this.strOGroupsAnalysisReadOwner);
 
