@@ -866,7 +866,7 @@ namespace ExplorerBusiness
                 if (this.sampleDataset != null)
                 {
                     dv.Table = sampleDataset.Tables[0];
-                    dv.RowFilter = sampCriteria + @"='" + sampCriteriaValue + @"'";
+                    dv.RowFilter = sampCriteria + @"='" + CommonFunctions.FixSingleQuotes4SQL(sampCriteriaValue) + @"'";
                 }
             }
             catch
