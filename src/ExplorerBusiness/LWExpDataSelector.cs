@@ -691,7 +691,7 @@ namespace ExplorerBusiness
                         }
                         else if (displayColumns[j] == @"SAMPLE.COMMENTS")
                         {
-                            fields += @"(SELECT COMMENTTEXT FROM LABOBJCOMMENTS WHERE LABOBJCOMMENTS.OBJID=SAMPLE.SAMPNO AND LABOBJCOMMENTS.OBJTYPE='SAMPLE') AS ""Sample Comments"",";
+                            fields += @"(SELECT MAX(COMMENTTEXT) FROM LABOBJCOMMENTS WHERE LABOBJCOMMENTS.OBJID=SAMPLE.SAMPNO AND LABOBJCOMMENTS.OBJTYPE='SAMPLE') AS ""Sample Comments"",";
                         }
                     }
                     fields = " , " + fields.Substring(0, fields.Length - 1);
