@@ -121,6 +121,26 @@ public class SimcTests
     }
 
     [Fact]
+    public void ContainerAfterTheLetterZIsNumbered()
+    {
+        Database db = Lims.Connect();
+        try
+        {
+            db.ExecuteNonQuery(CommandType.Text, "INSERT INTO CONTAINER_HEADER (CONT_NO, SAMPNO, PSSAMPLEID, CONT_TYPE, CONT_DESC, CONT_ID) VALUES (90, 'AA00002', 0, 'OLD', 'Old bottle', 'AA00002-Z')");
+            SIMC simc = Lims.Load("AA00002");
+            new AnalysisContainerDataAccess(db, simc.TheUserInfo).SaveContainerBySample("AA00002", simc.SampGroup.Samps[0].Analyses);
+            Assert.Equal("AA00002-27", db.ExecuteScalar(CommandType.Text, "SELECT CONT_ID FROM CONTAINER_HEADER WHERE SAMPNO = 'AA00002'"));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM CONTAINER_ANALYSIS WHERE CONT_NO IN (SELECT CONT_NO FROM CONTAINER_HEADER WHERE SAMPNO = 'AA00002')");
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM CONTAINER_HEADER WHERE SAMPNO = 'AA00002'");
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM CONTAINER_HISTORY WHERE SAMPNO = 'AA00002'");
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE SYSMGR SET SYSMGRLVAL = 1 WHERE SYSMGROPT = 'CONTAINERID'");
+        }
+    }
+
+    [Fact]
     public void NewCommentIsNumberedAfterTheLastAndStoredAsTyped()
     {
         WebSiteTests.RestoringSample("AA00002", () =>

@@ -636,17 +636,18 @@ namespace LWSIMCServer {
             const string abc = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             try {
                 // "123" gives a 1-based number, for example counter 2 gives "S1-3". Any other
-                // format uses letters, for example counter 2 gives "S1-C". A counter of 26 or more
-                // makes Substring throw ArgumentOutOfRangeException.
+                // format uses letters, for example counter 2 gives "S1-C". Past "Z" (a counter of
+                // 26 or more) the letters run out and the 1-based number follows, for example
+                // counter 26 gives "S1-27", which GetContainerLastCounterNumber reads back as 27.
                 switch (containerFormat) {
                     case "123":
                         containerNumber = string.Format("{0}-{1}", sampleNumber, (containerCounter + 1));
                         break;
                     case "ABC":
-                        containerNumber = string.Format("{0}-{1}", sampleNumber, abc.Substring(containerCounter, 1));
+                        containerNumber = string.Format("{0}-{1}", sampleNumber, containerCounter < abc.Length ? abc.Substring(containerCounter, 1) : (containerCounter + 1).ToString());
                         break;
                     default:
-                        containerNumber = string.Format("{0}-{1}", sampleNumber, abc.Substring(containerCounter, 1));
+                        containerNumber = string.Format("{0}-{1}", sampleNumber, containerCounter < abc.Length ? abc.Substring(containerCounter, 1) : (containerCounter + 1).ToString());
                         break;
                 }
             }
