@@ -85,6 +85,20 @@ public class PricingEngineTests
     }
 
     [Fact]
+    public void RecomputingAgainKeepsTheListPriceAtTheBillRate()
+    {
+        SIMC simc = Lims.Load("AA00001");
+        Sample sample = simc.SampGroup.Samps[0];
+        sample.BillRate = 80;
+        PricingEngine engine = new PricingEngine(simc.TheUserInfo, simc.TheConnection);
+
+        engine.ReComputePricesForSample(sample);
+        engine.ReComputePricesForSample(sample);
+
+        Assert.Equal(9.6, Lims.Analysis(simc, "COND").Price, 6);
+    }
+
+    [Fact]
     public void ASamplePriceSetByHandIsKept()
     {
         SIMC simc = Lims.Load("AA00001");

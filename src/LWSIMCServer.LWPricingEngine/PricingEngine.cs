@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using LWSIMCServer;
 using System.Data;
+using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace LWSIMCServer.LWPricingEngine
@@ -514,12 +515,19 @@ namespace LWSIMCServer.LWPricingEngine
                     APRICE = GetAPriceFromSpecialPriceList(ACODE, theSample.PriceList);
                     #endregion
 
-                    // A missing, blank or zero special price falls back to the analysis's current
-                    // Price. That Price may already include the bill rate, so repeated recomputes
-                    // at rate 80 take 100 to 80, then 64.
+                    // A missing, blank or zero special price falls back to the analysis's list
+                    // price (ANL_LIST.APRICE), which, like a special price, is stored without the
+                    // bill rate, so repeated recomputes at rate 80 keep 100 at 80. The analysis's
+                    // current Price, which already includes the rate, is used only where the list
+                    // holds no price for the analysis.
                     if (APRICE == 0)
                     {
-                        APRICE = theAssignedAnalysis.Price;
+                        using (DbCommand cmdListPrice = db.GetSqlStringCommand("SELECT APRICE FROM ANL_LIST WHERE ACODE = ?"))
+                        {
+                            db.AddInParameter(cmdListPrice, "@ACODE", DbType.String, ACODE);
+                            object listPrice = db.ExecuteScalar(cmdListPrice);
+                            APRICE = listPrice == null || listPrice == DBNull.Value ? theAssignedAnalysis.Price : Convert.ToDouble(listPrice);
+                        }
                     }
                 }
             }
