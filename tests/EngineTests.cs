@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using ElroVel;
 using LWBatchNumberGenerator;
 using LWCalculationEngine;
@@ -140,6 +141,23 @@ public class SpecEngineTests
 
         Assert.Equal(5, specs.TheResultList[0].VIOLTYPE);
         Assert.Equal(0, specs.TheResultList[1].VIOLTYPE);
+    }
+
+    [Fact]
+    public void SamplesAfterAnAnalyteWithoutResultsAreStillCheckedAgainstTheirSpecifications()
+    {
+        SIMC simc = Lims.Load("AA00001", "AA00002");
+        simc.SampGroup.Samps.GetItem("AA00001").Analyses[0].Analytes[0].Results.Clear();
+        ComponentResult ph = simc.SampGroup.Samps.GetItem("AA00002").Analyses.First(a => a.AnalysisCode == "PH").Analytes[0].Results[0];
+        ph.Result = "9.0";
+        var generator = new LWNGIISIMCGenerator.SIMCGenerator(new LWNGIIParameter.Parameters());
+        Type type = generator.GetType();
+        type.GetField("theSIMC", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(generator, simc);
+        type.GetField("theConnection", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(generator, Lims.Connect());
+
+        type.GetMethod("CheckSpecifications", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(generator, null);
+
+        Assert.Equal(5, ph.VIOLType);
     }
 }
 

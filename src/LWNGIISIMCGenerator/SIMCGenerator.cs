@@ -1638,17 +1638,18 @@ namespace LWNGIISIMCGenerator
         }
 
         /// <summary>
-        /// Runs specification manager and updates violation information into result
+        /// Runs specification manager and updates violation information into result. An analyte
+        /// whose check fails is logged, and the other analytes and samples are still checked.
         /// </summary>
         private void CheckSpecifications()
         {
-            try
+            for (int i = 0; i < theSIMC.SampGroup.Samps.Count; i++)
             {
-                for (int i = 0; i < theSIMC.SampGroup.Samps.Count; i++)
+                for (int a = 0; a < theSIMC.SampGroup.Samps[i].Analyses.Count; a++)
                 {
-                    for (int a = 0; a < theSIMC.SampGroup.Samps[i].Analyses.Count; a++)
+                    for (int b = 0; b < theSIMC.SampGroup.Samps[i].Analyses[a].Analytes.Count; b++)
                     {
-                        for (int b = 0; b < theSIMC.SampGroup.Samps[i].Analyses[a].Analytes.Count; b++)
+                        try
                         {
                             string strLocationCode = theSIMC.SampGroup.Samps[i].LocCode;
                             // Quotes are already doubled here and are doubled again for ANALYTE
@@ -1737,11 +1738,12 @@ namespace LWNGIISIMCGenerator
                                 }
                             }
                         }
+                        catch (Exception ex)
+                        {
+                            LWErrorHandler.LogErrorToDB(ex, Error.SECURITY_LEVEL.Medium.ToString(), Error.LOG_TYPE.INFO.ToString());
+                        }
                     }
                 }
-            }
-            catch
-            {
             }
         }
 
