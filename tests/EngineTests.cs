@@ -146,6 +146,19 @@ public class CalculationEngineTests
     }
 
     [Fact]
+    public void FunctionCheckTakesANestedCallInBrackets()
+    {
+        Type parseExpression = typeof(LWCalculation).Assembly.GetType("LWCalculationEngine.ParseExpression");
+        object parser = Activator.CreateInstance(parseExpression, true);
+
+        // INT(3) is masked to "1"s before LOG's argument is checked; LN( is checked after LOG.
+        foreach (string expression in new[] { "LOG(2*(INT(3)))", "LOG(2*(LN(3)))" })
+        {
+            Assert.True((bool)parseExpression.GetMethod("ParseMathUnaryOperatorFunctions").Invoke(parser, new object[] { expression, new System.Collections.SortedList() }));
+        }
+    }
+
+    [Fact]
     public void RoundingKeepsSignificantFiguresAndReportsValuesBelowTheDetectionLimit()
     {
         Database db = Lims.Connect();

@@ -422,7 +422,10 @@ namespace LWCalculationEngine
                                                 }
                                                 else
                                                 {
-                                                    if (availableOperand.Contains(convertStr) == false)
+                                                    // A masked call reads as a number and a nested
+                                                    // function is checked on its own name's pass:
+                                                    // only a data item read into convertStr is looked up.
+                                                    if (convertStr != string.Empty && availableOperand.Contains(convertStr) == false)
                                                     {
                                                         throw new Exception("Invalid data item");
                                                     }
