@@ -146,6 +146,26 @@ public class CalculationEngineTests
     }
 
     [Fact]
+    public void SampleGivenAsXmlIsWorkedOutByACalculationMadeFromTheUserInfo()
+    {
+        SIMC simc = Lims.Load("AC00001");
+        Lims.Analysis(simc, "PH").Analytes[0].Results[0].Result = "7.3";
+        CalculationDataRepository.Instance().LoadCalculationDataRepository(simc.TheConnection, "ORACLE", new[] { "AC00001" });
+        try
+        {
+            string xml = new LWCalculation(simc.TheUserInfo, simc.TheConnection, "", "").PerformSamplePendingCalcs(simc.SaveAsXML(), "PH");
+
+            SIMC calculated = new SIMC("ADMIN", "LIMS", "ORACLE", simc.TheConnection);
+            calculated.LoadFromXML(xml);
+            Assert.Equal("14.6", Lims.Analysis(calculated, "PHX2").Analytes[0].Results[0].RawResult);
+        }
+        finally
+        {
+            CalculationDataRepository.Instance().ResetCalculationDataRepository();
+        }
+    }
+
+    [Fact]
     public void FunctionCheckTakesANestedCallInBrackets()
     {
         Type parseExpression = typeof(LWCalculation).Assembly.GetType("LWCalculationEngine.ParseExpression");

@@ -20,6 +20,7 @@ namespace LWCalculationEngine
         string UserID { get; set; }
         Database db;
         SIMC theSIMC;
+        UserInfo theUserInfo;
         bool blnStartedExcel = false;
         System.Collections.Generic.Dictionary<string, string> moreParamtersForRounding = null;
         string strMCNDReplaceValue = string.Empty;
@@ -74,6 +75,7 @@ namespace LWCalculationEngine
                 // The user name is upper-cased here but not in the other constructor, so the
                 // stamped analyst ID depends on which constructor was used.
                 UserID = theUserInfo.UserName.ToUpper();
+                this.theUserInfo = theUserInfo;
                 theCommonClass.DatabaseType = theUserInfo.DatabaseType;
                 theCommonClass.TheConnection = db;
                 theCommonClass.DataFolderPath = strDataFolderPath;
@@ -253,6 +255,13 @@ namespace LWCalculationEngine
             string strSIMCSampleXML = string.Empty;
             try
             {
+                // An object built from a UserInfo gets its SIMC at its first XML call, as the
+                // other constructor makes one.
+                if (theSIMC == null)
+                {
+                    theSIMC = new SIMC(theUserInfo.UserName, theUserInfo.DatabaseName, theUserInfo.DatabaseType, db);
+                    theSIMC.TheUserInfo.DataFolderPath = theCommonClass.DataFolderPath;
+                }
                 theSIMC.LoadFromXML(xmlSIMCSample);
                 // Only the first sample of the loaded group is calculated.
                 theSIMC.SampGroup.Samps[0] = PerformSamplePendingCalcs(theSIMC.SampGroup.Samps[0], strAnalCode);
