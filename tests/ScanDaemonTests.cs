@@ -175,6 +175,31 @@ public class ScanDaemonTests
         }
     }
 
+    [Fact]
+    public void LoadingADilutedResultKeepsTheDetectionLimitTheFileGives()
+    {
+        SignedIn logon = new SignedIn();
+        Database db = logon.TheConnection;
+        // An entered result, so the analyte has Conductivity's own detection limit, 1: diluted twice that is 2.
+        db.ExecuteNonQuery(CommandType.Text, "INSERT INTO RESULT (SAMPNO, ACODE, ANALYTE, RESULT, MDL, PQL, VIOLTYPE, RLTNUM, RMODDATE, RMODUSER, DILFACTOR, RAWRESULT, "
+            + "ANALYST, RLTUNIT, RESULTPART, REPLNUM, CHECKSUMVERSION, HSEC) VALUES ('AD00001', 'COND', 'Conductivity', '500', '1', '2', 0, 1, SYSDATE, 'ADMIN', 1, '500', "
+            + "'ADMIN', 'uS/cm', 'MEAN_AVG', 0, 0, 0)");
+        try
+        {
+            ScanTarget scanTarget = new ScanGroupLoader(db).LoadSelectedScanGroup("RESULTS").TheScanTargets[0];
+            DropResultFile(scanTarget, "SIDN,ACODE,ANLNAME,RLT,RDLF,MDL\r\nAD00001,COND,Conductivity,512,2,5\r\n");
+
+            new LoadResults(logon, new SDErrorLogger(logon.TheLWUser)).DoProcessing("RESULTS", scanTarget, true);
+
+            Assert.Equal("5", Convert.ToString(db.ExecuteScalar(CommandType.Text, "SELECT MDL FROM RESULT WHERE SAMPNO = 'AD00001' AND ACODE = 'COND'")));
+        }
+        finally
+        {
+            db.ExecuteNonQuery(CommandType.Text, "DELETE FROM RESULT WHERE SAMPNO = 'AD00001'");
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE ANALYSIS SET ASTATUS = 0 WHERE SAMPNO = 'AD00001'");
+        }
+    }
+
     /// <summary>
     /// The daemon's user after the authentication service signed it in (ADMIN), with no option codes.
     /// </summary>

@@ -520,8 +520,8 @@ namespace PRILETOR.PostResults6Lib
                                 if (string.IsNullOrEmpty(Convert.ToString(lDataRow["RMDL"]))) break;
 
                                 TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results[IsRepRow].MDL = Convert.ToString(lDataRow["RMDL"]);
-                                // A file MDL on the result blocks the dilution MDL scaling. The
-                                // MDL column alone does not.
+                                // A file MDL on the result blocks the dilution MDL scaling, as
+                                // the MDL column does.
                                 noMDL = true;
                                 break;
                             case "RPQL":
@@ -642,6 +642,7 @@ namespace PRILETOR.PostResults6Lib
                                 // Embedded NUL characters are removed from the MDL text before it
                                 // is stored.
                                 TheSIMC.SampGroup.Samps[sampleIndex].Analyses[analysisIndex].Analytes[analyteIndex].Results[IsRepRow].MDL = Convert.ToString(lDataRow["MDL"]).Replace("\0", "");
+                                noMDL = true;
                                 break;
                             case "AVALUSER":
                                 if (string.IsNullOrEmpty(Convert.ToString(lDataRow["AVALUSER"]))) break;
