@@ -55,6 +55,18 @@ public class WebAuthenticationTests
         // A second sign-on in the same browser session finds the first one running (the page says so and stops).
         Assert.Equal("True", Site.Value.LogOn(browserSession, "ADMIN", "admin")[0]);
     }
+
+    [Fact]
+    public void UsersSigningOnAtOnceEachGetTheirOwnSession()
+    {
+        string[] browserSessions = Enumerable.Range(0, 6).Select(i => Guid.NewGuid().ToString("N")).ToArray();
+        string[] users = browserSessions.Select((s, i) => i % 2 == 0 ? "ADMIN" : "ANALYST").ToArray();
+
+        string[] registered = Site.Value.LogOnAtOnce(browserSessions, users);
+
+        // The session service registered each browser session under the user who signed on in it.
+        Assert.Equal(users.Select(u => u == "ADMIN" ? "ADMIN 1" : "ANALYST 2"), registered);
+    }
 }
 
 /// <summary>The login page in the site's application domain, each call in a request of the given browser session.</summary>
@@ -77,6 +89,25 @@ public class LoginPage : MarshalByRefObject
     {
         Request(sessionId);
         authentication = new WebAuthentication(out databaseList, out languageTable);
+    }
+
+    /// <summary>
+    /// Page_Load of several browser sessions, then their LoginButton_Click at once (password: the user's name in
+    /// lower case); for each, the user's initials and number the session service holds for it.
+    /// </summary>
+    public string[] LogOnAtOnce(string[] sessionIds, string[] users)
+    {
+        ArrayList databaseList;
+        DataTable languageTable;
+        WebAuthentication[] pages = sessionIds.Select(sessionId => { Request(sessionId); return new WebAuthentication(out databaseList, out languageTable); }).ToArray();
+        return sessionIds.AsParallel().AsOrdered().WithDegreeOfParallelism(sessionIds.Length).Select((sessionId, i) =>
+        {
+            Request(sessionId);
+            pages[i].WebLogin(users[i], users[i].ToLowerInvariant(), "LIMS", 0);
+            PRILETOR.LWServiceDataContracts.LWUser held = new PRILETOR.LWServiceDataContracts.LWUser();
+            LogonInfo.TheSessionProxy.IsSessionRunning(sessionId, ref held);
+            return held.UserInitials + " " + held.UserID;
+        }).ToArray();
     }
 
     /// <summary>LoginButton_Click: WebLogin into LIMS in language 0, then what the page reads; null when refused.</summary>

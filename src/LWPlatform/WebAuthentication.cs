@@ -32,6 +32,7 @@ namespace LWPlatform
         private ILWLicense theLicenseProxy;
 
         private LWUser theLWUser;
+        private static readonly object webLoginLock = new object();
 
         private int intUserID;
         public string UserName { get { return strUserName; } set { strUserName = value; } }
@@ -168,6 +169,9 @@ namespace LWPlatform
         // Authenticates user and initializes some session related variables
         public bool WebLogin(string Username, string Password, string Databasename, int LanguageId)
         {
+            // A sign-in writes the process-wide LogonInfo and reads it back (here, in the session
+            // manager and in the session it registers), so two users signing in at once take turns.
+            lock (webLoginLock)
             try
             {
                 theLWUser.LanguageID = LanguageId;
