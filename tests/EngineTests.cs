@@ -178,6 +178,39 @@ public class CalculationEngineTests
     }
 
     [Fact]
+    public void SampleGivenAsXmlIsWorkedOutByACalculationMadeFromTheUserInfo()
+    {
+        SIMC simc = Lims.Load("AC00001");
+        Lims.Analysis(simc, "PH").Analytes[0].Results[0].Result = "7.3";
+        CalculationDataRepository.Instance().LoadCalculationDataRepository(simc.TheConnection, "ORACLE", new[] { "AC00001" });
+        try
+        {
+            string xml = new LWCalculation(simc.TheUserInfo, simc.TheConnection, "", "").PerformSamplePendingCalcs(simc.SaveAsXML(), "PH");
+
+            SIMC calculated = new SIMC("ADMIN", "LIMS", "ORACLE", simc.TheConnection);
+            calculated.LoadFromXML(xml);
+            Assert.Equal("14.6", Lims.Analysis(calculated, "PHX2").Analytes[0].Results[0].RawResult);
+        }
+        finally
+        {
+            CalculationDataRepository.Instance().ResetCalculationDataRepository();
+        }
+    }
+
+    [Fact]
+    public void FunctionCheckTakesANestedCallInBrackets()
+    {
+        Type parseExpression = typeof(LWCalculation).Assembly.GetType("LWCalculationEngine.ParseExpression");
+        object parser = Activator.CreateInstance(parseExpression, true);
+
+        // INT(3) is masked to "1"s before LOG's argument is checked; LN( is checked after LOG.
+        foreach (string expression in new[] { "LOG(2*(INT(3)))", "LOG(2*(LN(3)))" })
+        {
+            Assert.True((bool)parseExpression.GetMethod("ParseMathUnaryOperatorFunctions").Invoke(parser, new object[] { expression, new System.Collections.SortedList() }));
+        }
+    }
+
+    [Fact]
     public void RoundingKeepsSignificantFiguresAndReportsValuesBelowTheDetectionLimit()
     {
         Database db = Lims.Connect();
