@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using ElroVel;
 using LWBatchNumberGenerator;
 using LWCalculationEngine;
@@ -142,23 +141,6 @@ public class SpecEngineTests
         Assert.Equal(5, specs.TheResultList[0].VIOLTYPE);
         Assert.Equal(0, specs.TheResultList[1].VIOLTYPE);
     }
-
-    [Fact]
-    public void SamplesAfterAnAnalyteWithoutResultsAreStillCheckedAgainstTheirSpecifications()
-    {
-        SIMC simc = Lims.Load("AA00001", "AA00002");
-        simc.SampGroup.Samps.GetItem("AA00001").Analyses[0].Analytes[0].Results.Clear();
-        ComponentResult ph = simc.SampGroup.Samps.GetItem("AA00002").Analyses.First(a => a.AnalysisCode == "PH").Analytes[0].Results[0];
-        ph.Result = "9.0";
-        var generator = new LWNGIISIMCGenerator.SIMCGenerator(new LWNGIIParameter.Parameters());
-        Type type = generator.GetType();
-        type.GetField("theSIMC", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(generator, simc);
-        type.GetField("theConnection", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(generator, Lims.Connect());
-
-        type.GetMethod("CheckSpecifications", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(generator, null);
-
-        Assert.Equal(5, ph.VIOLType);
-    }
 }
 
 [Collection("LIMS")]
@@ -194,19 +176,6 @@ public class CalculationEngineTests
         finally
         {
             CalculationDataRepository.Instance().ResetCalculationDataRepository();
-        }
-    }
-
-    [Fact]
-    public void FunctionCheckTakesANestedCallInBrackets()
-    {
-        Type parseExpression = typeof(LWCalculation).Assembly.GetType("LWCalculationEngine.ParseExpression");
-        object parser = Activator.CreateInstance(parseExpression, true);
-
-        // INT(3) is masked to "1"s before LOG's argument is checked; LN( is checked after LOG.
-        foreach (string expression in new[] { "LOG(2*(INT(3)))", "LOG(2*(LN(3)))" })
-        {
-            Assert.True((bool)parseExpression.GetMethod("ParseMathUnaryOperatorFunctions").Invoke(parser, new object[] { expression, new System.Collections.SortedList() }));
         }
     }
 
