@@ -180,6 +180,27 @@ public class ResultsEntryQueryTests
         Assert.DoesNotContain(">AA00002<", browser.Html);
     }
 
+    [Fact]
+    public void ViewSelectionFindsAChosenValueInItsOwnLetterCase()
+    {
+        WebSiteTests.Browser browser = WebSiteTests.LogIn("ADMIN", "admin").Get("ResultsEntry/QueryConfiguration.aspx");
+        browser.Post("__EVENTTARGET", Dialogue + "ctl01$SteppedTreeView", "__EVENTARGUMENT", "sel|0_0");
+        string queryUrl = browser.Url, queryHtml = browser.Html;
+        browser.Get("ResultsEntry/UserControls/Configure.aspx").Post("SampleFields_ConfigGridView_clientState",
+            EditCell(browser.Html, "SampleFields_ConfigGridView", 1, "Location Description (DSCR) (DSCR)", 6, "Select", true), "btnOk.x", "3", "btnOk.y", "3");
+
+        // Step 2, the location description of the pending samples, "Laboratory tap water" chosen.
+        browser.Get("ResultsEntry/UserControls/SetValues.aspx").Post("ChkAnalysisPending", "on", "btnExecute1.x", "2", "btnExecute1.y", "2");
+        browser.Post("__EVENTTARGET", "ChkSelectAll", "ChkSelectAll", "on", "Value", "optSelectValue");
+        browser.Post("Value", "optSelectValue", "ChkSelectAll", "on", "btnExecute1.x", "2", "btnExecute1.y", "2");
+
+        browser.Url = queryUrl;
+        browser.Html = queryHtml;
+        browser.Post(Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnViewSelection1.x", "1", Dialogue + "ctl02$WebSplitterRightPen$ctl01$btnViewSelection1.y", "1");
+        Assert.Contains("SAMPLE.LOCDESCR in (&#39;Laboratory tap water&#39;)", browser.Html);
+        Assert.Contains(">AA00001<", browser.Html);
+    }
+
     /// <summary>
     /// The grid's client state (hidden field of the page) with one cell edited as the browser's grid
     /// posts it: in the entry of the behavior at behaviorIndex (EditingCore), slot 1.

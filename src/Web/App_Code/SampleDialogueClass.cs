@@ -1476,10 +1476,10 @@ public class SampleDialogueClass : ResultTemplateClass
     {
         try
         {
-            // The whole string is upper-cased, not only the entities. "&lt;a&gt;" comes back as
-            // "<A>", so the original letter case is lost.
-            s = s.ToUpper().Replace("&LT;", "<");
-            s = s.ToUpper().Replace("&GT;", ">");
+            // Only the entities that ParseXml writes are turned back into angle brackets; the rest
+            // keeps its letter case, so "&lt;a&gt;" comes back as "<a>".
+            s = s.Replace("&lt;", "<");
+            s = s.Replace("&gt;", ">");
             return s;
         }
         catch (Exception ex)
